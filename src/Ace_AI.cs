@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty component; it has no behaviour.
+/// </summary>
+public class Ace_AI : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+			
+	}
+}

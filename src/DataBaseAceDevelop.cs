@@ -1,0 +1,8 @@
+using PrilaLio.GameConnectProt;
+
+/// <summary>
+/// Type holds no members here.
+/// </summary>
+public class DataBaseAceDevelop
+{
+}

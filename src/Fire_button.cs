@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets a static flag shared by all instances of this class.
+/// </summary>
+public class Fire_button : MonoBehaviour
+{
+	public static bool push_flag = false;
+	
+	public void Fire_Weapon()
+	{
+		
+		push_flag = true;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface IDisposableObject
+{
+    /// <summary>
+    /// Releases what the object holds.
+    /// </summary>
+    void dispose();
+}

@@ -1,0 +1,7 @@
+public interface IFireLineBeam
+{
+    /// <summary>
+    /// Draws the beam's firing line.
+    /// </summary>
+    void fireLineDraw();
+}

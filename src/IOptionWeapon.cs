@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface IOptionWeapon
+{
+    /// <summary>
+    /// Draws the option weapon.
+    /// </summary>
+    void drawOption();
+}

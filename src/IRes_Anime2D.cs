@@ -1,0 +1,158 @@
+using UnityEngine;
+
+using IRes.Math;
+using Vector3 = IRes.Math.Vector3;
+using Color = UnityEngine.Color;
+
+/// <summary>
+/// [指定場所]2Dアニメーションに関するファイル
+/// クラス継承関係：IRes_Object, IRes_AnimeObject
+/// 指定された位置に指定されたアニメを表示
+/// </summary>
+
+public class IRes_AnimeObject : IRes_Object
+{
+	private const float INITIAL_COLOR = 1f;
+	public SpriteAnimeObject anim;
+
+	public IRes_AnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed, bool type)
+		: base(_pos, _scale, _dir)
+	{
+		anim = new SpriteAnimeObject();
+		// type true loads "Resource/"+path with LoadFromFile; false uses LoadFromFileResouce with
+		// the bare path.
+		if (type)
+		{
+			anim.LoadFromFile("Resource/" + _path);
+        } else
+		{
+			anim.LoadFromFileResouce(_path);
+        }
+		anim.m_speed = speed;
+		anim.ChangeSeq((short)index);
+		anim.color.set(_color.r, _color.g, _color.b, _color.a);
+		anim.m_pos.Set(_pos.x, _pos.y, _pos.z);
+		anim.m_scale.Set(_scale.x, _scale.y, _scale.z);
+		anim.m_dir.Set(0,0,_dir);
+		// One Update after setup, so the first draw already shows the chosen sequence and colour.
+		anim.Update();
+	}
+
+	public IRes_AnimeObject(float positionX, float positionY, float positionZ, float scaleX, float scaleY, float scaleZ, float directionZ, string path, short index, float speed, bool isLoadCpkFiles)
+		: base(positionX, positionY, positionZ, scaleX, scaleY, scaleZ, directionZ)
+	{
+		anim = new SpriteAnimeObject();
+		if (isLoadCpkFiles)
+		{
+			anim.LoadFromFile("Resource/" + path);
+        } else
+		{
+			anim.LoadFromFileResouce(path);
+        }
+		anim.m_speed = speed;
+		anim.ChangeSeq(index);
+		anim.color.set(INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR);
+		anim.m_pos.Set(positionX, positionY, positionZ);
+		anim.m_scale.Set(scaleX, scaleY, scaleZ);
+		anim.m_dir.Set(0, 0, directionZ);
+		anim.Update();
+	}
+
+	/// <summary>
+	/// m_speed is left at the SpriteAnimeObject default in this constructor and the next one.
+	/// </summary>
+	public IRes_AnimeObject(float positionX, float positionY, string path, short index, bool isLoadCpkFiles)
+		: base(positionX, positionY)
+	{
+		anim = new SpriteAnimeObject();
+		if (isLoadCpkFiles)
+		{
+			anim.LoadFromFile("Resource/" + path);
+        } else
+		{
+			anim.LoadFromFileResouce(path);
+        }
+		anim.ChangeSeq(index);
+		anim.color.set(INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR);
+		anim.m_pos.Set(positionX, positionY, 0);
+		anim.Update();
+	}
+
+	public IRes_AnimeObject(float positionX, float positionY, string path, short index)
+		: base(positionX, positionY)
+	{
+		anim = new SpriteAnimeObject();
+		// This constructor always loads through LoadFromFile with the "Resource/" prefix.
+		anim.LoadFromFile("Resource/" + path);
+		anim.ChangeSeq(index);
+		anim.color.set(INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR, INITIAL_COLOR);
+		anim.m_pos.Set(positionX, positionY, 0);
+		anim.Update();
+	}
+
+	public override void main(IResInput input)
+    {
+		anim.Update();
+    }
+
+	public override void draw()
+	{
+		anim.Draw(getMatrix());
+	}
+	/// <summary>
+	/// Uses only the combined position plus the offset; scale and rotation from the hierarchy are
+	/// not applied.
+	/// </summary>
+	public void draw(float offset_x , float offset_y)
+	{
+		anim.Draw(Matrix44.createTranslate(getPos().x + offset_x, getPos().y + offset_y, getPos().z));
+	}
+
+	public override void setColor(float r, float g, float b, float a)
+    {
+		anim.color.set(r,g,b,a);
+    }
+
+	public override bool isEnd()
+    {
+		return anim.isEnd();
+    }
+	
+	/// <summary>
+	/// Restarts the current sequence by selecting it again.
+	/// </summary>
+	public void reset()
+	{
+		anim.ChangeSeq((short)anim.GetSeqIndex());
+	}
+}
+
+public class IRes_ReAnimeObject : IRes_AnimeObject
+{
+    public IRes_ReAnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed, bool type)
+        : base(_pos, _scale, _dir, _path, _color, index, speed, type)
+    {
+    }
+    public override void draw()
+    {
+        bool revers = IRes2DManager.getDepthReverse();
+        IRes2DManager.setDepthReverse(true);
+        base.draw();
+        IRes2DManager.setDepthReverse(revers);
+    }
+}
+
+public class IRes_NoDepthAnimeObject : IRes_AnimeObject
+{
+    public IRes_NoDepthAnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed, bool type)
+        : base(_pos, _scale, _dir, _path, _color, index, speed, type)
+    {
+    }
+    public override void draw()
+    {
+        bool revers = IRes2DManager.getDepthEnable();
+        IRes2DManager.setDepthEnable(false);
+        base.draw();
+        IRes2DManager.setDepthEnable(revers);
+    }
+}

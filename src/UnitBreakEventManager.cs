@@ -1,0 +1,9 @@
+/// <summary>
+/// The constructor sets no state.
+/// </summary>
+internal class UnitBreakEventManager
+{
+	public UnitBreakEventManager()
+	{
+	}
+}
