@@ -1,5 +1,5 @@
 using System;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 public class AceMSObject : UnitObject

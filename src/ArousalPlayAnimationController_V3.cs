@@ -1,6 +1,6 @@
 using UnityEngine;
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Starts hidden; the awakening animation is filled from the target image's data.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System;
 
 /// <summary>

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using IRes;
 using IRes.Math;
 using UnityEngine.UI;
-using IResFontSystem;
+using static IResFontSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Vector3 = IRes.Math.Vector3;

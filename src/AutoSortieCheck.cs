@@ -4,7 +4,7 @@ using System.Linq;
 using CallbackDefs;
 using GrowthSoundDefine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 using ZenleVo;

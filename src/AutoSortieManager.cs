@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using ALVEDEX.Common.Define;
 
 /// <summary>

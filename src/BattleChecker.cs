@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Per-battle counters held in static state. Before init and after releaseBattleChecker, setters do

@@ -2,13 +2,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using ZenleVo.Text;
 using ZenleVo;
 using ZenleVo.XRRScript;
 using PsLinq;
 using IRes;
-using IResFontSystem;
+using static IResFontSystem;
 using ZenleVoBuffer;
 
 public class BattleContinueV3 {

@@ -8,7 +8,7 @@ using IRes;
 using IRes.Math;
 using ZenleVo;
 using PsLinq;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using Vector2 = IRes.Math.Vector2;
 using Vector3 = UnityEngine.Vector3;
 

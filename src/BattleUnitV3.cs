@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using IRes.Math;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using Vector2 = IRes.Math.Vector2;
 
 public class BattleUnitV3 : BattleUnit2

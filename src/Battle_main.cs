@@ -5,7 +5,7 @@ using IRes.Math;
 using GameMessage;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class Battle_main : MonoBehaviour
 {

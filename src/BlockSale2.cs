@@ -1,7 +1,7 @@
 using UnityEngine;
 using IRes.Math;
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 public class BlockSale2

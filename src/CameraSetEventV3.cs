@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using BattleUnit;
+using static BattleUnit;
 using IRes;
 using IRes.Math;
 

@@ -6,7 +6,7 @@ using GGlib.UnityDxLib;
 using UnityEngine;
 using PrilaLio.GameConnect;
 #if UNITY_EDITOR
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 #endif
 
 public class ChallengeListObject : GGeneObjectInterface

@@ -1,7 +1,7 @@
 using System;
 using IRes;
 using IRes.Math;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GameConnect;
 using ALVEDEX;
 using ALVEDEX.Scene.Common.Quest;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class Command_mission
 {

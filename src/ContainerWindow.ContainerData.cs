@@ -3,7 +3,7 @@ using UnityEngine;
 // IRes名前空間
 using IRes;
 // IResFontSystem名前空間
-using IResFontSystem;
+using static IResFontSystem;
 
 // コンテナ一枚のオブジェクト
 public partial class ContainerWindow

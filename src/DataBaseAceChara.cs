@@ -6,7 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZenleVo;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using Osawari;
 
 /// <summary>

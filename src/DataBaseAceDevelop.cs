@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Type holds no members here.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using ZenleVo;
 
 /// <summary>

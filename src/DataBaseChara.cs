@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using System.Text;
 using ZenleVo;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// キャラクターデータベースの管理

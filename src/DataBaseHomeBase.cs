@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System;
 
 // ホームベースDB

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 // アイテムDB.
 public class DataBaseItem

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// 導入制限解除DB.

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// ミッションリストDB.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using ZenleVo.File;
 using com.calleren.common;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GameConnectProt.db;
 
 /// <summary>

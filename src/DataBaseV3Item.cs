@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ZenleVo;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Item and core master tables. Lookups are linear searches by string ID.

@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 public sealed class DevelopManagerNetwork

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class DevelopmentSceneManager_V3 : MonoBehaviour {
 	public const string LOAD_LEVEL_NAME = "DevelopmentScene_V3";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using DG.Tweening;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine.UI;
 
 /// <summary>

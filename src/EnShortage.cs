@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 class EnShortage : MenuScene.MenuSubScene
 {

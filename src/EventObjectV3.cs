@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using ZenleVo;
 using UnityEngine;

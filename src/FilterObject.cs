@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CharaFilterMenu;
-using UnitFilterMenu;
-using ShipFilterMenu;
+using static CharaFilterMenu;
+using static UnitFilterMenu;
+using static ShipFilterMenu;
 
 /// <summary>
 /// Static list filters. Each field is a bitmask: 0 leaves that field unfiltered, and within a field

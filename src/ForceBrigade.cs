@@ -6,7 +6,7 @@ using IRes;
 using IRes.Math;
 using IRes.UI;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 class ForceBrigade : MenuScene.MenuSubScene
 {

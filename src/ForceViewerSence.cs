@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using DeviceManagerMarket;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes2D;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Sub-scene that lists friend and guest leaders in a two-column grid of 300x170 cards and hands

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// History card for a past mission: it shows the dates and rank, and its detail button opens the

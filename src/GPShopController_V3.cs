@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine.UI;
 using System;
 using UnityEngine.Events;

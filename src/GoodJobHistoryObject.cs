@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 
 

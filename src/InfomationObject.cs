@@ -7,7 +7,7 @@ using IResUnityResource;
 using IResUnityFontResource;
 using GssCoreLib;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 // インフォメーションBOX
 public class InfomationObject

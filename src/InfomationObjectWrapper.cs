@@ -4,7 +4,7 @@ using IResUnityResource;
 using IResUnityFontResource;
 using GssCoreLib;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class InfomationObjectWrapper : GGeneObjectInterface
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using ZenleVo;
 using IRes;
 using IRes.Math;
-using IResFontSystem;
+using static IResFontSystem;
 using NetworkUtility;
 using IResCpkManager;
 

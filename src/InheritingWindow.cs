@@ -1,7 +1,7 @@
 using System;
 using IRes;
 using IRes.Math;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 public class InheritingWindow : MenuScene.MenuSubScene

@@ -5,7 +5,7 @@ using IRes;
 using System.Linq;
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using GameParameterNamespace;
 using Vector3 = UnityEngine.Vector3;
 using Color = UnityEngine.Color;

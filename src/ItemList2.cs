@@ -10,7 +10,7 @@ using IRes.Gear;
 using IRes.Math;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 //アイテムリストのリスト管理用
 public class ItemList2

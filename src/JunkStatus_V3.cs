@@ -1,7 +1,7 @@
 using GsCommon;
 
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 using System;
 using System.Collections.Generic;

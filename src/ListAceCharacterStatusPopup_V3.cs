@@ -2,7 +2,7 @@ using UnityEngine;
 using GameConnectProt;
 using System;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class ListAceCharacterStatusPopup_V3 : StatusPopup_V3
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using GameConnectData;
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
 using UnityEngine.UI;

@@ -1,7 +1,7 @@
 using IRes;
 using IRes.Math;
 using IResCollection;
-using IResFontSystem;
+using static IResFontSystem;
 
 public class ListCallObject : GGeneObjectInterface {
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class ListSceneManager_V3 : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Slides in from DisappearPosX, fills in the ship's details from iconData, and on close slides

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine.UI;
 
 /// <summary>

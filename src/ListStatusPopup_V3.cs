@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Item detail panel that slides in like the unit panel. It shows title, count, cost, description

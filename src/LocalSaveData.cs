@@ -4,7 +4,7 @@ using System.Text;
 
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// ローカルに保存するデータ

@@ -1,5 +1,5 @@
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes.Math;
 using System;
 using UnityEngine;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
-using IResFontSystem;
+using static PrilaLio.GameConnectProt;
+using static IResFontSystem;
 using IRes;
 using IRes.Math;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 /// <summary>
 /// 通常ミッション用の情報
 /// </summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using PrilaLio;
 using System.Security.Cryptography;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using NativeWrapper;
 
 public class MissionListObject : GGeneObjectInterface

@@ -4,7 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 using ZenleVo;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// コロニー対戦結果

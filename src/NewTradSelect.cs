@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class NewTradSelect : GGeneObjectInterface {
 

@@ -4,7 +4,7 @@ using System;
 using MikanJsonParser;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GWSS_JSON;
 
 public class NewTradeListTop : GGeneObjectInterface

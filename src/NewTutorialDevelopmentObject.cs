@@ -4,10 +4,10 @@ using System;
 using GameDataEditor;
 using GcmMenuScene;
 using GcmMissionListScene;
-using PrilaLio.GameConnectProt;
-using MissionListObjectTutorial.MissonDetailTutorial;
+using static PrilaLio.GameConnectProt;
+using static MissionListObjectTutorial.MissonDetailTutorial;
 using IRes;
-using IResFontSystem;
+using static IResFontSystem;
 using StageConnectObjectTutorial;
 /// <summary>
 /// Tutorial version of the development screen. main() walks fixed modes 0 to 8, and each mode waits

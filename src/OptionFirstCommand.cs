@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IRes;
 using IRes.Math;
 using UnityEngine;
-using IResFontSystem;
+using static IResFontSystem;
 using Vector3 = IRes.Math.Vector3;
 
 /// <summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 using GsCommon;
 
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Menu screen that lists owned option parts in a scrolling grid of 8 columns. Depending on the

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// オプションシーン管理クラス

@@ -1,7 +1,7 @@
 using UnityEngine;
 using ZenleVo;
 using IRes.Math;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using GssProtocolBase = PrilaLio.GameConnect.GssProtocolBase;
 using System.Collections.Generic;
 

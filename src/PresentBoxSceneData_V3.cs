@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using SymetecSystem.Framework.TexManager;
 using SymetecSystem.Video;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using GameCommon;
 
 /// <summary>

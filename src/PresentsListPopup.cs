@@ -1,6 +1,6 @@
 using ZenleVo;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System.Collections.Generic;
 using System;
 using System.Linq;

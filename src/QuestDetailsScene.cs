@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using ALVEDEX.Scene.Common.StageInfo;
 
 public class QuestDetailsScene : MenuScene.MenuSubScene

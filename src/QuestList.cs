@@ -2,7 +2,7 @@ using UnityEngine;
 using IRes;
 using IRes.Math;
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using Vector3 = IRes.Math.Vector3;
 
 /**

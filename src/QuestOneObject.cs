@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
-using Guerrilla;
+using static Guerrilla;
 
 public class QuestOneObject
 

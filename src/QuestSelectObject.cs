@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using IResUI;
 using IRes;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class QuestSelectObject
 {

@@ -3,9 +3,9 @@ using System;
 using System.Linq;
 using IRes;
 using ZenleVo;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GameConnect;
-using Guerrilla;
+using static Guerrilla;
 
 /// <summary>
 /// Stage-select menu scene. The object it builds needs the stage master list, the per-stage save

@@ -3,11 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using IRes;
-using IResFontSystem;
+using static IResFontSystem;
 using ZenleVo.Text;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 using Object = System.Object;
 

@@ -1,9 +1,9 @@
 using IRes;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System;
 using System.Linq;
 using ZenleVo;
-using Guerrilla;
+using static Guerrilla;
 
 /// <summary>
 /// Raid boss detail menu scene. It loads the boss status and participation list, then shows one

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IRes;
 using ZenleVo;
 using IRes.Math;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public class RaidBossInfoWindow
 {

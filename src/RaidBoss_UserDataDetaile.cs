@@ -3,7 +3,7 @@ using IRes;
 using USER_DEFINE_CLASS_ASSIGN_INFO;
 
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GameConnect;
 
 using UnityEngine;

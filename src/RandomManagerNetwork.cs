@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using UnityEngine.UI;
 using XRESOURCE;

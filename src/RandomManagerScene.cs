@@ -1,6 +1,6 @@
 using UnityEngine;
 using XRESOURCE;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes.Math;
 
 /// <summary>

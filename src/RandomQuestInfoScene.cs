@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 //Android端末用　ESCキーの実装イベント
 public class ReStrengthenAndroidEscapeKey : MonoBehaviour

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using PrilaLio.GameConnectProt;
-using DataBaseAceUnit;
+using static PrilaLio.GameConnectProt;
+using static DataBaseAceUnit;
 using Pelderix.Res;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using UnityEngine.UI;
 

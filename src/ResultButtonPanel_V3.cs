@@ -1,7 +1,7 @@
 using UnityEngine;
 using LibTransitions;
 using PrilaLio;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using M2DGSurvivor;
 
 //==============================================================

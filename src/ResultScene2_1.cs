@@ -1,4 +1,4 @@
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 public partial class ResultScene2 : MenuScene.MenuSubScene
 {

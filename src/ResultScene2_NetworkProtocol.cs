@@ -1,6 +1,6 @@
 using ALVEDEX.Scene.Building;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using System.Collections.Generic;
 

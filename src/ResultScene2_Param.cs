@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 public partial class ResultScene2 : MenuScene.MenuSubScene

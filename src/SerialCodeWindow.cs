@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using IRes.Math;
-using IResFontSystem;
-using PrilaLio.GameConnectProt;
+using static IResFontSystem;
+using static PrilaLio.GameConnectProt;
 using PrilaLio.GameConnect;
 using Vector3 = UnityEngine.Vector3;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Static values that stay for the whole session, shared across scenes.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Builds the request that fills ServerCashManager.cash_performanceList.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IRes.Math;
-using IResFontSystem;
+using static IResFontSystem;
 
 public class SortMenuObject2
 {

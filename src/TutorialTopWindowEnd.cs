@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using IRes;
 using IRes.Math;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;
 using IResVector3 = IRes.Math.Vector3;

@@ -1,5 +1,5 @@
 using System.Text.RegularExpressions;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 using UnityEngine;

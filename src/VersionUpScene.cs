@@ -1,7 +1,7 @@
 using IRes;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 class VersionUpScene : MenuScene.MenuSubScene

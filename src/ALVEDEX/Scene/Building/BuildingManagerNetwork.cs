@@ -1,7 +1,7 @@
 using ALVEDEX.Scene.Building;
 using PrilaLio;
 using PrilaLio.GameConnect;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 using UnityEngine;
 
 namespace ALVEDEX.Scene.Building

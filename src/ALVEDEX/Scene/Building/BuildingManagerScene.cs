@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PrilaLio.GameConnectProt;
+using static PrilaLio.GameConnectProt;
 
 namespace ALVEDEX.Scene.Building {
 	public class BuildingManagerScene : ALVEDEX.Scene.Common.Event.BaseManagerScene {
