@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICtrl;
 using UnityEngine.UI;
 
 public class ActiveCheckPopup_V3 : MonoBehaviour

@@ -609,7 +609,7 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
 
                     return arouse_unit_ace_temp;
                 },
-            NetworkManager_V3.Instance.createSuccessCall((PelderixProtocolBase r) =>
+            NetworkManager_V3.Instance.createSuccessCall((GssProtocolBase r) =>
                 {
                     // A null response is ignored: connectFlg stays false and no completion is
                     // shown.
@@ -660,7 +660,7 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
 
                     return arouse_character_ace_temp;
                 },
-            NetworkManager_V3.Instance.createSuccessCall((PelderixProtocolBase r) =>
+            NetworkManager_V3.Instance.createSuccessCall((GssProtocolBase r) =>
                 {
                     if (r == null) return;
                     v3_arouse_character_ace_R ret = (v3_arouse_character_ace_R)r;

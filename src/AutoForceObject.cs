@@ -6,6 +6,7 @@ using static IResFontSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 public class AutoForceObject : GGeneObjectInterface
 {

@@ -1,4 +1,3 @@
-using log_output;
 using UnityEngine;
 
 /// <summary>

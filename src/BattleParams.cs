@@ -12,6 +12,9 @@ public static class BattleParams
 	// クリティカル判定率
 	public const float CRILTICAL_RATE = 1.3f;
 
+	// 格闘の踏み込みフレーム数 (-T/2からT/2まで)
+	public const int CLOSE_ANIM_TIME = 8;
+
 	// 通常攻撃の射程距離
 	public static readonly float[] AttackRange = new float[] {
 		0, // MS.AttackRange.NONE

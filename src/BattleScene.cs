@@ -294,6 +294,11 @@ public class BattleScene : MenuScene.MenuSubScene {
 		}
 	}
 
+	/// <summary>
+	/// One V3 party: six units, the ship and the ace. Ids run 1 (ship) to 8 (ace) per party.
+	/// </summary>
+	public const int UNIT_PARTY_NUM = 8;
+
 	protected const byte GAME_MODE_NORMAL = 0;
 	protected const byte GAME_MODE_CATIN = 1;
 	protected const byte GAME_MODE_END_WIN = 2;

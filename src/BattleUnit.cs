@@ -167,6 +167,20 @@ public abstract class BattleUnit {
 	public abstract void weaponReset();
 	public abstract List<WeaponInterface> enumWeapons();
 	protected   List<ActiveAbility> m_actAbility=new List<ActiveAbility>();
+
+	protected BattleUnit(){
+	}
+
+	/// <summary>
+	/// Minimal setup for units without weapons (containers): machine, manager, full HP.
+	/// </summary>
+	protected BattleUnit(UnitManager manager, MachineParameter param, bool hit){
+		m_manager = manager;
+		m_machine = param;
+		m_nowHP = param.getHP();
+		m_hitFlag = hit;
+	}
+
 	public virtual bool isContainer(){
 		return false;
 	}
@@ -2546,5 +2560,49 @@ public abstract class BattleUnit {
 						new UnitColor( 1 , 0 , 0 , 0.5f ),
 						new UnitColor( 0 , 1 , 0 , 0.5f )
 					};
+	}
+
+	//軍
+	public const byte ARMY_PLAYER = 0;
+	public const byte ARMY_ENEMEY = 1;
+	public const byte ARMY_NPC = 2;
+
+	//AI番号
+	public const byte AINUM_RAIDBOSS = 90;
+	public const byte AUTO_AI_NUM = 100;
+
+	//m_stateの別名 (値はBattleParameterUtil)
+	public const byte MOVE = BattleParameterUtil.UNIT_STATE_MOVE_POINT;
+	public const byte ATTACK = BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
+	public const byte AWAY = BattleParameterUtil.UNIT_STATE_DED;
+	public const byte DIE = BattleParameterUtil.UNIT_STATE_DED;
+	public const byte UP = BattleParameterUtil.UNIT_STATE_RETURN;
+	public const byte WAIT = BattleParameterUtil.UNIT_STATE_REPAIR;
+	public const byte STAND = BattleParameterUtil.UNIT_STATE_REPAIR;
+	public const byte STATE_BERSERK_MOVE = BattleParameterUtil.UNIT_STATE_REPAIR;
+	public const byte DEAD = BattleParameterUtil.UNIT_STATE_DED_ANIM;
+	public const byte COST_WAIT = BattleParameterUtil.UNIT_STATE_DED_ANIM;
+
+	public static class STATE {
+		public const byte DEAD = BattleParameterUtil.UNIT_STATE_DED;
+		public const byte DIE = BattleParameterUtil.UNIT_STATE_DED;
+		public const byte DELETE = BattleParameterUtil.UNIT_STATE_REPAIR;
+		public const byte DIVE = BattleParameterUtil.UNIT_STATE_REPAIR;
+		public const byte NULLDATA = BattleParameterUtil.UNIT_STATE_REPAIR;
+	}
+
+	public static class State {
+		public const byte ATTACK = BattleParameterUtil.UNIT_STATE_BATTLE;
+		public const byte DEATH = BattleParameterUtil.UNIT_STATE_DED;
+		public const byte RINBI = BattleParameterUtil.UNIT_STATE_RETURN;
+		public const byte IDLE = BattleParameterUtil.UNIT_STATE_REPAIR;
+	}
+
+	public static class BATTLE_UNIT_STATE {
+		public const byte BREAK = BattleParameterUtil.UNIT_STATE_DED;
+	}
+
+	public static class aiType {
+		public const byte Dead = BattleParameterUtil.UNIT_STATE_DED;
 	}
 		}

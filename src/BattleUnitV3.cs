@@ -186,7 +186,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void loadAnim()
 	{
 		string anim_path = null;
-		Func<PrilaLio.GameConnectProt.UnitObject, string> analyzer = u =>
+		Func<UnitObject, string> analyzer = u =>
 		{
 			var imageId = u.getGraphicID();
 			// Graphic id 0 or 30000000 means the unit's own id is used as the file name.

@@ -2355,7 +2355,7 @@ public class CharaList2
                    };
                },
                m_manager.createSuccessCall(
-                  delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+                  delegate(PrilaLio.GameConnect.GssProtocolBase r)
                   {
                       // A null or unsuccessful reply returns without a mode change, so the screen
                       // stays in mode 99.
@@ -2438,7 +2438,7 @@ public class CharaList2
                    };
                },
                m_manager.createSuccessCall(
-                   delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+                   delegate(PrilaLio.GameConnect.GssProtocolBase r)
                    {
                        if (r == null) return;
                        PrilaLio.GameConnectProt.save_character_lock_flag_R q = (PrilaLio.GameConnectProt.save_character_lock_flag_R)r;
@@ -2553,7 +2553,7 @@ public class CharaList2
                    };
                },
                m_manager.createSuccessCall(
-                   delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+                   delegate(PrilaLio.GameConnect.GssProtocolBase r)
                    {
                        if (r == null) return;
                        PrilaLio.GameConnectProt.save_character_lock_flag_R q = (PrilaLio.GameConnectProt.save_character_lock_flag_R)r;
@@ -2677,7 +2677,7 @@ public class CharaList2
                    };
                },
                m_manager.createSuccessCall(
-                  delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+                  delegate(PrilaLio.GameConnect.GssProtocolBase r)
                   {
                       if (r == null) return;
                       PrilaLio.GameConnectProt.disposal_character_R q = (PrilaLio.GameConnectProt.disposal_character_R)r;
@@ -2779,7 +2779,7 @@ public class CharaList2
                   };
               },
               m_manager.createSuccessCall(
-                  delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+                  delegate(PrilaLio.GameConnect.GssProtocolBase r)
                   {
                       if (r == null) return;
                       PrilaLio.GameConnectProt.set_operator_id_R pr = (PrilaLio.GameConnectProt.set_operator_id_R)r;

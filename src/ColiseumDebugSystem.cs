@@ -44,7 +44,7 @@ public class ColiseumDebugSystem {
 		ui.m_force.m_unit[6] = ship;
 		ui.m_force.m_unit_level[6] = 1;
 		
-		WarShipInfo inf = DataBaseWarShip.searchIDInfo(ui.m_force.m_unit[6]);
+		DataBaseWarShip.WarShipInfo inf = DataBaseWarShip.searchIDInfo(ui.m_force.m_unit[6]);
 		
 		// The ship's cost is the budget. Every unit and pilot picked below is subtracted from it.
 		int cost = inf.Cost;

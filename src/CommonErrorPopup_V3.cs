@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICtrl;
 using UnityEngine.UI;
 
 public class CommonErrorPopup_V3 : MonoBehaviour

@@ -25,6 +25,18 @@ public class ContainerUnit : BattleUnit
             default: break;
         }
     }
+    //コンテナは武器を持たない
+    protected override bool attackFunc(BattleUnit target, ObjectManager manager)
+    {
+        return false;
+    }
+    public override void drawFireLine() { }
+    public override void hummerDraw(float offsetz) { }
+    public override void weaponReset() { }
+    public override List<WeaponInterface> enumWeapons()
+    {
+        return new List<WeaponInterface>();
+    }
     public override void checkTarget(BattleUnit unit)
     {
         // Keeps only the first unit passed in after HP reached 0, and that unit gets the reward.

@@ -5,7 +5,6 @@ using System.Text;
 using ZenleVo.File;
 using com.calleren.common;
 using static PrilaLio.GameConnectProt;
-using PrilaLio.GameConnectProt.db;
 
 /// <summary>
 /// Unitデータベース

@@ -4,6 +4,7 @@ using IRes;
 using IRes.Math;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// This is one row of the recipe list: the result in slot 0 and materials A and B in slots 1 and 2.

@@ -88,7 +88,7 @@ public class DevelopMaterialPanel_V3 : TouchStatusPopup_V3
     /// <summary>
     /// 再構成用
     /// </summary>
-    private enum ArousalMaterialGroup
+    public enum ArousalMaterialGroup
     {
         /// <summary>
         /// Returned by GroupCheck for IDs below 30000000. Init then falls to its default branch,
@@ -336,7 +336,7 @@ public class DevelopMaterialPanel_V3 : TouchStatusPopup_V3
     /// </summary>
     /// <param name="appliID"></param>
     /// <returns></returns>
-    private ArousalMaterialGroup GroupCheck(string appliID)
+    public static ArousalMaterialGroup GroupCheck(string appliID)
     {
         // Thresholds are tested from highest to lowest, so each band runs up to the next one. For
         // example, 8500000000 gives UNIT_SERIES_CORE and 45000000 gives CHAR_MATERIAL_CARD.

@@ -2,7 +2,6 @@ using UnityEngine;
 using PrilaLio;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using DG.Tweening;
 
 /// <summary>
 /// Every method builds a new reply object per call; nothing is cached or shared.

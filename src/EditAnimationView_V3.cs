@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValraLix;
 public class EditAnimationView_V3 : MonoBehaviour
 {
 	/// <summary>

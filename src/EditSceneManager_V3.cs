@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GssDataSystem;
-using GssNet;
-using GssDataSystemRead;
 
 /// <summary>
 /// 編成シーン処理

@@ -360,7 +360,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 				protocol.user_item_ids = ids.ToArray();
 				return protocol;
 			},
-			m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => 	//connect_success
+			m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => 	//connect_success
 				{
 					//通信が無かった(ありえない)
 					if (r == null) {
@@ -399,7 +399,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 				protocol.item_id  =useItemid;// アイテム使用
 				return protocol;
 			},
-			m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => 	//connect_success
+			m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => 	//connect_success
 				{
 					//通信が無かった(ありえない)
 					if (r == null) {
@@ -428,7 +428,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 				protocol.user_id =(int) GlobalDatas.m_userdata.m_userID;
 				return protocol;
 			},
-			m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) =>	//connect_success
+			m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) =>	//connect_success
 				{	
 					//通信が無かった(ありえない)
 					if (r == null) 						return;	
@@ -452,7 +452,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 		return new NetworkThreadObject(
 			() =>	//connect_setup
 			{	return null;}, //	データの設定
-			m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => 	//connect_success
+			m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => 	//connect_success
 				{
 					// The ticket is used once and is dropped after a successful use.
 					LocalSaveData.deleteTicketID ();

@@ -3,6 +3,7 @@ using IRes;
 using IRes.Math;
 using System;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 //編成paramのスロット管理                       
 public class ForceListSaveInfoScene : GGeneObjectInterface

@@ -2,6 +2,7 @@ using System;
 using IRes;
 using IRes.Math;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Force viewer for the tutorial. base._main gets an empty input, so only the tutorial steps react

@@ -122,7 +122,7 @@ public class GGeneObjectManager
         m_code.Add(code);
     }
 
-    public void removeObjectAll(int code,bool all)
+    public void removeObjectAll(int code,bool all = false)
     {
         // Clearing everything calls no endFunc, whereas removal by code does.
         if (all)

@@ -887,13 +887,13 @@ public class GMenu_MainWindow
 			GMenu_MainWindow.bulletinTime = DateTime.Now;
 			GMenu_MainWindow.waitTime = TimeSpan.FromMinutes((double)get_bulletin_R.time);
 		});
-		MenuScene.addCallback success2 = MenuScene.m_instance.createSuccessCall(success);
+		NetworkThreadObject.connectSuccess success2 = MenuScene.m_instance.createSuccessCall(success);
 		// The error path does nothing and does not touch bulletinTime, so after a failure the next
 		// call tries again at once.
 		MenuScene.addCallback error = new MenuScene.addCallback(delegate()
 		{
 		});
-		MenuScene.addCallback error2 = MenuScene.m_instance.createErrorCall(error);
+		NetworkThreadObject.connectError error2 = MenuScene.m_instance.createErrorCall(error);
 		return new NetworkThreadObject(setup, success2, error2, dummy, 200, 0, false, string.Empty);
 	}
 }

@@ -196,7 +196,7 @@ class GashaResultListScene : MenuScene.MenuSubScene
                 };
             },
         MenuScene.m_instance.createSuccessCall(
-            delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+            delegate(PrilaLio.GameConnect.GssProtocolBase r)
             {
                 // A null response leaves m_data_list unchanged.
                 if (r == null)
@@ -283,7 +283,7 @@ class GashaResultListScene : MenuScene.MenuSubScene
                 };
             },
         MenuScene.m_instance.createSuccessCall(
-            delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+            delegate(PrilaLio.GameConnect.GssProtocolBase r)
             {
                 if (r == null)
                 {

@@ -267,7 +267,7 @@ public class HomeSceneManager_V3 : MonoBehaviour {
 			q.user_id = LocalSaveData.getUserID();
 			return q;
 		},
-		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall( ( PrilaLio.GameConnect.PelderixProtocolBase r ) =>
+		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall( ( PrilaLio.GameConnect.GssProtocolBase r ) =>
 		{
 			if( r == null )
 			{
@@ -300,7 +300,7 @@ public class HomeSceneManager_V3 : MonoBehaviour {
 			q.user_id = LocalSaveData.getUserID();
 			return q;
 		},
-		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) =>
+		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) =>
 		{
 			var data = (PrilaLio.GameConnectProt.v3_get_tutorial_end_R)r;
 			// Update reads this value to decide whether the tutorial object is created.
@@ -332,7 +332,7 @@ public class HomeSceneManager_V3 : MonoBehaviour {
 			q.user_id = LocalSaveData.getUserID();
 			return q;
 		},
-		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall( ( PrilaLio.GameConnect.PelderixProtocolBase r ) =>
+		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall( ( PrilaLio.GameConnect.GssProtocolBase r ) =>
 		{
 			// The cast assumes the reply is a v3_load_task_list_R.
 			load_task_list_temp = ( PrilaLio.GameConnectProt.v3_load_task_list_R )r;

@@ -246,6 +246,16 @@ public class IRes2DManager {
 		//マテリアルの組み込み
 		m_manager.addIndexAndMaterial(m_manager.getMaterial(name,m_reverse,m_depth,m_add),4,m_indexTemp,7);
 	}
+	//スプライトの描画（UVの左右・上下反転付き）
+	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,float r,float g,float b,float a,float u1,float v1,float u2,float v2,bool flipX,bool flipY) {
+		if( flipX ) {
+			float t = u1; u1 = u2; u2 = t;
+		}
+		if( flipY ) {
+			float t = v1; v1 = v2; v2 = t;
+		}
+		drawSprite(name,left,top,right,bottom,z,mat,r,g,b,a,u1,v1,u2,v2);
+	}
 	//テキストスプライトの描画
 	public static void drawTextSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,Color color,float u1,float v1,float u2,float v2,bool flip) {
 		

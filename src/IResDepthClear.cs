@@ -3,7 +3,6 @@ using System.Xml;
 using IResUnityObjects;
 using IRes.Math;
 using IRes;
-using IResUnity;
 using System.Security.Cryptography;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using UnityEngineInternal;
 
 /// <summary>
 /// Collapses mouse and touch into a single pointer state, converted to game-screen coordinates.

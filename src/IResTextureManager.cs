@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
+using IRes.Math;
 
 public class IResTextureManager
 {

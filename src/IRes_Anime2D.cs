@@ -15,13 +15,13 @@ public class IRes_AnimeObject : IRes_Object
 	private const float INITIAL_COLOR = 1f;
 	public SpriteAnimeObject anim;
 
-	public IRes_AnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed, bool type)
+	public IRes_AnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed = 1f, bool loop = true)
 		: base(_pos, _scale, _dir)
 	{
 		anim = new SpriteAnimeObject();
 		// type true loads "Resource/"+path with LoadFromFile; false uses LoadFromFileResouce with
 		// the bare path.
-		if (type)
+		if (loop)
 		{
 			anim.LoadFromFile("Resource/" + _path);
         } else
@@ -90,7 +90,7 @@ public class IRes_AnimeObject : IRes_Object
 		anim.Update();
 	}
 
-	public override void main(IResInput input)
+	public override void main(IResInput input = null)
     {
 		anim.Update();
     }

@@ -328,7 +328,7 @@ public class IRes_UnityTouchState : IRes_Object
 		{
 			return false;
 		}
-		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NONE)
+		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH)
 		{
 			m_isHit = false;
 			return false;
@@ -415,7 +415,7 @@ public class IRes_UnityTouchState : IRes_Object
 		{
 			return false;
 		}
-		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NONE)
+		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH)
 		{
 			m_isHit = false;
 			return false;
@@ -586,7 +586,7 @@ public class IRes_UnityTouchState : IRes_Object
 		{
 			m_flick_mode = FLICK_MODE.NO_FLICK;
 		}
-		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NONE)
+		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH)
 		{
 			flickMode = false;
 		}

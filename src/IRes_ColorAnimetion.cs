@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 using IResUnityObjects;
-using IResUnity;
 using IRes.Math;
 using IRes;
 
@@ -158,7 +157,7 @@ public class IRes_ColorAnimetion : IRes_Animetion
         // frame[0] and list[0] are read directly, so at least one key is needed. list must hold at
         // least frame.Count colours.
         w.WriteElementString("count", frame.Count.ToString());
-        w.WriteElementString("mode", mode.ToString());
+        w.WriteElementString("mode", play_mode.ToString());
 
         string str = string.Empty;
         str += frame[0].ToString() ;

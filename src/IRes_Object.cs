@@ -108,7 +108,7 @@ public class IRes_Object
     /// <summary>
     /// 更新処理
     /// </summary>
-	public virtual void main(IResInput input)
+	public virtual void main(IResInput input = null)
     {
 
     }

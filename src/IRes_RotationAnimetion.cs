@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using IResUnityObjects;
-using IResUnity;
 using IRes.Math;
 using IRes;
 using Vector3 = UnityEngine.Vector3;

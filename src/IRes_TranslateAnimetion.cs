@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 using IResUnityObjects;
-using IResUnity;
 using IRes.Math;
 using IRes;
 using Vector3 = UnityEngine.Vector3;

@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using System.Xml;
 using UnityEngine;
 using IResUnityObjects;
-using IResUnity;
 using IRes;
 
 public class IRes_Animetion : IResUnityObjectBase 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Mission;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mission;
 using UnityEngine;
 using UnityEngine.UI;
 

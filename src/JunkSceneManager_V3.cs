@@ -587,7 +587,7 @@ public class JunkSceneManager_V3 : MonoBehaviour {
             return queue;
         };
         // 通信成功時
-        NetworkThreadObject.connectSuccess successCallback = delegate (PelderixProtocolBase responses)
+        NetworkThreadObject.connectSuccess successCallback = delegate (GssProtocolBase responses)
         {
             v3_load_task_list_R r = (v3_load_task_list_R)responses;
             load_task_list_temp = r;

@@ -1,4 +1,3 @@
-using GsCommon;
 
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;

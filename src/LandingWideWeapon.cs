@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using nºObject;
-using nUI2D;
 
 /** ワイド攻撃兵器 */
 class LandingWideWeapon : WeaponInterface

@@ -1,6 +1,4 @@
 using System;
-using nºObject;
-using nUI2D;
 
 /** ワイド攻撃兵器 */
 class LandingWideWeaponType2 : WeaponInterface

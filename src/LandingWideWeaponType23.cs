@@ -1,4 +1,3 @@
-using nUI2D;
 
 /** ワイド攻撃兵器 */
 class LandingWideWeaponType23 : LandingWideWeaponType2

@@ -1,5 +1,3 @@
-using nºObject;
-using nUI2D;
 
 /** ワイド攻撃兵器 */
 class LandingWideWeaponType25 : LandingWideWeapon2

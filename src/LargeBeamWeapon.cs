@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using IRes.Math;
 using ZenleVo;
 using SpriteAnimetion;
-using nUI2D;
-using nºObject;
 
 /**
  * 大型ビーム兵器

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameConnectProt;
 using System;
 using UnityEngine.UI;
 using static PrilaLio.GameConnectProt;

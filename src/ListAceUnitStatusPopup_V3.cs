@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameConnectData;
 using PrilaLio;
 using static PrilaLio.GameConnectProt;
 using System.Xml.Serialization;

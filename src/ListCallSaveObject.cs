@@ -4,6 +4,7 @@ using IRes;
 using IRes.Math;
 
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Slide-in panel offering "save" or "recall". It reports the choice through the setup callback

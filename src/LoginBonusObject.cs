@@ -1795,7 +1795,7 @@ public class LoginBonusObject
 		{
 			user_id = LocalSaveData.getUserID(),
 			ticket_id = LocalSaveData.getTicketID()
-		}, MenuScene.m_instance.createSuccessCall(delegate(PelderixProtocolBase r)
+		}, MenuScene.m_instance.createSuccessCall(delegate(GssProtocolBase r)
 		{
 			// The ticket is deleted on both success and error, so each ticket serves one request.
 			LocalSaveData.deleteTicketID();
@@ -1827,7 +1827,7 @@ public class LoginBonusObject
 		{
 			user_id = LocalSaveData.getUserID(),
 			ticket_id = LocalSaveData.getTicketID()
-		}, MenuScene.m_instance.createSuccessCall(delegate(PelderixProtocolBase r)
+		}, MenuScene.m_instance.createSuccessCall(delegate(GssProtocolBase r)
 		{
 			LocalSaveData.deleteTicketID();
 			if (r != null)
@@ -1888,7 +1888,7 @@ public class LoginBonusObject
 		return new NetworkThreadObject(() => new load_save_data_Q
 		{
 			user_id = LocalSaveData.getUserID()
-		}, MenuScene.m_instance.createSuccessCall(delegate(PelderixProtocolBase r)
+		}, MenuScene.m_instance.createSuccessCall(delegate(GssProtocolBase r)
 		{
 			try
 			{

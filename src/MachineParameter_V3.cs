@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using GSS.Def;
 
-using SMS.Def;
 
 using IRes;
 using UnityEngine;
@@ -15,6 +13,16 @@ public class MachineParameter_V3 : MachineParameter
     /// Converts the summed speed points to move speed: for example, 8 points × 0.125 = 1.0.
     /// </summary>
     public const float MOVE_SPEED_COEFFICIENT = 0.125f;
+
+    // 攻撃の射程(武器番号は type - 1)
+    public const short TYPE_SHORT = 1;
+    public const short TYPE_MIDDLE = 2;
+    public const short TYPE_FAR = 3;
+
+    /// <summary>
+    /// 戦艦とその艦長がともにレアリティ8以上のときの能力上昇率(10%)
+    /// </summary>
+    public const float SFRWS_STATUS_UP = 0.1f;
 
     // エース
     public AceMSObject m_unitAce;
@@ -766,6 +774,28 @@ public class MachineParameter_V3 : MachineParameter
         if (!skill.CanChangeRange()) { return; }
 
         m_unitAce.characterSkill = skill;
+    }
+
+    /// <summary>
+    /// キャラクタースキルを編成パラメーターに一時保存(射程を変えるスキルのみ)
+    /// </summary>
+    private void SaveCharacterSkill()
+    {
+        if (m_isShip)
+        {
+            return;
+        }
+
+        if (m_chara == null)
+        {
+            return;
+        }
+
+        CharacterSkill skill = m_chara.getSkill();
+
+        if (!skill.CanChangeRange()) { return; }
+
+        m_unit.characterSkill = skill;
     }
 
     public void noLink()

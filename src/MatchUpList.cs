@@ -359,7 +359,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 			q.user_id = LocalSaveData.getUserID();
 			return q;
 		})
-		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.PelderixProtocolBase r){
+		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.GssProtocolBase r){
 			if(r == null)
 			{
 				// A null response fills the list with random opponents instead of server data.
@@ -474,7 +474,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 			
 			return q;
 		})
-		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.PelderixProtocolBase r){
+		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.GssProtocolBase r){
 			m_call = delegate(){
 				
 				// 戦闘を行います
@@ -497,7 +497,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 			q.user_id_array = new int[]{m_list[m_index].m_info.m_id};
 			return q;
 		})
-		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.PelderixProtocolBase r){
+		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.GssProtocolBase r){
 			if(r == null)
 			{
 				m_list[m_index].m_info.m_force.setup();
@@ -532,7 +532,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 		})), dummy, 200);
 	}
 
-	private void saveTime(PrilaLio.GameConnect.PelderixProtocolBase r)
+	private void saveTime(PrilaLio.GameConnect.GssProtocolBase r)
 	{
 		if(r == null)return;
 		get_colosseum_info_R res = (get_colosseum_info_R)r;

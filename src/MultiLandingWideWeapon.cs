@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using nºObject;
 
 /** ワイド攻撃兵器 */
 public class MultiLandingWideWeapon : WeaponInterface

@@ -578,7 +578,7 @@ using PrilaLio.GameConnect;
 		/// entry is applied. Any exception thrown while applying it is swallowed, so the screen
 		/// continues with whatever data is present.
 		/// </summary>
-		static NetworkThreadObject.connectSuccess connect_success = delegate(PrilaLio.GameConnect.PelderixProtocolBase r){
+		static NetworkThreadObject.connectSuccess connect_success = delegate(PrilaLio.GameConnect.GssProtocolBase r){
 			try{
 					
 				if( r == null ){

@@ -1178,7 +1178,7 @@ public class NewSuperLimitBreak {
 			var getDBConnect = new PrilaLio.GameConnectProt.get_all_master_super_limit_break_Q();
 			return getDBConnect;
 		},
-		MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => {
+		MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => {
 			// A null response only releases the connection flag. The step stays as it was.
 			if (r == null)
 			{
@@ -1275,7 +1275,7 @@ public class NewSuperLimitBreak {
 
 			return superLimitBreakConnect;
 		},
-		MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => {
+		MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => {
 			if (r == null)
 			{
 				return;

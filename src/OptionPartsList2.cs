@@ -5,6 +5,7 @@ using UnityEngine;
 using GsCommon;
 
 using PrilaLio;
+using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 
 /// <summary>

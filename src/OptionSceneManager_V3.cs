@@ -245,7 +245,7 @@ public class OptionSceneManager_V3 : MonoBehaviour
 
             //正常にサーバーと通信でき、結果が返ってきた時に呼ばれる
             SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(
-            (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+            (PrilaLio.GameConnect.GssProtocolBase r) =>
             {
 
                 // A null response ends the wait silently and leaves the scene in place.
@@ -290,7 +290,7 @@ public class OptionSceneManager_V3 : MonoBehaviour
 
             //正常にサーバーと通信でき、結果が返ってきた時に呼ばれる
             SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(
-            (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+            (PrilaLio.GameConnect.GssProtocolBase r) =>
             {
 
                 if (r == null)
@@ -301,7 +301,7 @@ public class OptionSceneManager_V3 : MonoBehaviour
                 var rq = (get_push_record_R)r;
                 // Both the transport result and the success field must pass before local push
                 // settings are replaced.
-                if (rq._error != PrilaLio.GameConnect.ResultCode.success)
+                if (rq._error != PrilaLio.GameConnectError.SUCCESS)
                 {
                     return;
                 }

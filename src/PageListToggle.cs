@@ -1,10 +1,6 @@
 using UnityEngine;
-using Helpers;
 using System.Collections.Generic;
-using XMLUtil;
-using GameUtil;
 using UnityEngine.UI;
-using SecurityExtensions;
 
 /// <summary>
 /// Toggle attached to one icon in a paged list; keeps PageListTab's selected count and selection
@@ -185,20 +181,20 @@ public class PageListToggle : MonoBehaviour {
 
 		foreach(var d in keys){
 			if((int)PageListPageManager.Instance.currentType == 0){
-				MstMSStatus ms = MSObject.createObject(d);
+				MSObject ms = MSObject.createObject(d);
 				// Any selected item with rarity 5 or more shows the warning; one hit is enough.
 				if (ms.getRarity() >= 5) {
 					selectSRareObj.SetActive (true);
 					break;
 				}
 	        }else if(PageListPageManager.Instance.currentType == PageListTab.TABTYPE.CHARA){
-				MstCharaStatus chara=CharaObject.createObject(d);
+				CharaObject chara=CharaObject.createObject(d);
 				if (chara.getRarity() >= 5) {
 					selectSRareObj.SetActive (true);
 					break;
 				}
 	        }else if(PageListPageManager.Instance.currentType == PageListTab.TABTYPE.SHIP){
-				MstWSStatus ship=WSObject.createObject(d);
+				WSObject ship=WSObject.createObject(d);
 				if (ship.getRarity() >= 5) {
 					selectSRareObj.SetActive (true);
 					break;
@@ -239,17 +235,17 @@ public class PageListToggle : MonoBehaviour {
 		// The warning is hidden only if no remaining selected item has rarity 5 or more.
 		foreach(var d in keys){
 			if((int)PageListPageManager.Instance.currentType == 0){
-				MstMSStatus ms = MSObject.createObject(d);
+				MSObject ms = MSObject.createObject(d);
 				if (ms.getRarity() >= 5) {
 					return;
 				}
 	        }else if(PageListPageManager.Instance.currentType == PageListTab.TABTYPE.CHARA){
-				MstCharaStatus chara=CharaObject.createObject(d);
+				CharaObject chara=CharaObject.createObject(d);
 				if (chara.getRarity() >= 5) {
 					return;
 				}
 	        }else if(PageListPageManager.Instance.currentType == PageListTab.TABTYPE.SHIP){
-				MstWSStatus ship=WSObject.createObject(d);
+				WSObject ship=WSObject.createObject(d);
 				if (ship.getRarity() >= 5) {
 					return;
 				}

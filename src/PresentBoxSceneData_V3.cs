@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using SymetecSystem.Framework.TexManager;
-using SymetecSystem.Video;
 
 /// <summary>
 /// Static lists per reward kind, shared across scenes for the program's lifetime.

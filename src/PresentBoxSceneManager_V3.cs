@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using PrilaLio;
-using SoundAssociation;
 
 /// <summary>
 /// Screen controller for the gift inbox: queues a server-time request and a gift-page request, then

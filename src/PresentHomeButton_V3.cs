@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoundAssociation;
 
 /// <summary>
 /// Home button: plays the confirm sound and leaves through the manager so the expiry warning can

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using PrilaLio;
-using SoundAssociation;
 
 /// <summary>
 /// One gift entry in the list; tapping it opens the matching detail popup with claim and sell

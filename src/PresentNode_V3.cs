@@ -165,7 +165,7 @@ public class PresentNode_V3 : MonoBehaviour
         if (isOnSelect) { SetNodeToOnSelect(false); }
 
         //選択ボタンがOkボタンのときは受け取れる個数をこえていたら受け取る選択をできないように
-        else if (getBatchType() == PresentScrollView_V3.BatchButtonType.Ok)
+        else if (getBatchType() == PresentScrollView_V3.BatchButtonType.Receive)
         {
             // In Ok mode the limit check counts the entries already picked for this type plus this
             // node, so picking cannot go past what one batch may hold.

@@ -439,6 +439,14 @@ public class PresentScrollView_V3 : MonoBehaviour
 
     private int getPresentSellPrice()
     {
+        return getPresentSellPrice(receiveDataList);
+    }
+
+    /// <summary>
+    /// 売却額の合計
+    /// </summary>
+    public int getPresentSellPrice(List<present_data> receiveDataList)
+    {
         PresentBoxSceneManager_V3.ItemKind kind = presentTabView.GetCurrent();
         int total = 0;
 

@@ -3012,7 +3012,7 @@ public class PresentsListPopup : GGeneObjectInterface
                 // m_presentData.Count before asking for more.
                 return new get_present_list_Q() { user_id = (int)GlobalDatas.m_userdata.m_userID, offset = m_offset_num };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 if (r == null)
                 {
@@ -3104,7 +3104,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new get_storage_info_Q() { user_id = LocalSaveData.getUserID() };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 try
                 {
@@ -3143,7 +3143,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new get_time_Q() { user_id = LocalSaveData.getUserID() };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 get_time_R res = (get_time_R)r;
                 string year = "20" + res.time[0].ToString() + res.time[1].ToString();
@@ -3179,7 +3179,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new load_user_data_Q() { user_id = LocalSaveData.getUserID(), term_id = termIDTemp };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 try
                 {
@@ -3257,7 +3257,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     catch_array = ids.ToArray()
                 };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 if (r == null)
                 {
@@ -3328,7 +3328,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     capital = capital
                 };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 if (r == null)
                 {
@@ -3388,7 +3388,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new load_save_data_Q() { user_id = LocalSaveData.getUserID() };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 if (r == null)
                 {
@@ -3439,7 +3439,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new v3_load_all_item_list_Q() { user_id = LocalSaveData.getUserID() };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 try
                 {
@@ -3468,7 +3468,7 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 return new v3_get_all_master_item_Q() { dummy = 1 };
             }),
-            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (PelderixProtocolBase r)
+            MenuScene.m_instance.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate (GssProtocolBase r)
             {
                 if (r == null)
                 {

@@ -154,7 +154,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.user_id = LocalSaveData.getUserID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_load_task_list_R response = (v3_load_task_list_R)r;
 
@@ -216,7 +216,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
         // carries the same ids.
         return new NetworkThreadObject(() => { return get_arouse_data_temp; },
             SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(
-            (PelderixProtocolBase r) =>
+            (GssProtocolBase r) =>
             {
                 v3_get_arouse_data_ace_R response = (v3_get_arouse_data_ace_R)r;
 
@@ -299,7 +299,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.num = 1;
             get_api_info_temp.user_item_ids = "0";
             return get_api_info_temp;
-        }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             Debug.Log("チェック");
             flag = true;
@@ -332,7 +332,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
         get_api_info_temp.id_array = new string[] { "3000000101" };
 
         return get_api_info_temp;
-    }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+    }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
     {
         v3_get_master_unit_ace_R response = (v3_get_master_unit_ace_R)r;
         foreach (v3_unit_base_param_ace v3 in response.unit_master)
@@ -370,7 +370,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
                 get_api_info_temp.id_array = new string[] { "4000000101" };
                 return get_api_info_temp;
-            }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+            }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
             {
                 v3_get_master_character_ace_R response = (v3_get_master_character_ace_R)r;
                 foreach (v3_character_base_param_ace v3 in response.character_master)
@@ -405,7 +405,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.id_array = new string[] { "8000000101" };
 
             return get_api_info_temp;
-        }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_get_master_core_ace_R response = (v3_get_master_core_ace_R)r;
             foreach (v3_core_base_param v3 in response.core_master)
@@ -443,7 +443,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
         // Two fixed scenario ids are sent together with the user id.
         get_api_info_temp.id_array = new string[] { "10000001001", "10000001002" };
         return get_api_info_temp;
-    }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+    }, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
     {
         v3_get_master_scenario_info_R response = (v3_get_master_scenario_info_R)r;
         flag = true;
@@ -481,7 +481,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             v3_get_all_master_unit_ace_R response = (v3_get_all_master_unit_ace_R)r;
@@ -514,7 +514,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_get_all_master_character_ace_Q:OK";
@@ -542,7 +542,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_get_all_master_core_ace_Q:OK";
@@ -572,7 +572,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.user_id = LocalSaveData.getUserID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_get_all_master_scenario_info_R response = (v3_get_all_master_scenario_info_R)r;
 
@@ -627,7 +627,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_get_scenario_command_data_Q:OK";
@@ -654,7 +654,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
              return get_api_info_temp;
          }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_save_force_ace_Q:OK";
@@ -686,7 +686,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
              get_api_info_temp.user_id = LocalSaveData.getUserID();
              return get_api_info_temp;
          }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_load_force_ace_Q:OK";
@@ -727,7 +727,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.term_id = LocalSaveData.getTermID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_user_data_R response = (v3_user_data_R)r;
            
@@ -770,7 +770,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.play_mode = 1;
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_scenario_start_R response = (v3_scenario_start_R)r;
             flag = true;
@@ -803,7 +803,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.scenario_id = "10000001001";
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_continue_R response = (v3_continue_R)r;
             flag = true;
@@ -924,7 +924,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.drop_trophy_pos_id_num = 0;
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_scenario_end_R response = (v3_scenario_end_R)r;
 
@@ -1199,7 +1199,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             // same, so the panel does not tell the two apart.
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_scenario_end_R response = (v3_scenario_end_R)r;
 
@@ -1267,7 +1267,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.user_id = LocalSaveData.getUserID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_refresh_chance_item_R response = (v3_refresh_chance_item_R)r;
             // The item data is sized from num before the loop reads that many entries.
@@ -1303,7 +1303,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.user_id = LocalSaveData.getUserID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_load_all_scenario_state_R response = (v3_load_all_scenario_state_R)r;
 
@@ -1343,7 +1343,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             v3_login_bonus_Q get_api_info_temp = new v3_login_bonus_Q();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             // Sends an empty request and reports only the outcome.
             flag = true;
@@ -1367,7 +1367,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             v3_get_bases_info_Q get_api_info_temp = new v3_get_bases_info_Q();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_get_bases_info_Q:OK";
@@ -1396,7 +1396,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             // Success raises the flag without changing textR, so the panel shows whatever text was
             // last written.
@@ -1430,7 +1430,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.id_array = new int[1] { DataBaseOptionParts.m_opInfoList[1].ID };
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             get_master_option_part_R response = (get_master_option_part_R)r;
             foreach (option_part_base_param v3 in response.option_part_master)
@@ -1460,7 +1460,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "get_all_master_item_Q:OK";
@@ -1492,7 +1492,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.id_array = new int[1] { DataBaseItem.m_itemInfoList[0].appli_item_id };
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             get_master_item_R response = (get_master_item_R)r;
             foreach (item_base_param v3 in response.item_master)
@@ -1525,7 +1525,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             if (r == null)
                 return;
@@ -1585,7 +1585,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "update_present_Q:OK";
@@ -1629,7 +1629,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             }
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_load_unit_list_ace_Q:OK";
@@ -1678,7 +1678,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             }
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_load_character_list_ace_Q:OK";
@@ -1735,7 +1735,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.current_master_version = LocalSaveData.master_version;
             return get_api_info_temp;
         },
-            SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+            SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
             {
                 try
                 {
@@ -1800,7 +1800,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             // The ticket is deleted before the response is cast. Neither callback raises the flag,
             // so this check never opens the panel.
@@ -1832,7 +1832,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
            get_api_info_temp.user_id = LocalSaveData.getUserID();
            return get_api_info_temp;
        }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_load_player_list_ace_R response = (v3_load_player_list_ace_R)r;
             // Uses the first save entry, so the response must contain at least one. This variant
@@ -1855,7 +1855,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.user_id = LocalSaveData.getUserID();
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_load_player_list_ace_Q:OK";
@@ -2045,7 +2045,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.drop_trophy_pos_id[1] = "26";
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_scenario_end_R response = (v3_scenario_end_R)r;
 
@@ -2150,7 +2150,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
             get_api_info_temp.drop_trophy_pos_id[1] = "26";
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             v3_scenario_end_R response = (v3_scenario_end_R)r;
 
@@ -2200,7 +2200,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_tutorial_end:OK";
@@ -2234,7 +2234,7 @@ public class ProtocolTest_V3 : MonoBehaviour {
 
             return get_api_info_temp;
         }
-        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((PelderixProtocolBase r) =>
+        , SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall((GssProtocolBase r) =>
         {
             flag = true;
             textR.text = "v3_get_tutorial_end_Q:OK";

@@ -179,7 +179,7 @@ internal class PushSaveData
     public static NetworkThreadObject createSendPushRecordThread(bool dummy = true)
     {
         return new NetworkThreadObject(
-            createSend: delegate(){
+            setup: delegate(){
                 return new PrilaLio.GameConnectProt.send_push_record_Q(){
                     user_id             = LocalSaveData.getUserID(),
                     ticket_id           = LocalSaveData.getTicketID(),
@@ -226,7 +226,7 @@ internal class PushSaveData
             return null;
         }
         return new NetworkThreadObject(
-            createSend: delegate(){
+            setup: delegate(){
                 return new PrilaLio.GameConnectProt.get_push_record_Q(){
                     user_id             = LocalSaveData.getUserID()
                 };

@@ -119,7 +119,7 @@ public class QuestInformationButton_V3 : MonoBehaviour
     /// Ranges are exclusive at both ends, so exact multiples such as 30000000 fall through to ELSE
     /// and use the item icon. A non-numeric ID throws.
     /// </summary>
-    private QuestInformationButton_V3.DROPTYPE SetDropType(string in_id)
+    public static QuestInformationButton_V3.DROPTYPE SetDropType(string in_id)
     {
         long setID = long.Parse(in_id);
         Debug.Log("setDropTypeID:" + setID);

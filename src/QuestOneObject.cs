@@ -588,7 +588,7 @@ public class QuestOneObject
 				stage_id = this.quest.id,
 				result_flag = type
 			};
-		}, MenuScene.m_instance.createSuccessCall(delegate(PelderixProtocolBase r)
+		}, MenuScene.m_instance.createSuccessCall(delegate(GssProtocolBase r)
 		{
 			// A null response is treated as a default response. That skips the flag-1 branch and
 			// falls back to the quest's own raid_boss_id.

@@ -184,7 +184,7 @@ public class QuestSelectScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 MenuScene.m_instance.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -222,7 +222,7 @@ public class QuestSelectScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 MenuScene.m_instance.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -263,7 +263,7 @@ public class QuestSelectScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 m_manager.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -316,7 +316,7 @@ public class QuestSelectScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 m_manager.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {

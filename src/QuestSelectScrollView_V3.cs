@@ -272,7 +272,7 @@ public class QuestSelectScrollView_V3 : MonoBehaviour
 
 		List<int> continueMapIdList = new List<int>();
 
-		ScenarioInfoParam_V3[] scenarioInfoList = ScenarioData_V3.MasterScenarioInfoList;
+		List<ScenarioInfoBaseParam_V3> scenarioInfoList = ScenarioData_V3.MasterScenarioInfoList;
 		//通常・ミニシナリオであった場合表示する
 		foreach (ScenarioInfoBaseParam_V3 d in scenarioInfoList) {
 
@@ -329,7 +329,7 @@ public class QuestSelectScrollView_V3 : MonoBehaviour
 		int continueSeriesID = 0;
 
 
-		ScenarioInfoParam_V3[] scenarioInfoList = ScenarioData_V3.MasterScenarioInfoList;
+		List<ScenarioInfoBaseParam_V3> scenarioInfoList = ScenarioData_V3.MasterScenarioInfoList;
 		foreach (ScenarioInfoBaseParam_V3 d in scenarioInfoList) {
 
 			QuestNodeData_V3 data = new QuestNodeData_V3 ();

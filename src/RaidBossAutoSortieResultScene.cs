@@ -241,7 +241,7 @@ using Object = System.Object;
 				forces.leader_option_part = flagShipInfo.m_part.getSeverItemID();
 
 				return q;
-			} , MenuScene.m_instance.createSuccessCall (delegate(PelderixProtocolBase r) {
+			} , MenuScene.m_instance.createSuccessCall (delegate(GssProtocolBase r) {
 					if (r == null) {
 						return;
 					}

@@ -180,7 +180,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 MenuScene.m_instance.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -223,7 +223,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
                     return retMessage;
                 },
                 MenuScene.m_instance.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -364,7 +364,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
 					return retMessage;
                 },
                 MenuScene.m_instance.createSuccessCall(
-                    (PrilaLio.GameConnect.PelderixProtocolBase r) =>
+                    (PrilaLio.GameConnect.GssProtocolBase r) =>
                     {
                         if (r == null)
                         {
@@ -397,7 +397,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
 					return retMessage;
 				},
 				MenuScene.m_instance.createSuccessCall(
-					(PrilaLio.GameConnect.PelderixProtocolBase r) =>
+					(PrilaLio.GameConnect.GssProtocolBase r) =>
 					{
 						if (r == null)
 						{
@@ -437,7 +437,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
 					return retMessage;
 				},
 				MenuScene.m_instance.createSuccessCall(
-					(PrilaLio.GameConnect.PelderixProtocolBase r) =>
+					(PrilaLio.GameConnect.GssProtocolBase r) =>
 					{
 						// Any failure while applying the save, such as an empty save_data array,
 						// is only logged. The menu keeps running with the previous user data.

@@ -193,7 +193,7 @@ class RandomHitBulletObjectV3 : AttackObjectBase
 				}
 				// 死んでいたらダメージ与えない
 				if (list[i].m_nowHP <= 0 ||
-				    list[i].m_state == BattleObject.STATE_DIE)
+				    list[i].m_state == BattleUnit.STATE.DIE)
 				{
 					continue;
 				}//当たっていたらはじく
@@ -268,7 +268,7 @@ class RandomHitBulletObjectV3 : AttackObjectBase
 				}
 				// 死んでいたらダメージ与えない
 				if (list[i].m_nowHP <= 0 ||
-				    list[i].m_state == BattleObject.STATE_DIE)
+				    list[i].m_state == BattleUnit.STATE.DIE)
 				{
 					continue;
 				}

@@ -25,7 +25,7 @@ public sealed class RandomManagerNetwork
             event_id = GMenu_MainMenu.eventInfo.randomEventId
         });
 
-        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.PelderixProtocolBase _result) =>
+        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.GssProtocolBase _result) =>
         {
             if (_result == null) return;
             var result = _result as get_random_event_R;
@@ -64,7 +64,7 @@ public sealed class RandomManagerNetwork
             event_id = GMenu_MainMenu.eventInfo.randomEventId
         });
 
-        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.PelderixProtocolBase _result) =>
+        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.GssProtocolBase _result) =>
         {
             if (_result == null) return;
             var result = _result as get_random_event_R;
@@ -104,7 +104,7 @@ public sealed class RandomManagerNetwork
             now_en = GlobalDatas.m_userdata.UpdateActionEn
         });
 
-        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.PelderixProtocolBase _result) =>
+        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.GssProtocolBase _result) =>
         {
             // A null reply skips the ticket delete as well, so the stored ticket remains.
             if (_result == null) return;
@@ -152,7 +152,7 @@ public sealed class RandomManagerNetwork
             event_id = GMenu_MainMenu.eventInfo.randomEventId
         });
 
-        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.PelderixProtocolBase _result) =>
+        var successDelegate = new NetworkThreadObject.connectSuccess((PrilaLio.GameConnect.GssProtocolBase _result) =>
         {
             if (_result == null) return;
             var result = _result as get_friend_random_event_quest_R;

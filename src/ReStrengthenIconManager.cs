@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using static PrilaLio.GameConnectProt;
 using static DataBaseAceUnit;
-using Pelderix.Res;
 
 /// <summary>
 /// 管理強化画面のキャラクター、ユニットの絵をクリックしたときのイベント

@@ -639,7 +639,7 @@ public class RecipesListObject
 		return new NetworkThreadObject(() => {
 			PrilaLio.GameConnectProt.get_all_master_develop_Q p = new PrilaLio.GameConnectProt.get_all_master_develop_Q();
             return p;
-		}, m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => {
+		}, m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => {
 			if(r == null) {
 				return;
 			}
@@ -679,7 +679,7 @@ public class RecipesListObject
 		return new NetworkThreadObject(() => {
 			PrilaLio.GameConnectProt.get_all_master_super_limit_break_Q p = new PrilaLio.GameConnectProt.get_all_master_super_limit_break_Q();
             return p;
-		}, m_manager.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase r) => {
+		}, m_manager.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => {
 			if(r == null) {
 				return;
 			}
@@ -714,7 +714,7 @@ public class RecipesListObject
 			}
             PrilaLio.GameConnectProt.get_all_master_design_Q p = new PrilaLio.GameConnectProt.get_all_master_design_Q();
             return p;
-		}, MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.PelderixProtocolBase _result) => {
+		}, MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase _result) => {
 			if(_result == null) {
 				return;
 			}  
@@ -749,7 +749,7 @@ public class RecipesListObject
 				event_id = GMenu_MainMenu.eventInfo.buildingEventId
 			};
 		};
-		NetworkThreadObject.connectSuccess success = delegate(PrilaLio.GameConnect.PelderixProtocolBase _result)
+		NetworkThreadObject.connectSuccess success = delegate(PrilaLio.GameConnect.GssProtocolBase _result)
 		{
 			if (_result == null)
 			{

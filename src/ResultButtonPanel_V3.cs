@@ -1,8 +1,6 @@
 using UnityEngine;
-using LibTransitions;
 using PrilaLio;
 using static PrilaLio.GameConnectProt;
-using M2DGSurvivor;
 
 //==============================================================
 /**

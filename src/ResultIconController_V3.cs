@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrilaLio.GameConnect;
-using PrilaLio.GameSalesClient;
 
 //==============================================================
 /**

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using static PrilaLio.GameConnectProt;
 using Constants;
-using GameUtil;
 
 public class ScenarioData_V3 {
 	public static int selectedSeriesID=0;

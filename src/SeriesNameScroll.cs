@@ -3,6 +3,7 @@ using IRes;
 using IRes.Math;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// シリーズ名のスクロールテキスト

@@ -98,7 +98,7 @@ class SphereBulletObjectV3 : AttackObjectBase
             }
             // 死んでいたらダメージ与えない
             if (temp_i.m_nowHP <= 0 ||
-                temp_i.m_state == BattleObject.STATE_DIE)
+                temp_i.m_state == BattleUnit.STATE.DIE)
             {
                 continue;
             }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 
 public class SpriteAnimeObject
 {

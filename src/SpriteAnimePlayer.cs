@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using SpriteAnimetion;
+using static SpriteAnimetion;
 using Color = SpriteAnimetion.Color;
 
 public class SpriteAnimePlayer
@@ -103,6 +103,9 @@ public class SpriteAnimePlayer
 				m_tex[i] = IResTextureManager.getTextureInfo( tex_path );
 				m_anim.setUnityTextureHandle( i ,tex_path);
 			}
+		} else {
+			// 読めなかったときは何も読み込んでいない状態にする
+			m_anim = null;
 		}
 	}
 
@@ -127,6 +130,9 @@ public class SpriteAnimePlayer
 				m_tex[i] = IResTextureManager.getTextureInfo( tex_path );
 				m_anim.setUnityTextureHandle( i ,tex_path);
 			}
+		} else {
+			// 読めなかったときは何も読み込んでいない状態にする
+			m_anim = null;
 		}
 	}
 	

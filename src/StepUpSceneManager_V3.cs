@@ -280,7 +280,7 @@ public class StepUpSceneManager_V3 : MonoBehaviour {
 			}
 			Debug.Log("強化ログ：createAceUnitStepUpThread \n"+ str);
 			return qData;
-		}, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+		}, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(delegate(PrilaLio.GameConnect.GssProtocolBase r)
 		                                                                        {	
 			// A null response is logged and ignored. The chained reload still runs through the
 			// callback entry.
@@ -347,7 +347,7 @@ public class StepUpSceneManager_V3 : MonoBehaviour {
 			}
 			Debug.Log("強化ログ：createAceUnitStepUpThread \n"+ str);
 			return qData;
-		}, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(delegate(PrilaLio.GameConnect.PelderixProtocolBase r)
+		}, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(delegate(PrilaLio.GameConnect.GssProtocolBase r)
 		{	
 			if (r == null)
 			{

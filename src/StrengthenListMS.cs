@@ -4,9 +4,11 @@ using System.Collections.Generic ;
 using UnityEngine ;
 
 using PrilaLio.GameConnect ;
-using PrilaLio.GameConnectProt ;
+using static PrilaLio.GameConnectProt ;
 using IRes ;
 using IRes.Math ;
+using Vector3 = UnityEngine.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 
 /////////////////////////////////////////////////////////////////////////////

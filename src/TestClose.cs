@@ -20,7 +20,7 @@ public class TestClose : AttackObjectBase {
     /// <summary>
     /// The frame counter runs from -T/2 up to T/2, where T is CLOSE_ANIM_TIME.
     /// </summary>
-    protected int anim_frame = (int)-(BattleParameter.CLOSE_ANIM_TIME / 2);
+    protected int anim_frame = (int)-(BattleParams.CLOSE_ANIM_TIME / 2);
 
     public static TestClose createObject(
         BattleUnit unit,
@@ -70,12 +70,12 @@ public class TestClose : AttackObjectBase {
             return;
         }
 
-        if (anim_frame < (BattleParameter.CLOSE_ANIM_TIME / 2))
+        if (anim_frame < (BattleParams.CLOSE_ANIM_TIME / 2))
         {
             Vector2 v = Vector2.normal(m_target.m_pos - m_unit.m_pos);
             // Parabolic offset T²/4 - f². With T = 10, this gives 0 at f = -5, 25 at f = 0 and 9
             // at f = 4.
-            float s = (BattleParameter.CLOSE_ANIM_TIME * BattleParameter.CLOSE_ANIM_TIME / 4) - anim_frame * anim_frame;
+            float s = (BattleParams.CLOSE_ANIM_TIME * BattleParams.CLOSE_ANIM_TIME / 4) - anim_frame * anim_frame;
             v *= s;
             m_unit.m_drawOffset.copy(v.x, v.y);
 
@@ -108,7 +108,7 @@ public class TestClose : AttackObjectBase {
                     {
                         // Restarts the lunge and hit animation. A fresh DamageObject means the
                         // next strike rolls separately.
-                        anim_frame = -(int)(BattleParameter.CLOSE_ANIM_TIME / 2);
+                        anim_frame = -(int)(BattleParams.CLOSE_ANIM_TIME / 2);
                         m_animetion.ChangeSeq(0);
                         m_damageObj = new DamageObject(m_unit, m_target, m_damageObj.m_par, m_damageObj.m_addParam, m_damageObj.m_mulitHit, false, false);
                         return;

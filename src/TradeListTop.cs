@@ -1090,7 +1090,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 															user_id = (int)GlobalDatas.m_userdata.m_userID};
 				return r;
 			},
-			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.PelderixProtocolBase r)
+			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.GssProtocolBase r)
 			{
 				// A null or failed reply keeps the previous counters; m_connect is left to the
 				// save-data handler.
@@ -1131,7 +1131,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 														one_num = TradeListTop.ListViweMax};
 				return r;
 			},
-			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.PelderixProtocolBase r)
+			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.GssProtocolBase r)
 			{
 				if(r == null){return;}
 				PrilaLio.GameConnectProt.get_trade_state_list_R StateListData = (PrilaLio.GameConnectProt.get_trade_state_list_R)r;
@@ -1219,7 +1219,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 				
 				return r;
 			},
-			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.PelderixProtocolBase r)
+			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.GssProtocolBase r)
 			{
 				if(r == null)
 				{
@@ -1251,7 +1251,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 				var r = new PrilaLio.GameConnectProt.load_save_data_Q(){user_id = LocalSaveData.getUserID()};
 				return r;
 			},
-			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.PelderixProtocolBase r)
+			m_manager.createSuccessCall(delegate (PrilaLio.GameConnect.GssProtocolBase r)
 			{
 				try
 				{

@@ -1,4 +1,3 @@
-using log_output;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -10,7 +10,7 @@ class TutorialResultScene02 : CompensationScene
     public TutorialResultScene02(MenuScene manager)
         : base(manager,null)
     {
-        ResultScene.NextParam rParam = new ResultScene.NextParam();
+        ResultScene2.NextParam rParam = new ResultScene2.NextParam();
 
         m_finger = new FingerAnimObject(670, 420, 315.0f);
         m_navi = new TutorialNaviObject(5,TutorialTextDataBase.createTutorialText(new int[] { 58, 59 }), false, false);

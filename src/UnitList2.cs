@@ -8,6 +8,7 @@ using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;
 using IResVector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Unit list2.

@@ -575,7 +575,7 @@ class UserWinPopup : GGeneObjectInterface {
                     get_player_information_R cast = r as get_player_information_R;
                     // Only an OK result fills playerinformation and clears m_connect. The error
                     // callback also clears it and drops the ticket.
-                    if (cast._error != GameConnect.RESULT.OK)
+                    if (cast._error != GameConnectError.SUCCESS)
                     {
                         return;
                     }

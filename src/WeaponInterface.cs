@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using IRes.Math;
 public class WeaponInterface {
+	//attackAddの戻り値 (bit0:移動停止 bit1:向き固定)
+	public const int WEAPON_RESULT_NONE = 0;
+	public const int WEAPON_RESULT_LINK = 1;
+	public const int WEAPON_RESULT_ADD = 2;
+
 	public BattleUnit m_unit;
 	public BattleAnimetionData m_data;
 	public int m_ferstAnimeNumber;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Constant;
 
 namespace DevelopScene_V3
 {

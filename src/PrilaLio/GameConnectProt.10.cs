@@ -2,8 +2,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 using System.IO.Compression;
 using System.Security.Cryptography;
-using DeviceInfo;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 namespace PrilaLio {
     public partial class GameConnectProt : MonoBehaviour {
@@ -14,7 +13,7 @@ namespace PrilaLio {
 /// 4-byte length followed by that many bytes. A length of zero or less reads no bytes and leaves
 /// the field as make_gcm_card_data_list set it.
 /// </summary>
-public static PelderixProtocolBase gameConnect_get_g_mission_info_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_get_g_mission_info_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -165,7 +164,7 @@ public static PelderixProtocolBase gameConnect_get_g_mission_info_Response(byte[
 /// Writes the request body into pDat starting at off and returns the offset just past the last byte
 /// written. The caller can use that value as the body length or as the start of the next field.
 /// </summary>
-public static int gameConnect_get_all_payment_master_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_get_all_payment_master_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			get_all_payment_master_Q q = (get_all_payment_master_Q)_c;
 			
 			//ユーザーID
@@ -182,7 +181,7 @@ public static int gameConnect_get_all_payment_master_Request(byte[] pDat, int of
 /// Decodes the payment catalogue. The entry count is one byte, so there are at most 255 entries.
 /// Each entry is a 2-byte id, a length-prefixed string and two 2-byte values.
 /// </summary>
-public static PelderixProtocolBase gameConnect_get_all_payment_master_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_get_all_payment_master_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -229,7 +228,7 @@ public static PelderixProtocolBase gameConnect_get_all_payment_master_Response(b
 /// Sends the user id, then the ticket id as a length-prefixed string. The server reads them in this
 /// order.
 /// </summary>
-public static int gameConnect_gj_history_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_gj_history_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			gj_history_Q q = (gj_history_Q)_c;
 			
 			//ユーザーID
@@ -246,7 +245,7 @@ public static int gameConnect_gj_history_Request(byte[] pDat, int off, int size,
 /// Decodes gacha history. The leading fields have fixed widths (1, 2, 4, 2 and 2 bytes), so the
 /// per-user array always starts 11 bytes after the initial offset.
 /// </summary>
-public static PelderixProtocolBase gameConnect_gj_history_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_gj_history_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -328,7 +327,7 @@ public static PelderixProtocolBase gameConnect_gj_history_Response(byte[] pDat, 
 /// The seven push flags are one byte each and must be written in the same order that
 /// gameConnect_get_push_record_Response reads them back.
 /// </summary>
-public static int gameConnect_send_push_record_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_send_push_record_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			send_push_record_Q q = (send_push_record_Q)_c;
 			
 			//ユーザーID
@@ -355,7 +354,7 @@ public static int gameConnect_send_push_record_Request(byte[] pDat, int off, int
 			
 			return off;
 }
-public static PelderixProtocolBase gameConnect_send_push_record_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_send_push_record_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	
 	send_push_record_R	_c = null ;
@@ -374,7 +373,7 @@ public static PelderixProtocolBase gameConnect_send_push_record_Response(byte[] 
 		}
 	}
 }
-public static int gameConnect_get_push_record_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_get_push_record_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			get_push_record_Q q = (get_push_record_Q)_c;
 			
 			//ユーザーID
@@ -389,7 +388,7 @@ public static int gameConnect_get_push_record_Request(byte[] pDat, int off, int 
 /// Reads the same seven one-byte flags, in the same order that gameConnect_send_push_record_Request
 /// writes them, after the success byte, for a fixed 8-byte body.
 /// </summary>
-public static PelderixProtocolBase gameConnect_get_push_record_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_get_push_record_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	
 	get_push_record_R	_c = null ;
@@ -433,7 +432,7 @@ public static PelderixProtocolBase gameConnect_get_push_record_Response(byte[] p
 /// Sends a 2-byte count and then that many ids. q.user_item_ids must hold at least q.num entries,
 /// or the loop indexes past its end.
 /// </summary>
-public static int gameConnect_v3_load_unit_list_ace_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_load_unit_list_ace_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_load_unit_list_ace_Q q = (v3_load_unit_list_ace_Q)_c;
 			
 			//ユーザーID
@@ -455,7 +454,7 @@ public static int gameConnect_v3_load_unit_list_ace_Request(byte[] pDat, int off
 /// and 4-byte numbers and two counted sub-arrays, so its size varies and units can only be walked
 /// in order.
 /// </summary>
-public static PelderixProtocolBase gameConnect_v3_load_unit_list_ace_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_load_unit_list_ace_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -573,7 +572,7 @@ public static PelderixProtocolBase gameConnect_v3_load_unit_list_ace_Response(by
 /// Has the same layout as the unit list request: user id, then a 2-byte count, then that many
 /// strings. q.user_item_ids needs at least q.num entries.
 /// </summary>
-public static int gameConnect_v3_load_character_list_ace_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_load_character_list_ace_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_load_character_list_ace_Q q = (v3_load_character_list_ace_Q)_c;
 			
 			//ユーザーID
@@ -594,7 +593,7 @@ public static int gameConnect_v3_load_character_list_ace_Request(byte[] pDat, in
 /// Decodes the character list. Unlike units, characters carry no hit score or speed and no add_hp,
 /// so the stat block here is five 2-byte values instead of eight.
 /// </summary>
-public static PelderixProtocolBase gameConnect_v3_load_character_list_ace_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_load_character_list_ace_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -700,7 +699,7 @@ public static PelderixProtocolBase gameConnect_v3_load_character_list_ace_Respon
 		}
 	}
 }
-public static int gameConnect_v3_load_force_ace_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_load_force_ace_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_load_force_ace_Q q = (v3_load_force_ace_Q)_c;
 			
 			//ユーザーID
@@ -715,7 +714,7 @@ public static int gameConnect_v3_load_force_ace_Request(byte[] pDat, int off, in
 /// Decodes saved formations, with a 2-byte formation count. Each formation is the fixed slot
 /// arrays, six single strings, a 1-byte force_index and a trailing force_id string.
 /// </summary>
-public static PelderixProtocolBase gameConnect_v3_load_force_ace_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_load_force_ace_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -833,7 +832,7 @@ public static PelderixProtocolBase gameConnect_v3_load_force_ace_Response(byte[]
 /// Encodes formations in the same field order as gameConnect_v3_load_force_ace_Response decodes
 /// them. Every q.force[i] needs slot arrays of at least 6, 15 and 6 entries.
 /// </summary>
-public static int gameConnect_v3_save_force_ace_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_save_force_ace_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_save_force_ace_Q q = (v3_save_force_ace_Q)_c;
 			
 			//ユーザーID
@@ -884,7 +883,7 @@ public static int gameConnect_v3_save_force_ace_Request(byte[] pDat, int off, in
 			
 			return off;
 }
-public static PelderixProtocolBase gameConnect_v3_save_force_ace_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_save_force_ace_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	
 	v3_save_force_ace_R	_c = null ;
@@ -903,7 +902,7 @@ public static PelderixProtocolBase gameConnect_v3_save_force_ace_Response(byte[]
 		}
 	}
 }
-public static int gameConnect_v3_load_all_scenario_state_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_load_all_scenario_state_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_load_all_scenario_state_Q q = (v3_load_all_scenario_state_Q)_c;
 			
 			//ユーザーID
@@ -919,7 +918,7 @@ public static int gameConnect_v3_load_all_scenario_state_Request(byte[] pDat, in
 /// command id is 4 bytes. For example, a stage with 3 commands takes 4 + id length + 1 + 2 + 12
 /// bytes.
 /// </summary>
-public static PelderixProtocolBase gameConnect_v3_load_all_scenario_state_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_load_all_scenario_state_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	
@@ -965,7 +964,7 @@ public static PelderixProtocolBase gameConnect_v3_load_all_scenario_state_Respon
 		}
 	}
 }
-public static int gameConnect_v3_login_bonus_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+public static int gameConnect_v3_login_bonus_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			v3_login_bonus_Q q = (v3_login_bonus_Q)_c;
 			
 			//ユーザーID
@@ -982,7 +981,7 @@ public static int gameConnect_v3_login_bonus_Request(byte[] pDat, int off, int s
 /// Decodes the login bonus. The reward count here is a 4-byte int, the only 4-byte count in this
 /// file, so it is checked against the remaining buffer before any array is sized.
 /// </summary>
-public static PelderixProtocolBase gameConnect_v3_login_bonus_Response(byte[] pDat, int off, int size){
+public static GssProtocolBase gameConnect_v3_login_bonus_Response(byte[] pDat, int off, int size){
 	bool isCreation = false;
 	int str_len;
 	

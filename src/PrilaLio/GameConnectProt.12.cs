@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.IO.Compression;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 namespace PrilaLio {
     public partial class GameConnectProt : MonoBehaviour {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 
 namespace PrilaLio {
@@ -9,7 +9,7 @@ namespace PrilaLio {
 		/// is the wire format and must match the server exactly; every count byte is written just
 		/// before the entries it counts.
 		/// </summary>
-		public static int gameConnect_v3_scenario_end_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_scenario_end_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_scenario_end_Q ss = (v3_scenario_end_Q)_c;
 			ret=0;
@@ -129,7 +129,7 @@ namespace PrilaLio {
 		/// advances by each field's width: 1 for byte, 2 for short, 4 for int, and 4 plus the
 		/// length for strings.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_scenario_end_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_scenario_end_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_scenario_end_R ret=null;
@@ -187,7 +187,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// Continue request: user, ticket, type byte, then scenario id.
 		/// </summary>
-		public static int gameConnect_v3_continue_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_continue_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_continue_Q ss = (v3_continue_Q)_c;
 			ret=0;
@@ -202,7 +202,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// Reads only three fields and ignores any trailing bytes.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_continue_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_continue_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			v3_continue_R ret=null;
 			fRet = false;
@@ -217,7 +217,7 @@ namespace PrilaLio {
 			}
 			return ret;
 		}
-		public static int gameConnect_v3_refresh_chance_item_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_refresh_chance_item_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_refresh_chance_item_Q ss = (v3_refresh_chance_item_Q)_c;
 			ret=0;
@@ -227,7 +227,7 @@ namespace PrilaLio {
 			ss=null; _c=null;
 			return off+ret;
 		}
-		public static PelderixProtocolBase gameConnect_v3_refresh_chance_item_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_refresh_chance_item_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_refresh_chance_item_R ret=null;
@@ -267,7 +267,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// Sends only the scenario id; no user or ticket is included.
 		/// </summary>
-		public static int gameConnect_v3_get_scenario_command_data_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_get_scenario_command_data_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_get_scenario_command_data_Q ss = (v3_get_scenario_command_data_Q)_c;
 			ret=0;
@@ -276,7 +276,7 @@ namespace PrilaLio {
 			ss=null; _c=null;
 			return off+ret;
 		}
-		public static PelderixProtocolBase gameConnect_v3_get_scenario_command_data_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_get_scenario_command_data_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_get_scenario_command_data_R ret=null;
@@ -338,7 +338,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// Same user and ticket layout as the chance-item refresh request.
 		/// </summary>
-		public static int gameConnect_v3_extend_user_bp_max_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_extend_user_bp_max_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_extend_user_bp_max_Q ss = (v3_extend_user_bp_max_Q)_c;
 			ret=0;
@@ -348,7 +348,7 @@ namespace PrilaLio {
 			ss=null; _c=null;
 			return off+ret;
 		}
-		public static PelderixProtocolBase gameConnect_v3_extend_user_bp_max_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_extend_user_bp_max_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_extend_user_bp_max_R ret=null;
@@ -374,7 +374,7 @@ namespace PrilaLio {
 			}
 			return ret;
 		}
-		public static int gameConnect_v3_create_multiplay_room_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_create_multiplay_room_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_create_multiplay_room_Q ss = (v3_create_multiplay_room_Q)_c;
 			ret=0;
@@ -386,7 +386,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// A missing or empty room id leaves multiplay_room_id at its default.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_create_multiplay_room_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_create_multiplay_room_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_create_multiplay_room_R ret=null;
@@ -405,7 +405,7 @@ namespace PrilaLio {
 			}
 			return ret;
 		}
-		public static int gameConnect_v3_get_friend_force_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_get_friend_force_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_get_friend_force_Q ss = (v3_get_friend_force_Q)_c;
 			ret=0;
@@ -418,7 +418,7 @@ namespace PrilaLio {
 		/// The reply is column-ordered: all friend ids, then all names, then all forces, then flags
 		/// and login times, each block holding num entries.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_get_friend_force_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_get_friend_force_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_get_friend_force_R ret=null;
@@ -524,7 +524,7 @@ namespace PrilaLio {
 			}
 			return ret;
 		}
-		public static int gameConnect_v3_get_guest_force_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_get_guest_force_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_get_guest_force_Q ss = (v3_get_guest_force_Q)_c;
 			ret=0;
@@ -537,7 +537,7 @@ namespace PrilaLio {
 		/// Guest replies order their blocks differently from friend replies. Names come after
 		/// forces, sub character ids replace gj_info, and the two must not share a parser.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_get_guest_force_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_get_guest_force_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_get_guest_force_R ret=null;
@@ -643,7 +643,7 @@ namespace PrilaLio {
 		/// <summary>
 		/// Requests the real-time connection settings for the given user only.
 		/// </summary>
-		public static int gameConnect_v3_get_photon_data_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c){
+		public static int gameConnect_v3_get_photon_data_Request(byte[] pDat, int off, int size, GssProtocolBase _c){
 			int ret;
 			v3_get_photon_data_Q ss = (v3_get_photon_data_Q)_c;
 			ret=0;
@@ -656,7 +656,7 @@ namespace PrilaLio {
 		/// Strings are read in order as app_id, server_address, then text. port_number is a 2-byte
 		/// short, so ports above 32767 would read as negative if the short is signed.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_v3_get_photon_data_Response(byte[] pDat, int off, int size){
+		public static GssProtocolBase gameConnect_v3_get_photon_data_Response(byte[] pDat, int off, int size){
 			bool fRet;
 			int w;
 			v3_get_photon_data_R ret=null;

@@ -7,7 +7,7 @@ namespace PrilaLio
 
         // APIコード[v3_get_bases_info] : お引っ越し処理初期化
         // シーケンサー側送信
-        public static int gameConnect_v3_get_bases_info_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_get_bases_info_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // Every Request encoder follows one pattern: fields are written in a fixed order at
             // the running offset, each helper returns how many bytes it wrote, and the final
@@ -30,7 +30,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_get_bases_info_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_get_bases_info_Response(byte[] pDat, int off, int size)
         {
             // Every Response decoder follows one pattern. `success` becomes true only after the
             // last field is read. If any helper throws, the finally block clears `c`, but the
@@ -87,7 +87,7 @@ namespace PrilaLio
 
         // APIコード[v3_get_maintenance] : メンテナンス情報取得
         // シーケンサー側送信
-        public static int gameConnect_v3_get_maintenance_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_get_maintenance_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // This request sends only one byte, the dummy value, because the call needs no real
             // parameters.
@@ -103,7 +103,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_get_maintenance_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_get_maintenance_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             int		len;
@@ -134,7 +134,7 @@ namespace PrilaLio
 
         // APIコード[v3_develop_unit_ace] : ユニット開発
         // シーケンサー側送信
-        public static int gameConnect_v3_develop_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_develop_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // The material count is written as an int, but the loop indexes `ace_material_list` by
             // that count. The list must therefore hold at least `material_num` entries, or the
@@ -190,7 +190,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_develop_unit_ace_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_develop_unit_ace_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             int		len;
@@ -316,7 +316,7 @@ namespace PrilaLio
 
         // APIコード[v3_check_task] : 開発アイテム受け取り
         // シーケンサー側送信
-        public static int gameConnect_v3_check_task_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_check_task_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // The task id count is written as a single byte, so only the low byte of `task_id_num`
             // is meaningful on the wire. The loop, however, indexes `task_id_list` by the full
@@ -349,7 +349,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_check_task_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_check_task_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             int		len;
@@ -471,7 +471,7 @@ namespace PrilaLio
 
         // APIコード[v3_develop_character_ace] : キャラクター開発
         // シーケンサー側送信
-        public static int gameConnect_v3_develop_character_ace_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_develop_character_ace_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // The character develop request matches the unit develop request byte for byte. Only
             // the target id field differs, which here is `develop_after_character_id`.
@@ -523,7 +523,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_develop_character_ace_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_develop_character_ace_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             int		len;
@@ -636,7 +636,7 @@ namespace PrilaLio
 
         // APIコード[v3_strengthen_unit_ace] : ユニット強化
         // シーケンサー側送信
-        public static int gameConnect_v3_strengthen_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_strengthen_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // The strengthen request has no recipe id. The order is user id, ticket, materials,
             // capital, then one unit record.
@@ -770,7 +770,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_strengthen_unit_ace_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_strengthen_unit_ace_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             v3_strengthen_unit_ace_R	c = null;
@@ -802,7 +802,7 @@ namespace PrilaLio
 
         // APIコード[v3_strengthen_character_ace] : キャラクター強化
         // シーケンサー側送信
-        public static int gameConnect_v3_strengthen_character_ace_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_strengthen_character_ace_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             v3_strengthen_character_ace_Q c = (v3_strengthen_character_ace_Q)_c;
 
@@ -923,7 +923,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_strengthen_character_ace_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_strengthen_character_ace_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             v3_strengthen_character_ace_R	c = null;
@@ -953,7 +953,7 @@ namespace PrilaLio
 
         // APIコード[v3_arouse_unit_ace] : ユニット覚醒
         // シーケンサー側送信
-        public static int gameConnect_v3_arouse_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        public static int gameConnect_v3_arouse_unit_ace_Request(byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
         {
             // Awakening adds a recipe id and an awakening user item after the ticket. It also adds
             // a second material list of bare user item ids, placed between the ace materials and
@@ -1105,7 +1105,7 @@ namespace PrilaLio
         }
 
         // シーケンサー側受信
-        public static GameConnect.PelderixProtocolBase gameConnect_v3_arouse_unit_ace_Response(byte[] pDat, int off, int size)
+        public static GameConnect.GssProtocolBase gameConnect_v3_arouse_unit_ace_Response(byte[] pDat, int off, int size)
         {
             bool	success = false;
             v3_arouse_unit_ace_R	c = null;

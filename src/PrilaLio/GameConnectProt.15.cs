@@ -635,6 +635,21 @@ namespace PrilaLio
 		//=============================
 		public class gcm_colosseum_data : GameConnect.GssProtocolBase
 		{ // 	ＧＣＭ情報　コロシアム情報
+			// state の値 (the screens name them both ways)
+			public enum GCM_COLOSSEUM_STATE
+			{
+				GCM_COLOSSEUM_STATE_RUN = 1,		// 受注中
+				GCM_COLOSSEUM_STATE_CLEAR,		// 達成
+				GCM_COLOSSEUM_STATE_RECEIVE,		// 報酬受取済み
+				GCM_COLOSSEUM_STATE_FAILURE,		// 失敗
+				GCM_COLOSSEUM_STATE_TIMEOVER,		// 期限切れ（未確定）
+				GCM_COLOSSEUM_STATE_TIMEOUT,		// 期限切れ
+				GCM_COLOSSEUM_STATE_DISABLE,		// 無効
+			}
+			public const byte GCMSTATE_EMPLOY = (byte)GCM_COLOSSEUM_STATE.GCM_COLOSSEUM_STATE_RUN;
+			public const byte GCMSTATE_COMPLETION = (byte)GCM_COLOSSEUM_STATE.GCM_COLOSSEUM_STATE_CLEAR;
+			public const byte GCMSTATE_RECEIVE = (byte)GCM_COLOSSEUM_STATE.GCM_COLOSSEUM_STATE_RECEIVE;
+			public const byte GCMSTATE_TIMEOVER = (byte)GCM_COLOSSEUM_STATE.GCM_COLOSSEUM_STATE_TIMEOVER;
 			public string gcm_user_card_id;		// ＧＣＭユーザーカードＩＤ
 			public byte state;			// 状態
 			public byte gcm_rank_id;		// ＧＣＭ登録時のランクＩＤ

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Xml.Serialization;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 namespace PrilaLio {
 public partial class GameConnectProt : MonoBehaviour {
@@ -9,7 +9,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// The constructor always gives coordinate two elements. The reward arrays stay null until
     /// their make_ methods are called.
     /// </summary>
-    public class v3_scenario_info_base_param : PelderixProtocolBase {
+    public class v3_scenario_info_base_param : GssProtocolBase {
         public v3_scenario_info_base_param() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_SCENARIO_INFO_BASE_PARAM_STRUCT ) {
 			// Fixed size of 2 for coordinate. Indexing past [1] throws unless make_coordinate is
 			// called again with a larger count.
@@ -75,7 +75,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public short	normal_dexterity;
 	}
 
-    public class v3_option_part_base_param_ace : PelderixProtocolBase {
+    public class v3_option_part_base_param_ace : GssProtocolBase {
         public v3_option_part_base_param_ace() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_OPTION_PART_BASE_PARAM_ACE_STRUCT ) {
         }
 
@@ -89,7 +89,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte	limitbreak;
 	}
 
-    public class v3_wake_base_param_ace : PelderixProtocolBase {
+    public class v3_wake_base_param_ace : GssProtocolBase {
         public v3_wake_base_param_ace() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_WAKE_BASE_PARAM_ACE_STRUCT ) {
         }
 
@@ -104,7 +104,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// The constructor fixes the unit arrays at 6 entries and the character arrays at 15. Code that
     /// indexes them assumes those lengths unless a make_ call resizes them.
     /// </summary>
-    public class v3_multi_force_info_ace : PelderixProtocolBase {
+    public class v3_multi_force_info_ace : GssProtocolBase {
         public v3_multi_force_info_ace() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_MULTI_FORCE_INFO_ACE_STRUCT ) {
 			make_unit_id_array(6);
 			make_unit_level_array(6);
@@ -159,7 +159,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// appli_pos_id, friendly target or trophy fields, and its wait and follow fields are named for
     /// NPCs.
     /// </summary>
-    public class v3_battle_base_param : PelderixProtocolBase {
+    public class v3_battle_base_param : GssProtocolBase {
         public v3_battle_base_param() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_BATTLE_BASE_PARAM_STRUCT ) {
         }
 
@@ -185,7 +185,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte	trophy_appearance_rate;
 	}
 
-    public class v3_battle_base_npc_param : PelderixProtocolBase {
+    public class v3_battle_base_npc_param : GssProtocolBase {
         public v3_battle_base_npc_param() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_BATTLE_BASE_NPC_PARAM_STRUCT ) {
         }
 
@@ -207,7 +207,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte	npc_follow_target;
 	}
 
-    public class v3_core_base_param : PelderixProtocolBase {
+    public class v3_core_base_param : GssProtocolBase {
         public v3_core_base_param() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_CORE_BASE_PARAM_STRUCT ) {
         }
 
@@ -216,7 +216,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte	core_wake_rank;
 	}
 
-    public class v3_item_data : PelderixProtocolBase {
+    public class v3_item_data : GssProtocolBase {
         public v3_item_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_ITEM_DATA_STRUCT ) {
         }
 
@@ -226,7 +226,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte	new_flag;
 	}
 
-    public class v3_ace_material_data : PelderixProtocolBase {
+    public class v3_ace_material_data : GssProtocolBase {
         public v3_ace_material_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_ACE_MATERIAL_DATA_STRUCT ) {
         }
 
@@ -235,7 +235,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public int	num;
 	}
 
-    public class v3_v2_ace_material_data : PelderixProtocolBase {
+    public class v3_v2_ace_material_data : GssProtocolBase {
         public v3_v2_ace_material_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_V2_ACE_MATERIAL_DATA_STRUCT ) {
         }
 
@@ -247,7 +247,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// sized only through the make_ methods, so the counts and the lengths have to be kept in
     /// agreement by whoever fills the record.
     /// </summary>
-    public class v3_task_data : PelderixProtocolBase {
+    public class v3_task_data : GssProtocolBase {
         public v3_task_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_TASK_DATA_STRUCT ) {
         }
 
@@ -286,7 +286,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string end_time;
 	}
 
-    public class v3_bp_data : PelderixProtocolBase {
+    public class v3_bp_data : GssProtocolBase {
         public v3_bp_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_BP_DATA_STRUCT ) {
         }
 
@@ -295,7 +295,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string bp_max_time;
 	}
 
-    public class v3_scenario_command_data : PelderixProtocolBase {
+    public class v3_scenario_command_data : GssProtocolBase {
         public v3_scenario_command_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_SCENARIO_COMMAND_DATA_STRUCT ) {
         }
 
@@ -316,7 +316,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// As in v3_task_data, material_array_num is not linked to the length of the three material
     /// arrays. All three are usually made with the same count so they can be read side by side.
     /// </summary>
-    public class v3_arouse_data : PelderixProtocolBase {
+    public class v3_arouse_data : GssProtocolBase {
         public v3_arouse_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_AROUSE_DATA_STRUCT ) {
         }
 
@@ -347,7 +347,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// The three material arrays are parallel: entry i of each describes the same material. They
     /// should be created with one shared count.
     /// </summary>
-    public class v3_create_data : PelderixProtocolBase {
+    public class v3_create_data : GssProtocolBase {
         public v3_create_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_CREATE_DATA_STRUCT ) {
         }
 
@@ -374,7 +374,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public int	capital;
 	}
 
-    public class v3_item_base_param : PelderixProtocolBase {
+    public class v3_item_base_param : GssProtocolBase {
         public v3_item_base_param() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_ITEM_BASE_PARAM_STRUCT ) {
         }
 
@@ -386,7 +386,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string ver_list;
 	}
 
-    public class v3_base_banner_data : PelderixProtocolBase {
+    public class v3_base_banner_data : GssProtocolBase {
         public v3_base_banner_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_BASE_BANNER_DATA_STRUCT ) {
         }
 
@@ -404,7 +404,7 @@ public partial class GameConnectProt : MonoBehaviour {
     /// support_param_array stays null until make_support_param_array is called. support_num and
     /// use_support_param are kept separately from its length.
     /// </summary>
-    public class v3_special_weapon_data : PelderixProtocolBase {
+    public class v3_special_weapon_data : GssProtocolBase {
         public v3_special_weapon_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_SPECIAL_WEAPON_DATA_STRUCT ) {
         }
 
@@ -432,7 +432,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string weapon_group_appli_item_id;
 	}
 
-    public class v3_special_weapon_save_data : PelderixProtocolBase {
+    public class v3_special_weapon_save_data : GssProtocolBase {
         public v3_special_weapon_save_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_SPECIAL_WEAPON_SAVE_DATA_STRUCT ) {
         }
 
@@ -443,7 +443,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public short	status;
 	}
 
-    public class v3_weapon_animation_data : PelderixProtocolBase {
+    public class v3_weapon_animation_data : GssProtocolBase {
         public v3_weapon_animation_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_WEAPON_ANIMATION_DATA_STRUCT ) {
         }
 
@@ -452,7 +452,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string animation_id;
 	}
 
-    public class v3_deathblow_data : PelderixProtocolBase {
+    public class v3_deathblow_data : GssProtocolBase {
         public v3_deathblow_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_DEATHBLOW_DATA_STRUCT ) {
         }
 
@@ -470,7 +470,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string description;
 	}
 
-    public class v3_ability_data : PelderixProtocolBase {
+    public class v3_ability_data : GssProtocolBase {
         public v3_ability_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_ABILITY_DATA_STRUCT ) {
         }
 
@@ -483,7 +483,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string description;
     }
 
-    public class v3_suicide_data : PelderixProtocolBase {
+    public class v3_suicide_data : GssProtocolBase {
         public v3_suicide_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_SUICIDE_DATA_STRUCT ) {
         }
 
@@ -493,7 +493,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public int	series_id;
     }
 
-    public class v3_fulltime_skill_data : PelderixProtocolBase {
+    public class v3_fulltime_skill_data : GssProtocolBase {
         public v3_fulltime_skill_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_FULLTIME_SKILL_DATA_STRUCT ) {
         }
 
@@ -503,7 +503,7 @@ public partial class GameConnectProt : MonoBehaviour {
         public string param;
     }
 
-    public class v3_tutorial_process_data : PelderixProtocolBase {
+    public class v3_tutorial_process_data : GssProtocolBase {
         public v3_tutorial_process_data() : base( GAMECONNECT_CMDID.GAMECONNECT_V3_TUTORIAL_PROCESS_DATA_STRUCT ) {
         }
 
@@ -515,7 +515,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// Request half of the version check. The Q classes supply a URL path and a request serializer,
 	/// and the matching R class receives the decoded reply.
 	/// </summary>
-	public class app_version_check_Q : PelderixProtocolBase {
+	public class app_version_check_Q : GssProtocolBase {
 		public app_version_check_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_APP_VERSION_CHECK_REQUEST)
     {}
 
@@ -542,7 +542,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		/// The decoded reply comes back typed as the base class. Callers cast it to
 		/// app_version_check_R.
 		/// </summary>
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_app_version_check_Response( pDat, off, size );
 		}
 	};
@@ -551,7 +551,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// Response classes override none of the connect methods. They only hold the fields the
 	/// response reader fills in.
 	/// </summary>
-	public class app_version_check_R : PelderixProtocolBase {
+	public class app_version_check_R : GssProtocolBase {
 		public app_version_check_R() : base(GAMECONNECT_CMDID.GAMECONNECT_APP_VERSION_CHECK_RESPONSE)
     {}
 
@@ -559,7 +559,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string app_version;
 	};
 
-	public class resource_version_check_Q : PelderixProtocolBase {
+	public class resource_version_check_Q : GssProtocolBase {
 		public resource_version_check_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_RESOURCE_VERSION_CHECK_REQUEST)
     {}
 
@@ -573,7 +573,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_resource_version_check_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_resource_version_check_Response( pDat, off, size );
 		}
 	};
@@ -582,7 +582,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// version_list starts null. It is sized through make_version_list, and num is carried
 	/// separately from its length.
 	/// </summary>
-	public class resource_version_check_R : PelderixProtocolBase {
+	public class resource_version_check_R : GssProtocolBase {
 		public resource_version_check_R() : base(GAMECONNECT_CMDID.GAMECONNECT_RESOURCE_VERSION_CHECK_RESPONSE)
     {}
 
@@ -595,7 +595,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string[] version_list;
 	};
 
-	public class data_version_check_Q : PelderixProtocolBase {
+	public class data_version_check_Q : GssProtocolBase {
 		public data_version_check_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_DATA_VERSION_CHECK_REQUEST)
     {}
 
@@ -609,12 +609,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_data_version_check_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_data_version_check_Response( pDat, off, size );
 		}
 	};
 
-	public class data_version_check_R : PelderixProtocolBase {
+	public class data_version_check_R : GssProtocolBase {
 		public data_version_check_R() : base(GAMECONNECT_CMDID.GAMECONNECT_DATA_VERSION_CHECK_RESPONSE)
     {}
 
@@ -625,7 +625,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// <summary>
 	/// dummy is a placeholder field for a request that needs no real parameters.
 	/// </summary>
-	public class server_information_Q : PelderixProtocolBase {
+	public class server_information_Q : GssProtocolBase {
 		public server_information_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_SERVER_INFORMATION_REQUEST)
     {}
 
@@ -639,12 +639,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_server_information_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_server_information_Response( pDat, off, size );
 		}
 	};
 
-	public class server_information_R : PelderixProtocolBase {
+	public class server_information_R : GssProtocolBase {
 		public server_information_R() : base(GAMECONNECT_CMDID.GAMECONNECT_SERVER_INFORMATION_RESPONSE)
     {}
 
@@ -653,7 +653,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string information;
 	};
 
-	public class term_id_check_Q : PelderixProtocolBase {
+	public class term_id_check_Q : GssProtocolBase {
 		public term_id_check_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_TERM_ID_CHECK_REQUEST)
     {}
 
@@ -668,19 +668,19 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_term_id_check_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_term_id_check_Response( pDat, off, size );
 		}
 	};
 
-	public class term_id_check_R : PelderixProtocolBase {
+	public class term_id_check_R : GssProtocolBase {
 		public term_id_check_R() : base(GAMECONNECT_CMDID.GAMECONNECT_TERM_ID_CHECK_RESPONSE)
     {}
 
 		public int		user_id;
 	};
 
-	public class invitation_code_Q : PelderixProtocolBase {
+	public class invitation_code_Q : GssProtocolBase {
 		public invitation_code_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_INVITATION_CODE_REQUEST)
     {}
 
@@ -696,19 +696,19 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_invitation_code_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_invitation_code_Response( pDat, off, size );
 		}
 	};
 
-	public class invitation_code_R : PelderixProtocolBase {
+	public class invitation_code_R : GssProtocolBase {
 		public invitation_code_R() : base(GAMECONNECT_CMDID.GAMECONNECT_INVITATION_CODE_RESPONSE)
     {}
 
 		public byte		dummy;
 	};
 
-	public class user_login_Q : PelderixProtocolBase {
+	public class user_login_Q : GssProtocolBase {
 		public user_login_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_LOGIN_REQUEST)
     {}
 
@@ -726,12 +726,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_user_login_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_user_login_Response( pDat, off, size );
 		}
 	};
 
-	public class user_login_R : PelderixProtocolBase {
+	public class user_login_R : GssProtocolBase {
 		public user_login_R() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_LOGIN_RESPONSE)
     {}
 
@@ -739,7 +739,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public int		money;
 	};
 
-	public class user_login_check_Q : PelderixProtocolBase {
+	public class user_login_check_Q : GssProtocolBase {
 		public user_login_check_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_LOGIN_CHECK_REQUEST)
     {}
 
@@ -757,19 +757,19 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_user_login_check_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_user_login_check_Response( pDat, off, size );
 		}
 	};
 
-	public class user_login_check_R : PelderixProtocolBase {
+	public class user_login_check_R : GssProtocolBase {
 		public user_login_check_R() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_LOGIN_CHECK_RESPONSE)
     {}
 
 		public byte		flag;
 	};
 
-	public class user_entry_Q : PelderixProtocolBase {
+	public class user_entry_Q : GssProtocolBase {
 		public user_entry_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_ENTRY_REQUEST)
     {}
 
@@ -787,12 +787,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_user_entry_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_user_entry_Response( pDat, off, size );
 		}
 	};
 
-	public class user_entry_R : PelderixProtocolBase {
+	public class user_entry_R : GssProtocolBase {
 		public user_entry_R() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_ENTRY_RESPONSE)
     {}
 
@@ -800,7 +800,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public string sec_id;
 	};
 
-	public class update_login_bonus_Q : PelderixProtocolBase {
+	public class update_login_bonus_Q : GssProtocolBase {
 		public update_login_bonus_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_UPDATE_LOGIN_BONUS_REQUEST)
     {}
 
@@ -815,12 +815,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_update_login_bonus_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_update_login_bonus_Response( pDat, off, size );
 		}
 	};
 
-	public class update_login_bonus_R : PelderixProtocolBase {
+	public class update_login_bonus_R : GssProtocolBase {
 		/// <summary>
 		/// The constructor pre-sizes bonus_item_array to one entry. A response carrying more
 		/// bonuses has to call make_bonus_item_array with the real count, or only the first slot
@@ -854,7 +854,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public byte					bonus_base_time;
 	};
 
-	public class get_time_Q : PelderixProtocolBase {
+	public class get_time_Q : GssProtocolBase {
 		public get_time_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_TIME_REQUEST)
     {}
 
@@ -868,19 +868,19 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_get_time_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_get_time_Response( pDat, off, size );
 		}
 	};
 
-	public class get_time_R : PelderixProtocolBase {
+	public class get_time_R : GssProtocolBase {
 		public get_time_R() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_TIME_RESPONSE)
     {}
 
 		public string time;
 	};
 
-	public class user_takeover_Q : PelderixProtocolBase {
+	public class user_takeover_Q : GssProtocolBase {
 		public user_takeover_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_TAKEOVER_REQUEST)
     {}
 
@@ -898,12 +898,12 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_user_takeover_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_user_takeover_Response( pDat, off, size );
 		}
 	};
 
-	public class user_takeover_R : PelderixProtocolBase {
+	public class user_takeover_R : GssProtocolBase {
 		public user_takeover_R() : base(GAMECONNECT_CMDID.GAMECONNECT_USER_TAKEOVER_RESPONSE)
     {}
 
@@ -913,7 +913,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// <summary>
 	/// Request carrying only user_id. The reply arrives as load_save_data_R.
 	/// </summary>
-	public class load_save_data_Q : PelderixProtocolBase {
+	public class load_save_data_Q : GssProtocolBase {
 		public load_save_data_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_SAVE_DATA_REQUEST)
     {}
 
@@ -927,7 +927,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_load_save_data_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_load_save_data_Response( pDat, off, size );
 		}
 	};
@@ -936,7 +936,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// The constructor allocates one player_save_data up front, so a single save record is always
 	/// present before any response fields are filled in.
 	/// </summary>
-	public class load_save_data_R : PelderixProtocolBase {
+	public class load_save_data_R : GssProtocolBase {
 		public load_save_data_R() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_SAVE_DATA_RESPONSE)
     {
 			// make_save_data fills each slot with a fresh object, so save_data[0] is never null
@@ -960,7 +960,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public player_save_data[] save_data;
 	};
 
-	public class load_user_info_Q : PelderixProtocolBase {
+	public class load_user_info_Q : GssProtocolBase {
 		public load_user_info_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_USER_INFO_REQUEST)
     {}
 
@@ -974,7 +974,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_load_user_info_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_load_user_info_Response( pDat, off, size );
 		}
 	};
@@ -983,7 +983,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// The constructor allocates a single player_info_data, so info[0] is ready before the response
 	/// is read.
 	/// </summary>
-	public class load_user_info_R : PelderixProtocolBase {
+	public class load_user_info_R : GssProtocolBase {
 		public load_user_info_R() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_USER_INFO_RESPONSE)
     {
 			make_info(1);
@@ -1009,7 +1009,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// Unlike the ship and character list requests, user_item_ids here is a single string rather
 	/// than an array.
 	/// </summary>
-	public class load_unit_list_Q : PelderixProtocolBase {
+	public class load_unit_list_Q : GssProtocolBase {
 		public load_unit_list_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_UNIT_LIST_REQUEST)
     {}
 
@@ -1025,7 +1025,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_load_unit_list_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_load_unit_list_Response( pDat, off, size );
 		}
 	};
@@ -1034,7 +1034,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// unit_array is not allocated by the constructor. It stays null until make_unit_array is
 	/// called, typically with the value of num.
 	/// </summary>
-	public class load_unit_list_R : PelderixProtocolBase {
+	public class load_unit_list_R : GssProtocolBase {
 		public load_unit_list_R() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_UNIT_LIST_RESPONSE)
     {}
 
@@ -1058,7 +1058,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// user_item_ids is null until make_user_item_ids is called. num is kept separately from the
 	/// array length.
 	/// </summary>
-	public class load_ship_list_Q : PelderixProtocolBase {
+	public class load_ship_list_Q : GssProtocolBase {
 		public load_ship_list_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_SHIP_LIST_REQUEST)
     {}
 
@@ -1078,7 +1078,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_load_ship_list_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_load_ship_list_Response( pDat, off, size );
 		}
 	};
@@ -1087,7 +1087,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// ship_array starts out null. It has to be sized through make_ship_array before any element is
 	/// touched.
 	/// </summary>
-	public class load_ship_list_R : PelderixProtocolBase {
+	public class load_ship_list_R : GssProtocolBase {
 		public load_ship_list_R() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_SHIP_LIST_RESPONSE)
     {}
 
@@ -1103,7 +1103,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public battle_ship_save_data[] ship_array;
 	};
 
-	public class load_character_list_Q : PelderixProtocolBase {
+	public class load_character_list_Q : GssProtocolBase {
 		public load_character_list_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_CHARACTER_LIST_REQUEST)
     {}
 
@@ -1123,7 +1123,7 @@ public partial class GameConnectProt : MonoBehaviour {
 			return gameConnect_load_character_list_Request( pDat, off, size, this );
 		}
 
-		protected override PelderixProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
+		protected override GssProtocolBase connectParam_res( byte[] pDat, int off, int size ) {
 			return gameConnect_load_character_list_Response( pDat, off, size );
 		}
 	};
@@ -1132,7 +1132,7 @@ public partial class GameConnectProt : MonoBehaviour {
 	/// character_array starts out null. It has to be sized through make_character_array before any
 	/// element is touched.
 	/// </summary>
-	public class load_character_list_R : PelderixProtocolBase {
+	public class load_character_list_R : GssProtocolBase {
 		public load_character_list_R() : base(GAMECONNECT_CMDID.GAMECONNECT_LOAD_CHARACTER_LIST_RESPONSE)
     {}
 
@@ -1148,7 +1148,7 @@ public partial class GameConnectProt : MonoBehaviour {
 		public character_save_data[] character_array;
 	};
 
-	public partial class load_option_part_list_Q : PelderixProtocolBase {
+	public partial class load_option_part_list_Q : GssProtocolBase {
 		public int		user_id;
 		public short	num;
 		public string[] user_item_ids;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 namespace PrilaLio {
 	public partial class GameConnectProt : MonoBehaviour{

@@ -1,10 +1,10 @@
 using UnityEngine;
-using GameConnect ;
+using PrilaLio.GameConnect ;
 
 namespace PrilaLio
 {
 	public partial class GameConnectProt : MonoBehaviour {
-		public partial class get_master_option_part_R : PelderixProtocolBase
+		public partial class get_master_option_part_R : GssProtocolBase
 		{
 			public get_master_option_part_R() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_MASTER_OPTION_PART_RESPONSE ) {
 			}
@@ -25,7 +25,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_master_item_Q : PelderixProtocolBase
+		public class get_master_item_Q : GssProtocolBase
 		{
 			public int num;
 			public int[] id_array;
@@ -58,7 +58,7 @@ namespace PrilaLio
 			/// The reply is built by the shared decoder rather than by this instance. Callers cast
 			/// the result to get_master_item_R to read success, num and item_master.
 			/// </summary>
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_item_Response(pDat,off,size);
 			}
 
@@ -68,7 +68,7 @@ namespace PrilaLio
 		/// target. success is a single byte, and num is an int, so its count can exceed the 255 and
 		/// 32767 limits of the byte and short counts further down.
 		/// </summary>
-		public class get_master_item_R : PelderixProtocolBase
+		public class get_master_item_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -86,7 +86,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_master_design_Q : PelderixProtocolBase
+		public class get_master_design_Q : GssProtocolBase
 		{
 			public int num;
 			public int[] id_array;
@@ -105,12 +105,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_design_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_design_Response(pDat,off,size);
 			}
 
 		}
-		public class get_master_design_R : PelderixProtocolBase
+		public class get_master_design_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -124,7 +124,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_master_stage_info_Q : PelderixProtocolBase
+		public class get_master_stage_info_Q : GssProtocolBase
 		{
 			/// <summary>
 			/// This request is sent per user, with a list of stage string ids and a count.
@@ -147,12 +147,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_stage_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_stage_info_Response(pDat,off,size);
 			}
 
 		}
-		public class get_master_stage_info_R : PelderixProtocolBase
+		public class get_master_stage_info_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -169,7 +169,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_unit_Q : PelderixProtocolBase
+		public class get_all_master_unit_Q : GssProtocolBase
 		{
 			/// <summary>
 			/// This request sends nothing but a placeholder byte. It is still a field so the shared
@@ -184,12 +184,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_unit_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_unit_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_unit_R : PelderixProtocolBase
+		public class get_all_master_unit_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -203,7 +203,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_ship_Q : PelderixProtocolBase
+		public class get_all_master_ship_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_ship_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_SHIP_REQUEST ) {
@@ -214,12 +214,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_ship_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_ship_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_ship_R : PelderixProtocolBase
+		public class get_all_master_ship_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -233,7 +233,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_character_Q : PelderixProtocolBase
+		public class get_all_master_character_Q : GssProtocolBase
 		{
 			/// <summary>
 			/// get_all_master_character_Q carries an int num where its sibling "get_all" requests
@@ -248,12 +248,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_character_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_character_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_character_R : PelderixProtocolBase
+		public class get_all_master_character_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -267,7 +267,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_option_part_Q : PelderixProtocolBase
+		public class get_all_master_option_part_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_option_part_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_OPTION_PART_REQUEST ) {
@@ -278,12 +278,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_option_part_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_option_part_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_option_part_R : PelderixProtocolBase
+		public class get_all_master_option_part_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -297,7 +297,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_item_Q : PelderixProtocolBase
+		public class get_all_master_item_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_item_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_ITEM_REQUEST ) {
@@ -308,12 +308,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_item_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_item_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_item_R : PelderixProtocolBase
+		public class get_all_master_item_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -327,7 +327,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_design_Q : PelderixProtocolBase
+		public class get_all_master_design_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_design_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_DESIGN_REQUEST ) {
@@ -338,12 +338,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_design_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_design_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_design_R : PelderixProtocolBase
+		public class get_all_master_design_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -361,7 +361,7 @@ namespace PrilaLio
 		/// A user_id is sent even for the full stage list, so the server can pick stages per user.
 		/// The normal and event variants below do the same.
 		/// </summary>
-		public class get_all_master_stage_info_Q : PelderixProtocolBase
+		public class get_all_master_stage_info_Q : GssProtocolBase
 		{
 			public int user_id;
 			public get_all_master_stage_info_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_STAGE_INFO_REQUEST ) {
@@ -372,12 +372,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_stage_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_stage_info_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_stage_info_R : PelderixProtocolBase
+		public class get_all_master_stage_info_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -391,7 +391,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_super_limit_break_Q : PelderixProtocolBase
+		public class get_all_master_super_limit_break_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_super_limit_break_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_SUPER_LIMIT_BREAK_REQUEST ) {
@@ -402,12 +402,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_super_limit_break_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_super_limit_break_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_super_limit_break_R : PelderixProtocolBase
+		public class get_all_master_super_limit_break_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -429,7 +429,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_develop_Q : PelderixProtocolBase
+		public class get_all_master_develop_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_develop_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_DEVELOP_REQUEST ) {
@@ -440,12 +440,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_develop_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_develop_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_develop_R : PelderixProtocolBase
+		public class get_all_master_develop_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -459,7 +459,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_master_boss_parameter_Q : PelderixProtocolBase
+		public class get_master_boss_parameter_Q : GssProtocolBase
 		{
 			/// <summary>
 			/// id and num are both bytes, so the request addresses at most 255 entries.
@@ -491,12 +491,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_boss_parameter_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_master_boss_parameter_Response(pDat,off,size);
 			}
 
 		}
-		public class get_master_boss_parameter_R : PelderixProtocolBase
+		public class get_master_boss_parameter_R : GssProtocolBase
 		{
 			public byte success;
 			/// <summary>
@@ -513,7 +513,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_skill_Q : PelderixProtocolBase
+		public class get_all_master_skill_Q : GssProtocolBase
 		{
 			public byte dummy;
 			public get_all_master_skill_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_SKILL_REQUEST ) {
@@ -524,12 +524,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_skill_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_skill_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_skill_R : PelderixProtocolBase
+		public class get_all_master_skill_R : GssProtocolBase
 		{
 			public byte success;
 			/// <summary>
@@ -547,7 +547,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_normal_stage_info_Q : PelderixProtocolBase
+		public class get_all_master_normal_stage_info_Q : GssProtocolBase
 		{
 			public int user_id;
 			public get_all_master_normal_stage_info_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_NORMAL_STAGE_INFO_REQUEST ) {
@@ -558,12 +558,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_normal_stage_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_normal_stage_info_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_normal_stage_info_R : PelderixProtocolBase
+		public class get_all_master_normal_stage_info_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -577,7 +577,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_all_master_event_stage_info_Q : PelderixProtocolBase
+		public class get_all_master_event_stage_info_Q : GssProtocolBase
 		{
 			public int user_id;
 			public get_all_master_event_stage_info_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_ALL_MASTER_EVENT_STAGE_INFO_REQUEST ) {
@@ -588,12 +588,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_event_stage_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_all_master_event_stage_info_Response(pDat,off,size);
 			}
 
 		}
-		public class get_all_master_event_stage_info_R : PelderixProtocolBase
+		public class get_all_master_event_stage_info_R : GssProtocolBase
 		{
 			public byte success;
 			public int num;
@@ -607,7 +607,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class get_present_list_Q : PelderixProtocolBase
+		public class get_present_list_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -623,12 +623,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_present_list_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_present_list_Response(pDat,off,size);
 			}
 
 		}
-		public class get_present_list_R : PelderixProtocolBase
+		public class get_present_list_R : GssProtocolBase
 		{
 			public byte success;
 			public short num;
@@ -652,7 +652,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class update_present_Q : PelderixProtocolBase
+		public class update_present_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -677,19 +677,19 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_update_present_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_update_present_Response(pDat,off,size);
 			}
 
 		}
-		public class update_present_R : PelderixProtocolBase
+		public class update_present_R : GssProtocolBase
 		{
 			public byte success;
 			public short limit_num;
 			public update_present_R() : base ( GAMECONNECT_CMDID.GAMECONNECT_UPDATE_PRESENT_RESPONSE ) {
 			}
 		}
-		public class add_present_list_Q : PelderixProtocolBase
+		public class add_present_list_Q : GssProtocolBase
 		{
 			public int user_id;
 			public string ticket_id;
@@ -717,7 +717,7 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_add_present_list_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_add_present_list_Response(pDat,off,size);
 			}
 
@@ -725,13 +725,13 @@ namespace PrilaLio
 		/// <summary>
 		/// add_present_list_R carries only the success byte and no payload.
 		/// </summary>
-		public class add_present_list_R : PelderixProtocolBase
+		public class add_present_list_R : GssProtocolBase
 		{
 			public byte success;
 			public add_present_list_R() : base ( GAMECONNECT_CMDID.GAMECONNECT_ADD_PRESENT_LIST_RESPONSE ) {
 			}
 		}
-		public class get_storage_info_Q : PelderixProtocolBase
+		public class get_storage_info_Q : GssProtocolBase
 		{
 			public int user_id;
 			public get_storage_info_Q() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_STORAGE_INFO_REQUEST ) {
@@ -742,7 +742,7 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_storage_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_storage_info_Response(pDat,off,size);
 			}
 
@@ -751,7 +751,7 @@ namespace PrilaLio
 		/// Each storage value is a short. All four are read from the same reply, so one call
 		/// refreshes unit, ship, character and option-part storage together.
 		/// </summary>
-		public class get_storage_info_R : PelderixProtocolBase
+		public class get_storage_info_R : GssProtocolBase
 		{
 			public byte success;
 			public short unit_storage;
@@ -761,7 +761,7 @@ namespace PrilaLio
 			public get_storage_info_R() : base ( GAMECONNECT_CMDID.GAMECONNECT_GET_STORAGE_INFO_RESPONSE ) {
 			}
 		}
-		public class disposal_present_Q : PelderixProtocolBase
+		public class disposal_present_Q : GssProtocolBase
 		{
 			/// <summary>
 			/// The user_id identifies whose presents are being disposed of.
@@ -789,12 +789,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_disposal_present_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_disposal_present_Response(pDat,off,size);
 			}
 
 		}
-		public class disposal_present_R : PelderixProtocolBase
+		public class disposal_present_R : GssProtocolBase
 		{
 			public byte success;
 			/// <summary>
@@ -805,7 +805,7 @@ namespace PrilaLio
 			public disposal_present_R() : base ( GAMECONNECT_CMDID.GAMECONNECT_DISPOSAL_PRESENT_RESPONSE ) {
 			}
 		}
-		public class get_friend_info_Q : PelderixProtocolBase
+		public class get_friend_info_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -825,12 +825,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_friend_info_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_get_friend_info_Response(pDat,off,size);
 			}
 
 		}
-		public class get_friend_info_R : PelderixProtocolBase
+		public class get_friend_info_R : GssProtocolBase
 		{
 			public byte success;
 			public short num;
@@ -854,7 +854,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class search_friend_id_Q : PelderixProtocolBase
+		public class search_friend_id_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -874,12 +874,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_id_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_id_Response(pDat,off,size);
 			}
 
 		}
-		public class search_friend_id_R : PelderixProtocolBase
+		public class search_friend_id_R : GssProtocolBase
 		{
 			public byte success;
 			public short num;
@@ -897,7 +897,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class search_friend_name_Q : PelderixProtocolBase
+		public class search_friend_name_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -912,12 +912,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_name_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_name_Response(pDat,off,size);
 			}
 
 		}
-		public class search_friend_name_R : PelderixProtocolBase
+		public class search_friend_name_R : GssProtocolBase
 		{
 			public byte success;
 			public short num;
@@ -934,7 +934,7 @@ namespace PrilaLio
 				}
 			}
 		}
-		public class search_friend_level_Q : PelderixProtocolBase
+		public class search_friend_level_Q : GssProtocolBase
 		{
 			public int user_id;
 			/// <summary>
@@ -949,12 +949,12 @@ namespace PrilaLio
 			protected override int connectParam_req(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_level_Request(pDat,off,size,this);
 			}
-			protected override PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size){
+			protected override GssProtocolBase connectParam_res(byte[] pDat, int off, int size){
 				return GameConnectProt.gameConnect_search_friend_level_Response(pDat,off,size);
 			}
 
 		}
-		public partial class search_friend_level_R : PelderixProtocolBase
+		public partial class search_friend_level_R : GssProtocolBase
 		{
 			/// <summary>
 			/// search_friend_level_R is declared partial and has the same fields as the other

@@ -17,13 +17,13 @@ namespace PrilaLio
 		//----------------------------------------------
 		//ベースレベルアップチェック処理　リクエスト
 		//----------------------------------------------
-		public partial class check_base_levelup_Q : GameConnect.PelderixProtocolBase
+		public partial class check_base_levelup_Q : GameConnect.GssProtocolBase
 		{
 			/// <summary>
 			/// This partial part supplies only the response decoding for check_base_levelup; the
 			/// reply is always decoded by the check_base_levelup response parser.
 			/// </summary>
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				// The parser builds and returns a new response object rather than filling this
 				// request.
@@ -34,7 +34,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//ベースレベルアップチェック処理　レスポンス
 		//----------------------------------------------
-		public class check_base_levelup_R : GameConnect.PelderixProtocolBase
+		public class check_base_levelup_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			public byte level_up;						//0:レベルアップしていない 1:レベルアップした
@@ -73,7 +73,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//戦績チェック処理　リクエスト
 		//----------------------------------------------
-		public class check_performance_Q : GameConnect.PelderixProtocolBase
+		public class check_performance_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -99,7 +99,7 @@ namespace PrilaLio
 				return (gameConnect_check_performance_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_check_performance_Response(pDat, off, size));
 			}
@@ -108,7 +108,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//戦績チェック処理　レスポンス
 		//----------------------------------------------
-		public class check_performance_R : GameConnect.PelderixProtocolBase
+		public class check_performance_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -169,7 +169,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//戦績データ一式取得処理　リクエスト
 		//----------------------------------------------
-		public class get_performance_list_Q : GameConnect.PelderixProtocolBase
+		public class get_performance_list_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public get_performance_list_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_PERFORMANCE_LIST_REQUEST)
@@ -186,7 +186,7 @@ namespace PrilaLio
 				return (gameConnect_get_performance_list_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_performance_list_Response(pDat, off, size));
 			}
@@ -195,7 +195,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//戦績データ一式取得処理　レスポンス
 		//----------------------------------------------
-		public class get_performance_list_R : GameConnect.PelderixProtocolBase
+		public class get_performance_list_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -276,7 +276,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//母艦情報取得処理　リクエスト
 		//----------------------------------------------
-		public class get_base_state_Q : GameConnect.PelderixProtocolBase
+		public class get_base_state_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public get_base_state_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_BASE_STATE_REQUEST)
@@ -293,7 +293,7 @@ namespace PrilaLio
 				return (gameConnect_get_base_state_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_base_state_Response(pDat, off, size));
 			}
@@ -302,7 +302,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//母艦情報取得処理　レスポンス
 		//----------------------------------------------
-		public class get_base_state_R : GameConnect.PelderixProtocolBase
+		public class get_base_state_R : GameConnect.GssProtocolBase
 		{
 			/// <summary>
 			/// success is the server processing result; check it before trusting the other fields.
@@ -329,7 +329,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス撃墜者名前取得処理　リクエスト
 		//----------------------------------------------
-		public class get_raid_boss_detail_Q : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_detail_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string raid_boss_id;					//レイドボス質問時に返されたID
@@ -347,7 +347,7 @@ namespace PrilaLio
 				return (gameConnect_get_raid_boss_detail_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_raid_boss_detail_Response(pDat, off, size));
 			}
@@ -356,7 +356,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス撃墜者名前取得処理　レスポンス
 		//----------------------------------------------
-		public class get_raid_boss_detail_R : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_detail_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			public string time;							//発見時刻
@@ -455,7 +455,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス参加者チェック処理　リクエスト
 		//----------------------------------------------
-		public class get_raid_boss_participation_Q : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_participation_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string raid_boss_id;					//レイドボス質問時に返されたID
@@ -473,7 +473,7 @@ namespace PrilaLio
 				return (gameConnect_get_raid_boss_participation_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_raid_boss_participation_Response(pDat, off, size));
 			}
@@ -482,7 +482,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス参加者チェック処理　レスポンス
 		//----------------------------------------------
-		public class get_raid_boss_participation_R : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_participation_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -543,7 +543,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス開始処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_start_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_start_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -567,7 +567,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_start_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_start_Response(pDat, off, size));
 			}
@@ -576,7 +576,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス開始処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_start_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_start_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -631,7 +631,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス終了処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_end_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_end_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -757,7 +757,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_end_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_end_Response(pDat, off, size));
 			}
@@ -766,7 +766,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス終了処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_end_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_end_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -978,7 +978,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボスチェック処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_check_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_check_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -998,7 +998,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_check_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_check_Response(pDat, off, size));
 			}
@@ -1007,7 +1007,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボスチェック処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_check_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_check_R : GameConnect.GssProtocolBase
 		{
 			public byte success;										//サーバ処理判定
 			public byte flag;											//フラグ
@@ -1039,7 +1039,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス状態チェック処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_state_check_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_state_check_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -1058,7 +1058,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_state_check_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_state_check_Response(pDat, off, size));
 			}
@@ -1067,7 +1067,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス状態チェック処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_state_check_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_state_check_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -1088,7 +1088,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援情報取得処理　リクエスト
 		//----------------------------------------------
-		public class get_raid_boss_sortie_data_Q : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_sortie_data_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public get_raid_boss_sortie_data_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_RAID_BOSS_SORTIE_DATA_REQUEST)
@@ -1105,7 +1105,7 @@ namespace PrilaLio
 				return (gameConnect_get_raid_boss_sortie_data_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_raid_boss_sortie_data_Response(pDat, off, size));
 			}
@@ -1114,7 +1114,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援情報取得処理　レスポンス
 		//----------------------------------------------
-		public class get_raid_boss_sortie_data_R : GameConnect.PelderixProtocolBase
+		public class get_raid_boss_sortie_data_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -1145,7 +1145,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援開始処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_sortie_start_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_sortie_start_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -1171,7 +1171,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_sortie_start_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_sortie_start_Response(pDat, off, size));
 			}
@@ -1180,7 +1180,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援開始処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_sortie_start_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_sortie_start_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			public raid_boss_sortie_data[] raid_boss_sortie_data_array;//増援情報を返却
@@ -1209,7 +1209,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援終了処理　リクエスト
 		//----------------------------------------------
-		public class raid_boss_sortie_end_Q : GameConnect.PelderixProtocolBase
+		public class raid_boss_sortie_end_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -1285,7 +1285,7 @@ namespace PrilaLio
 				return (gameConnect_raid_boss_sortie_end_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_raid_boss_sortie_end_Response(pDat, off, size));
 			}
@@ -1294,7 +1294,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//レイドボス増援終了処理　レスポンス
 		//----------------------------------------------
-		public class raid_boss_sortie_end_R : GameConnect.PelderixProtocolBase
+		public class raid_boss_sortie_end_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -1330,7 +1330,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//フレンドリーダー情報取得処理　リクエスト
 		//----------------------------------------------
-		public class get_friend_leader_Q : GameConnect.PelderixProtocolBase
+		public class get_friend_leader_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public get_friend_leader_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_FRIEND_LEADER_REQUEST)
@@ -1347,7 +1347,7 @@ namespace PrilaLio
 				return (gameConnect_get_friend_leader_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_friend_leader_Response(pDat, off, size));
 			}
@@ -1356,7 +1356,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//フレンドリーダー情報取得処理　レスポンス
 		//----------------------------------------------
-		public class get_friend_leader_R : GameConnect.PelderixProtocolBase
+		public class get_friend_leader_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -1445,7 +1445,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//ゲストリーダー情報取得処理　リクエスト
 		//----------------------------------------------
-		public class get_guest_leader_Q : GameConnect.PelderixProtocolBase
+		public class get_guest_leader_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public get_guest_leader_Q() : base(GAMECONNECT_CMDID.GAMECONNECT_GET_GUEST_LEADER_REQUEST)
@@ -1462,7 +1462,7 @@ namespace PrilaLio
 				return (gameConnect_get_guest_leader_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_get_guest_leader_Response(pDat, off, size));
 			}
@@ -1471,7 +1471,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//ゲストリーダー情報取得処理　レスポンス
 		//----------------------------------------------
-		public class get_guest_leader_R : GameConnect.PelderixProtocolBase
+		public class get_guest_leader_R : GameConnect.GssProtocolBase
 		{
 			public byte success;						//サーバ処理判定
 			/// <summary>
@@ -1553,7 +1553,7 @@ namespace PrilaLio
 		//----------------------------------------------
 		//クエスト開始処理　リクエスト
 		//----------------------------------------------
-		public class quest_start_Q : GameConnect.PelderixProtocolBase
+		public class quest_start_Q : GameConnect.GssProtocolBase
 		{
 			public int user_id;							//ユーザid本部コンソールからもらうID
 			public string ticket_id;					//チケットid
@@ -1583,7 +1583,7 @@ namespace PrilaLio
 				return (gameConnect_quest_start_Request(pDat, off, size, this));
 			}
 
-			protected override GameConnect.PelderixProtocolBase connectParam_res(byte[] pDat, int off, int size)
+			protected override GameConnect.GssProtocolBase connectParam_res(byte[] pDat, int off, int size)
 			{
 				return (gameConnect_quest_start_Response(pDat, off, size));
 			}

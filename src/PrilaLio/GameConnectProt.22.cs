@@ -1,5 +1,4 @@
-using GameConnect;
-using SimpleJSON;
+using PrilaLio.GameConnect;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Runtime.CompilerServices;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GameConnect;
+using PrilaLio.GameConnect;
 using ProtSString = System.String;
 using ProtUString = System.String;
 

@@ -28,7 +28,7 @@ namespace PrilaLio
 		/// then capital. It returns the offset just past the last byte written. disposal_list must
 		/// hold at least num entries, because the loop reads by num and not by the list length.
 		/// </summary>
-		static public int gameConnect_disposal_character_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_disposal_character_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.disposal_character_Q	work = (GameConnectProt.disposal_character_Q)_c ;
 
@@ -55,7 +55,7 @@ namespace PrilaLio
 		/// exception still propagates, so the caller never gets a half-filled object back from this
 		/// method.
 		/// </summary>
-		static public GameConnect.PelderixProtocolBase gameConnect_disposal_character_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_disposal_character_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.disposal_character_R	work = null;
@@ -79,7 +79,7 @@ namespace PrilaLio
 		/// Same layout as the character sell request: user_id, ticket_id, num, num strings,
 		/// capital.
 		/// </summary>
-		static public int gameConnect_disposal_ship_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_disposal_ship_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.disposal_ship_Q	work = (GameConnectProt.disposal_ship_Q)_c ;
 
@@ -97,7 +97,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_disposal_ship_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_disposal_ship_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.disposal_ship_R	work = null;
@@ -120,7 +120,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Same layout as the character sell request, applied to option parts.
 		/// </summary>
-		static public int gameConnect_disposal_option_part_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_disposal_option_part_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.disposal_option_part_Q	work = (GameConnectProt.disposal_option_part_Q)_c ;
 
@@ -138,7 +138,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_disposal_option_part_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_disposal_option_part_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.disposal_option_part_R	work = null;
@@ -163,7 +163,7 @@ namespace PrilaLio
 		/// num counts entries, not the total quantity. disposal_list must hold at least num
 		/// entries.
 		/// </summary>
-		static public int gameConnect_disposal_item_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_disposal_item_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.disposal_item_Q	work = (GameConnectProt.disposal_item_Q)_c ;
 
@@ -182,7 +182,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_disposal_item_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_disposal_item_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.disposal_item_R	work = null;
@@ -206,7 +206,7 @@ namespace PrilaLio
 		/// The request carries only user_id, with no ticket_id, unlike the write requests in this
 		/// file.
 		/// </summary>
-		static public int gameConnect_load_all_stage_state_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_load_all_stage_state_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.load_all_stage_state_Q	work = (GameConnectProt.load_all_stage_state_Q)_c ;
 
@@ -223,7 +223,7 @@ namespace PrilaLio
 		/// many string bytes, and a one-byte free flag. For example, 3 entries with 5-byte ids take
 		/// 2 + 3 * (4 + 5 + 1) = 32 bytes after the success byte.
 		/// </summary>
-		static public GameConnect.PelderixProtocolBase gameConnect_load_all_stage_state_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_load_all_stage_state_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			int		bud ;
@@ -270,7 +270,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Sends user_id, ticket_id and the int number; the reply carries only the success byte.
 		/// </summary>
-		static public int gameConnect_tutorial_process_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_tutorial_process_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.tutorial_process_Q	work = (GameConnectProt.tutorial_process_Q)_c ;
 
@@ -284,7 +284,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_tutorial_process_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_tutorial_process_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.tutorial_process_R	work = null;
@@ -308,7 +308,7 @@ namespace PrilaLio
 		/// flag is written as a single byte. The matching get_tutorial_end reply returns it as one
 		/// byte too.
 		/// </summary>
-		static public int gameConnect_tutorial_end_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_tutorial_end_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.tutorial_end_Q	work = (GameConnectProt.tutorial_end_Q)_c ;
 
@@ -322,7 +322,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_tutorial_end_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_tutorial_end_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.tutorial_end_R	work = null;
@@ -342,7 +342,7 @@ namespace PrilaLio
 			return	work ;
 		}
 
-		static public int gameConnect_tutorial_end_colosseum_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_tutorial_end_colosseum_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.tutorial_end_colosseum_Q	work = (GameConnectProt.tutorial_end_colosseum_Q)_c ;
 
@@ -356,7 +356,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_tutorial_end_colosseum_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_tutorial_end_colosseum_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.tutorial_end_colosseum_R	work = null;
@@ -379,7 +379,7 @@ namespace PrilaLio
 		/// <summary>
 		/// The read request sends only user_id; the reply adds the stored flag byte after success.
 		/// </summary>
-		static public int gameConnect_get_tutorial_end_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_tutorial_end_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_tutorial_end_Q	work = (GameConnectProt.get_tutorial_end_Q)_c ;
 
@@ -391,7 +391,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_get_tutorial_end_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_get_tutorial_end_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.get_tutorial_end_R	work = null;
@@ -413,7 +413,7 @@ namespace PrilaLio
 			return	work ;
 		}
 
-		static public int gameConnect_get_tutorial_end_colosseum_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_tutorial_end_colosseum_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_tutorial_end_colosseum_Q	work = (GameConnectProt.get_tutorial_end_colosseum_Q)_c ;
 
@@ -425,7 +425,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_get_tutorial_end_colosseum_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_get_tutorial_end_colosseum_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.get_tutorial_end_colosseum_R	work = null;
@@ -453,7 +453,7 @@ namespace PrilaLio
 		/// all flag bytes. Each array must hold at least num entries, and the server pairs them by
 		/// position.
 		/// </summary>
-		static public int gameConnect_save_ms_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_save_ms_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.save_ms_lock_flag_Q	work = (GameConnectProt.save_ms_lock_flag_Q)_c ;
 
@@ -478,7 +478,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_save_ms_lock_flag_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_save_ms_lock_flag_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.save_ms_lock_flag_R	work = null;
@@ -502,7 +502,7 @@ namespace PrilaLio
 		/// Same column-by-column layout as save_ms_lock_flag: short num, then num strings, num ints
 		/// and num flag bytes.
 		/// </summary>
-		static public int gameConnect_save_ws_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_save_ws_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.save_ws_lock_flag_Q	work = (GameConnectProt.save_ws_lock_flag_Q)_c ;
 
@@ -525,7 +525,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_save_ws_lock_flag_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_save_ws_lock_flag_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.save_ws_lock_flag_R	work = null;
@@ -548,7 +548,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Same column-by-column layout as save_ms_lock_flag, applied to characters.
 		/// </summary>
-		static public int gameConnect_save_character_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_save_character_lock_flag_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.save_character_lock_flag_Q	work = (GameConnectProt.save_character_lock_flag_Q)_c ;
 
@@ -571,7 +571,7 @@ namespace PrilaLio
 			return	off ;
 		}
 
-		static public GameConnect.PelderixProtocolBase gameConnect_save_character_lock_flag_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_save_character_lock_flag_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			GameConnectProt.save_character_lock_flag_R	work = null;
@@ -595,7 +595,7 @@ namespace PrilaLio
 		/// Sends num then num int ids, with no user_id or ticket_id. id_array must hold at least
 		/// num entries.
 		/// </summary>
-		static public int gameConnect_get_master_unit_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_master_unit_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_master_unit_Q	work = (GameConnectProt.get_master_unit_Q)_c ;
 
@@ -616,7 +616,7 @@ namespace PrilaLio
 		/// widths must match the server exactly, because nothing on the wire marks field
 		/// boundaries.
 		/// </summary>
-		static public GameConnect.PelderixProtocolBase gameConnect_get_master_unit_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_get_master_unit_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			int		bud ;
@@ -716,7 +716,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Same request layout as get_master_unit: num, then num int ids.
 		/// </summary>
-		static public int gameConnect_get_master_ship_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_master_ship_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_master_ship_Q	work = (GameConnectProt.get_master_ship_Q)_c ;
 
@@ -736,7 +736,7 @@ namespace PrilaLio
 		/// unit, it adds deployment, three develop level/id pairs and three crew bytes, has only
 		/// three ability ints, and uses a short weapon_effect.
 		/// </summary>
-		static public GameConnect.PelderixProtocolBase gameConnect_get_master_ship_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_get_master_ship_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			int		bud ;
@@ -852,7 +852,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Same request layout as get_master_unit: num, then num int ids.
 		/// </summary>
-		static public int gameConnect_get_master_character_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_master_character_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_master_character_Q	work = (GameConnectProt.get_master_character_Q)_c ;
 
@@ -871,7 +871,7 @@ namespace PrilaLio
 		/// Each character record is 35 fixed bytes plus the name bytes, and it carries only one
 		/// string. cost is one byte here but a short in the unit and ship records.
 		/// </summary>
-		static public GameConnect.PelderixProtocolBase gameConnect_get_master_character_Response( byte[] pDat, int off, int size )
+		static public GameConnect.GssProtocolBase gameConnect_get_master_character_Response( byte[] pDat, int off, int size )
 		{
 			bool	flow = false ;
 			int		bud ;
@@ -946,7 +946,7 @@ namespace PrilaLio
 		/// <summary>
 		/// Same request layout as get_master_unit: num, then num int ids.
 		/// </summary>
-		static public int gameConnect_get_master_option_part_Request( byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c )
+		static public int gameConnect_get_master_option_part_Request( byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c )
 		{
 			GameConnectProt.get_master_option_part_Q	work = (GameConnectProt.get_master_option_part_Q)_c ;
 

@@ -1,4 +1,4 @@
-using GameConnect;
+using PrilaLio.GameConnect;
 using UnityEngine;
 namespace PrilaLio
 {
@@ -9,14 +9,14 @@ namespace PrilaLio
 		/// single-byte response parser in this class follows the same shape, so a change to the
 		/// status width must be made in all of them together.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_blacklist_cancel_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_blacklist_cancel_Response(byte[] pDat, int off, int size)
 		{
 			// The flag is set only after every field has been read, so the finally block can tell
 			// a completed parse from one cut short by an exception and drop the partial object. An
 			// exception still propagates to the caller; nothing here swallows it.
 			bool flag = false;
 			GameConnectProt.blacklist_cancel_R blacklist_cancel_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				blacklist_cancel_R = new GameConnectProt.blacklist_cancel_R();
@@ -42,7 +42,7 @@ namespace PrilaLio
 		/// int friend ids. The return value is the offset just past the last byte written, so the
 		/// caller derives the message length from it.
 		/// </summary>
-		public static int gameConnect_gj_trans_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_gj_trans_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.gj_trans_Q gj_trans_Q = (GameConnectProt.gj_trans_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, gj_trans_Q.user_id);
@@ -63,11 +63,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_gj_trans_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_gj_trans_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.gj_trans_R gj_trans_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				gj_trans_R = new GameConnectProt.gj_trans_R();
@@ -85,7 +85,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_friend_delete_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_friend_delete_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.friend_delete_Q friend_delete_Q = (GameConnectProt.friend_delete_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, friend_delete_Q.user_id);
@@ -95,11 +95,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_friend_delete_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_friend_delete_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.friend_delete_R friend_delete_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				friend_delete_R = new GameConnectProt.friend_delete_R();
@@ -121,7 +121,7 @@ namespace PrilaLio
 		/// Asks for detailed friend info; the request carries only the user id and no ticket,
 		/// unlike the requests that change state.
 		/// </summary>
-		public static int gameConnect_get_friend_info_list_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_friend_info_list_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_friend_info_list_Q get_friend_info_list_Q = (GameConnectProt.get_friend_info_list_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_friend_info_list_Q.user_id);
@@ -134,11 +134,11 @@ namespace PrilaLio
 		/// friend-info records, then count time strings. Both arrays are sized by the same count,
 		/// so entry i of time_array belongs to friend_info_array[i].
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_get_friend_info_list_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_get_friend_info_list_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.get_friend_info_list_R get_friend_info_list_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				get_friend_info_list_R = new GameConnectProt.get_friend_info_list_R();
@@ -229,7 +229,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_friend_admission_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_friend_admission_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.friend_admission_Q friend_admission_Q = (GameConnectProt.friend_admission_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, friend_admission_Q.user_id);
@@ -239,11 +239,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_friend_admission_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_friend_admission_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.friend_admission_R friend_admission_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				friend_admission_R = new GameConnectProt.friend_admission_R();
@@ -261,7 +261,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_friend_reject_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_friend_reject_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.friend_reject_Q friend_reject_Q = (GameConnectProt.friend_reject_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, friend_reject_Q.user_id);
@@ -271,11 +271,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_friend_reject_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_friend_reject_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.friend_reject_R friend_reject_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				friend_reject_R = new GameConnectProt.friend_reject_R();
@@ -297,7 +297,7 @@ namespace PrilaLio
 		/// Request for pending friend applications; like the other list queries it sends only the
 		/// user id.
 		/// </summary>
-		public static int gameConnect_get_friend_application_list_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_friend_application_list_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_friend_application_list_Q get_friend_application_list_Q = (GameConnectProt.get_friend_application_list_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_friend_application_list_Q.user_id);
@@ -309,11 +309,11 @@ namespace PrilaLio
 		/// Same wire layout as the friend info list: the application records use the identical
 		/// per-record field sequence, followed by a parallel block of time strings.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_get_friend_application_list_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_get_friend_application_list_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.get_friend_application_list_R get_friend_application_list_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				get_friend_application_list_R = new GameConnectProt.get_friend_application_list_R();
@@ -387,7 +387,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_friend_application_cancel_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_friend_application_cancel_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.friend_application_cancel_Q friend_application_cancel_Q = (GameConnectProt.friend_application_cancel_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, friend_application_cancel_Q.user_id);
@@ -397,11 +397,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_friend_application_cancel_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_friend_application_cancel_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.friend_application_cancel_R friend_application_cancel_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				friend_application_cancel_R = new GameConnectProt.friend_application_cancel_R();
@@ -419,7 +419,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_get_friend_list_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_friend_list_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_friend_list_Q get_friend_list_Q = (GameConnectProt.get_friend_list_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_friend_list_Q.user_id);
@@ -432,11 +432,11 @@ namespace PrilaLio
 		/// comment bytes. The two blocks are parallel, so comment_array[i] pairs with
 		/// friend_array[i]. With a count of 2 the body after the header is 8 + 2 = 10 bytes.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_get_friend_list_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_get_friend_list_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.get_friend_list_R get_friend_list_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				get_friend_list_R = new GameConnectProt.get_friend_list_R();
@@ -468,7 +468,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_blacklist_entry_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_blacklist_entry_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.blacklist_entry_Q blacklist_entry_Q = (GameConnectProt.blacklist_entry_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, blacklist_entry_Q.user_id);
@@ -478,11 +478,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_blacklist_entry_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_blacklist_entry_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.blacklist_entry_R blacklist_entry_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				blacklist_entry_R = new GameConnectProt.blacklist_entry_R();
@@ -504,7 +504,7 @@ namespace PrilaLio
 		/// Proposes a trade to a friend. After the ticket come the friend id, a one-byte type and
 		/// the item id sent as a string rather than a number.
 		/// </summary>
-		public static int gameConnect_trade_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_trade_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.trade_Q trade_Q = (GameConnectProt.trade_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, trade_Q.user_id);
@@ -516,11 +516,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_trade_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_trade_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.trade_R trade_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				trade_R = new GameConnectProt.trade_R();
@@ -542,7 +542,7 @@ namespace PrilaLio
 		/// Cancel, delete and complete each identify the trade by admin_id alone, after the usual
 		/// user id and ticket.
 		/// </summary>
-		public static int gameConnect_trade_cancel_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_trade_cancel_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.trade_cancel_Q trade_cancel_Q = (GameConnectProt.trade_cancel_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, trade_cancel_Q.user_id);
@@ -552,11 +552,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_trade_cancel_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_trade_cancel_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.trade_cancel_R trade_cancel_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				trade_cancel_R = new GameConnectProt.trade_cancel_R();
@@ -578,7 +578,7 @@ namespace PrilaLio
 		/// The reply repeats the proposal layout but addresses the trade by admin_id instead of a
 		/// friend id.
 		/// </summary>
-		public static int gameConnect_trade_reply_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_trade_reply_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.trade_reply_Q trade_reply_Q = (GameConnectProt.trade_reply_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, trade_reply_Q.user_id);
@@ -590,11 +590,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_trade_reply_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_trade_reply_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.trade_reply_R trade_reply_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				trade_reply_R = new GameConnectProt.trade_reply_R();
@@ -612,7 +612,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_trade_delete_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_trade_delete_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.trade_delete_Q trade_delete_Q = (GameConnectProt.trade_delete_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, trade_delete_Q.user_id);
@@ -622,11 +622,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_trade_delete_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_trade_delete_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.trade_delete_R trade_delete_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				trade_delete_R = new GameConnectProt.trade_delete_R();
@@ -644,7 +644,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_trade_complete_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_trade_complete_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.trade_complete_Q trade_complete_Q = (GameConnectProt.trade_complete_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, trade_complete_Q.user_id);
@@ -654,11 +654,11 @@ namespace PrilaLio
 			_c = null;
 			return off;
 		}
-		public static PelderixProtocolBase gameConnect_trade_complete_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_trade_complete_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.trade_complete_R trade_complete_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				trade_complete_R = new GameConnectProt.trade_complete_R();
@@ -676,7 +676,7 @@ namespace PrilaLio
 			}
 			return result;
 		}
-		public static int gameConnect_get_trade_info_list_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_trade_info_list_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_trade_info_list_Q get_trade_info_list_Q = (GameConnectProt.get_trade_info_list_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_trade_info_list_Q.user_id);
@@ -688,11 +688,11 @@ namespace PrilaLio
 		/// Parses pending trades as three parallel blocks, each with count entries: friend records,
 		/// then trade card records, then admin ids. Index i across all three describes one trade.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_get_trade_info_list_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_get_trade_info_list_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.get_trade_info_list_R get_trade_info_list_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				get_trade_info_list_R = new GameConnectProt.get_trade_info_list_R();
@@ -814,7 +814,7 @@ namespace PrilaLio
 		/// Paged query. The byte order is user id (4), type (1), page_number (2), one_num (1),
 		/// which comes to 8 bytes after any header the caller writes.
 		/// </summary>
-		public static int gameConnect_get_trade_state_list_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_trade_state_list_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_trade_state_list_Q get_trade_state_list_Q = (GameConnectProt.get_trade_state_list_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_trade_state_list_Q.user_id);
@@ -830,11 +830,11 @@ namespace PrilaLio
 		/// bytes, admin ids, time strings, friend records and request records. Any change to the
 		/// block order must be made on both ends.
 		/// </summary>
-		public static PelderixProtocolBase gameConnect_get_trade_state_list_Response(byte[] pDat, int off, int size)
+		public static GssProtocolBase gameConnect_get_trade_state_list_Response(byte[] pDat, int off, int size)
 		{
 			bool flag = false;
 			GameConnectProt.get_trade_state_list_R get_trade_state_list_R = null;
-			PelderixProtocolBase result;
+			GssProtocolBase result;
 			try
 			{
 				get_trade_state_list_R = new GameConnectProt.get_trade_state_list_R();
@@ -974,7 +974,7 @@ namespace PrilaLio
 		/// Requests one trade's details by admin id. The request carries no ticket, just user id
 		/// and admin id, 8 bytes in all.
 		/// </summary>
-		public static int gameConnect_get_trade_detail_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_trade_detail_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
 		{
 			GameConnectProt.get_trade_detail_Q get_trade_detail_Q = (GameConnectProt.get_trade_detail_Q)_c;
 			off += GameConnectUtil.e_int2byte(pDat, off, size, get_trade_detail_Q.user_id);

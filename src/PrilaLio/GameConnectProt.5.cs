@@ -1,5 +1,4 @@
-using Comm;
-using GameConnect;
+using PrilaLio.GameConnect;
 using System;
 using UnityEngine;
 
@@ -15,7 +14,7 @@ namespace PrilaLio
         /// bytes: id length 4, type 1, card_id length 4, lv 2, exp 4, value 4, time length 4, text
         /// length 4, level_cap 1. So the shortest possible reply is 1 + 28 + 28 = 57 bytes.
         /// </summary>
-        public static PelderixProtocolBase gameConnect_get_trade_detail_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_get_trade_detail_Response(byte[] pDat, int off, int size)
         {
             get_trade_detail_R _c = null;
             Boolean error_flag = false;
@@ -139,7 +138,7 @@ namespace PrilaLio
 		/// plus the size of user_id. _c must be a get_trade_count_Q, or the cast throws
 		/// InvalidCastException.
 		/// </summary>
-		public static int gameConnect_get_trade_count_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_trade_count_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             get_trade_count_Q _p = (get_trade_count_Q)_c;
 
@@ -154,7 +153,7 @@ namespace PrilaLio
         /// Fixed-length reply of five single bytes in this order, with no length prefixes or
         /// counts.
         /// </summary>
-        public static PelderixProtocolBase gameConnect_get_trade_count_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_get_trade_count_Response(byte[] pDat, int off, int size)
         {
             get_trade_count_R _c = null;
             Boolean error_flag = false;
@@ -183,7 +182,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_get_colosseum_info_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_colosseum_info_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             get_colosseum_info_Q _p = (get_colosseum_info_Q)_c;
 
@@ -192,7 +191,7 @@ namespace PrilaLio
             _c = null;
             return off;
         }
-        public static PelderixProtocolBase gameConnect_get_colosseum_info_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_get_colosseum_info_Response(byte[] pDat, int off, int size)
         {
             get_colosseum_info_R _c = null;
             Boolean error_flag = false;
@@ -271,7 +270,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_search_matchup_user_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_search_matchup_user_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             search_matchup_user_Q _p = (search_matchup_user_Q)_c;
 
@@ -280,7 +279,7 @@ namespace PrilaLio
             _c = null;
             return off;
         }
-        public static PelderixProtocolBase gameConnect_search_matchup_user_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_search_matchup_user_Response(byte[] pDat, int off, int size)
         {
             search_matchup_user_R _c = null;
             Boolean error_flag = false;
@@ -339,7 +338,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_matchup_start_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_matchup_start_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             matchup_start_Q _p = (matchup_start_Q)_c;
 
@@ -390,7 +389,7 @@ namespace PrilaLio
             _c = null;
             return off;
         }
-        public static PelderixProtocolBase gameConnect_matchup_start_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_matchup_start_Response(byte[] pDat, int off, int size)
         {
             matchup_start_R _c = null;
             Boolean error_flag = false;
@@ -411,7 +410,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_matchup_result_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_matchup_result_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             matchup_result_Q _p = (matchup_result_Q)_c;
 
@@ -470,7 +469,7 @@ namespace PrilaLio
         /// records counted by a single byte. After that comes a list of gcm card records, counted
         /// by another byte, whose sizes depend on nested counts.
         /// </summary>
-        public static PelderixProtocolBase gameConnect_matchup_result_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_matchup_result_Response(byte[] pDat, int off, int size)
         {
             matchup_result_R _c = null;
             Boolean error_flag = false;
@@ -662,7 +661,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_get_matchup_force_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_get_matchup_force_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             get_matchup_force_Q _p = (get_matchup_force_Q)_c;
 
@@ -683,7 +682,7 @@ namespace PrilaLio
         /// 4-byte character ids (60), fifteen 2-byte character values (30) and one rightness byte.
         /// With num of 2 the reply is 2 header bytes plus 342, so 344 bytes.
         /// </summary>
-        public static PelderixProtocolBase gameConnect_get_matchup_force_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_get_matchup_force_Response(byte[] pDat, int off, int size)
         {
             get_matchup_force_R _c = null;
             Boolean error_flag = false;
@@ -754,7 +753,7 @@ namespace PrilaLio
 		/// Request of user_id followed by the ticket_id string, written by e_string2byte in the
 		/// order the reader expects.
 		/// </summary>
-		public static int gameConnect_check_base_levelup_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_check_base_levelup_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             check_base_levelup_Q _p = (check_base_levelup_Q)_c;
 
@@ -764,7 +763,7 @@ namespace PrilaLio
             _c = null;
             return off;
         }
-        public static PelderixProtocolBase gameConnect_check_base_levelup_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_check_base_levelup_Response(byte[] pDat, int off, int size)
         {
             check_base_levelup_R _c = null;
             Boolean error_flag = false;
@@ -835,7 +834,7 @@ namespace PrilaLio
             return _c;
         }
 
-		public static int gameConnect_check_performance_Request(byte[] pDat, int off, int size, PelderixProtocolBase _c)
+		public static int gameConnect_check_performance_Request(byte[] pDat, int off, int size, GssProtocolBase _c)
         {
             check_performance_Q _p = (check_performance_Q)_c;
 
@@ -850,7 +849,7 @@ namespace PrilaLio
         /// each: all names first, then all exp values, then all capital values. level_up and the
         /// item list come after them.
         /// </summary>
-        public static PelderixProtocolBase gameConnect_check_performance_Response(byte[] pDat, int off, int size)
+        public static GssProtocolBase gameConnect_check_performance_Response(byte[] pDat, int off, int size)
         {
             check_performance_R _c = null;
             Boolean error_flag = false;

@@ -13,7 +13,7 @@ public partial class GameConnectProt : MonoBehaviour
 {
     ////////////////////////////////////////////////////////////////////
     // get_guest_leader
-    public static GameConnect.PelderixProtocolBase gameConnect_get_guest_leader_Response(
+    public static GameConnect.GssProtocolBase gameConnect_get_guest_leader_Response(
          byte []pDat, int off, int size)
     {
         // Set true only after every field has been read, so the finally block can tell a completed
@@ -110,7 +110,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // quest_start
     public static int gameConnect_quest_start_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         // The caller must pass a quest_start_Q. Any other type makes the cast throw
         // InvalidCastException.
@@ -134,7 +134,7 @@ public partial class GameConnectProt : MonoBehaviour
         return off;
     }
 
-    public static GameConnect.PelderixProtocolBase gameConnect_quest_start_Response(
+    public static GameConnect.GssProtocolBase gameConnect_quest_start_Response(
          byte []pDat, int off, int size)
     {
         bool ok = false;
@@ -222,7 +222,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // quest_end
     public static int gameConnect_quest_end_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         // The caller must pass a quest_end_Q.
         GameConnectProt.quest_end_Q _q = (GameConnectProt.quest_end_Q)_c;
@@ -342,7 +342,7 @@ public partial class GameConnectProt : MonoBehaviour
         return off;
     }
 
-    public static GameConnect.PelderixProtocolBase gameConnect_quest_end_Response(
+    public static GameConnect.GssProtocolBase gameConnect_quest_end_Response(
          byte []pDat, int off, int size)
     {
         bool ok = false;
@@ -511,7 +511,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // relief_request
     public static int gameConnect_relief_request_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         // The caller must pass a relief_request_Q. The body is user id, ticket and boss id, in
         // that order.
@@ -524,7 +524,7 @@ public partial class GameConnectProt : MonoBehaviour
         return off;
     }
 
-    public static GameConnect.PelderixProtocolBase gameConnect_relief_request_Response(
+    public static GameConnect.GssProtocolBase gameConnect_relief_request_Response(
          byte []pDat, int off, int size)
     {
         bool ok = false;
@@ -588,7 +588,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // raid_connection
     public static int gameConnect_raid_connection_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         // Unlike most requests, this one sends no ticket_id: only the user id and the boss id.
         GameConnectProt.raid_connection_Q _q = (GameConnectProt.raid_connection_Q)_c;
@@ -599,7 +599,7 @@ public partial class GameConnectProt : MonoBehaviour
         return off;
     }
 
-    public static GameConnect.PelderixProtocolBase gameConnect_raid_connection_Response(
+    public static GameConnect.GssProtocolBase gameConnect_raid_connection_Response(
          byte []pDat, int off, int size)
     {
         bool ok = false;
@@ -625,7 +625,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // get_force
     public static int gameConnect_get_force_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         GameConnectProt.get_force_Q _q = (GameConnectProt.get_force_Q)_c;
         off += GameConnectUtil.e_int2byte(pDat, off, size, _q.user_id);
@@ -637,7 +637,7 @@ public partial class GameConnectProt : MonoBehaviour
         return off;
     }
 
-    public static GameConnect.PelderixProtocolBase gameConnect_get_force_Response(
+    public static GameConnect.GssProtocolBase gameConnect_get_force_Response(
          byte []pDat, int off, int size)
     {
         bool ok = false;
@@ -694,7 +694,7 @@ public partial class GameConnectProt : MonoBehaviour
     ////////////////////////////////////////////////////////////////////
     // ex_raid_boss_check
     public static int gameConnect_ex_raid_boss_check_Request(
-        byte[] pDat, int off, int size, GameConnect.PelderixProtocolBase _c)
+        byte[] pDat, int off, int size, GameConnect.GssProtocolBase _c)
     {
         // The caller must pass an ex_raid_boss_check_Q. Only the user id and ticket are sent.
         GameConnectProt.ex_raid_boss_check_Q _q = (GameConnectProt.ex_raid_boss_check_Q)_c;

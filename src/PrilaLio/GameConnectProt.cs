@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GameConnect;
+using PrilaLio.GameConnect;
 
 namespace PrilaLio {
 	//-------------------------------------------------------------//
@@ -9,7 +9,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		gameConnect_app_version_check
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_app_version_check_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_app_version_check_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		// Each request writer casts the generic protocol object to its own request type, so
 		// passing a different request type throws InvalidCastException before any byte is written.
 		app_version_check_Q q = (app_version_check_Q)_c;
@@ -27,7 +27,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_app_version_check_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_app_version_check_Response( Byte[] pDat, int off, int size )
 	{
 		// result only becomes true once every read has finished; if a read throws, the finally
 		// block drops the half-filled object and the exception still propagates, so no partly
@@ -67,7 +67,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		gameConnect_resource_version_check
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_resource_version_check_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_resource_version_check_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		resource_version_check_Q q = (resource_version_check_Q)_c;
 
 		off+=GameConnectUtil.e_string2byte(pDat,off,size,q.current_version);
@@ -78,7 +78,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_resource_version_check_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_resource_version_check_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -127,7 +127,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		gameConnect_data_version_check
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_data_version_check_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_data_version_check_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		data_version_check_Q q = (data_version_check_Q)_c;
 
 		off+=GameConnectUtil.e_string2byte(pDat,off,size,q.current_version);
@@ -138,7 +138,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_data_version_check_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_data_version_check_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -171,7 +171,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		gameConnect_server_information
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_server_information_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_server_information_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		server_information_Q q = (server_information_Q)_c;
 
 		off+=GameConnectUtil.e_byte2byte(pDat,off,size,q.dummy);
@@ -182,7 +182,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_server_information_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_server_information_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -219,7 +219,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		gameConnect_term_id_check
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_term_id_check_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_term_id_check_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		term_id_check_Q q = (term_id_check_Q)_c;
 
 		off+=GameConnectUtil.e_string2byte(pDat,off,size,q.term_id);
@@ -231,7 +231,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_term_id_check_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_term_id_check_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		term_id_check_R r = null;
@@ -259,7 +259,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		invitation_code
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_invitation_code_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_invitation_code_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		invitation_code_Q q = (invitation_code_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -272,7 +272,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_invitation_code_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_invitation_code_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		invitation_code_R r = null;
@@ -298,7 +298,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		user_login
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_user_login_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_user_login_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		user_login_Q q = (user_login_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -313,7 +313,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_user_login_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_user_login_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		user_login_R r = null;
@@ -341,7 +341,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		user_login_check
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_user_login_check_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_user_login_check_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		user_login_check_Q q = (user_login_check_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -357,7 +357,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_user_login_check_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_user_login_check_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		user_login_check_R r = null;
@@ -383,7 +383,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		user_entry
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_user_entry_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_user_entry_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		user_entry_Q q = (user_entry_Q)_c;
 
 		off+=GameConnectUtil.e_string2byte(pDat,off,size,q.nick_name);
@@ -398,7 +398,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_user_entry_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_user_entry_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -431,7 +431,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		update_login_bonus
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_update_login_bonus_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_update_login_bonus_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		update_login_bonus_Q q = (update_login_bonus_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -443,7 +443,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_update_login_bonus_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_update_login_bonus_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -541,7 +541,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		get_time
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_get_time_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_get_time_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		get_time_Q q = (get_time_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -552,7 +552,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_get_time_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_get_time_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -583,7 +583,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		user_takeover
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_user_takeover_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_user_takeover_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		user_takeover_Q q = (user_takeover_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -598,7 +598,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_user_takeover_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_user_takeover_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		user_takeover_R r = null;
@@ -624,7 +624,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		load_save_data
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_load_save_data_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_load_save_data_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		load_save_data_Q q = (load_save_data_Q)_c;
 
 		off+=GameConnectUtil.e_int2byte(pDat,off,size,q.user_id);
@@ -635,7 +635,7 @@ namespace PrilaLio {
 		return off;
 	}
 	//-------------------------------------------------------------------//
-	public static PelderixProtocolBase gameConnect_load_save_data_Response( Byte[] pDat, int off, int size )
+	public static GssProtocolBase gameConnect_load_save_data_Response( Byte[] pDat, int off, int size )
 	{
 		bool result = false;
 		int got_size;
@@ -722,7 +722,6 @@ namespace PrilaLio {
 							off++;
 
 						}
-					}
 					// The unit, ship, character and option part counts are 2-byte shorts; the item
 					// count further down is a single byte.
 					r.save_data[n].unit_num = GameConnectUtil.d_byte2short( pDat,off,size );
@@ -934,6 +933,7 @@ namespace PrilaLio {
 						}
 
 					}
+					}
 				}
 			}
 
@@ -950,7 +950,7 @@ namespace PrilaLio {
 	/*-----------------------------------------------------------------------------------
 		load_user_info
 	-----------------------------------------------------------------------------------*/
-	public static int gameConnect_load_user_info_Request( Byte[] pDat, int off, int size, PelderixProtocolBase _c ) {
+	public static int gameConnect_load_user_info_Request( Byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		load_user_info_Q q = (load_user_info_Q)_c;
 
 		// Only the user id is sent, as a 4-byte int.

@@ -1,9 +1,6 @@
 using IRes;
 using IRes.Math;
-using TAnim = IRes.IResAnimation;
 
-namespace JALVEDOR.Scene 
-{
 	/// <summary>
 	/// 新トレード UI第二章
 	/// </summary>
@@ -58,4 +55,3 @@ namespace JALVEDOR.Scene
 			);
 		}
 	}
-}

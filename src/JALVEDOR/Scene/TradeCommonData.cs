@@ -3,17 +3,7 @@ using UnityEngine;
 using System.Xml.Serialization;
 using IRes;
 using IRes.Math;
-using IRes.MiniJson;
-using IRes.CSV;
-using JALVEDOR;
-using JALVEDOR.Data;
-using JALVEDOR.Scene;
-using JALVEDOR.System;
-using Environment = IRes.IResEnvironment;
-using TAnim = IRes.IResAnimation;
 
-namespace JALVEDOR.Scene
-{
 	/// <summary>
 	/// Shared trade state.
 	/// </summary>
@@ -52,4 +42,3 @@ namespace JALVEDOR.Scene
 			m_tradeSendNumMax = 0;
 		}
 	}
-}

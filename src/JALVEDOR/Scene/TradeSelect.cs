@@ -4,26 +4,35 @@ using System.Xml.Serialization;
 
 using IRes;
 using IRes.Math;
-using IRes.MiniJson;
-using IRes.CSV;
-using JALVEDOR;
-using JALVEDOR.Data;
-using JALVEDOR.Scene;
-using JALVEDOR.System;
 
-using TAnim = IRes.IResAnimation;
 
-using Environment = IRes.IResEnvironment;
 using Vector3 = UnityEngine.Vector3;
-using IRes.Lua;
 
-namespace JALVEDOR.Scene
-{
 	/// <summary>
 	/// Menu scene sTradeSelect.
 	/// </summary>
 	class TradeSelect : MenuScene.MenuSubScene
 	{
+		/// <summary>
+		/// Steps of mainFunc. Every step from RESULTLIST_TO_CONFIRMATION on draws only the
+		/// background, so the order matters.
+		/// </summary>
+		private enum DNI
+		{
+			INIT,
+			WAIT_FADE,
+			MAIN,
+			START_OUT_ANIM,
+			WAIT_OUT_ANIM,
+			RESULTLIST_TO_CONFIRMATION,
+			WAIT_RESULTLIST_TO_CONFIRMATION,
+			UPDATE_TRADEINFO,
+			WAIT_UPDATE_TRADEINFO,
+			RESULTLIST_TO_FRIEND_CONFIRMATION,
+			WAIT_RESULTLIST_TO_FRIEND_CONFIRMATION,
+		}
+		private new DNI dni;
+
 		private MenuScene m_manager;
 		
 
@@ -535,4 +544,3 @@ namespace JALVEDOR.Scene
 		}
 		
 	}
-}

@@ -1,5 +1,4 @@
 using ALVEDEX.Scene.Common.Timer;
-using UnityEngine.Assertions;
 using UnityEngine;
 using UnityEngine.UI;
 

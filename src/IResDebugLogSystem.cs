@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// IResのデバッグログ出力
+/// </summary>
+public class IResDebugLogSystem
+{
+	public static void debugLog(object message) {
+		Debug.Log(message);
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// ObjectManagerに入れるV3のエフェクト.
+/// </summary>
+public interface ObjectBase : BattleObject
+{
+}

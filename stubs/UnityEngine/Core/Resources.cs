@@ -1,0 +1,74 @@
+// Stand-in for the Unity engine (UnityEngine.Resources, TextAsset, AssetBundle): there are no
+// assets. Resources.Load finds nothing (null); the typed Load gives a blank placeholder for the
+// drawing assets that callers use at once (Sprite, Texture, Texture2D, Material) and null for
+// the rest. An asset bundle cannot be read here: it loads as a bundle with no assets.
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static Object Load(string path) { return null; }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            if (typeof(T) == typeof(Sprite))
+            {
+                Texture2D tex = new Texture2D(1, 1);
+                tex.name = path;
+                return (T)(Object)Sprite.Create(tex, new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
+            }
+            if (typeof(T) == typeof(Texture2D) || typeof(T) == typeof(Texture))
+            {
+                Texture2D tex = new Texture2D(1, 1);
+                tex.name = path;
+                return (T)(Object)tex;
+            }
+            if (typeof(T) == typeof(Material))
+            {
+                Material mat = new Material((Material)null);
+                mat.name = path;
+                return (T)(Object)mat;
+            }
+            return null;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AsyncOperation op = new AsyncOperation();
+            op.Finish();
+            return op;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        byte[] m_bytes = new byte[0];
+
+        public byte[] bytes { get { return m_bytes; } }
+    }
+
+    public class AssetBundle : Object
+    {
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
+        {
+            AssetBundleCreateRequest request = new AssetBundleCreateRequest();
+            request.m_assetBundle = new AssetBundle();
+            request.Finish();
+            return request;
+        }
+
+        public string[] GetAllAssetNames() { return new string[0]; }
+
+        public T LoadAsset<T>(string name) where T : Object { return null; }
+
+        public void Unload(bool unloadAllLoadedObjects) { }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        internal AssetBundle m_assetBundle;
+
+        public AssetBundle assetBundle { get { return m_assetBundle; } }
+    }
+}
