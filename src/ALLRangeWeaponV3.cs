@@ -29,7 +29,7 @@ class AllRangeWeaponV3 : WeaponInterfaceV3 {
             batch = WideWeaponObjectV3.createObject(manager, this.m_unit, this.m_data, UnitV3.draw_obj.m_player.getSeqInfoNow(this.m_data.getAttackPos()[i] - 1), this.m_addParam, array);
             list.Add(batch);
             UnitV3.addFireAnim(this.m_data.m_fireAnim, (short)(this.m_data.getAttackPos()[i] - 1), null, this, true, true,false);
-            UnitV3.addFireAnim(this.m_data.m_bulletAnim, (short)(this.m_data.getAttackPos()[i] - 1), new ZenleVo.SpriteAnimePlayer.userFuncCallback(((WideWeaponObjectV3)batch).fireAnimCallBack), this, true, true,false);
+            UnitV3.addFireAnim(this.m_data.m_bulletAnim, (short)(this.m_data.getAttackPos()[i] - 1), new SpriteAnimePlayer.userFuncCallback(((WideWeaponObjectV3)batch).fireAnimCallBack), this, true, true,false);
         }
         WeaponInterface.linkObjects(list);
         if (list.Count > 0) {

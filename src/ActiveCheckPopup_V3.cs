@@ -29,7 +29,7 @@ public class ActiveCheckPopup_V3 : MonoBehaviour
 	Callback buttonCallback;
 	
 	//readyが終わったら、ポップアップをdisapperさせる位置に設定しておく
-	public void Init(string text, Callback okButton, Callback cancelButton) {
+	public void Init(string text, Callback okButton, Callback cancelButton = null) {
 		// Cleared first so a callback picked by an earlier OK or Cancel is not run again when this
 		// popup closes without a button.
 		buttonCallback = null;

@@ -59,7 +59,7 @@ public class ArousalPlayAnimationController_V3 : MonoBehaviour {
 		// An odd material count selects the unit layout, an even one the character layout,
 		// whatever ace_type says; e.g. 3 gives UNIT, 4 gives CHARA.
 		materialType = arouseData.material_array_num % 2 == 1 ? true : false;
-		ArousalAnimationController_V3.AnimationType type = materialType ? ArousalAnimationController_V3.AnimationType.UNIT : ArousalAnimationController_V3.AnimationType.CHARA;
+		ArousalAnimationController_V3.AnimationType type = materialType ? ArousalAnimationController_V3.AnimationType.ODD : ArousalAnimationController_V3.AnimationType.EVEN;
 
 		// アニメーション再生
 		animeController.PlayAnimation( type );

@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using IRes;
-using IRes.Radar;
 using IRes.Math;
-using IRes.Shape;
 
 /// <summary>
 /// Modal shown after a base level-up: banner, then a capacity comparison panel, then a reward list,

@@ -140,7 +140,7 @@ public class BattleControlObject {
                 break;
             case 2:
                 // With no touch, the fan closes and keeps the current command.
-                if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO) {
+                if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH) {
                     this.m_command_mode = command_mode;
                     this.m_speed = 5;
                     this.m_mode = 3;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IRes;
-using GGlib.DebugUtils;
-using GGlib.UnityDxLib;
 using UnityEngine;
 using PrilaLio.GameConnect;
 #if UNITY_EDITOR

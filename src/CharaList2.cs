@@ -1699,7 +1699,7 @@ public class CharaList2
             m_dataileObject = new DetaileTest3(GlobalDatas.m_userdata.forceSearchMachine(m_charaList[m_listSelectNoNow].getSeverItemID()),
                                     DetaileObject3.START.SLIDE_RIGHT,
                                     DetaileObject3.DATATYPE.MASHINE_CHARA,
-                                    (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.DELETE : DetaileObject3.UP_BUTTON.OK), DetaileObject3.CENTER_BUTTON.END,
+                                    (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.ICHIOSHI_ENTRY : DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE), DetaileObject3.CENTER_BUTTON.END,
                                     delegate
             {
                 //ロック切り替え
@@ -1735,7 +1735,7 @@ public class CharaList2
             m_dataileObject_id = new DetaileTest3_ID(new Vector3(0, 0, 0),
                                                 DetaileObject3.START.SLIDE_RIGHT, DetaileObject3.DATATYPE.INDEX_CHARA,
                                                 m_charaList[m_listSelectNoNow].getSeverItemID(),
-                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.DELETE : DetaileObject3.UP_BUTTON.OK), DetaileObject3.CENTER_BUTTON.DISPOSAL,
+                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.ICHIOSHI_ENTRY : DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE), DetaileObject3.CENTER_BUTTON.DISPOSAL,
                                 delegate
             {
                 //ロック切り替え
@@ -1768,7 +1768,7 @@ public class CharaList2
             m_dataileObject_id = new DetaileTest3_ID(new Vector3(0, 0, 0),
                                                 DetaileObject3.START.SLIDE_RIGHT, DetaileObject3.DATATYPE.INDEX_CHARA,
                                                 m_charaList[m_listSelectNoNow].getSeverItemID(),
-                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.DELETE : DetaileObject3.UP_BUTTON.OK), DetaileObject3.CENTER_BUTTON.END,
+                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.ICHIOSHI_ENTRY : DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE), DetaileObject3.CENTER_BUTTON.END,
                                 delegate
             {
                 //ロック切り替え
@@ -1801,7 +1801,7 @@ public class CharaList2
             m_dataileObject_id = new DetaileTest3_ID(new Vector3(0, 0, 0),
                                                 DetaileObject3.START.SLIDE_RIGHT, DetaileObject3.DATATYPE.INDEX_CHARA,
                                                 m_charaList[m_listSelectNoNow].getSeverItemID(),
-                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.DELETE : DetaileObject3.UP_BUTTON.OK), DetaileObject3.CENTER_BUTTON.DISPOSAL,
+                                                (m_charaList[m_listSelectNoNow].isLock() == false ? DetaileObject3.UP_BUTTON.ICHIOSHI_ENTRY : DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE), DetaileObject3.CENTER_BUTTON.DISPOSAL,
                                 delegate
             {
                 //ロック切り替え

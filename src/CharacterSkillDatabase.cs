@@ -131,6 +131,11 @@ public class CharacterGrowthTypeDatabase
 
 public class CharacterSubSkill
 {
+    // type の値: 0 どの席でも発動、1 MSの席のみ(戦艦では無効)、2 戦艦の席のみ
+    public const byte SUBSKILL_TYPE_ACTIVE = 0;
+    public const byte SUBSKILL_TYPE_GROUP = 1;
+    public const byte SUBSKILL_TYPE_NON_GROUP = 2;
+
     /// <summary>
     /// One support map per force slot, indexed 0 to 2 by forceOffset. Each map goes from skill id
     /// to the number of rank-ups.

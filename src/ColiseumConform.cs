@@ -7,6 +7,7 @@ using ALVEDEX;
 using ALVEDEX.Scene.Common.Quest;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 public class ColiseumConform : GGeneObjectInterface
 {

@@ -2,6 +2,7 @@ using System;
 using IRes;
 using IRes.Math;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Match confirmation for the tutorial. It shows a fixed own force and, after the tap effect,

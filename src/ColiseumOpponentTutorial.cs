@@ -2,6 +2,7 @@ using System;
 using IRes;
 using IRes.Math;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Arena rival list for the tutorial only. It shows three fixed rivals built locally and runs its
@@ -37,8 +38,8 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 					{
 						matchup_user_info = new PrilaLio.GameConnectProt.matchup_user_info();
 						matchup_user_info.name = "対戦ユーザー３";
-						matchup_user_info.user_id = 2L;
-						matchup_user_info.leader_id = 30009303L;
+						matchup_user_info.user_id = 2;
+						matchup_user_info.leader_id = 30009303;
 						matchup_user_info.unit_num = 4;
 						matchup_user_info.level = 5;
 						// Rows are 120 apart: row i = 2 sits at y 240.
@@ -61,7 +62,7 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 						matchup_force_info.unit_level_array[2] = 2;
 						matchup_force_info.unit_level_array[3] = 1;
 						matchup_force_info.unit_level_array[6] = 1;
-						matchup_force_info.ship_id = 20002101L;
+						matchup_force_info.ship_id = 20002101;
 						matchup_force_info.ship_level = 1;
 						// This must come after Add, because m_list[i] only exists once this row
 						// has been added.
@@ -73,8 +74,8 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 				{
 					matchup_user_info = new PrilaLio.GameConnectProt.matchup_user_info();
 					matchup_user_info.name = "対戦ユーザー２";
-					matchup_user_info.user_id = 1L;
-					matchup_user_info.leader_id = 30009303L;
+					matchup_user_info.user_id = 1;
+					matchup_user_info.leader_id = 30009303;
 					matchup_user_info.unit_num = 4;
 					matchup_user_info.level = 3;
 					this.m_list.Add(ColiseumOpponent.OpponetObject.CreateObj(this.m_manager, new UnityEngine.Vector3(0f, (float)(i * 120), 0f), matchup_user_info));
@@ -94,7 +95,7 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 					matchup_force_info2.unit_level_array[2] = 1;
 					matchup_force_info2.unit_level_array[3] = 1;
 					matchup_force_info2.unit_level_array[6] = 1;
-					matchup_force_info2.ship_id = 20002101L;
+					matchup_force_info2.ship_id = 20002101;
 					matchup_force_info2.ship_level = 1;
 					this.m_list[i].m_userinfo.SetLeaderInfo(matchup_force_info2);
 					this.m_list[i].Set_userinf();
@@ -104,8 +105,8 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 			{
 				matchup_user_info = new PrilaLio.GameConnectProt.matchup_user_info();
 				matchup_user_info.name = "対戦ユーザー";
-				matchup_user_info.user_id = 0L;
-				matchup_user_info.leader_id = 30004202L;
+				matchup_user_info.user_id = 0;
+				matchup_user_info.leader_id = 30004202;
 				matchup_user_info.level = 1;
 				matchup_user_info.unit_num = 3;
 				this.m_list.Add(ColiseumOpponent.OpponetObject.CreateObj(this.m_manager, new UnityEngine.Vector3(0f, (float)(i * 120), 0f), matchup_user_info));
@@ -123,7 +124,7 @@ public class ColiseumOpponentTutorial : ColiseumOpponent
 				matchup_force_info3.unit_level_array[1] = 1;
 				matchup_force_info3.unit_level_array[2] = 1;
 				matchup_force_info3.unit_level_array[6] = 1;
-				matchup_force_info3.ship_id = 20002101L;
+				matchup_force_info3.ship_id = 20002101;
 				matchup_force_info3.ship_level = 1;
 				// Index 0 is the same as i here, since this is the first row added.
 				this.m_list[0].m_userinfo.SetLeaderInfo(matchup_force_info3);

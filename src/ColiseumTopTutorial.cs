@@ -1014,7 +1014,7 @@ public class ChallengeListTutorial: ChallengeListObject
 		/// コンストラクタ.
 		/// </summary>
 		public MissionDetailTutorial( PrilaLio.GameConnectProt.gcm_colosseum_data		m_data ) : 
-		base( m_data, MISSION_DETAILE.MISSION_LIST, false ){
+		base( m_data, MissionDetaile.MISSION_DETAILE.MISSION_LIST, false ){
 		}
 		public override void limitTimeChangeAnim() {
 			// Before the base countdown animation runs, a time at or below zero is forced to one

@@ -13,6 +13,10 @@ namespace IRes.Math
 			return v > max ? max : (v < min ? min : v);
 		}
 
+		public static T CLAMP<T>(T max, T min, T v) where T : System.IComparable<T> {
+			return v.CompareTo(max) > 0 ? max : (v.CompareTo(min) < 0 ? min : v);
+		}
+
 		public static int MAX(int a, int b) {
 			return a > b ? a : b;
 		}

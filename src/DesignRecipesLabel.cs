@@ -365,7 +365,7 @@ public class DesignRecipesLabel
 					DetaileObject3.DATATYPE.ID_WARSHIP,
 					m_id[0].ToString(),
 					DetaileObject3.UP_BUTTON.END,
-					((m_practicable > 0)? DetaileObject3.CENTER_BUTTON.RECIPES: DetaileObject3.CENTER_BUTTON.END),
+					((m_practicable > 0)? DetaileObject3.CENTER_BUTTON.DESIGN: DetaileObject3.CENTER_BUTTON.END),
 					null,
 					delegate() {
 						//選択時
@@ -390,7 +390,7 @@ public class DesignRecipesLabel
 					DetaileObject3.DATATYPE.ID_UNIT,
 					m_id[0].ToString(),
 					DetaileObject3.UP_BUTTON.END,
-					((m_practicable > 0)? DetaileObject3.CENTER_BUTTON.RECIPES: DetaileObject3.CENTER_BUTTON.END),
+					((m_practicable > 0)? DetaileObject3.CENTER_BUTTON.DESIGN: DetaileObject3.CENTER_BUTTON.END),
 					null,
 					delegate() {
 						//選択時

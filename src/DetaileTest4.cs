@@ -4,7 +4,7 @@ using IRes.Base;
 
 public class DetaileTest4 : GGeneObjectInterface
 {
-	public DetaileTest4(UnityEngine.Vector3 _pos, DetaileObject4.START _start, DetaileObject4.DATATYPE _type, string _id, DetaileObject4.LEFT_BUTTON _b1, DetaileObject4.CENTER_BUTTON _b2, DetaileObject4.RIGHT_BUTTON _b3, DetaileObject4.Callback _c1 , DetaileObject4.Callback _c2 , DetaileObject4.Callback _c3 )
+	public DetaileTest4(UnityEngine.Vector3 _pos, DetaileObject4.START _start, DetaileObject4.DATATYPE _type, string _id, DetaileObject4.LEFT_BUTTON _b1, DetaileObject4.CENTER_BUTTON _b2, DetaileObject4.RIGHT_BUTTON _b3, DetaileObject4.Callback _c1 = null, DetaileObject4.Callback _c2 = null, DetaileObject4.Callback _c3 = null)
 	{
 		pos = _pos;
 		start = _start;

@@ -441,7 +441,7 @@ public class DevelopList : MenuScene.MenuSubScene
 			} else if (m_afterThumbnailObj != null && m_afterThumbnailObj.isTouchUp (m_input)) {
 				if (m_tag == 0) {
 					m_detaileObj = DetaileObject2.createObject (new Vector3 (0, 0, -5),
-						DetaileObject2.START.SLIDE_RIGHT, DetaileObject2.DATATYPE.INDEX_FORCE, m_unitObj.getDevelopID (m_devIndex).ToString(),
+						DetaileObject2.START.SLIDE_RIGHT, DetaileObject2.DATATYPE.ID_UNIT, m_unitObj.getDevelopID (m_devIndex).ToString(),
 						DetaileObject2.UP_BUTTON.END, DetaileObject2.CENTER_BUTTON.END,
 						null, null,
 						()=>{
@@ -450,7 +450,7 @@ public class DevelopList : MenuScene.MenuSubScene
 						0,(short)GameParameter.READ_STATUS.DEVELOP,0,0,false);
 				} else {
 					m_detaileObj = DetaileObject2.createObject (new Vector3 (0, 0, -5),
-						DetaileObject2.START.SLIDE_RIGHT, DetaileObject2.DATATYPE.INDEX_SHIP, m_shipObj.getDevelopID (m_devIndex).ToString(),
+						DetaileObject2.START.SLIDE_RIGHT, DetaileObject2.DATATYPE.ID_WARSHIP, m_shipObj.getDevelopID (m_devIndex).ToString(),
 						DetaileObject2.UP_BUTTON.END, DetaileObject2.CENTER_BUTTON.END,
 						null, null,
 						()=>{

@@ -1,6 +1,5 @@
 using PrilaLio;
 using IRes.Math;
-using IRes.Serialize;
 using UnityEngine;
 
 /// <summary>

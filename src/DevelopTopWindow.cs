@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IResUnityViewInterface;
 
 /// <summary>
 /// Development menu screen. It owns one popup with four tab buttons, a fifth button and a top bar,
@@ -713,13 +712,13 @@ public class DevelopTopWindow : GGeneObjectInterface
     /// </summary>
     public bool CheckState()
     {
-        if (strengthen != null && strengthen.m_step >= NewStrengthenList.STEP.TAP)  return true;
+        if (strengthen != null && strengthen.m_step >= NewStrengthenList.STEP.OBJECTSELECT)  return true;
 
         if (designobject != null && designobject.m_step >= NewDesignObject.STEP.READY) return true;
 
         if (developmentobj != null && developmentobj.m_step >= DevelopmentObject.STEP.READY) return true;  
         
-        if(superlimitbreak != null && superlimitbreak.m_step >= NewSuperLimitBreak.STEP.READY) return true;
+        if(superlimitbreak != null && superlimitbreak.m_step >= NewSuperLimitBreak.STEP.UNABLERUN) return true;
 
         return false;
     }

@@ -181,7 +181,7 @@ public class EditOptionalPartsIcon_V3 : EditPopupIcon_V3
 			if(!sceneManager.optionPartsData.ContainsKey(iconID)){
 				sceneManager.optionPartsData.Add(iconID,null);
 			}
-			string op_name = GlobalDatas.m_userdata.searchItemIDOpSaveData(iconID).id;
+			int op_name = GlobalDatas.m_userdata.searchItemIDOpSaveData(iconID).id;
 			string tempPath = GameResourcesRoot.TEXTURE_PATH + "tip/op/op_" + op_name + ".png";
 			targetImage.texture = IResTextureManager.getTexture(tempPath);
 		}

@@ -493,7 +493,7 @@ public class EditSceneManager_V3 : MonoBehaviour
         efb.init(snapController.groupNumber);
         // createForce returns false when it cannot place a ship, and the popup then shows the
         // no-ship message in place of the mode name.
-        bool isAutoEditCheck = efb.createForce(type, 0, null, snapController.groupNumber);
+        bool isAutoEditCheck = efb.createForce(type, 0, null, snapController.groupNumber, null);
 
         // The builder writes into the shared force data, so the panels are refilled from it before
         // the result popup appears.

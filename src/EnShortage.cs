@@ -265,7 +265,7 @@ class EnShortage : MenuScene.MenuSubScene
 			// can restore m_select_no from this saved value.
 			LocalSaveData.m_en_select = m_select_no;
 			LocalSaveData.save_file();
-			LogManager.setLog(LogManager.TYPE.ITEM, itemID, 0, 6);
+			LogManager.setLog(LogManager.TYPE.ITEM, itemID, 0, 6, GameParameter.getTimeNow_string());
 			LogManager.save_file(LogManager.TYPE.ITEM);
 			useCall();
 			m_manager.popScene(1);

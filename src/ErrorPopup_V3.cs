@@ -55,7 +55,7 @@ public class ErrorPopup_V3 : MonoBehaviour {
     /// <summary>
     /// OKボタンありのポップアップ
     /// </summary>
-    public void SetPopup(Kind kind, string text, Callback okCallback)
+    public void SetPopup(Kind kind, string text, Callback okCallback = null)
     {
         switch (kind) {
         case Kind.Type1:

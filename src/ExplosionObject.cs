@@ -1,6 +1,6 @@
 using System;
 using ZenleVo;
-using ValteRio.Math;
+using IRes.Math;
 
 /// <summary>
 /// 爆発

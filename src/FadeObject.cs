@@ -32,7 +32,7 @@ public class FadeObject
         * @param g ブレンド色(G)
         * @param b ブレンド色(B)
         */
-        public static FadeObject createObject(byte type, short time, float r, float g, float b)
+        public static FadeObject createObject(byte type, short time, float r = 0.0f, float g = 0.0f, float b = 0.0f)
         {
             // Arguments are ignored, so the object keeps the zero defaults and fade-out type.
             FadeObject obj = new FadeObject();

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 using ZenleVo;
-using ValteRio.Math;
+using IRes.Math;
 
 /// <summary>
 /// Dash attack that moves the attacking unit itself to a point just past the target, striking every

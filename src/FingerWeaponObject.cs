@@ -1,7 +1,7 @@
 using System;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 using ZenleVo;
-using ValteRio.Math;
+using IRes.Math;
 
 /// <summary>
 /// Lunge: waits, rushes at the target with rising speed, then plays the hit animation on the target
@@ -33,7 +33,7 @@ class FingerWeaponObject: AttackObjectBase, IDisposableObject
 	public static FingerWeaponObject createObject(BattleUnit unit, BattleAnimetionData data, BattleUnit target, WeaponInterface.AddParam p, FingerWeapon wep )
 	{
 		FingerWeaponObject retval = new FingerWeaponObject();
-		retval.m_animetion = new SpriteAnimetion.SpriteAnimeObject();
+		retval.m_animetion = new SpriteAnimeObject();
 		retval.m_animetion.copy( data.m_hitAnim );
 		retval.m_animetion.ChangeSeq( 0 );
 		retval.m_animetion.m_scale.Set( 1.0f , 1.0f , 1.0f );

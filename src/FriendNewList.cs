@@ -1,7 +1,7 @@
 using UnityEngine;
 using IRes;
 using IRes.Math;
-using GameParameter;
+using static GameParameter;
 
 public class FriendNewList:MenuScene.MenuSubScene{
 	public static string name_input = string.Empty;

@@ -1,6 +1,6 @@
 using System;
-using SpriteAnimetion;
-using ValteRio.Math;
+using static SpriteAnimetion;
+using IRes.Math;
 
 /// <summary>
 /// Effect drawn on the target itself at a random rotation; it resolves hits on animation keys and

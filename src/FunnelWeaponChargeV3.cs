@@ -369,7 +369,7 @@ class FunnelObjectV3 : AttackObjectBase
     {
     }
 
-    public static FunnelObjectV3 createObject(ObjectManager manager, BattleUnit unit, BattleUnit target, BattleAnimetionData data, IRes.SpriteAnimetion.OSpriteInfo info, float par, float wait, WeaponInterface.AddParam p)
+    public static FunnelObjectV3 createObject(ObjectManager manager, BattleUnit unit, BattleUnit target, BattleAnimetionData data, SpriteAnimetion.OSpriteInfo info, float par, float wait, WeaponInterface.AddParam p)
     {
         FunnelObjectV3 retval = new FunnelObjectV3();
         retval.m_manager = manager;
@@ -721,7 +721,7 @@ class HammerObjectV3 : AttackObjectBase
     {
     }
 
-    public static HammerObjectV3 createObject(ObjectManager manager, BattleUnit unit, BattleAnimetionData data, BattleUnit target, IRes.SpriteAnimetion.OSpriteInfo info, WeaponInterface.AddParam p)
+    public static HammerObjectV3 createObject(ObjectManager manager, BattleUnit unit, BattleAnimetionData data, BattleUnit target, SpriteAnimetion.OSpriteInfo info, WeaponInterface.AddParam p)
     {
         HammerObjectV3 retval = new HammerObjectV3();
         retval.m_manager = manager;
@@ -921,7 +921,7 @@ public class HammerWeaponV3 : WeaponInterfaceV3
             {
                 continue;
             }
-            IRes.SpriteAnimetion.OSpriteInfo info = m_unit.getbulletPos((short)m_drawIndex[i]);
+            SpriteAnimetion.OSpriteInfo info = m_unit.getbulletPos((short)m_drawIndex[i]);
             if ((info.m_flip & ((short)0b10)) != 0)
             {
                 if (m_drawObject[i].GetSeqIndex() != m_unit.draw_obj.GetSeqIndex())
@@ -956,7 +956,7 @@ public class HammerWeaponV3 : WeaponInterfaceV3
             {
                 continue;
             }
-            IRes.SpriteAnimetion.OSpriteInfo info = m_unit.getbulletPos((short)m_drawIndex[i]);
+            SpriteAnimetion.OSpriteInfo info = m_unit.getbulletPos((short)m_drawIndex[i]);
             if ((info.m_flip & ((short)0b10)) == 0)
             {
                 if (m_drawObject[i].GetSeqIndex() != m_unit.draw_obj.GetSeqIndex())
@@ -983,7 +983,7 @@ class LandingBulletObject2V3 : LandingBulletObjectV3
     /// Shot that flies to the target. On impact, each animation damage event runs a separate hit
     /// check against every unit returned by the callback.
     /// </summary>
-    public static LandingBulletObject2V3 createObject(ObjectManager manager, BattleUnit unit, BattleUnit target, BattleAnimetionData data, IRes.SpriteAnimetion.OSpriteInfo info, HitCallback callback, WeaponInterface.AddParam p)
+    public static LandingBulletObject2V3 createObject(ObjectManager manager, BattleUnit unit, BattleUnit target, BattleAnimetionData data, SpriteAnimetion.OSpriteInfo info, HitCallback callback, WeaponInterface.AddParam p)
     {
         LandingBulletObject2V3 retval = new LandingBulletObject2V3();
         retval.m_manager = manager;

@@ -22,7 +22,7 @@ public class DetaileTest3 : GGeneObjectInterface
 
     private DetaileObject3.Callback c3;
 
-    public DetaileTest3(MachineParameter _mp, DetaileObject3.START _start, DetaileObject3.DATATYPE _type, DetaileObject3.UP_BUTTON _b1, DetaileObject3.CENTER_BUTTON _b2, DetaileObject3.Callback _c1, DetaileObject3.Callback _c2, DetaileObject3.Callback _c3)
+    public DetaileTest3(MachineParameter _mp, DetaileObject3.START _start, DetaileObject3.DATATYPE _type, DetaileObject3.UP_BUTTON _b1, DetaileObject3.CENTER_BUTTON _b2, DetaileObject3.Callback _c1 = null, DetaileObject3.Callback _c2 = null, DetaileObject3.Callback _c3 = null)
     {
         mp = _mp;
         start = _start;
@@ -151,7 +151,7 @@ public class DetaileTest3_ID : GGeneObjectInterface
 
     private WSObject beforeObjWS;
 
-    public DetaileTest3_ID(UnityEngine.Vector3 _pos, DetaileObject3.START _start, DetaileObject3.DATATYPE _type, string _value, DetaileObject3.UP_BUTTON _b1, DetaileObject3.CENTER_BUTTON _b2, DetaileObject3.Callback _c1, DetaileObject3.Callback _c2, DetaileObject3.Callback _c3, byte _strengthen = 0, short _lv = 1, int _exp = 0, byte _level_cap = 0, bool _super_limit_break = false, bool _close = true, bool _show_lv_max = true)
+    public DetaileTest3_ID(UnityEngine.Vector3 _pos, DetaileObject3.START _start, DetaileObject3.DATATYPE _type, string _value, DetaileObject3.UP_BUTTON _b1, DetaileObject3.CENTER_BUTTON _b2, DetaileObject3.Callback _c1 = null, DetaileObject3.Callback _c2 = null, DetaileObject3.Callback _c3 = null, byte _strengthen = 0, short _lv = 1, int _exp = 0, byte _level_cap = 0, bool _super_limit_break = false, bool _close = true, bool _show_lv_max = true)
     {
         pos = _pos;
         start = _start;

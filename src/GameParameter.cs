@@ -601,7 +601,7 @@ public class GameParameter
     /// <summary>
     /// The status of the user's item of the kind (ItemStatus.kind) with the server item id: 0 free.
     /// </summary>
-    public static int getItemStatus(int kind, string item_id)
+    public static short getItemStatus(int kind, string item_id)
     {
         if (GlobalDatas.m_userdata == null || string.IsNullOrEmpty(item_id))
         {

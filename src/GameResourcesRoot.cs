@@ -33,6 +33,7 @@ public class GameResourcesRoot
     public static string DATA_BASE_PATH = GGENE_ROOT + "database/";
     public static string INTAEFACE_PATH = GGENE_ROOT + "Interfaces/";
     public static string MENU_PATH = GGENE_ROOT + "menu/";
+    public static string ANIM_PATH = MENU_PATH + "data/anim/";
     public static string VOICE_PATH = GGENE_ROOT + "voice/";
     public static string V3_PATH = GGENE_ROOT + "v3/";
     

@@ -2,6 +2,7 @@ using IRes;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = IRes.Math.Vector3;
 
 
 class GashaResultListObject : GGeneObjectInterface
@@ -149,9 +150,9 @@ class GashaResultListObject : GGeneObjectInterface
         // The button tray slides up from y=480 to 375 over time keys 0 to 20;
         // _returnAnimeStartFunc replays it in mode 1.
         float[] m_time_set = { 0, 20 };
-        Vector3[] mueve_set = {
-            new Vector3(0,480,0),
-            new Vector3(0,375,0),
+        UnityEngine.Vector3[] mueve_set = {
+            new UnityEngine.Vector3(0,480,0),
+            new UnityEngine.Vector3(0,375,0),
         };
         Gcolo_gasha_result_button_move = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, GameParameter.move_speed, Gcolo_gasha_result_under_button, 0, m_time_set, mueve_set);
 
@@ -356,9 +357,9 @@ class GashaResultListObject : GGeneObjectInterface
                 float now_x = m_mission_data[i].Gcolo_gasha_result_object_base.pos.x;
 
                 float[] m_time_set = { 0, 20 };
-                Vector3[] mueve_set = {
-				    new Vector3(now_x,0,0),
-				    new Vector3(now_x + 720,0,0),
+                UnityEngine.Vector3[] mueve_set = {
+				    new UnityEngine.Vector3(now_x,0,0),
+				    new UnityEngine.Vector3(now_x + 720,0,0),
 			    };
                 m_mission_data[i].Gcolo_gasha_result_object_base_move = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, GameParameter.move_speed, m_mission_data[i].Gcolo_gasha_result_object_base, 0, m_time_set, mueve_set);
 
@@ -402,9 +403,9 @@ class GashaResultListObject : GGeneObjectInterface
                 float now_x = m_mission_data[i].Gcolo_gasha_result_object_base.pos.x;
 
                 float[] m_time_set = { 0, 20 };
-                Vector3[] mueve_set = {
-				    new Vector3(now_x,0,0),
-				    new Vector3(now_x - 720,0,0),
+                UnityEngine.Vector3[] mueve_set = {
+				    new UnityEngine.Vector3(now_x,0,0),
+				    new UnityEngine.Vector3(now_x - 720,0,0),
 			    };
                 m_mission_data[i].Gcolo_gasha_result_object_base_move = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, GameParameter.move_speed, m_mission_data[i].Gcolo_gasha_result_object_base, 0, m_time_set, mueve_set);
 
@@ -989,9 +990,9 @@ class GashaResultListObject : GGeneObjectInterface
             float now_x = m_mission_data[i].Gcolo_gasha_result_object_base.pos.x;
 
             float[] m_time_set = { 0, 20 };
-            Vector3[] mueve_set = {
-				    new Vector3(now_x,0,0),
-				    new Vector3(now_x - 720,0,0),
+            UnityEngine.Vector3[] mueve_set = {
+				    new UnityEngine.Vector3(now_x,0,0),
+				    new UnityEngine.Vector3(now_x - 720,0,0),
 			    };
             m_mission_data[i].Gcolo_gasha_result_object_base_move = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, GameParameter.move_speed, m_mission_data[i].Gcolo_gasha_result_object_base, 0, m_time_set, mueve_set);
 

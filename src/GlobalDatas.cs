@@ -6,6 +6,11 @@ using System.Threading;
 /// </summary>
 public class GlobalDatas
 {
+    //これより小さいユニットIDは正式ユニット(MS)
+    public const long PLAYER_UNIT_ID_BASE = 30000000;
+    //配置データのaggressがこれ以上なら好戦的
+    public const byte BATTLE_BASE_PARAM_AGGRESS_POSITIVE = 1;
+
     //ユーザーデータ
     public static UserData m_userdata = new UserData();
     //バックアップデータ

@@ -7,6 +7,7 @@ using IRes;
 using IRes.Math;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Popup listing the users who praised this player. It slides in, waits for OK, plays an effect,

@@ -1,9 +1,5 @@
-using SerializerBase;
-using Network.Dialogue;
 using System;
 using UnityEngine;
-using MainGame;
-using TitleSprite;
 
 /// <summary>
 /// ギルド画面のクラス

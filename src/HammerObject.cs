@@ -1,6 +1,6 @@
 using System;
-using SpriteAnimetion;
-using ValteRio.Math;
+using static SpriteAnimetion;
+using IRes.Math;
 
 /// <summary>
 /// Thrown hammer: flies to the target, strikes once, then returns to its throw point beside the
@@ -8,7 +8,7 @@ using ValteRio.Math;
 /// </summary>
 class HammerObject : AttackObjectBase
 {
-	public SpriteAnimetion.SpriteAnimeObject m_animetion = new SpriteAnimeObject();
+	public SpriteAnimeObject m_animetion = new SpriteAnimeObject();
 	DamageObject m_damageObj;
 	BattleUnit m_target;
 	Boolean m_allEnd;

@@ -32,7 +32,7 @@ public class HomeButtonPanel_V3 : MonoBehaviour
 		SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE(SingletonMonoBehaviour<SoundManager_V3>.Instance.Confirm_SE);
 		// The tutorial is advanced only from NONE, so later tutorial steps are not reset when the
 		// player re-enters.
-		if (TutorialProcessController_V3.INSTANCE != null && TutorialProcessController_V3.INSTANCE.progress == TutorialProcessController_V3.TutorialProgress.NONE)
+		if (TutorialProcessController_V3.INSTANCE != null && TutorialProcessController_V3.INSTANCE.progress == TutorialProcessController_V3.TutorialProgress.HOME_SELECT)
 		{
 			TutorialProcessController_V3.INSTANCE.progress = TutorialProcessController_V3.TutorialProgress.SCENARIO_SELECT;
 		}

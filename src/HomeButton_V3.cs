@@ -23,7 +23,7 @@ public class HomeButton_V3 : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 	public void QuestSelectScene()
 	{
 		SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE(SingletonMonoBehaviour<SoundManager_V3>.Instance.Confirm_SE);
-		if (TutorialProcessController_V3.INSTANCE != null && TutorialProcessController_V3.INSTANCE.progress == TutorialProcessController_V3.TutorialProgress.NONE)
+		if (TutorialProcessController_V3.INSTANCE != null && TutorialProcessController_V3.INSTANCE.progress == TutorialProcessController_V3.TutorialProgress.HOME_SELECT)
 		{
 			// Unlike HomeButtonPanel_V3, this path also shows the tutorial mask when it starts the
 			// scenario step.

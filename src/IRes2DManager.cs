@@ -30,6 +30,8 @@ public class IRes2DManager {
 	static int[]			m_indexs	= null;
 	//描画のオフセット
 	public static IRes.Math.Vector3	m_drawOffset = new IRes.Math.Vector3();
+	//単位行列（変換なしの描画に使う）
+	public static readonly Matrix44 IDENTITY = Matrix44.identity();
 	//範囲指定描画インタフェース
 	class DrawRect
 	{
@@ -703,7 +705,7 @@ public class IRes2DManager {
 		m_manager.addIndexAndMaterial(mt,4,m_indexTemp,7);
 	}
 	//テキスト描画
-	public static void drawText(string text,float x,float y,float z,Color color,float sx,float sy,TextAnchor anchor) {
+	public static void drawText(string text,float x,float y,float z,Color color,float sx = 12f,float sy = 12f,TextAnchor anchor = TextAnchor.UpperLeft) {
 
 		if( text == null ) {
 			return;
@@ -744,7 +746,7 @@ public class IRes2DManager {
 		sendBuffer();
 	}
 	//線描画
-	public static void drawLine(float x,float y,float x2,float y2,float z,float size,float r,float g,float b,float a) {
+	public static void drawLine(float x,float y,float x2,float y2,float z,float size,float r,float g,float b,float a = 1f) {
 		// sin and cos actually hold the normalised x and y direction, scaled to half the width.
 		// For (0,0) to (10,0) with size 4, sin=2 and cos=0, so the corners are
 		// (0,2),(0,-2),(10,2),(10,-2).

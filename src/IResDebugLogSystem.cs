@@ -8,4 +8,8 @@ public class IResDebugLogSystem
 	public static void debugLog(object message) {
 		Debug.Log(message);
 	}
+
+	public static void debugLogWarning(object message) {
+		Debug.LogWarning(message);
+	}
 }

@@ -70,6 +70,11 @@ public class IResFontSystem
 		public float size = 1.0f;
 		public Color color = Color.white;
 		
+		public static IResStringData createObject( string s, float scale = 1f)
+		{
+			return createObject(s, scale, Color.white);
+		}
+
 		public static IResStringData createObject( string s, float scale, Color c)
 		{
 			IResStringData data = new IResStringData();

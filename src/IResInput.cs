@@ -219,7 +219,7 @@ public class IResInput {
 	}
 
 	//現在タップ( クリック )されているか調べる
-	public bool isTouch ( int idx ) {
+	public bool isTouch ( int idx = 0 ) {
 
 		if (m_keyLockList.Count > 0)
 			return false;
@@ -235,7 +235,7 @@ public class IResInput {
 		return Input.GetKeyDown (KeyCode.Escape);
 	}
 
-	public InputTouchState getState ( int idx ) {
+	public InputTouchState getState ( int idx = 0 ) {
 	
 		if ( m_keyLockList.Count > 0) 
 			return InputTouchState.INPUT_STATE_NO_TOUCH;

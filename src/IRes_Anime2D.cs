@@ -15,25 +15,25 @@ public class IRes_AnimeObject : IRes_Object
 	private const float INITIAL_COLOR = 1f;
 	public SpriteAnimeObject anim;
 
-	public IRes_AnimeObject(Vector3 _pos, Vector3 _scale, float _dir, string _path, Color _color, int index, float speed = 1f, bool loop = true)
-		: base(_pos, _scale, _dir)
+	public IRes_AnimeObject(Vector3 pos, Vector3 scale, float rot, string file, Color color, int index, float speed = 1f, bool loop = true)
+		: base(pos, scale, rot)
 	{
 		anim = new SpriteAnimeObject();
-		// type true loads "Resource/"+path with LoadFromFile; false uses LoadFromFileResouce with
+		// loop true loads "Resource/"+path with LoadFromFile; false uses LoadFromFileResouce with
 		// the bare path.
 		if (loop)
 		{
-			anim.LoadFromFile("Resource/" + _path);
+			anim.LoadFromFile("Resource/" + file);
         } else
 		{
-			anim.LoadFromFileResouce(_path);
+			anim.LoadFromFileResouce(file);
         }
 		anim.m_speed = speed;
 		anim.ChangeSeq((short)index);
-		anim.color.set(_color.r, _color.g, _color.b, _color.a);
-		anim.m_pos.Set(_pos.x, _pos.y, _pos.z);
-		anim.m_scale.Set(_scale.x, _scale.y, _scale.z);
-		anim.m_dir.Set(0,0,_dir);
+		anim.color.set(color.r, color.g, color.b, color.a);
+		anim.m_pos.Set(pos.x, pos.y, pos.z);
+		anim.m_scale.Set(scale.x, scale.y, scale.z);
+		anim.m_dir.Set(0,0,rot);
 		// One Update after setup, so the first draw already shows the chosen sequence and colour.
 		anim.Update();
 	}
@@ -108,7 +108,7 @@ public class IRes_AnimeObject : IRes_Object
 		anim.Draw(Matrix44.createTranslate(getPos().x + offset_x, getPos().y + offset_y, getPos().z));
 	}
 
-	public override void setColor(float r, float g, float b, float a)
+	public override void setColor(float r, float g, float b, float a = 1f)
     {
 		anim.color.set(r,g,b,a);
     }

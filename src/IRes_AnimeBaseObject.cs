@@ -16,6 +16,7 @@ public class IRes_AnimeBaseObject
 	public IRes_AnimeBaseObject(IRes_Animetion.PlayType _type, float _speed, IRes_Object _target)
 	{
 		playtype = _type;
+		type = (PlayType)_type;
 		speed = _speed;
 		target = _target;
 	}
@@ -30,6 +31,8 @@ public class IRes_AnimeBaseObject
 	 
 	public enum PlayType
 	{
-		Normal, Loop, RoundTrip
+		Normal, Loop, RoundTrip,
+		// modeに入れる逆再生の値
+		Reverse = 1
 	}
 }

@@ -23,7 +23,7 @@ public class IRes_TextObject : IRes_Object
 
 	public TextAnchor anchor;
 
-	public IRes_TextObject(Vector3 _pos, Vector3 _scale, float _dir, string _text, Color _color, Vector2 _font, TextAnchor _anchor)
+	public IRes_TextObject(Vector3 _pos, Vector3 _scale, float _dir, string _text, Color _color, Vector2 _font, TextAnchor _anchor = TextAnchor.UpperLeft)
         :base(_pos, _scale, _dir)
     {
         text = _text;
@@ -208,12 +208,12 @@ public class IRes_UnityTouchState : IRes_Object
 
 	private bool flickMode;
 	private FLICK_MODE m_flick_mode;
-	public IRes_UnityTouchState(Vector3 _pos, Vector3 _scale, float _dir, Vector2 _center, int _se, params Vector2[] param)
-		: base(_pos, _scale, _dir)
+	public IRes_UnityTouchState(Vector3 pos, Vector3 scale, float rot, Vector2 base_point, int index, params Vector2[] position)
+		: base(pos, scale, rot)
 	{
-		vertex = new List<Vector2>(param);
-		center = _center;
-		seNumber = _se;
+		vertex = new List<Vector2>(position);
+		center = base_point;
+		seNumber = index;
 		mx = center.x;
 		my = center.y;
 		nx = center.x;

@@ -92,7 +92,7 @@ public class IRes_Object
 		}
 		return v;
 	}
-	public virtual void setColor(float r, float g, float b, float a)
+	public virtual void setColor(float r, float g, float b, float a = 1f)
     {
 
     }

@@ -20,7 +20,7 @@ public class IRes_Sprite : IRes_Object
 	public Vector2 point = new Vector2(64f, 64f);
 	public Vector2 uv1;
 	public Vector2 uv2;
-	public IRes_Sprite(Vector3 _pos, Vector3 _scale, float _dir, string _path, float _width, float _height, Color _color, Vector2 _point, Vector2 _uv1, Vector2 _uv2, bool type)
+	public IRes_Sprite(Vector3 _pos, Vector3 _scale, float _dir, string _path, float _width, float _height, Color _color, Vector2 _point, Vector2 _uv1, Vector2 _uv2, bool type = true)
         :base(_pos, _scale, _dir)
     {
 		// type true adds the "Resource/" prefix to the path, false uses _path as given.

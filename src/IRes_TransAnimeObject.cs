@@ -21,7 +21,22 @@ public class IRes_TransAnimeObject : IRes_AnimeBaseObject
 
     public List<float> frame = new List<float>();
 
-    public IRes_TransAnimeObject(IRes_Animetion.PlayType _type, float _speed, IRes_Object _target, int _mode, float[] _frame, Vector3[] _data)
+    /// <summary>
+    /// modeの値（0:正方向再生 1:逆再生）
+    /// </summary>
+    public enum TransAnimeBehavior
+    {
+        Normal,
+        In,
+    }
+
+    public enum Type
+    {
+        IN,
+        OUT,
+    }
+
+    public IRes_TransAnimeObject(IRes_Animetion.PlayType _type, float _speed, IRes_Object _target, int _mode, float[] _frame, params Vector3[] _data)
         :base(_type, _speed, _target)
     {
         mode = _mode;

@@ -15,8 +15,17 @@ public class IRes_Animetion : IResUnityObjectBase
         Normal,     // 通常
         Loop,       // ループ
         RoundTrip,  // 往復
+        Return = 1, // modeに入れる逆再生の値
 
 
+    }
+
+    /// <summary>
+    /// play_mode / modeの値
+    /// </summary>
+    public static class PlayMode
+    {
+        public const int Out = 1;
     }
 
     public IResUnityObjectBase target;

@@ -7,7 +7,7 @@ using IRes;
 using IRes.Math;
 using static IResFontSystem;
 using NetworkUtility;
-using IResCpkManager;
+using static IResCpkManager;
 
 //==============================================================================
 // インフォメーション画面.

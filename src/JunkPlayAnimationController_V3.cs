@@ -48,7 +48,7 @@ public class JunkPlayAnimationController_V3 : MonoBehaviour
 		}
 
 		// Type 0 plays Drift. Any other value plays DriftLoop.
-		JunkAnimationController_V3.AnimationType animationType = (type == 0 ? JunkAnimationController_V3.AnimationType.Drift : JunkAnimationController_V3.AnimationType.DriftLoop);
+		JunkAnimationController_V3.AnimationType animationType = (type == 0 ? JunkAnimationController_V3.AnimationType.NORMAL : JunkAnimationController_V3.AnimationType.BONUS);
 		animeController.PlayAnimation(animationType);
 	}
 

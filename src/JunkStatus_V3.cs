@@ -209,7 +209,7 @@ public class JunkStatus_V3 : MonoBehaviour
         if (checkResetFlg)
         {
             checkResetFlg = false;
-            SingletonMonoBehaviour<PageListTab>.Instance.OnClickTab((int)PageListTab.TABTYPE.JUNK);
+            SingletonMonoBehaviour<PageListTab>.Instance.OnClickTab((int)PageListTab.TABTYPE.DURING);
             byte m_type = 0;
             int m_rare = 0;
             // IDs reach 4,000,000,000, which is above int.MaxValue, so they are parsed as long.
@@ -938,11 +938,11 @@ public class JunkStatus_V3 : MonoBehaviour
                 data_senser.user_item_id = junk_temp.user_item_id;
                 if (SingletonMonoBehaviour<PageListPageManager>.Instance.currentType == PageListTab.TABTYPE.ACEMS)
                 {
-                    data_senser.item_type = (int)HomeAceCardListPage_V3.ACETYPE.ACEMS;
+                    data_senser.item_type = (short)GameEnum.ACE_TYPE.type_unit;
                 }
                 else
                 {
-                    data_senser.item_type = (int)HomeAceCardListPage_V3.ACETYPE.ACECHARACTOR;
+                    data_senser.item_type = (short)GameEnum.ACE_TYPE.type_chara;
                 }
                 return data_senser;
             },

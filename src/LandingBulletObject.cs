@@ -1,6 +1,6 @@
 using System;
-using SpriteAnimetion;
-using ValteRio.Math;
+using static SpriteAnimetion;
+using IRes.Math;
 
 /// <summary>
 /// Projectile that flies to the target; on impact it adds an EffectObject, and temp_hitcallBack

@@ -1,6 +1,6 @@
 using System;
-using SpriteAnimetion;
-using ValteRio.Math;
+using static SpriteAnimetion;
+using IRes.Math;
 
 /// <summary>
 /// Variant of LandingBulletObject: every unit, the main target included, rolls for its hit, and

@@ -4,7 +4,7 @@ using System.Linq;
 using IRes;
 using IRes.Math;
 using UnityEngine;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 
 /// <summary>
 /// LargeBeamObject - Large beam attack object for multi-shot weapons

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using IRes.Math;
 using ZenleVo;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 
 /**
  * 大型ビーム兵器

@@ -280,7 +280,7 @@ public class ListIcon_V3 : MonoBehaviour
         //ポップアップの親のゲームオブジェクト取得
         GameObject popupParentObj;
 
-        if (SceneManager.GetActiveScene().name == "StepUpScene_V3" && StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.StepUpTabType.Performance)
+        if (SceneManager.GetActiveScene().name == "StepUpScene_V3" && StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.StepUpTabType.StepUp)
         {
             popupParentObj = GameObject.Find("StepUpView").transform.FindChild("PopupCanvas/StepUpStatusPopupPanel").gameObject;
         }
@@ -566,7 +566,7 @@ public class ListIcon_V3 : MonoBehaviour
 		}
 
 		//ステップアップシーン用
-		if (SceneManager.GetActiveScene ().name == "StepUpScene_V3" && StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.StepUpTabType.Performance) {
+		if (SceneManager.GetActiveScene ().name == "StepUpScene_V3" && StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.StepUpTabType.StepUp) {
 			//ステップアップシーンのアイコンの表示のための命令
 			StepUpGrayPanel ();
 
@@ -1035,7 +1035,7 @@ public class ListIcon_V3 : MonoBehaviour
 				}
 			} else {
 				if (opObj.isAttachUnit ()) {
-                    if (SingletonMonoBehaviour <EditPageManager>.Instance.selectedPanel == EditPageManager.SELECTEDOPPANEL.SKILL_A) {
+                    if (SingletonMonoBehaviour <EditPageManager>.Instance.selectedPanel == EditPageManager.SELECTEDOPPANEL.ACE) {
 						if (this.OPList.Contains (this.data.ID)) {
 							this.mask.SetActive (true);
 							this.button.enabled = false;

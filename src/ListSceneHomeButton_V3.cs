@@ -12,7 +12,7 @@ public class ListSceneHomeButton_V3 : MonoBehaviour
     public void OnClick()
     {
         SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE(SingletonMonoBehaviour<SoundManager_V3>.Instance.System_Message_Off_SE);
-        if (HomeSceneTitleButton_V3.backScene == HomeSceneTitleButton_V3.BackSceneTo.HOME)
+        if (HomeSceneTitleButton_V3.backScene == HomeSceneTitleButton_V3.GoBackToScene.NONE)
         {
             if (GlobalDatas_V3.isDevToList)
             {

@@ -68,7 +68,7 @@ public class ListStatupPopupLockButton_V3 : MonoBehaviour
 
 			// Tabs other than UNIT, CHARA and SHIP send no request, but the popup still closes.
 			PageListTab.TABTYPE type = SingletonMonoBehaviour<PageListPageManager>.Instance.currentType;
-			if (type == PageListTab.TABTYPE.UNIT) {
+			if (type == PageListTab.TABTYPE.MS) {
 				_managegr.StartUnitLockConnet (listIconDataList, ListButtonView_V3.LockType.Lock);
 			} else if (type == PageListTab.TABTYPE.CHARA) {
 				_managegr.StartCharacterLockConnet (listIconDataList, ListButtonView_V3.LockType.Lock);

@@ -87,7 +87,7 @@ public class ListStatupPopupSellButton_V3 : MonoBehaviour
 
 			// Selling supports OP and ITEM tabs too, unlike lock and unlock.
 			PageListTab.TABTYPE type = SingletonMonoBehaviour<PageListPageManager>.Instance.currentType;
-			if (type == PageListTab.TABTYPE.UNIT) {
+			if (type == PageListTab.TABTYPE.MS) {
 				_managegr.StartDisposelUnitConnet (listIconDataList);
 			} else if (type == PageListTab.TABTYPE.CHARA) {
 				_managegr.StartDisposelCharacterConnet (listIconDataList);

@@ -75,7 +75,7 @@ public class ListStatupPopupUnLockButton_V3 : MonoBehaviour
 			// UNIT is tested with a separate if, so CHARA and SHIP are still checked after it; at
 			// most one matches.
 			PageListTab.TABTYPE type = SingletonMonoBehaviour<PageListPageManager>.Instance.currentType;
-			if (type == PageListTab.TABTYPE.UNIT) {
+			if (type == PageListTab.TABTYPE.MS) {
 				_managegr.StartUnitLockConnet (listIconDataList, ListButtonView_V3.LockType.AllUnlock);
 			}
 			if (type == PageListTab.TABTYPE.CHARA) {

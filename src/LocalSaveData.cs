@@ -2651,4 +2651,27 @@ class LocalSaveData
         SLEEPING,       //スリープ中
         CAUTION,        //警告中
     }
+    /// <summary>
+    /// Kinds of the entries of a bulk sale (BlockSale2_present): the present type values
+    /// (PresentsList.PresentsType) that the present box hands over. The ticket kinds are the ten
+    /// types that BlockSale_present also shows with the special thumbnail (6 and 8 to 16).
+    /// </summary>
+    public class Ticket_Type
+    {
+        public const int UNIT = 1;
+        public const int SHIP = 2;
+        public const int CHARA = 3;
+        public const int OP_PARTS = 4;
+        public const int ITEM = 5;
+        public const int PO1 = 6;
+        public const int PO2 = 8;
+        public const int PO3 = 9;
+        public const int SPPO1 = 10;
+        public const int SPPO2 = 11;
+        public const int SPPO3 = 12;
+        public const int OD1 = 13;
+        public const int OD2 = 14;
+        public const int MICRO = 15;
+        public const int MICRO2 = 16;
+    }
 }

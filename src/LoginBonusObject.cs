@@ -6,6 +6,7 @@ using IRes;
 using IRes.Math;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 public class LoginBonusObject
 {
@@ -1400,7 +1401,7 @@ public class LoginBonusObject
 				{
 					lb_operater_comment.main(null);
 				}
-				if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NONE)
+				if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH)
 				{
 					frame_touch = false;
 				}

@@ -1185,6 +1185,49 @@ public class MachineParameter_V3 : MachineParameter
         }
     }
 
+    /// <summary>
+    /// エースユニットの使えるアビリティを m_unitAblity に合計する。
+    /// アビリティの種類 1〜15 は UnitAbility の項目の順(回数のある項目は param_2 が回数)。
+    /// エースでないユニットはアビリティを持たない。
+    /// </summary>
+    private void updateAbillity()
+    {
+        m_unitAblity.ResetAblity();
+        if (!m_IsAceUnit || m_unitAce == null)
+        {
+            return;
+        }
+
+        for (int i = 0; i < 3; i++)
+        {
+            // アビリティの無い枠は ID が -1
+            if (m_unitAce.getAbilityID(i) < 0 || !m_unitAce.getAbilityCanUse()[i])
+            {
+                continue;
+            }
+            int param = m_unitAce.getAbilityParam(i, 0);
+            int count = m_unitAce.getAbilityParam(i, 1);
+            switch (m_unitAce.getAbilityType(i))
+            {
+            case 1: m_unitAblity.AddShortAttack += param; break;
+            case 2: m_unitAblity.AddMiddleAttack += param; break;
+            case 3: m_unitAblity.AddLongAttack += param; break;
+            case 4: m_unitAblity.AddResponse += param; break;
+            case 5: m_unitAblity.AddDefense += param; break;
+            case 6: m_unitAblity.AddDamageReduction += param; m_unitAblity.DamageReductionCount += count; break;
+            case 7: m_unitAblity.AddStunRate += param; m_unitAblity.StunTimeCount += count; break;
+            case 8: m_unitAblity.AddEscape += param; m_unitAblity.EscapeCount += count; break;
+            case 9: m_unitAblity.AddHitRate += param; break;
+            case 10: m_unitAblity.AddRepair += param; m_unitAblity.RepairCount += count; break;
+            case 11: m_unitAblity.AddCritical += param; break;
+            case 12: m_unitAblity.AddSpeed += param; break;
+            case 13: m_unitAblity.AddArousal += param; break;
+            case 14: m_unitAblity.AddShootingHitRate += param; break;
+            case 15: m_unitAblity.AddCloseCritical += param; break;
+            }
+        }
+    }
+
     public int getAbilityDefense()
     {
         return m_unitAblity.AddDefense;

@@ -24,6 +24,14 @@ namespace IRes.Math
 			data = m;
 		}
 
+		/// <summary>
+		/// 要素（dataと同じ行・列の並び）
+		/// </summary>
+		public float this[int row, int column] {
+			get { return data[row, column]; }
+			set { data[row, column] = value; }
+		}
+
 		public float transX { get { return data.m03; } set { data.m03 = value; } }
 		public float transY { get { return data.m13; } set { data.m13 = value; } }
 		public float transZ { get { return data.m23; } set { data.m23 = value; } }
@@ -41,7 +49,7 @@ namespace IRes.Math
 			return new Matrix44();
 		}
 
-		public static Matrix44 createTranslate(float x, float y, float z) {
+		public static Matrix44 createTranslate(float x, float y, float z = 0f) {
 			Matrix44 m = new Matrix44();
 			m.data.m03 = x;
 			m.data.m13 = y;

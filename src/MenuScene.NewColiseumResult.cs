@@ -1078,7 +1078,7 @@ public class NewColiseumResult : GGeneObjectInterface
 			this.isInOutAnimationEnd = true;
 		}
 
-		public void main(IResInput input, bool persentwait)
+		public void main(IResInput input, bool persentwait = false)
 		{
 			this.gc_r_levelup.main(null);
 			this.gc_r_selfinfo_base.main(null);
@@ -1288,7 +1288,7 @@ public class NewColiseumResult : GGeneObjectInterface
 
 		private bool enablefreind;
 
-		public userinfoview(NewColiseumResult parent, ColiseumOpponent.OpponentUserInfo _userinfo, bool enablefreind)
+		public userinfoview(NewColiseumResult parent, ColiseumOpponent.OpponentUserInfo _userinfo, bool enablefreind = false)
 		{
 			this.userinfo = _userinfo;
 			this.parent = parent;
@@ -1337,7 +1337,7 @@ public class NewColiseumResult : GGeneObjectInterface
 			MenuScene.m_instance.on_menu = false;
 		}
 
-		public void main(IResInput input, bool persentwait)
+		public void main(IResInput input, bool persentwait = false)
 		{
 			this.gc_r_userinfo_gjbar.main(null);
 			this.gc_r_userinfo_subtitle.main(null);

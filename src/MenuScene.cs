@@ -90,58 +90,399 @@ public partial class MenuScene
     public GGeneObjectManager m_ggeneObjManager = new GGeneObjectManager();
     public G_Menu g_menu;
     public GuidanceBar m_guidance;
+    /// <summary>
+    /// While set, it runs in place of the screen and its GGene objects each frame, until it
+    /// returns true.
+    /// </summary>
     public IsEndAnime m_endAnimeCallback;
+    /// <summary>Whether the corner menu button (g_menu) is shown and works.</summary>
     public bool on_menu;
     /// <summary>The name of the open screen, set by the screens.</summary>
     public string test = string.Empty;
-    /// <summary>The requests of the running connectStart; the first is the one in progress.</summary>
+    /// <summary>The running requests; the first is the one in progress.</summary>
     public List<NetworkThreadObject> ntObjects = new List<NetworkThreadObject>();
     public List<stage_info_base_param> StageData = new List<stage_info_base_param>();
 
+    /// <summary>The screens, the last one on top.</summary>
     private List<MenuSubScene> m_scenes = new List<MenuSubScene>();
+    /// <summary>Screens whose init has not run yet.</summary>
+    private List<MenuSubScene> m_initWait = new List<MenuSubScene>();
+    /// <summary>Stack changes asked for during a frame; they are made at the start of the next.</summary>
+    private List<Action> m_sceneRequests = new List<Action>();
     private bool m_flick;
+    private bool m_resetAllMaster = true;
+    private NetworkThreadObject m_connectObject;
+    private NowLoading m_loading = new NowLoading();
 
     public MenuScene()
     {
         m_instance = this;
+        CautionObject.m_globalAnim.LoadFromFileResouce("FrameWork/anim/caution.bytes");
+        m_loading.init();
+        reset_menu();
+        addSubScene(new LogoScene(this));
     }
 
+    //------------------------------------------------------------------
+    // 画面
+    //------------------------------------------------------------------
+    /// <summary>The screen on top, or null.</summary>
+    public MenuSubScene getTopScene()
+    {
+        return m_scenes.Count > 0 ? m_scenes[m_scenes.Count - 1] : null;
+    }
+
+    /// <summary>Puts the screens on top; the one that was on top gets nextScene.</summary>
     public void addSubScene(params MenuSubScene[] scenes)
     {
+        m_sceneRequests.Add(() =>
+        {
+            MenuSubScene top = getTopScene();
+            if (top != null)
+            {
+                top.nextScene();
+            }
+            pushScenes(scenes);
+        });
     }
 
+    /// <summary>Takes num screens off the top; the one on top afterwards is restarted.</summary>
     public void popScene(int num = 1)
     {
+        m_sceneRequests.Add(() =>
+        {
+            for (int i = 0; i < num && m_scenes.Count > 0; i++)
+            {
+                removeScene(m_scenes[m_scenes.Count - 1]);
+            }
+            MenuSubScene top = getTopScene();
+            if (top != null && !m_initWait.Contains(top))
+            {
+                top.restart();
+                connectStart(top.returnConnect());
+            }
+        });
     }
 
+    /// <summary>Takes every screen off and puts the given ones on.</summary>
     public void clearAddScene(params MenuSubScene[] scenes)
     {
+        m_sceneRequests.Add(() =>
+        {
+            while (m_scenes.Count > 0)
+            {
+                removeScene(m_scenes[m_scenes.Count - 1]);
+            }
+            pushScenes(scenes);
+        });
     }
 
+    private void pushScenes(MenuSubScene[] scenes)
+    {
+        if (scenes == null)
+        {
+            return;
+        }
+        foreach (MenuSubScene scene in scenes)
+        {
+            if (scene == null)
+            {
+                continue;
+            }
+            m_scenes.Add(scene);
+            m_initWait.Add(scene);
+        }
+    }
+
+    private void removeScene(MenuSubScene scene)
+    {
+        m_scenes.Remove(scene);
+        m_initWait.Remove(scene);
+        m_ggeneObjManager.removeObjectAll(scene.GetHashCode(), false);
+        scene.popFunc();
+        scene.exit();
+    }
+
+    private void applySceneRequests()
+    {
+        if (m_sceneRequests.Count == 0)
+        {
+            return;
+        }
+        m_flick = false;
+        m_endAnimeCallback = null;
+        List<Action> requests = new List<Action>(m_sceneRequests);
+        m_sceneRequests.Clear();
+        foreach (Action request in requests)
+        {
+            request();
+        }
+    }
+
+    //------------------------------------------------------------------
+    // フレーム
+    //------------------------------------------------------------------
+    public void main(IResInput input)
+    {
+        applySceneRequests();
+
+        IResInput noInput = new IResInput();
+        if (updateConnect())
+        {
+            input = noInput;
+        }
+
+        // The caution dialog is modal: while it is open the screen waits.
+        if (m_cautionObject != null)
+        {
+            CautionObject caution = m_cautionObject;
+            caution.main(input);
+            if (m_cautionObject == caution && caution.isEnd())
+            {
+                m_cautionObject = null;
+            }
+            return;
+        }
+
+        MenuSubScene top = getTopScene();
+        if (top == null)
+        {
+            return;
+        }
+        int code = top.GetHashCode();
+        if (m_initWait.Remove(top))
+        {
+            top.init();
+            connectStart(top.startConnect());
+        }
+
+        if (on_menu && g_menu != null && m_ggeneObjManager.isGMenuAction(code))
+        {
+            g_menu.main(input);
+            if (g_menu.isWaitInput() || g_menu.isMenuObject())
+            {
+                input = noInput;
+            }
+        }
+
+        if (top.isDrawTips())
+        {
+            Tips.main(input);
+        }
+
+        if (m_endAnimeCallback != null)
+        {
+            if (m_endAnimeCallback())
+            {
+                m_endAnimeCallback = null;
+            }
+            return;
+        }
+
+        top.main(m_ggeneObjManager.isActive(code) ? input : noInput);
+        m_ggeneObjManager.main(input, code);
+        m_ggeneObjManager.removeCheck(false, code);
+
+        if (m_guidance != null)
+        {
+            m_guidance.setComment(top.isDrawGuide() ? m_ggeneObjManager.getGuidanceText(code) : null);
+            m_guidance.main();
+        }
+    }
+
+    public void fiexdMain()
+    {
+        MenuSubScene top = getTopScene();
+        if (top != null && !m_initWait.Contains(top))
+        {
+            top.fiexdMain();
+        }
+    }
+
+    public void draw()
+    {
+        MenuSubScene top = getTopScene();
+        if (top != null && !m_initWait.Contains(top))
+        {
+            int code = top.GetHashCode();
+            top.draw();
+            m_ggeneObjManager.draw(code);
+            if (on_menu && g_menu != null)
+            {
+                g_menu.draw_mainmenu();
+                g_menu.draw();
+            }
+            m_ggeneObjManager.draw_after(code);
+            if (m_guidance != null && top.isDrawGuide())
+            {
+                m_guidance.draw();
+            }
+            if (top.isDrawTips())
+            {
+                Tips.draw();
+            }
+            if (ntObjects.Count > 0 && top.isConnect())
+            {
+                m_loading.main();
+                m_loading.draw();
+            }
+        }
+        if (m_cautionObject != null)
+        {
+            m_cautionObject.draw();
+        }
+    }
+
+    public void onGui()
+    {
+        MenuSubScene top = getTopScene();
+        if (top != null && !m_initWait.Contains(top))
+        {
+            top.onGui();
+        }
+    }
+
+    public void onApplicationPause(bool flag)
+    {
+        foreach (MenuSubScene scene in m_scenes.ToArray())
+        {
+            scene.onApplicationPause(flag);
+        }
+    }
+
+    /// <summary>The application ends: every screen gets exit.</summary>
+    public void exit()
+    {
+        foreach (MenuSubScene scene in m_scenes.ToArray())
+        {
+            scene.exit();
+        }
+    }
+
+    //------------------------------------------------------------------
+    // 通信
+    //------------------------------------------------------------------
+    /// <summary>
+    /// Queues the requests (null ones are left out) behind those running; they run one at a time,
+    /// each after the one before has answered.
+    /// </summary>
     public void connectStart(params NetworkThreadObject[] objects)
     {
+        if (objects == null)
+        {
+            return;
+        }
+        foreach (NetworkThreadObject obj in objects)
+        {
+            if (obj != null)
+            {
+                ntObjects.Add(obj);
+            }
+        }
     }
 
+    /// <summary>Adds requests to the running queue (the same as connectStart).</summary>
     public void addConnectObject(params NetworkThreadObject[] objects)
     {
+        connectStart(objects);
+    }
+
+    /// <summary>Runs the head of the queue; true while requests are running.</summary>
+    private bool updateConnect()
+    {
+        if (m_connectObject == null)
+        {
+            if (ntObjects.Count == 0)
+            {
+                return false;
+            }
+            m_connectObject = ntObjects[0];
+            m_connectObject.start();
+        }
+        NetworkThreadObject obj = m_connectObject;
+        if (!obj.update())
+        {
+            return true;
+        }
+        m_connectObject = null;
+        ntObjects.Remove(obj);
+        return ntObjects.Count > 0;
     }
 
     public NetworkThreadObject.connectSuccess createSuccessCall(NetworkThreadObject.connectSuccess success)
     {
-        return success;
+        return (GssProtocolBase r) =>
+        {
+            if (success != null)
+            {
+                success(r);
+            }
+        };
     }
 
+    /// <summary>
+    /// The error ends the queue: the screen's callback runs and a caution shows the message. Error
+    /// numbers the request skips (m_skipErrorNumber) only reach the callback. After a request
+    /// with errorToTop, the caution returns to the title.
+    /// </summary>
     public NetworkThreadObject.connectError createErrorCall(addCallback error)
     {
-        return null;
+        return (NetworkThreadObject.ErrorType type, string message, int number, string connect_string, NetworkThreadObject state) =>
+        {
+            if (state != null)
+            {
+                state.error_code = number;
+            }
+            if (error != null)
+            {
+                error();
+            }
+            if (state != null && state.m_isSkip)
+            {
+                return;
+            }
+            ntObjects.Clear();
+            if (type == NetworkThreadObject.ErrorType.TimeOutError || string.IsNullOrEmpty(message))
+            {
+                message = "サーバーへの通信エラーが発生しました。\n(電波の良い場所で、再度通信を行ってください。)";
+            }
+            string text = string.Format("{0}\nエラーコード[{1}] {2}", message, number, connect_string);
+            if (state != null && !string.IsNullOrEmpty(state.m_message))
+            {
+                text += "\n" + state.m_message;
+            }
+            bool toTop = state != null && state.errorToTop;
+            m_cautionObject = CautionObject.createCheckBoxObject(text, "OK", () =>
+            {
+                if (toTop)
+                {
+                    clearAddScene(new GameTitle(this));
+                }
+            });
+        };
     }
 
+    /// <summary>
+    /// Called from a success callback whose answer is a failure the screen shows itself: the
+    /// requests after it are dropped, and no caution is shown.
+    /// </summary>
     public void setSuccessErrorNoCation()
     {
+        ntObjects.Clear();
+        if (m_connectObject != null)
+        {
+            ntObjects.Add(m_connectObject);
+        }
     }
 
+    //------------------------------------------------------------------
+    // GGene
+    //------------------------------------------------------------------
+    /// <summary>Adds the object under the screen on top.</summary>
     public void addGGeneObject(GGeneObjectInterface obj)
     {
+        MenuSubScene top = getTopScene();
+        m_ggeneObjManager.addObject(top != null ? top.GetHashCode() : 0, obj);
     }
 
     public bool isGGeneCodeObject(int code)
@@ -154,18 +495,23 @@ public partial class MenuScene
         return m_cautionObject != null;
     }
 
+    /// <summary>Set when a screen moves on through a popup, so that the lists under it close.</summary>
     public void setFlickFlag(bool flag)
     {
         m_flick = flag;
     }
 
+    /// <summary>True after setFlickFlag(true) until the screens change, or when the corner button was flicked.</summary>
     public bool isFlickMenu()
     {
-        return m_flick;
+        return m_flick || (on_menu && g_menu != null && g_menu.isFlick());
     }
 
+    /// <summary>A fresh corner menu button.</summary>
     public void reset_menu()
     {
+        g_menu = new G_Menu();
+        g_menu.init();
     }
 
     public void createGuidance()
@@ -173,14 +519,19 @@ public partial class MenuScene
         m_guidance = GuidanceBar.createObject();
     }
 
+    //------------------------------------------------------------------
+    // ステージ
+    //------------------------------------------------------------------
     public stage_info_base_param GetStageData(string stage_id)
     {
-        return null;
+        return StageData.Find(v => v.id == stage_id);
     }
 
+    /// <summary>The stage masters of the server replace those held.</summary>
     public void SetAllStageData(List<stage_info_base_param> list)
     {
         StageData = list;
+        m_resetAllMaster = false;
     }
 
     public void AddStageData(List<stage_info_base_param> list)
@@ -188,32 +539,71 @@ public partial class MenuScene
         StageData.AddRange(list);
     }
 
+    /// <summary>Whether the stage masters are still to be loaded.</summary>
     public bool GetResetAllMasterFlag()
     {
-        return false;
+        return m_resetAllMaster;
+    }
+
+    //------------------------------------------------------------------
+    // タイトル (V3 title screen of the same scene)
+    //------------------------------------------------------------------
+    private TitleSceneManager_V3 getTitle()
+    {
+        return (TitleSceneManager_V3)UnityEngine.Object.FindObjectOfType(typeof(TitleSceneManager_V3));
     }
 
     public void InitVerTitle()
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.Init();
+        }
     }
 
     public void SetActiveVer3Title(bool flag)
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.ActiveVer3Title(flag);
+        }
     }
 
     public void SetActiveLoginSignUpButton(bool flag)
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.ActiveLoginAndSignUpButton(flag);
+        }
     }
 
     public void SetActiveVersionButton(bool flag)
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.ActiveVersionButton(flag);
+        }
     }
 
     public void SetMissingSaveFilePopup()
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.ActiveMissingSaveFilePopup();
+        }
     }
 
     public void GoToHomeScene_V3()
     {
+        TitleSceneManager_V3 title = getTitle();
+        if (title != null)
+        {
+            title.GoToHomeScene_V3();
+        }
     }
 }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using IRes;
-using USER_DEFINE_CLASS_ASSIGN_INFO;
 using PrilaLio;
 using IRes.Math;
-using Logger = TaskList.Logger;
-using IRes.Animation;
 
 /// <summary>
 /// Raid boss summary panel: name, HP, unit and pilot thumbnails, element, up to four ability lines

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using IRes;
 using IRes.Math;
-using IRes.Animation;
 
 /// <summary>
 /// One participant row: ID, name, two counts and a unit thumbnail, all positioned under user_base.

@@ -6,8 +6,6 @@ using static IResFontSystem;
 using IRes;
 using IRes.Math;
 using UnityEngine;
-using Bias;
-using DefineType;
 
 /// <summary>
 /// Detail screen for one mission card. It builds one of three data views and, for two of them, a

@@ -7,7 +7,6 @@ using PrilaLio;
 using System.Security.Cryptography;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using NativeWrapper;
 
 public class MissionListObject : GGeneObjectInterface
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 using UnityEngine;
 using IRes.Math;
 

@@ -164,12 +164,12 @@ public class NetworkConnectList
 		// ID問い合わせURL
 		get{ return HTTPS_BASE_PATH + "/wv/bnid/inquiry/" ; }
 	}
-	public static string BNID_LINKAGE
+	public static string LANDALIN_LINKAGE
 	{
 		// ID連携のURL
 		get{ return HTTPS_BASE_PATH + "/wv/bnid/?m=id_linkage" ; }
 	}
-	public static string BNID_COMMUNITY
+	public static string LANDALIN_COMMUNITY
 	{
 		// コミュニティのURL
 		get{ return HTTPS_BASE_PATH + "/wv/bnid/?m=community" ; }

@@ -58,6 +58,17 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
     private const int MAINTENANCE_ERROR = 20001;
     private const int BETA_CLOSE_ERROR = 20002;
 
+    void Awake()
+    {
+        // シーンをまたいで通信を続ける (the scenes create one only when none is left)
+        if (Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        DontDestroyOnLoad(gameObject);
+    }
+
     /// <summary>
     /// 通信開始
     /// </summary>

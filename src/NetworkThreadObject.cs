@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using PrilaLio;
 using PrilaLio.GameConnect;
+using UnityEngine;
 
 /// <summary>
 /// One queued request: connectSetup builds the request, connectSuccess and connectError take
@@ -109,7 +110,20 @@ public class NetworkThreadObject
         m_url = string.Empty;
         m_isSkip = false;
 
-        GssProtocolBase send = (m_setup != null) ? m_setup() : null;
+        GssProtocolBase send;
+        try
+        {
+            send = (m_setup != null) ? m_setup() : null;
+        }
+        catch (Exception e)
+        {
+            // A request that cannot be built fails like one that cannot be read.
+            Debug.LogError(e);
+            m_isDummyRun = false;
+            m_code = (int)GameConnectError.FAILED_ERR;
+            m_done = true;
+            return;
+        }
         m_isDummyRun = m_dummy;
         if (m_dummy)
         {

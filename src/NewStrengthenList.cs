@@ -2987,7 +2987,7 @@ public class NewStrengthenList
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				DetaileTest3_ID _detaileMs = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_UNIT, m_baseCardObj_MS.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.ALL_INDIVISUAL : DetaileObject3.CENTER_BUTTON.OTHER_CONTINUITY,
+				DetaileTest3_ID _detaileMs = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_UNIT, m_baseCardObj_MS.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.CONTINUITY : DetaileObject3.CENTER_BUTTON.CONTINUITY2,
 					                         () => {
 						MenuScene.m_instance.setFlickFlag (true);
 						choiceMaterialList (0, false);
@@ -3106,7 +3106,7 @@ public class NewStrengthenList
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				DetaileTest3_ID _detaileCh = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_CHARA, m_baseCardObj_CH.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.ALL_INDIVISUAL : DetaileObject3.CENTER_BUTTON.OTHER_CONTINUITY,
+				DetaileTest3_ID _detaileCh = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_CHARA, m_baseCardObj_CH.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.CONTINUITY : DetaileObject3.CENTER_BUTTON.CONTINUITY2,
 					                         () => {
 						MenuScene.m_instance.setFlickFlag (true);
 						choiceMaterialList (0, false);
@@ -3217,7 +3217,7 @@ public class NewStrengthenList
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				DetaileTest3_ID _detaileWs = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_WARSHIP, m_baseCardObj_WS.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.ALL_INDIVISUAL : DetaileObject3.CENTER_BUTTON.OTHER_CONTINUITY,
+				DetaileTest3_ID _detaileWs = new DetaileTest3_ID (new Vector3 (0, 0, -5), DetaileObject3.START.SLIDE_DOWN, DetaileObject3.DATATYPE.INDEX_WARSHIP, m_baseCardObj_WS.getSeverItemID (), DetaileObject3.UP_BUTTON.OTHER_CONTINUITY, level == 0 ? DetaileObject3.CENTER_BUTTON.CONTINUITY : DetaileObject3.CENTER_BUTTON.CONTINUITY2,
 					                         () => {
 						MenuScene.m_instance.setFlickFlag (true);
 						choiceMaterialList (0, false);

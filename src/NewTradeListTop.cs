@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using MikanJsonParser;
 using PrilaLio;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using PrilaLio.GWSS_JSON;
 
 public class NewTradeListTop : GGeneObjectInterface
 {
@@ -271,7 +269,7 @@ public class NewTradeListTop : GGeneObjectInterface
 
     public override int getDrawState()
     {
-        return (int)GGeneObjectInterface.OBJECTDRAW.DRW_2D;
+        return (int)GGeneObjectInterface.DRAW_CALL_TYPE.NO_ACTIVE_DRAW;
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public class OpObject_V3 {
 		op.m_lasting = 9;
 		return op;
 	}
-	public static OpObject_V3 createObjectNoSave(int id, byte lasting)
+	public static OpObject_V3 createObjectNoSave(int id, byte lasting = 9)
 	{
 		OpObject_V3 op = new OpObject_V3();
 		op.setID(id);
@@ -392,7 +392,7 @@ public class OpObject_V3 {
 
 	public short getCharaClosePower(MachineParameter_V3 param)
 	{
-		byte w = param.getWake();
+		short w = param.getWake();
 		// Character bonuses apply only once the machine's wake level reaches act_wake.
 		if (m_effect.act_wake <= w) {
 			return m_effect.chara_c_power;
@@ -401,7 +401,7 @@ public class OpObject_V3 {
 	}
 	public short getCharaMiddlePower(MachineParameter_V3 param)
 	{
-		byte w = param.getWake();
+		short w = param.getWake();
 		if (m_effect.act_wake <= w) {
 			return m_effect.chara_m_power;
 		}
@@ -409,7 +409,7 @@ public class OpObject_V3 {
 	}
 	public short getCharaLongPower(MachineParameter_V3 param)
 	{
-		byte w = param.getWake();
+		short w = param.getWake();
 		if (m_effect.act_wake <= w) {
 			return m_effect.chara_l_power;
 		}
@@ -417,7 +417,7 @@ public class OpObject_V3 {
 	}
 	public short getCharaResponse(MachineParameter_V3 param)
 	{
-		byte w = param.getWake();
+		short w = param.getWake();
 		if (m_effect.act_wake <= w) {
 			return m_effect.chara_response;
 		}

@@ -17,6 +17,10 @@ public class ParShort
 		return p.m_value;
 	}
 
+	public static implicit operator int(ParShort p) {
+		return p.m_value;
+	}
+
 	public static ParShort operator +(ParShort a, ParShort b) {
 		return new ParShort((short)(a.m_value + b.m_value));
 	}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using static PrilaLio.GameConnectProt;
-using GameCommon;
 
 /// <summary>
 /// Holds the item lists and helpers for the gift box screen: building entries from received
@@ -91,6 +90,18 @@ public static class PresentsList
     /// </summary>
     public class PresentData
     {
+        /// <summary>
+        /// Kinds of a base level-up reward as getType returns them; the operator reward is made
+        /// locally with type 0.
+        /// </summary>
+        public static class ITEM_KIND
+        {
+            public const byte KIND_OPERATOR = (byte)PresentsType.DUMMY;
+            public const byte KIND_OPTION = (byte)PresentsType.OP;
+            public const byte KIND_ITEM = (byte)PresentsType.ITEM;
+            public const byte KIND_GOLD = (byte)PresentsType.CAPITAL;
+        }
+
         public string m_id;
         public byte m_type;
         /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using PrilaLio;
 using static PrilaLio.GameConnectProt;
-using ALVEDEX.Scene.Common.StageInfo;
 
 public class QuestDetailsScene : MenuScene.MenuSubScene
 {

@@ -4,11 +4,11 @@ using System.Linq;
 using IRes;
 using IRes.Math;
 using UnityEngine;
-using GGA.Utility;
 
 using ALVEDEX.Common.Define;
 
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 
 public class QuestSuicidePoint

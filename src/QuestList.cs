@@ -4,6 +4,7 @@ using IRes.Math;
 using System.Collections.Generic;
 using static PrilaLio.GameConnectProt;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /**
 クエスト一覧クラス

@@ -2,6 +2,7 @@ using UnityEngine;
 using IRes;
 using IRes.Math;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /**
 クエストロゴオブジェクト

@@ -5,6 +5,7 @@ using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 using static Guerrilla;
+using Vector2 = UnityEngine.Vector2;
 
 public class QuestOneObject
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using IResUI;
 using IRes;
 using static PrilaLio.GameConnectProt;
 

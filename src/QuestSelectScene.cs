@@ -140,7 +140,7 @@ public class QuestSelectScene : MenuScene.MenuSubScene
 	 * IRes :main
 	 * 					
 	 ******************************************************/
-	public override void main(IRes.IResInput input)
+	public override void main(IResInput input)
 	{
 	    if(one_create)
 		{

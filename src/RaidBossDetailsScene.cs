@@ -137,7 +137,7 @@ public class RaidBossDetailsScene : MenuScene.MenuSubScene
 	 * IRes :main
 	 * 					
 	 ******************************************************/
-	public override void main(IRes.IResInput input)
+	public override void main(IResInput input)
 	{
 	    if(one_create)
 		{

@@ -65,7 +65,7 @@ public class RaidBossInfoWindow
 		frame.addObject (new IResCallBackObject (frame_main,frame_draw));
 		frame.m_pos.set (node.pos.x + 50, node.pos.y + 150, 0);
 	}
-	public void main(IRes.IResInput input)
+	public void main(IResInput input)
 	{
 		IRes.Math.Vector3 nom = node.root.getPos ();
 		// The frame follows the node's root position every frame, keeping the same +50/+150 offset
@@ -79,7 +79,7 @@ public class RaidBossInfoWindow
 		frame.draw ();
 	}
 
-	int frame_main(IRes.IResInput input)
+	int frame_main(IResInput input)
 	{
 		for (int i =0; i!=list.Count; ++i)
 		{

@@ -1,6 +1,5 @@
 using IRes;
 
-using USER_DEFINE_CLASS_ASSIGN_INFO;
 
 using PrilaLio;
 using static PrilaLio.GameConnectProt;
@@ -8,7 +7,6 @@ using PrilaLio.GameConnect;
 
 using UnityEngine;
 
-using Logger = TaskList.Logger;
 
 class RaidBoss_UserDataDetaile : MatchUpUserDetaile2
 {

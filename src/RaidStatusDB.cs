@@ -6,7 +6,6 @@ using System.Xml.XPath;
 
 using IRes;
 using ZenleVo;
-using ZenleVo.Xml;
 
 /// <summary>レイドボス能力値データベースクラス</summary>
 class RaidStatusDB

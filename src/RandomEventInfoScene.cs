@@ -276,7 +276,7 @@ public class RandomEventInfoScene : MonoBehaviour
         this.PlaySE();
       });
       // The popup text is a user-facing string and must stay as is.
-      this.m_popupCreater.Init(this.m_popupBase.Create("制限時間が過ぎています。", (GameObject) null, new List<PopupBase.Callback>()
+      this.m_popupCreater.Init(this.m_popupBase.Create("制限時間が過ぎています。", (Sprite) null, new List<PopupBase.Callback>()
       {
         function
       }));

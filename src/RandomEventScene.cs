@@ -159,7 +159,7 @@ public class RandomEventScene : MonoBehaviour
             this.m_enPopupCanvas.PopupEnd();
             this.PlaySE();
           });
-          this.m_popupCreater.Init(this.m_enPopupCanvas.Create("発掘するためのENが不足しています。", (GameObject) null, new List<PopupBase.Callback>()
+          this.m_popupCreater.Init(this.m_enPopupCanvas.Create("発掘するためのENが不足しています。", (Sprite) null, new List<PopupBase.Callback>()
           {
             function1,
             function2
@@ -182,7 +182,7 @@ public class RandomEventScene : MonoBehaviour
             popup.PopupEnd();
             this.PlaySE();
           });
-          popup = PopupBase.CreatePopup("発掘するためのENが不足しています。\nショップに移行しますか？", ((Component) this.m_popupCreater).transform, (Transform) null, new List<PopupBase.Callback>()
+          popup = PopupBase.CreatePopup("発掘するためのENが不足しています。\nショップに移行しますか？", ((Component) this.m_popupCreater).transform, (Sprite) null, new List<PopupBase.Callback>()
           {
             function1,
             function2
@@ -200,7 +200,7 @@ public class RandomEventScene : MonoBehaviour
       });
       // Confirmation text includes the EN cost and warns that a quest already found is discarded;
       // the strings are shown to users.
-      this.m_popupCreater.Init(this.m_popupBase.Create("ENを" + this.m_randomEventData.en + "消費して発掘しますか？\n現在発掘してあるクエストは破棄されます。", (GameObject) null, new List<PopupBase.Callback>()
+      this.m_popupCreater.Init(this.m_popupBase.Create("ENを" + this.m_randomEventData.en + "消費して発掘しますか？\n現在発掘してあるクエストは破棄されます。", (Sprite) null, new List<PopupBase.Callback>()
       {
         function,
         function3

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using static PrilaLio.GameConnectProt;
 using UnityEngine;
 using UnityEngine.UI;
-using XRESOURCE;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XRESOURCE;
 using static PrilaLio.GameConnectProt;
 using IRes.Math;
 

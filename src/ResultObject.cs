@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using IRes;
 using IRes.Math;
-using GAMEPARAMETER;
 
 public class ResultObject
 {
@@ -130,9 +129,9 @@ public class ResultObject
 			
 			// With a bonus active, sequences 48 and 49 replace 18 and 19 for the points and
 			// experience frames.
-			m_useful.drawSetSequenceAndTime(m_bonus ? 48 : 18, 0, Matrix44.createTranslate(0, 15, -1));
+			m_useful.drawSetSequenceAndTime((short)(m_bonus ? 48 : 18), 0, Matrix44.createTranslate(0, 15, -1));
 			IRes2DManager.drawText(ezl.ToString() , m_x + 180, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
-			m_useful.drawSetSequenceAndTime(m_bonus ? 49 : 19, 0, Matrix44.createTranslate(0, 15, -1));
+			m_useful.drawSetSequenceAndTime((short)(m_bonus ? 49 : 19), 0, Matrix44.createTranslate(0, 15, -1));
 			IRes2DManager.drawText(ezk.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 			
 			m_useful.drawSetSequenceAndTime(23, 0, Matrix44.createTranslate(0, 0, 0));
@@ -248,9 +247,9 @@ public class ResultObject
 					w = 50;
 				}
 			
-				m_useful.drawSetSequenceAndTime(m_bonus ? 48 : 18, 0, Matrix44.createTranslate(0, 15 + w, -1));
+				m_useful.drawSetSequenceAndTime((short)(m_bonus ? 48 : 18), 0, Matrix44.createTranslate(0, 15 + w, -1));
 				IRes2DManager.drawText(ezl.ToString() , m_x + 180, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
-				m_useful.drawSetSequenceAndTime(m_bonus ? 49 : 19, 0, Matrix44.createTranslate(0, 15 + w, -1));
+				m_useful.drawSetSequenceAndTime((short)(m_bonus ? 49 : 19), 0, Matrix44.createTranslate(0, 15 + w, -1));
 				IRes2DManager.drawText(ezk.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 			
 			}else{

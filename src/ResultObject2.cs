@@ -71,8 +71,8 @@ public class ResultObject2
        /// <param name='tutorial'>チュートリアルのリザルト用（リターンタイトル専用）</param>
        public ResultObjectForce(string u_id, short u_lv, 
 								string c_id, short c_lv,
-							    bool u_lv_up, bool c_lv_up,
-							    bool mvp, bool leader,
+							    bool u_lv_up = false, bool c_lv_up = false,
+							    bool mvp = false, bool leader = false,
 								int exp = 0,
                                 bool tutorial = false
 								)

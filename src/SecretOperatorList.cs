@@ -696,7 +696,7 @@ public class SecretOperatorList : MenuScene.MenuSubScene
                                                                   DetaileObject2.START.SLIDE_RIGHT,
                                                                   DetaileObject2.DATATYPE.INDEX_CHARA,
                                                                   m_charaList[m_listSelectNoNow].getSeverItemID(),
-                                                                  LocalSaveData.isOpratorCheck(m_charaList[m_listSelectNoNow].getSeverItemID())? DetaileObject2.UP_BUTTON.OPRATOR : DetaileObject2.UP_BUTTON.OPRATORSET,
+                                                                  LocalSaveData.isOpratorCheck(m_charaList[m_listSelectNoNow].getSeverItemID())? DetaileObject2.UP_BUTTON.REMOVE : DetaileObject2.UP_BUTTON.DECIDE,
                                                                   DetaileObject2.CENTER_BUTTON.END,
                                                                   () =>
                                                                   {

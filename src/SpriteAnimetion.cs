@@ -45,7 +45,7 @@ public class SpriteAnimetion
 		public float B;
 		public float A;
 
-		public Color(float r, float g, float b, float a) {
+		public Color(float r, float g, float b, float a = 255f) {
 			R = G = B = A = 0f;
 			set(r, g, b, a);
 		}
@@ -61,6 +61,23 @@ public class SpriteAnimetion
 			G = g;
 			B = b;
 			A = a;
+		}
+
+		//0～255で1つずつ設定する
+		public void setR(byte r) {
+			R = r * SpriteAnimePlayer.par_255_1;
+		}
+
+		public void setG(byte g) {
+			G = g * SpriteAnimePlayer.par_255_1;
+		}
+
+		public void setB(byte b) {
+			B = b * SpriteAnimePlayer.par_255_1;
+		}
+
+		public void setA(byte a) {
+			A = a * SpriteAnimePlayer.par_255_1;
 		}
 	}
 

@@ -17,7 +17,7 @@ public class StepUpAnimationManager_V3 : MonoBehaviour
 		string path = data.Type == 0
 			? GameResourcesRoot.TEXTURE_PATH + "card/unit/msl_" + GlobalDatas_V3.m_userdata.searchItemIDAceUnitSaveData(data.ConfirmItemId).id + ".png"
 			: GameResourcesRoot.TEXTURE_PATH + "card/chara/cl_" + GlobalDatas_V3.m_userdata.searchItemIDAceCharaSaveData(data.ConfirmItemId).id + ".png";
-		statusView.SetCardImage(IResTextureManager.getTexture(path));
+		statusView.SetCardImage(IResTextureManager.getTexture(path) as Texture2D);
 		statusView.CardAnimationActive(true);
 		statusView.Init(data);
 		statusView.SetTouchScreenActive(true);

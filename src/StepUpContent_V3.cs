@@ -702,7 +702,7 @@ public class StepUpContent_V3
 				return true;
 			}
 		}
-		else if( data.kind == ListIconData_V3.Kind.Chara )
+		else if( data.kind == ListIconData_V3.Kind.Character )
 		{
 			List<string> charList = GlobalDatas_V3.m_userdata.forceSearchChar();
 			

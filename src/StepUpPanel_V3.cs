@@ -81,7 +81,7 @@ public class StepUpPanel_V3 : MonoBehaviour {
 		targetImageButton.gameObject.SetActive(true);
 		selectedTargetImageButton.gameObject.SetActive(false);
 
-		if (StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.ListTabType.Our) {
+		if (StepUpSceneManager_V3.CurrentTabType == StepUpSceneManager_V3.StepUpTabType.StepUp) {
 			informationPanel = GameObject.Find("StepUpView/Canvas/InformationPanel").GetComponent<InformationPanel_V3>();
 
 			informationText = informationPanel.StepUpScene_None_Target_Select;
@@ -335,7 +335,7 @@ public class StepUpPanel_V3 : MonoBehaviour {
 	/// </summary>
 	private Texture getCardTexture(string itemId, StepUpSceneManager_V3.StepUpType type) {
 		Texture result = new Texture();
-		if (type == StepUpSceneManager_V3.StepUpType.Ace) {
+		if (type == StepUpSceneManager_V3.StepUpType.Unit) {
 			string path = GameResourcesRoot.TEXTURE_PATH + "tip/unit/" + "mst_" + GlobalDatas_V3.m_userdata.searchItemIDAceUnitSaveData(itemId).id + ".png";
 			result = IResTextureManager.getTexture(path);
 		} else if (type == StepUpSceneManager_V3.StepUpType.Character) {

@@ -384,10 +384,10 @@ public class StrengthenList : MenuScene.MenuSubScene
         m_nextpagebutton.Pos = new Vector3(580f, 350f, 0f);
         m_nextpagebutton.m_touchSe = 1;
 
-        SpriteAnimeObject obj = new SpriteAnimeObject();
-        obj.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/halo.bytes");
-        obj.ChangeSeq(80);
-        m_runbutton.setSpriteAnime(obj, 0f, 0f, false, false);
+        SpriteAnimeObject runanim = new SpriteAnimeObject();
+        runanim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/halo.bytes");
+        runanim.ChangeSeq(80);
+        m_runbutton.setSpriteAnime(runanim, 0f, 0f, false, false);
         m_runbutton.Height = 80f;
         m_runbutton.Width = 80f;
         m_runbutton.noTouchIndex = 80;
@@ -1721,7 +1721,7 @@ public class StrengthenList : MenuScene.MenuSubScene
                                 if (GlobalDatas.m_userdata.forceCheck((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
                                 {
                                     m_detaileObj = DetaileObject2.createObject(GlobalDatas.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject2.START.SLIDE_RIGHT,
-                                        ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.BASE : DetaileObject2.DATATYPE.SHIP_BASE), DetaileObject2.UP_BUTTON.DECIDE, DetaileObject2.CENTER_BUTTON.END,
+                                        ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.MASHINE_UNIT : DetaileObject2.DATATYPE.MASHINE_SHIP), DetaileObject2.UP_BUTTON.DECIDE, DetaileObject2.CENTER_BUTTON.END,
                                         () =>
                                         {
                                             CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
@@ -1739,7 +1739,7 @@ public class StrengthenList : MenuScene.MenuSubScene
                             }
 
                             m_detaileObj = DetaileObject2.createObject(new UnityEngine.Vector3(0f, 0f, -5f), DetaileObject2.START.SLIDE_RIGHT,
-                                ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.MS : (m_tag == TAG.CHARA) ? DetaileObject2.DATATYPE.CHARA : DetaileObject2.DATATYPE.WS),
+                                ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.INDEX_UNIT : (m_tag == TAG.CHARA) ? DetaileObject2.DATATYPE.INDEX_CHARA : DetaileObject2.DATATYPE.INDEX_WARSHIP),
                                 (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : (m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID(),
                                 DetaileObject2.UP_BUTTON.DECIDE, DetaileObject2.CENTER_BUTTON.END, () =>
                                 {
@@ -1755,7 +1755,7 @@ public class StrengthenList : MenuScene.MenuSubScene
                         else
                         {
                             m_detaileObj = DetaileObject2.createObject(new UnityEngine.Vector3(0f, 0f, -5f), DetaileObject2.START.SLIDE_RIGHT,
-                                ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.MS : (m_tag == TAG.CHARA) ? DetaileObject2.DATATYPE.CHARA : DetaileObject2.DATATYPE.WS),
+                                ((m_tag == TAG.MS) ? DetaileObject2.DATATYPE.INDEX_UNIT : (m_tag == TAG.CHARA) ? DetaileObject2.DATATYPE.INDEX_CHARA : DetaileObject2.DATATYPE.INDEX_WARSHIP),
                                 (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : (m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID(),
                                 DetaileObject2.UP_BUTTON.DECIDE, DetaileObject2.CENTER_BUTTON.END, () =>
                                 {

@@ -742,7 +742,7 @@ using Vector2 = UnityEngine.Vector2;
 							DetaileObject3.DATATYPE.INDEX_UNIT,
 							m_baseCardObj.getSeverItemID() /*id*/,
 							DetaileObject3.UP_BUTTON.END,
-							( numFlag == 0 ) ? ( DetaileObject3.CENTER_BUTTON.FOCUS ) : ( DetaileObject3.CENTER_BUTTON.CLOSE ),
+							( numFlag == 0 ) ? ( DetaileObject3.CENTER_BUTTON.CONTINUITY ) : ( DetaileObject3.CENTER_BUTTON.CONTINUITY2 ),
 							null,
 							delegate() /*キャンセル*/
 							{

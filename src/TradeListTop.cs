@@ -3,7 +3,7 @@ using System.Linq;
 using IRes;
 using IRes.Math;
 using UnityEngine;
-using SpriteAnimetion;
+using static SpriteAnimetion;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 using Vector2 = UnityEngine.Vector2;

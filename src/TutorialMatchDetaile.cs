@@ -3,23 +3,9 @@ using System;
 
 
 using IRes;
-using IRes.File;
 using IRes.Math;
-using IRes.Time;
-using IRes.Graphics;
-using IRes.Input;
-using IRes.Audio;
-using IRes.System;
-using IRes.Util;
-using IRes.GUI;
-using IRes.GUI.Math;
 
-using IResMarge;
 
-using IResAdmob;
-using IResInAppPurchase;
-using IResGoogleAnalytics;
-using IResIAP;
 
 #if UNITY_EDITOR
 #endif

@@ -1316,7 +1316,7 @@ public class UnitList2 {
 		} else if (GlobalDatas.m_userdata.forceCheck (m_unitList [m_listSelectNoNow].getSeverItemID (), -1)) {
 			// Units in a force get lock or unlock only, no sell button.
 			m_dataileObject = new DetaileTest3 (GlobalDatas.m_userdata.forceSearchMachine (m_unitList [m_listSelectNoNow].getSeverItemID (), -1),
-				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.CHANGE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.END,
+				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.END,
 				() => {
 					if (!m_unitList [m_listSelectNoNow].isLock ()) {//ロック
 						IResFontSystem.IResStringData[] v00 = new IResFontSystem.IResStringData[2] {
@@ -1337,7 +1337,7 @@ public class UnitList2 {
 		} else if (GlobalDatas_V3.m_userdata.forceCheck (m_unitList [m_listSelectNoNow].getSeverItemID (), -1)) {
 			MachineParameter para = MachineParameter.createObjectNormal (MSObject.createObject (m_unitList [m_listSelectNoNow].getSeverItemID ()));
 			m_dataileObject = new DetaileTest3 (para,
-				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.CHANGE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.DISPOSAL,
+				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.DISPOSAL,
 				() => {
 					if (!m_unitList [m_listSelectNoNow].isLock ()) {//ロック
 						IResFontSystem.IResStringData[] v00 = new IResFontSystem.IResStringData[2] {
@@ -1358,7 +1358,7 @@ public class UnitList2 {
 		} else if (m_unitList [m_listSelectNoNow].isLock ()) {
 			MachineParameter para = MachineParameter.createObjectNormal (MSObject.createObject (m_unitList [m_listSelectNoNow].getSeverItemID ()));
 			m_dataileObject = new DetaileTest3 (para,
-				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.CHANGE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.END,
+				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.END,
 				() => {
 					if (!m_unitList [m_listSelectNoNow].isLock ()) {//ロック
 						IResFontSystem.IResStringData[] v00 = new IResFontSystem.IResStringData[2] {
@@ -1379,7 +1379,7 @@ public class UnitList2 {
 		} else {
 			MachineParameter para = MachineParameter.createObjectNormal (MSObject.createObject (m_unitList [m_listSelectNoNow].getSeverItemID ()));
 			m_dataileObject = new DetaileTest3 (para,
-				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.CHANGE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.DISPOSAL,
+				DetaileObject3.START.SLIDE_RIGHT,DetaileObject3.DATATYPE.MASHINE_UNIT,m_unitList [m_listSelectNoNow].isLock () ? DetaileObject3.UP_BUTTON.ICHIOSHI_RELEASE : DetaileObject3.UP_BUTTON.END,DetaileObject3.CENTER_BUTTON.DISPOSAL,
 				() => {
 					if (!m_unitList [m_listSelectNoNow].isLock ()) {//ロック
 						IResFontSystem.IResStringData[] v00 = new IResFontSystem.IResStringData[2] {

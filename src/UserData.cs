@@ -726,7 +726,7 @@ public class UserData
 	/// Slot 0 is the leader: type 0 compares its unit and type 1 its character. An empty leader
 	/// field, or any other type, gives false. An offset of -1 checks all forces.
 	/// </summary>
-	public bool forceLeaderCheck(string itemId, int type, int offset){
+	public bool forceLeaderCheck(string itemId, int type = 0, int offset = -1){
 		if (offset == -1){
 			for(int i = 0; i < m_force.Count; i++){
 				if (forceLeaderCheck(itemId,type,i)){
@@ -779,7 +779,7 @@ public class UserData
 	/// <summary>
 	/// Returns the parameters for the first matching slot j in force i, or null.
 	/// </summary>
-	public MachineParameter forceSearchMachine(string itemId, int offset){
+	public MachineParameter forceSearchMachine(string itemId, int offset = -1){
 		if (offset == -1){
 			for(int i = 0; i < m_force.Count; i++){
 				for(int j = 0;j < m_force[i].Length; j++){

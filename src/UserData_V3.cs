@@ -28,6 +28,12 @@ public class UserData_V3
 
 
 
+    /// <summary>部隊A〜C(m_force の添字)</summary>
+    public enum FORCE_OFFSET { A = 0, B, C, MAX }
+
+    /// <summary>isForceError の結果</summary>
+    public enum ERROR_STAT { OK = 0, NG = 1 }
+
     public BpData m_bpData;
     public byte m_tutorialFlg;
 
@@ -709,7 +715,7 @@ public class UserData_V3
 	/// <param name="itemId"></param>
 	/// <param name="offset"></param>
 	/// <returns></returns>
-	public MachineParameter_V3 forceSearchMachine(string itemId, int offset)
+	public MachineParameter_V3 forceSearchMachine(string itemId, int offset = -1)
     {
         if (offset == -1)
         {

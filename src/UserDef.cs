@@ -49,6 +49,10 @@ public static class UserDef
     /// </summary>
     public const byte SUB_CHARACTER_MAX = 9;
 
+    // lock_flag の値(ロックした MS・キャラ)
+    public const byte MS_SLOT_ON = 1;
+    public const byte MS_SLOT_OFF = 0;
+
     public enum CORD_FLAFG
     {
        /// <summary>

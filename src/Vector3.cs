@@ -21,6 +21,12 @@ namespace IRes.Math
 			z = 0f;
 		}
 
+		public Vector3(Vector3 v) {
+			x = v.x;
+			y = v.y;
+			z = v.z;
+		}
+
 		public void copy(float _x, float _y, float _z) {
 			x = _x;
 			y = _y;

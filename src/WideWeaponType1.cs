@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ValteRio.Math;
+using IRes.Math;
 
 /// <summary>
 /// 複数飛距離武器。タイプ１

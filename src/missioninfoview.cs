@@ -78,7 +78,7 @@ public class missioninfoview
     /// order, and the first card that reports a touch or a running effect stops the loop, so only
     /// one card reacts per frame.
     /// </summary>
-    public void main(IResInput input,bool waitpersent)
+    public void main(IResInput input,bool waitpersent = false)
     {
 
         //inout anime

@@ -21,7 +21,7 @@ namespace ZenleVo
 		/// <summary>
 		/// ベクトルの長さがlenより短いか
 		/// </summary>
-		public static bool IsShorter(UnityEngine.Vector2 v, float len) {
+		public static bool IsShorter(Vector2 v, float len) {
 			return v.x * v.x + v.y * v.y < len * len;
 		}
 
@@ -46,8 +46,8 @@ namespace ZenleVo
 			}
 		}
 
-		public static void DrawWithOffset(Vector3 pos, Action draw) {
-			DrawWithOffset(pos.x, pos.y, pos.z, draw);
+		public static void DrawWithOffset(Vector2 pos, Action draw) {
+			DrawWithOffset(pos.x, pos.y, 0f, draw);
 		}
 	}
 }

@@ -13,6 +13,13 @@ namespace ZenleVo
 	public static class PsUtility
 	{
 		/// <summary>
+		/// 度をラジアンにする
+		/// </summary>
+		public static float ToRadian(float deg) {
+			return IRes.Math.Common.GET_RADIAN(deg);
+		}
+
+		/// <summary>
 		/// Both ends are inclusive, and it counts down when from &gt; to. Example: (3,1) yields
 		/// 3,2,1. When from == to, the value is yielded once.
 		/// </summary>
@@ -333,7 +340,7 @@ namespace ZenleVo
 			}
 		}
 
-		public static void ForEach<T1>(List<T1> src, Action<T1,int> act)
+		public static void ForEach<T1>(this List<T1> src, Action<T1,int> act)
 		{
 			int count = src.Count;
 			for (int i=0; i<count; ++i) {
@@ -341,7 +348,7 @@ namespace ZenleVo
 			}
 		}
 
-		public static void ForEach<T1>(T1[] src, Action<T1,int> act)
+		public static void ForEach<T1>(this T1[] src, Action<T1,int> act)
 		{
 			var count = src.Length;
 			for (int i=0; i<count; ++i) {

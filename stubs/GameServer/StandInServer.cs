@@ -1,25 +1,23 @@
 // Stand-in for the game's server (not part of the game): a small HTTP server on 127.0.0.1.
-// Every POST is answered the same way, whatever protocol its path names: the client's packet
-// framing (result code, message, fields), 3DES encrypted as the client's GssProtocolBase reads
-// it, with a single field byte 1 (the leading success byte); every field after it reads as zero
-// or empty on the client, which reads a short packet that way.
+// Every POST is answered alike: the client's packet framing (result code, message, fields),
+// encrypted with the client's GameConnectEncrypt and GameConnectDef's key, as its GssProtocolBase
+// reads it. The path names the protocol; when the client's response class for it starts with a
+// success byte, the one field sent is that byte, 1. Every other field reads as zero or empty on
+// the client, which reads a packet shorter than its layout that way.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Text;
+using System.Reflection;
 using System.Threading;
+using PrilaLio;
 
 namespace GameServer
 {
     public class StandInServer : IDisposable
     {
-        // The key and IV of the client's GameConnectDef.
-        public static string Key = "YOUR_24_BYTE_3DES_KEY___";
-        public static string IV = "YOUR_IV_";
-
         private readonly HttpListener m_listener = new HttpListener();
         private readonly List<string> m_requests = new List<string>();
 
@@ -99,11 +97,13 @@ namespace GameServer
             {
                 context.Request.InputStream.CopyTo(Stream.Null);
                 string path = context.Request.Url.AbsolutePath.TrimEnd('/');
+                string protocol = path.Substring(path.LastIndexOf('/') + 1);
                 lock (m_requests)
                 {
-                    m_requests.Add(path.Substring(path.LastIndexOf('/') + 1));
+                    m_requests.Add(protocol);
                 }
-                byte[] body = Encrypt(Packet(ResultCode, Message));
+                byte[] packet = Packet(ResultCode, Message, protocol);
+                byte[] body = new GameConnectEncrypt(GameConnectDef.Base_3DES_key, GameConnectDef.Base_3DES_iv).encode(packet, 0, packet.Length);
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
@@ -114,35 +114,32 @@ namespace GameServer
             }
         }
 
-        // Result code and message length as 4-byte little-endian ints, the message in UTF-8, then
-        // the fields: only the success byte on success.
-        private static byte[] Packet(int code, string message)
+        // Result code and message, then the fields: on success only the leading success byte
+        // of the protocol's response class, if it has one.
+        private static byte[] Packet(int code, string message, string protocol)
         {
-            byte[] text = Encoding.UTF8.GetBytes(message ?? string.Empty);
-            MemoryStream packet = new MemoryStream();
-            packet.Write(BitConverter.GetBytes(code), 0, 4);
-            packet.Write(BitConverter.GetBytes(text.Length), 0, 4);
-            packet.Write(text, 0, text.Length);
-            if (code == 0)
+            byte[] packet = new byte[9 + System.Text.Encoding.UTF8.GetByteCount(message ?? string.Empty)];
+            int off = 0;
+            off += GameConnectUtil.e_int2byte(packet, off, packet.Length, code);
+            off += GameConnectUtil.e_string2byte(packet, off, packet.Length, message);
+            if (code == 0 && LeadsWithSuccess(protocol))
             {
-                packet.WriteByte(1);
+                off += GameConnectUtil.e_byte2byte(packet, off, packet.Length, 1);
             }
-            return packet.ToArray();
+            Array.Resize(ref packet, off);
+            return packet;
         }
 
-        private static byte[] Encrypt(byte[] data)
+        private static bool LeadsWithSuccess(string protocol)
         {
-            using (TripleDES tdes = TripleDES.Create())
+            Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
+            if (response == null)
             {
-                tdes.Key = Encoding.ASCII.GetBytes(Key);
-                tdes.IV = Encoding.ASCII.GetBytes(IV);
-                tdes.Mode = CipherMode.CBC;
-                tdes.Padding = PaddingMode.Zeros;
-                using (ICryptoTransform t = tdes.CreateEncryptor())
-                {
-                    return t.TransformFinalBlock(data, 0, data.Length);
-                }
+                return false;
             }
+            FieldInfo first = response.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .OrderBy(f => f.MetadataToken).FirstOrDefault();
+            return first != null && first.Name == "success" && first.FieldType == typeof(byte);
         }
     }
 }

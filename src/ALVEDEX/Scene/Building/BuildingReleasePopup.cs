@@ -76,8 +76,7 @@ namespace ALVEDEX.Scene.Building
 
             m_popupCanvas.Init(text.ToString(),
                                eventCallback,
-                               closeCallback,
-                               eventCallbackButtonTexture : null);
+                               closeCallback);
             // Stored event info is cleared as soon as the popup opens, whichever button is pressed
             // later.
             LocalSaveData.ClearBuildingEventInfo();

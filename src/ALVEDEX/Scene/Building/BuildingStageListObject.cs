@@ -1,5 +1,3 @@
-using ALVEDEX.Resource.Keep;
-using ALVEDEX.Utility.Keep;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using AlvedexTask = Common.Task.AlvedexTask;
-using IResSound = IRes.IResSoundEngineManager;
 
 namespace ALVEDEX.Scene.Common.Event
 {
