@@ -1,4 +1,3 @@
-using IRes.IResSeqTileAnimation;
 using IRes.Math;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using static PrilaLio.GameConnectProt;
-using PsConstParameter;
 using UnityEngine;
 
 public class AddUnitEvent : EventManager.EventObjectInterface

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CallbackDefs;
-using GrowthSoundDefine;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
 using ZenleVo;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Confirmation dialog for an automatic boss sortie paid with energy-recovery items. The caller
@@ -274,7 +274,7 @@ public class AutoSortieCheck : GGeneObjectInterface
                 {
                     // Deducts from the single entry returned by the search. The count is only
                     // changed when it is positive.
-                    ItemData itemData = GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102L);
+                    ItemData itemData = GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102);
                     if (itemData.m_num > 0)
                     {
                         itemData.m_num -= m_autoSortieData.en_items_num;

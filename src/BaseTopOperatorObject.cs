@@ -111,9 +111,9 @@ public class BaseTopOperatorObject
         // called.
         if (MoveBaseAnim.isEnd() || AlphaBaseAnim.isEnd())
         {
-            MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Reverse;
+            MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Reverse;
 
-            MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Reverse;
+            MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Reverse;
 
             if (!isEnd)
             {
@@ -132,10 +132,10 @@ public class BaseTopOperatorObject
 	/// </summary>
 	public void endMode()
 	{
-        MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Reverse;
+        MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Reverse;
         MoveBaseAnim.end = false;
 
-        AlphaBaseAnim.mode = IRes_TransAnimeObject.PlayType.Reverse;
+        AlphaBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Reverse;
         AlphaBaseAnim.end = false;
         isEnd = true;
 	}
@@ -332,10 +332,10 @@ public class BaseTopOperatorObject
     {
         //移動アニメの更新
         isEnd = false;
-        MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Normal;
+        MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Normal;
         MoveBaseAnim.end = false;
 
-        AlphaBaseAnim.mode = IRes_TransAnimeObject.PlayType.Normal;
+        AlphaBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Normal;
         AlphaBaseAnim.end = false;
     }
 

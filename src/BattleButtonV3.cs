@@ -1,5 +1,6 @@
 using UnityEngine;
 using IRes.Math;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary> ボタン</summary>
 public class BattleButtonV3

@@ -1,6 +1,5 @@
 using ZenleVo;
 using ZenleVo.Text;
-using PsLinq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +14,7 @@ public class BattleColiseumScene : BattleScene {
   protected ColiseumOpponent.OpponentUserInfo m_info;
   private int[] m_items;
 
-  public BattleColiseumScene( MenuScene manager, ColiseumOpponent.OpponentUserInfo info, int[] items ) : base( manager, null ) {
+  public BattleColiseumScene( MenuScene manager, ColiseumOpponent.OpponentUserInfo info, int[] items = null ) : base( manager, null ) {
     m_info = info;
     // A null item list becomes four zero slots so the Array.Exists check in loadFunc and the
     // result data never see null.
@@ -27,7 +26,7 @@ public class BattleColiseumScene : BattleScene {
   }
 
   [Obsolete]
-  public BattleColiseumScene( MenuScene manager, ColiseumObject.UserInfo info, int[] items ) : base( manager, null ) {
+  public BattleColiseumScene( MenuScene manager, ColiseumObject.UserInfo info, int[] items = null ) : base( manager, null ) {
     var tmp = new ColiseumOpponent.OpponentUserInfo();
 
     tmp.m_id = info.m_id;
@@ -81,9 +80,9 @@ public class BattleColiseumScene : BattleScene {
     m_scriptManager = new ScriptManager( String.Empty, false );
 
     // The event object must be registered before the stage and units are set up, since the scene
-    // keeps ald for later use.
-    ald = BattleInformation2.createObject( "敵の全滅", "母艦の撃沈", "なし" );
-    m_eventManager.setEventObject( (EventManager.EventObjectInterface)ald );
+    // keeps m_battleInformation for later use.
+    m_battleInformation = BattleInformation2.createObject( "敵の全滅", "母艦の撃沈", "なし" );
+    m_eventManager.setEventObject( (EventManager.EventObjectInterface)m_battleInformation );
 
     BattleGameParam.loadData( BattleGameParam.LOAD_TYPE.Gcolo, ThreeWayInformation.Settings.Default );
 

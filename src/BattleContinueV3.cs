@@ -5,11 +5,8 @@ using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 using ZenleVo.Text;
 using ZenleVo;
-using ZenleVo.XRRScript;
-using PsLinq;
 using IRes;
 using static IResFontSystem;
-using ZenleVoBuffer;
 
 public class BattleContinueV3 {
   private const string GCOLO_STAGE_ID = "0";

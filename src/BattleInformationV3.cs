@@ -1,7 +1,6 @@
 using UnityEngine;
 using IRes;
 using IRes.Math;
-using SkillSelector;
 using System;
 using Vector3 = UnityEngine.Vector3;
 

@@ -7,7 +7,6 @@ using UnityEngine;
 using IRes;
 using IRes.Math;
 using ZenleVo;
-using PsLinq;
 using static PrilaLio.GameConnectProt;
 using Vector2 = IRes.Math.Vector2;
 using Vector3 = UnityEngine.Vector3;
@@ -327,6 +326,8 @@ public class BattleScene : MenuScene.MenuSubScene {
 	public const byte ATTACK_SPECIAL_BEAM = 6;
 	public const byte ATTACK_SPECIAL = 7;
 
+	//進行状態(GAME_MODE_*)
+	protected byte state;
 	public bool stop;
 	protected bool m_spStop;
 	protected bool m_isSpTimeStop = true;
@@ -3425,7 +3426,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 	/// <summary>
 	/// 0 ends the player combo and 1 ends the enemy combo. Each resets only its own side.
 	/// </summary>
-	private void FinishLimitBreak (byte army = (byte)0)
+	protected void FinishLimitBreak (byte army = (byte)0)
 	{
 		switch (army) {
 		case 0:

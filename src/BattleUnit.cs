@@ -52,7 +52,7 @@ public abstract class BattleUnit {
 		public byte m_index;
 		public short m_id;
 		public bool m_priorty;
-		protected  UnitObject m_transform;
+		protected  MSObject m_transform;
 	//ステータス
 	//プロパティ
 			public  bool IsTransformed { get
@@ -2358,7 +2358,7 @@ public abstract class BattleUnit {
 	/// follows the unit's current facing sequence, and a single-sequence one always plays sequence
 	/// 0.
 	/// </summary>
-	public SpriteAnimeFirePack addFireAnim(SpriteAnimeObject anim, short index, SpriteAnimePlayer.userFuncCallback call, WeaponInterface w, bool move, bool way, bool no_one=false, object atkObj=null ,bool isPristine=false ,float dir=0) {
+	public SpriteAnimeFirePack addFireAnim(SpriteAnimeObject anim, short index, SpriteAnimePlayer.userFuncCallback call=null, WeaponInterface w=null, bool move=true, bool way=true, bool no_one=false, object atkObj=null ,bool isPristine=false ,float dir=0) {
 		if(anim == null || anim.m_player == null) {
 			return null;
 		}

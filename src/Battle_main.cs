@@ -2,7 +2,6 @@ using UnityEngine;
 
 using IRes;
 using IRes.Math;
-using GameMessage;
 using PrilaLio;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;

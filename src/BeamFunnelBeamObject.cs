@@ -14,7 +14,7 @@ public class BeamFunnelBeamObject: AttackObjectBase
 	/// penetrate flies straight and hits every enemy on its path; otherwise it homes on the target.
 	/// multiShot aims from the unit, not from the start point.
 	/// </summary>
-	public static BeamFunnelBeamObject createObject(WeaponInterface weapon, BattleUnit target, Vector2 startPos, ObjectManager manager, SpriteAnimetion.OSpriteInfo info, float dirOffs, bool penetrate, bool multiShot) {
+	public static BeamFunnelBeamObject createObject(WeaponInterface weapon, BattleUnit target, Vector2 startPos, ObjectManager manager, SpriteAnimetion.OSpriteInfo info, float dirOffs, bool penetrate, bool multiShot = false) {
 		BeamFunnelBeamObject ret = new BeamFunnelBeamObject();
 		ret.m_weapon = weapon;
 		ret.m_unit = weapon.m_unit;

@@ -32,7 +32,7 @@ public class BeamFunnelWeapon : WeaponInterface {
 		// With no attack positions nothing fires, and this returns 0 instead of 3.
 		if(0 == attackPoss.Count) { return 0; }
 		// speed 1 or below gives no extra beams; the count is capped at 16.
-		int num = Mathf.Clamp(m_data.param.speed-1, 0, 16);	// 攻撃の数
+		int num = Mathf.Clamp((int)m_data.param.speed-1, 0, 16);	// 攻撃の数
 		byte rate = 100;
 		byte rarity = (byte)m_unit.m_machine.m_chara.getRarity();
 		if(rarity < AppearRate.Length) {

@@ -30,7 +30,7 @@ public class BeamFunnelWeaponV3 : WeaponInterfaceV3 {
         List<byte> pos = m_data.getAttackPos();
         if (pos.Count == 0) return 0;
         //速度が1~17なので、目的値は 0~16
-        int max = Mathf.Clamp(m_data.param.speed - 1, 0, 16);
+        int max = Mathf.Clamp((int)m_data.param.speed - 1, 0, 16);
         byte rate = 100;    //念のため。出現確率100%
         byte rarity = MachineV3.m_chara.getRarity();
         if (rarity < AppearRate.Length) {

@@ -18,6 +18,8 @@ public class CharaObject
     public short m_level = 1;
     public byte m_level_cap;
     public byte m_suicide_point;
+    /// <summary>Levels added for a battle (level synthesis).</summary>
+    public short add_level;
     public CharData m_save;
     public DataBaseChara.CharaInfo m_info = DataBaseChara.GetDummy();
     public CharacterSkill m_skill;
@@ -88,7 +90,7 @@ public class CharaObject
         {
             return;
         }
-        m_level = getLevel();
+        m_level = (short)(getLevel() - add_level);
         m_level_cap = getLevelcap();
         m_exp = getNowExp();
         m_save = null;
@@ -111,7 +113,7 @@ public class CharaObject
 
     public short getLevel()
     {
-        return m_save != null ? m_save.level : m_level;
+        return (short)((m_save != null ? m_save.level : m_level) + add_level);
     }
 
     public short setLevel(short level)
@@ -211,6 +213,11 @@ public class CharaObject
             case 3: return getPower_Far();
         }
         return 0;
+    }
+
+    public short getTotalPower()
+    {
+        return (short)(getPower_Close() + getPower_Middle() + getPower_Far());
     }
 
     public short getDefence()

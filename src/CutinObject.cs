@@ -1,5 +1,6 @@
 using UnityEngine;
 using IRes.Math;
+using Vector3 = UnityEngine.Vector3;
 using IRes;
 
 //------------------------------------------------------

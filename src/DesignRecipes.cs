@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IRes;
 using IRes.Math;
-using IRes.Input;
-using IRes.Draw;
 using Vector3 = UnityEngine.Vector3;
 using Vector2 = UnityEngine.Vector2;
 

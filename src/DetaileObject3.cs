@@ -2035,7 +2035,7 @@ public class DetaileObject3
             {
                 UnityEngine.Color color = new UnityEngine.Color(1f, 1f, 1f);
                 CharacterSubSkill characterSubSkill = new CharacterSubSkill();
-                characterSubSkill = CharacterSubSkill.searchSkill((int)this.m_charaobj.getSubAbility());
+                characterSubSkill = CharacterSubSkill.searchSkill(this.m_charaobj.getSubAbility());
                 // A force pilot without an active sub skill is greyed out. A levelled-up sub skill
                 // is replaced by the main pilot's sub skill and drawn in red.
                 if (this.m_type == 7)

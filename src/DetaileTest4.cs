@@ -1,6 +1,5 @@
 using IRes;
 using IRes.Math;
-using IRes.Base;
 
 public class DetaileTest4 : GGeneObjectInterface
 {

@@ -86,7 +86,7 @@ class EnShortage : MenuScene.MenuSubScene
 		m_select.Height = 70;
 		// Without items the button moves down 48 pixels, matching the 48 offset of the shop press
 		// animation in main.
-		m_select.Pos.Set(m_select.Width/2 + 285, m_select.Height/2 + 220 + (m_item_num + m_item_num2 >= 1 ? 0 : 48));
+		m_select.Pos.Set(m_select.Width/2 + 285, m_select.Height/2 + 220 + (m_item_num + m_item_num2 >= 1 ? 0 : 48), 0);
 		m_select.EnableText = false;
 		m_select.EnableTexture = false;
 		m_select.m_touchSe = 4;
@@ -96,7 +96,7 @@ class EnShortage : MenuScene.MenuSubScene
 		anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/halo2.bytes");
 		anim.ChangeSeq(4);
 		m_return.setSpriteAnime(anim, 0, 0, false, false);
-		m_return.Pos.Set(630, 380);
+		m_return.Pos.Set(630, 380, 0);
 		m_return.noTouchIndex = 4;
 		m_return.onTouchIndex = 5;
 		m_return.Width = 80;
@@ -183,7 +183,7 @@ class EnShortage : MenuScene.MenuSubScene
 		m_animObj.Update();
 
 		//選択ボタン(EN回復で選択するか、ショップに移動するか)
-		m_select.Pos.Set(m_select.Width/2 + 285, m_select.Height/2 + 220 + (m_item_num + m_item_num2 >= 1 ? 0 : 48));
+		m_select.Pos.Set(m_select.Width/2 + 285, m_select.Height/2 + 220 + (m_item_num + m_item_num2 >= 1 ? 0 : 48), 0);
 		//テキスト更新
 		if(m_item_num + m_item_num2 >= 1) {
 			m_text_01 = "クエストを行うENが不足しています。";

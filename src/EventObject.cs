@@ -1,7 +1,6 @@
 using static PrilaLio.GameConnectProt;
 using System;
 using System.Collections.Generic;
-using PsMetaDataId;
 
 public class EventObject
 {

@@ -61,7 +61,7 @@ public class ExplosionObject : BattleObject
 			// m_time stops at TIME + 1, so the area damage runs exactly once, on the tenth update.
 			if( m_time == ExplosionObject.TIME )
 			{
-				BattleUnit[] targets = m_unit.m_manager.getTargets( m_unit.getArmy() );
+				System.Collections.Generic.List<BattleUnit> targets = m_unit.m_manager.getTargets( m_unit.getArmy() );
 				foreach( BattleUnit unit in targets )
 				{
 					// The radius shrinks by the caster's size: level 2 with caster size 20 reaches

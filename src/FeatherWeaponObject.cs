@@ -206,7 +206,7 @@ class FeatherWeaponObject: AttackObjectBase
 
 		// Enemy army index: 1 for army 0, otherwise 0.
 		byte a = (byte)( m_unit.m_army == 0 ? 1 : 0 );
-		BattleUnit[] unit = m_unit.m_manager.getArrys( a );
+		List<BattleUnit> unit = m_unit.m_manager.getArrys( a );
 		foreach( BattleUnit u in unit )
 		{
 			if( u.m_nowHP <= 0 )

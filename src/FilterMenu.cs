@@ -1,4 +1,3 @@
-using gs;
 using IRes;
 using IRes.Math;
 using System;

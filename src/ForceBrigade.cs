@@ -4,7 +4,6 @@ using System.Text;
 using UnityEngine;
 using IRes;
 using IRes.Math;
-using IRes.UI;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 

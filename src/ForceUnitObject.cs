@@ -4,6 +4,7 @@ using ALVEDEX.Common.Define;
 using IRes;
 using IRes.Math;
 using UnityEngine;
+using Vector2 = UnityEngine.Vector2;
 
 //------------------------------------------------------------------------------
 //  編成ページのユニットオブジェクトが持つイベントの処理

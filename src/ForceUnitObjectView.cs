@@ -1,10 +1,7 @@
 using System.Runtime.CompilerServices;
 using IRes;
 using IRes.Math;
-using I2.Loc;
 using UnityEngine;
-using DeviceManagerMarket;
-using IRes2D;
 
 /// <summary>
 /// Card variant used by the read-only squad viewer. It only animates and swaps artwork and never

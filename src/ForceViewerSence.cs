@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
-using DeviceManagerMarket;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 using IRes;
-using IRes2D;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

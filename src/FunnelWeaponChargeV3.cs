@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SRWCommon;
 
 /// <summary>
 /// Drone weapon that fires from fixed mount points and hides each drone until its shot lands. Each

@@ -1,4 +1,3 @@
-using UIUForPS;
 using IRes.Math;
 using IRes;
 using UnityEngine;

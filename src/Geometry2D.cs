@@ -41,7 +41,7 @@ namespace IRes.Math
 		/// <summary>
 		/// 制御点によるベジェ曲線上の点（t は 0～1）
 		/// </summary>
-		public static UnityEngine.Vector2 bezierCurve(float t, UnityEngine.Vector2[] points) {
+		public static UnityEngine.Vector2 bezierCurve(float t, params UnityEngine.Vector2[] points) {
 			UnityEngine.Vector2[] p = (UnityEngine.Vector2[])points.Clone();
 			for (int n = p.Length - 1; n > 0; n--) {
 				for (int i = 0; i < n; i++) {

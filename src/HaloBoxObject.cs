@@ -139,7 +139,7 @@ public class HaloBoxObject
 	/// </summary>
 	public void endMode()
 	{
-		MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Normal;
+		MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Normal;
 		MoveBaseAnim.end = false;
 	}
 
@@ -147,7 +147,7 @@ public class HaloBoxObject
     {
         bool stop_flag = true;
 
-        if (MoveBaseAnim.mode != IRes_TransAnimeObject.PlayType.Normal || MoveBaseAnim.end != stop_flag)
+        if (MoveBaseAnim.mode != (int)IRes_TransAnimeObject.PlayType.Normal || MoveBaseAnim.end != stop_flag)
         {
             return false;
         }
@@ -160,7 +160,7 @@ public class HaloBoxObject
     /// </summary>
     public void reset()
     {
-        MoveBaseAnim.mode = IRes_TransAnimeObject.PlayType.Reverse;
+        MoveBaseAnim.mode = (int)IRes_TransAnimeObject.PlayType.Reverse;
 	    MoveBaseAnim.end = false;
     }
 }

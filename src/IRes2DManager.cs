@@ -155,7 +155,7 @@ public class IRes2DManager {
 		return IResTextureManager.getTexture(name);
 	}
 	//スプライトの描画
-	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,float r,float g,float b,float a,float u1,float v1,float u2,float v2) {
+	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,float r=1,float g=1,float b=1,float a=1,float u1=0,float v1=0,float u2=1,float v2=1) {
 		
 		//スプライト頂点
 		Vector3 v1_p;
@@ -368,11 +368,11 @@ public class IRes2DManager {
 	public static void drawSpriteRotation(float centerX,float centerY,float width,float height,float z,float angle,Color color) {
 	}
 	//スプライトの描画
-	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,Color color,float u1,float v1,float u2,float v2) {
+	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,Color color,float u1=0,float v1=0,float u2=1,float v2=1) {
 		drawSprite(name,left,top,right,bottom,z,mat,color.r,color.g,color.b,color.a,u1,v1,u2,v2);
 	}
 	//スプライトの描画
-	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,float r,float g,float b,float a,float u1,float v1,float u2,float v2) {
+	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,float r,float g,float b,float a,float u1=0,float v1=0,float u2=1,float v2=1) {
 		
 		//以下の処理は4頂点バッファで使用するケースを想定
 		left	+= m_drawOffset.x;

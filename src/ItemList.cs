@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using GameParameterNamespace;
 using Vector3 = UnityEngine.Vector3;
 using Color = UnityEngine.Color;
 

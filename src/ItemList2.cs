@@ -6,7 +6,6 @@ using Int64 = System.Int64;
 using System.Linq;
 using ZenleVo;
 using IRes;
-using IRes.Gear;
 using IRes.Math;
 using PrilaLio;
 using PrilaLio.GameConnect;

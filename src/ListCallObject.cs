@@ -1,6 +1,5 @@
 using IRes;
 using IRes.Math;
-using IResCollection;
 using static IResFontSystem;
 
 public class ListCallObject : GGeneObjectInterface {

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using IRes;
 using IRes.Math;
-using IRes.TouchInput;
 
 /// <summary>
 /// Six saved-formation slots. Touching one plays a highlight, then reports the slot name and index

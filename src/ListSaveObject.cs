@@ -282,7 +282,7 @@ public class ListSaveObject : GGeneObjectInterface {
 
 	//保存スロットに戦艦がセットされているか
 	private bool forceCheck(int slotNo){
-		ForceData.dat fd = GlobalDatas.m_listdata.m_force[slotNo][6];
+		ForceInfo fd = GlobalDatas.m_listdata.m_force[slotNo][6];
 		ShipData sd = GlobalDatas.m_userdata.searchItemIDShipSaveData(fd.UnitNumber);
 		GlobalDatas.m_listdata.m_force[slotNo][6].UnitNumber = (sd==null) ? "0" : fd.UnitNumber;
 		return GlobalDatas.m_listdata.m_force[slotNo][6].UnitNumber != "0";

@@ -55,6 +55,12 @@ public class MSObject : UnitObject
         return new MSObject(save);
     }
 
+    /// <summary>The master entry as a unit of level 1 that belongs to no one (the development status view).</summary>
+    public static MSObject createObject(DataBaseUnit.UnitInfo info)
+    {
+        return createObjectNoSave(info.ID, 1, 0);
+    }
+
     /// <summary>A unit of the master id that belongs to no one (enemies, previews, rewards).</summary>
     public static MSObject createObjectNoSave(long id, short level, short op, GameParameter.UNIT_TYPE type = GameParameter.UNIT_TYPE.NORMAL_UNIT, byte level_cap = 0)
     {

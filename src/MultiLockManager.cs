@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 using IRes;
 using ZenleVo;
-using PP;
-using PsSuppl;
 
 /// <summary>
 /// Groups a weapon's fire frames into phases and picks one extra lock target per phase after the

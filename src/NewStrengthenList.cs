@@ -4,9 +4,7 @@ using System.Linq;
 using UnityEngine;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
-using MobileMasterLibrary;
 using IRes;
-using CommonEnum;
 using Matrix44 = IRes.Math.Matrix44;
 
 public class NewStrengthenList
@@ -1396,7 +1394,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_units.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_units[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_units[i].item_id;
 					if (GlobalDatas.m_userdata.m_units[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -1451,7 +1449,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_chars.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_chars[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_chars[i].item_id;
 					if (GlobalDatas.m_userdata.m_chars[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -1511,7 +1509,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_ships.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_ships[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_ships[i].item_id;
 					if (GlobalDatas.m_userdata.m_ships[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -2175,7 +2173,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_units.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_units[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_units[i].item_id;
 					if (GlobalDatas.m_userdata.m_units[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -2245,7 +2243,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_chars.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_chars[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_chars[i].item_id;
 					if (GlobalDatas.m_userdata.m_chars[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -2316,7 +2314,7 @@ public class NewStrengthenList
 				}
 				for (int i = 0; i < GlobalDatas.m_userdata.m_ships.Count; i++)
 				{
-					int itemId = GlobalDatas.m_userdata.m_ships[i].item_id;
+					string itemId = GlobalDatas.m_userdata.m_ships[i].item_id;
 					if (GlobalDatas.m_userdata.m_ships[i].id != 0)
 					{
 						if (GlobalDatas.m_userdata.forceCheck (itemId, -1)) {
@@ -2593,7 +2591,7 @@ public class NewStrengthenList
 		, () => {
 			extraText = string.Empty;
 		}
-		, createData);
+		, createData, 0, 0, 0, true);
 	}
 
 	//最終ステップが限界突破になるかを調べる。

@@ -857,7 +857,7 @@ public class NewSuperLimitBreak {
 				MSObject unitinfo = MSObject.createObjectNoSave(id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT);
 				return (unitinfo.getRarity() >= 5);
         	case TAG.CHAR:
-				CharaObject charinfo = CharaObject.createObjectNoSave(id);
+				CharaObject charinfo = CharaObject.createObjectNoSave(id, 1);
 				return (charinfo.getRarity() >= 5);
         	case TAG.WS:
 				WSObject wsinfo = WSObject.createObjectNoSave(id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT);
@@ -1068,7 +1068,7 @@ public class NewSuperLimitBreak {
 			// This keeps taps blocked until the request and animation finish.
 			waitanime = true;
 			endSave();
-		}, () => {extraText = string.Empty;}, stringData);
+		}, () => {extraText = string.Empty;}, stringData, 0, 0, 0, true);
 	}
 	
 	/// <summary>

@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using GameDataEditor;
-using GcmMenuScene;
-using GcmMissionListScene;
 using static PrilaLio.GameConnectProt;
 using static MissionListObjectTutorial.MissonDetailTutorial;
 using IRes;
 using static IResFontSystem;
-using StageConnectObjectTutorial;
 /// <summary>
 /// Tutorial version of the development screen. main() walks fixed modes 0 to 8, and each mode waits
 /// for one narrator, touch or animation to finish.

@@ -83,7 +83,7 @@ class OpItemDetaileObject
     };
 
     //OP
-    public static OpItemDetaileObject createObject(DetaileType type, string item_id, List<OpObject> opobjlist, int buttonType, Callback call)
+    public static OpItemDetaileObject createObject(DetaileType type, string item_id, List<OpObject> opobjlist, int buttonType, Callback call = null)
     {
         OpItemDetaileObject opdobj = new OpItemDetaileObject();
 
@@ -109,7 +109,7 @@ class OpItemDetaileObject
 
                     // A non-null result means the part is already fitted to a unit or ship, so the
                     // row shows that owner's thumbnail instead of the part's.
-                    ForceInfo forceinfo = GlobalDatas.m_userdata.forceSearchPart((int)opobj.getSeverItemID(), -1);
+                    ForceInfo forceinfo = GlobalDatas.m_userdata.forceSearchPart(opobj.getSeverItemID(), -1);
                     if (forceinfo != null)
                     {
                         int id = 0;
@@ -197,7 +197,7 @@ class OpItemDetaileObject
                     opdobj.m_thumbnailObj = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(opobjlist[0].getID(), false), false, 0);
                     opdobj.m_thumbnailObj.setDim(false);
 
-                    if (GlobalDatas.m_userdata.forceCheck((int)opobjlist[0].getSeverItemID(), -1))
+                    if (GlobalDatas.m_userdata.forceCheck(opobjlist[0].getSeverItemID(), -1))
                     {
 
                     }
@@ -271,7 +271,7 @@ class OpItemDetaileObject
     /// num is not 1. In that case the loop above has already dereferenced itemdata.
     /// </summary>
     public static OpItemDetaileObject createObject(
-        DetaileType type, int num, ItemData itemdata, int buttonType, Callback call)
+        DetaileType type, int num, ItemData itemdata, int buttonType, Callback call = null)
     {
         OpItemDetaileObject opdobj = new OpItemDetaileObject();
 
@@ -597,7 +597,7 @@ class OpItemDetaileObject
                 m_path = GameParameter.createOptionPartThumbnailPath(opobj.getID(), false); ;
                 m_thumbnailObj = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(opobj.getID(), false), false, 0);
 
-                if (GlobalDatas.m_userdata.forceCheck((int)opobj.getSeverItemID(), -1))
+                if (GlobalDatas.m_userdata.forceCheck(opobj.getSeverItemID(), -1))
                 {
                     m_thumbnailObj.addUseIcon();
                 }

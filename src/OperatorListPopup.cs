@@ -470,7 +470,7 @@ public class OperatorListPopup : GGeneObjectInterface
                 spriteAnimeObject2.ChangeSeq(num2);
                 IResTouchButton iResTouchButton2 = new IResTouchButton();
                 iResTouchButton2.setSpriteAnime(spriteAnimeObject2, 0f, 0f, false, false);
-                iResTouchButton2.onTouchIndex = (iResTouchButton2.noTouchIndex = (int)num2);
+                iResTouchButton2.onTouchIndex = (iResTouchButton2.noTouchIndex = num2);
                 iResTouchButton2.Width = 120f;
                 iResTouchButton2.Height = 310f;
                 // Each button is placed 130 px after the previous one, counting the optional slot

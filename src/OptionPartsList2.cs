@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GsCommon;
+using Common = IRes.Math.Common;
 
 using PrilaLio;
 using PrilaLio.GameConnect;
@@ -625,7 +625,7 @@ public class OptionPartsList2
                     // Funds are credited locally only after the server reports success, then
                     // clamped to 0..999,999,999. For example, 999,999,000 plus a sale price of
                     // 5,000 becomes 999,999,999.
-                    GlobalDatas.m_userdata.m_capital = (uint)(GlobalDatas.m_userdata.m_capital + m_opList[m_listSelectNoNow].getDisposal());
+                    GlobalDatas.m_userdata.m_capital = (GlobalDatas.m_userdata.m_capital + m_opList[m_listSelectNoNow].getDisposal());
                     GlobalDatas.m_userdata.m_capital = Common.CLAMP(999999999, 0, GlobalDatas.m_userdata.m_capital);
                     // The saved record and the list entry are both removed at m_listSelectNoNow.
                     // That index must still point at the sold part, so the selection must not
@@ -1652,7 +1652,7 @@ public class OptionPartsList2
                 return;
             }
             LocalSaveData.deleteTicketID();
-            GlobalDatas.m_userdata.m_capital = (uint)(GlobalDatas.m_userdata.m_capital + m_opList[m_listSelectNoNow].getDisposal());
+            GlobalDatas.m_userdata.m_capital = (GlobalDatas.m_userdata.m_capital + m_opList[m_listSelectNoNow].getDisposal());
             GlobalDatas.m_userdata.m_capital = Common.CLAMP(999999999, 0, GlobalDatas.m_userdata.m_capital);
             //売却しましたと総資金を表示する。
             setCautionSingleCapital();

@@ -3,8 +3,6 @@ using UnityEngine;
 using IRes;
 using System;
 using ZenleVo;
-using PP;
-using PsSuppl;
 // 武装勇者が持つ射出系武装(versus3nで実装
 // パス等の独自データにはoption.xyzから読み込む
 //! option
@@ -43,7 +41,7 @@ public class OptionWeapon : WeaponInterface, IFireLineBeam, IOptionWeapon
 			float rot = m_anim.m_dir.z;
 			float sin = Mathf.Sin(rot), cos = Mathf.Cos(rot);
 			var q = m_anim.m_player.getSeqInfoNow(0);
-			short x = q.m_posX, y = q.m_posY;
+			float x = q.m_posX, y = q.m_posY;
 			return new Vector2(p.x+pos.m_posX+(x*cos-y*sin), p.y+pos.m_posY+(x*sin+y*cos));
 		} 
 	}

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using IRes;
 using IRes.Math;
 using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Groups fire frames into phases and picks one target per phase: the main target first, then the
@@ -140,6 +141,15 @@ public class MultiLockManagerV3
 /// </summary>
 public class OptionWeaponV3 : WeaponInterfaceV3, IFireLineBeam, IOptionWeapon
 {
+	//兵装の種類(攻撃データの種別47〜50)ごとの弾
+	public static class OptionType
+	{
+		public const int TYPE_MFS = (int)eType.Missile;
+		public const int TYPE_BMR = (int)eType.Penetrate;
+		public const int TYPE_ML = (int)eType.Meteor;
+		public const int TYPE_MBBS = (int)eType.PowerBeam;
+	}
+
     public class Option
     {
 		public short m_pos;
@@ -159,8 +169,8 @@ public class OptionWeaponV3 : WeaponInterfaceV3, IFireLineBeam, IOptionWeapon
 			float cos = Mathf.Cos(rote);
 			
 			SpriteAnimetion.OSpriteInfo aoffset = m_anim.m_player.getSeqInfoNow(0);
-			short x = aoffset.m_posX;
-			short y = aoffset.m_posY;
+			float x = aoffset.m_posX;
+			float y = aoffset.m_posY;
 			return new Vector2(
 				unitPos.x + offset.m_posX + x*cos - y*sin,
 				unitPos.y + offset.m_posY + x*sin + y*cos

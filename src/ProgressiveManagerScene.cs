@@ -88,6 +88,11 @@ public class ProgressiveManagerScene : ALVEDEX.Scene.Common.Event.BaseManagerSce
 			m_eventData.isCleared.Add(isClear);
 			m_eventData.players.Add(playerNum);
 		}
+		// The screen is made in init, before the first load has answered.
+		if (m_eventScene != null)
+		{
+			m_eventScene.ListUpdate(m_eventData);
+		}
 	}
 
 	public override NetworkThreadObject[] startConnect()

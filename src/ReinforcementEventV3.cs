@@ -87,7 +87,7 @@ public class ReinforcementEventV3 : EventManager.EventObjectInterface
 	public virtual void playSe()
 	{
 		if( !m_se ){
-			IRes.IResSceneManager.m_soundManager.playSe( GameParameter.createSePath(35), 0 );
+			IResSceneManager.m_soundManager.playSe( GameParameter.createSePath(35), 0 );
 			m_se = true;
 		}
 	}
@@ -98,7 +98,7 @@ public class ReinforcementEventV3 : EventManager.EventObjectInterface
 		return true;
 	}
 
-	public void exec( IRes.IResInput input )
+	public void exec( IResInput input )
 	{
 		// Modes run in order: 0 plays the animation, 1 fades to black over 12 frames, 2 moves the
 		// camera once, 3 fades back over 12 frames, and 4 is finished.

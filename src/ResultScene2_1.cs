@@ -185,12 +185,12 @@ public partial class ResultScene2 : MenuScene.MenuSubScene
 	public System.Collections.Generic.List<ResultScene2.AnimObj> m_animList = new System.Collections.Generic.List<ResultScene2.AnimObj>();
 	private System.Collections.Generic.List<ThumbnailObject> m_firstRewardCord = new System.Collections.Generic.List<ThumbnailObject>();
 	private System.Collections.Generic.List<ThumbnailObject> m_noContinueRewardCord = new System.Collections.Generic.List<ThumbnailObject>();
-	private System.Collections.Generic.List<ThumbnailObject> m_specialCord = new System.Collections.Generic.List<ThumbnailObject>();
+	protected System.Collections.Generic.List<ThumbnailObject> m_specialCord = new System.Collections.Generic.List<ThumbnailObject>();
 	private System.Collections.Generic.List<ThumbnailObject> m_specialCord2 = new System.Collections.Generic.List<ThumbnailObject>();
 	/// <summary>
 	/// Offset of the first icon inside a reward row. Each further icon sits 60 pixels to the right.
 	/// </summary>
-	private UnityEngine.Vector2[] reward_pos = new UnityEngine.Vector2[]
+	protected UnityEngine.Vector2[] reward_pos = new UnityEngine.Vector2[]
 	{
 		new UnityEngine.Vector2(100f, 15f)
 	};

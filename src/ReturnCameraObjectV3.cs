@@ -32,7 +32,7 @@ class ReturnCameraObjectV3 : CameraSetEventV3
 		return ret;
 	}
 	
-	public override void exec( IRes.IResInput input )
+	public override void exec( IResInput input )
 	{
 		base.exec( input );
 

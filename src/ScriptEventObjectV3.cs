@@ -37,7 +37,7 @@ internal class ScriptEventObjectV3 : EventManager.EventObjectInterface
 		return !m_end;
 	}
 
-	public void exec( IRes.IResInput input )
+	public void exec( IResInput input )
 	{
 		// The event ends on the first frame the script reports its label as finished.
 		if( !((ScriptManagerV3)m_script).main( m_label_name, input, m_unitManager ) ){

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using IRes;
 using IRes.Math;
-using Coil;
-using Coil.Window;
-using Coil.ContentsCollection;
 using UnityEngine;
-using ResourceParameter;
 
 public class ScriptManagerV3 : ScriptManager
 {

@@ -1,4 +1,3 @@
-using SM;
 using IRes;
 using IRes.Math;
 using UnityEngine;

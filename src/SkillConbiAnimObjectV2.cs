@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenleVo;
-using PsState;
 using IRes;
 using IRes.Math;
 using UnityEngine;

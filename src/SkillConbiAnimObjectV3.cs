@@ -5,7 +5,6 @@ using ZenleVo;
 using IRes.Math;
 
 using SkillCombiInfo = SkillConbiAnimObjectV2.SkillCombiInfo;
-using SkillEffectInfo = SkillConbiAnimObjectV2.SkillEffectInfo;
 
 /// <summary>
 /// Paged overlay of skill and combination bonuses; each page in m_info holds at most LIST_ROW rows
@@ -45,7 +44,7 @@ public class SkillConbiAnimObjectV3 : SkillConbiAnimObjectV2
 			{
 				// Fades out 15 alpha per frame; the close callback runs once, when the state moves
 				// to CLOSED.
-				m_alpha = (int)( m_alpha - 15 );
+				m_alpha = (byte)( m_alpha - 15 );
 				if ( m_alpha <= 0 )
 				{
 					m_alpha    = 0;

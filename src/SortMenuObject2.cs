@@ -664,7 +664,7 @@ public class SortMenuObject2
                     
                     int anime_index = SortMenuObject2.sortType2animNo[i, 0];
                     
-                    m_button_anim.drawSetSequenceAndTime(anime_index, 0, IRes.Math.Matrix44.createTranslate((30 + 200 * (i % 2) + SortMenuObject2.sortType2animNo[i, 1]), m_base_y + 100 * (i / 2) + 13, 0));
+                    m_button_anim.drawSetSequenceAndTime((short)anime_index, 0, IRes.Math.Matrix44.createTranslate((30 + 200 * (i % 2) + SortMenuObject2.sortType2animNo[i, 1]), m_base_y + 100 * (i / 2) + 13, 0));
                 }
             }
 

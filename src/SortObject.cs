@@ -18,7 +18,7 @@ public class SortObject
 	/// </summary>
 	/// <param name="msListObj"></param>
 	/// <param name="UD"></param>
-	public static void SortLeader(List<MSObject> msListObj, byte UD)
+	public static void SortLeader(List<MSObject> msListObj, byte UD = 0)
 	{
 		MSObject tmp = null;
 
@@ -38,7 +38,7 @@ public class SortObject
 	/// </summary>
 	/// <param name="msListObj"></param>
 	/// <param name="UD"></param>
-	public static void SortIchioshi(List<MSObject> msListObj, byte UD)
+	public static void SortIchioshi(List<MSObject> msListObj, byte UD = 0)
 	{
 		MSObject tmp = null;
 		int cnt = 0;
@@ -56,7 +56,7 @@ public class SortObject
 	}
 
     //陣営を取得
-    public static void SortForce(List<MSObject> msListObj, byte UD, bool v3flag = true)
+    public static void SortForce(List<MSObject> msListObj, byte UD = 0, bool v3flag = true)
     {
         int cnt = 0;
         MSObject tmp = null;
@@ -663,7 +663,7 @@ public class SortObject
 	/// </summary>
 	/// <param name="charaListObj"></param>
 	/// <param name="UD"></param>
-	public static void SortLeader(List<CharaObject> charaListObj, byte UD)
+	public static void SortLeader(List<CharaObject> charaListObj, byte UD = 0)
 	{
 		CharaObject tmp = null;
 
@@ -683,7 +683,7 @@ public class SortObject
 	/// </summary>
 	/// <param name="charaListObj"></param>
 	/// <param name="UD"></param>
-	public static void SortIchioshi(List<CharaObject> charaListObj, byte UD)
+	public static void SortIchioshi(List<CharaObject> charaListObj, byte UD = 0)
 	{
 		int cnt = 0;
 		CharaObject tmp = null;
@@ -703,7 +703,7 @@ public class SortObject
     /// </summary>
     /// <param name="charaListObj"></param>
     /// <param name="UD"></param>
-    public static void SortForce(List<CharaObject> charaListObj, byte UD, bool v3flag = true)
+    public static void SortForce(List<CharaObject> charaListObj, byte UD = 0, bool v3flag = true)
     {
 		int cnt = 0;
         CharaObject tmp = null;
@@ -1235,7 +1235,7 @@ public class SortObject
     /// </summary>
     /// <param name="wsListObj"></param>
     /// <param name="UD"></param>
-    public static void SortForce(List<WSObject> wsListObj, byte UD, bool v3flag = true)
+    public static void SortForce(List<WSObject> wsListObj, byte UD = 0, bool v3flag = true)
     {
         int cnt = 0;
         WSObject tmp = null;
@@ -1304,7 +1304,7 @@ public class SortObject
 	/// </summary>
 	/// <param name="shipListObj"></param>
 	/// <param name="UD"></param>
-	public static void SortIchioshi(List<WSObject> shipListObj, byte UD)
+	public static void SortIchioshi(List<WSObject> shipListObj, byte UD = 0)
     {
         int cnt = 0;
         WSObject tmp = null;
@@ -1798,7 +1798,7 @@ public class SortObject
     /// run from FORCE.MAX-1 down to 0, so faction 0 ends up in front. Each block starts with that
     /// faction's leader, if one is found.
     /// </summary>
-    public static void SortForce(List<OpObject> opListObj, byte UD)
+    public static void SortForce(List<OpObject> opListObj, byte UD = 0)
     {
         int cnt = 0;
         OpObject tmp = null;

@@ -150,7 +150,7 @@ public class StrengthenList2 : StrengthenList
 		// material IDs that it highlights.
 		TutorialStrengthenListMS.Search_id = new int[3] { 30000125, 30009319, 30017006 };
 		TutorialStrengthenListMS.m_base_card_id = GlobalDatas.m_userdata.searchItemIDUnitSaveData(GlobalDatas.m_userdata.m_force[0][0].UnitNumber).id;
-		TutorialStrengthenListMS.m_matetial_card_id = 30000301L;
+		TutorialStrengthenListMS.m_matetial_card_id = 30000301;
 	}
 
 	public override void init()
@@ -634,7 +634,7 @@ public class StrengthenList2 : StrengthenList
 			}
 			else
 			{
-				SortObject.SortStandard(m_opList, (int)m_sortNo);
+				SortObject.SortStandard(m_opList, m_sortNo);
 				pageReset();
 			}
 		}
@@ -1517,7 +1517,7 @@ public class StrengthenList2 : StrengthenList
 				// machine. Other cards open the ID-based detail view.
 				if ((m_tag == TAG.MS || m_tag == TAG.WS) && GlobalDatas.m_userdata.forceCheck((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
 				{
-					DetaileObject3 detaileObject = new DetaileTest3(GlobalDatas.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3 detaileObject = new DetaileTest3(GlobalDatas.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
 						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
 						MenuScene.m_instance.setFlickFlag(true);
@@ -1527,7 +1527,7 @@ public class StrengthenList2 : StrengthenList
 				}
 				else if ((m_tag == TAG.MS || m_tag == TAG.WS) && GlobalDatas_V3.m_userdata.forceCheck((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
 				{
-					DetaileObject3 detaileObject2 = new DetaileTest3(GlobalDatas_V3.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3 detaileObject2 = new DetaileTest3(GlobalDatas_V3.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
 						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
 						MenuScene.m_instance.setFlickFlag(true);
@@ -1537,7 +1537,7 @@ public class StrengthenList2 : StrengthenList
 				}
 				else if (m_tag != TAG.OP)
 				{
-					DetaileObject3 detaileObject3 = new DetaileTest3_ID(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.MS) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3_ID detaileObject3 = new DetaileTest3_ID(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.MS) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
 						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()));
 						MenuScene.m_instance.setFlickFlag(true);
@@ -1558,7 +1558,7 @@ public class StrengthenList2 : StrengthenList
 					// The screen does not end here. It ends in state 10 once the forced exit of
 					// the detail window completes.
 					m_idEndWait = true;
-				});
+				}, null);
 				m_detaileObj3.m_close.m_active = false;
 				m_finger = new FingerAnimObject(550f, 380f, 225f);
 				dni = 10;

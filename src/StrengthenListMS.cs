@@ -1256,7 +1256,7 @@ using Vector2 = UnityEngine.Vector2;
 					GameParameter.T( "異常なデータを検知したため拠点TOPに戻ります。",		1.0f,	Color.black ),
 			} ;
 			
-			m_caution = CautionObject.createCheckBoxObject( delegate(){ m_manager.clearAddScene( new MenuScene.MenuSubScene[]{ new LoadSaveDataScene( m_manager ) } ); m_caution = null; }, message ) ;
+			m_caution = CautionObject.createCheckBoxObject( delegate(){ m_manager.clearAddScene( new MenuScene.MenuSubScene[]{ new LoadSaveDataScene( m_manager, null ) } ); m_caution = null; }, message ) ;
 		}
 		
 		

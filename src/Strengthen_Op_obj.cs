@@ -34,7 +34,7 @@ internal class Strengthen_Op_obj
 	{
 		if (obj == null)
 		{
-			this.m_thum = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(0L, false), false, 0L);
+			this.m_thum = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(0L, false), false, 0);
 			this.m_thum.setImageSize(100f, 100f);
 			this.m_now_num = 0;
 			this.m_use_num = 0;
@@ -43,7 +43,7 @@ internal class Strengthen_Op_obj
 			this.m_pull = null;
 			return;
 		}
-		this.m_thum = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(obj.getID(), false), false, 0L);
+		this.m_thum = ThumbnailObject.createObject(GameParameter.createOptionPartThumbnailPath(obj.getID(), false), false, 0);
 		this.m_thum.setImageSize(100f, 100f);
 		// A fresh OpObject is built from the server item id rather than keeping the passed object.
 		this.m_op = OpObject.createObject(obj.getSeverItemID());

@@ -47,7 +47,7 @@ public class SuperLimitBreakList_chara : SuperLimitBreakList_unit
 		{
 			if (base.m_cardType == 0)
 			{
-				if (GlobalDatas.m_userdata.m_chars[i].id != 0uL)
+				if (GlobalDatas.m_userdata.m_chars[i].id != 0)
 				{
 					if (DataBaseLimitBreak.m_limitBreakInfoListCHAR.Count != 0)
 					{
@@ -63,7 +63,7 @@ public class SuperLimitBreakList_chara : SuperLimitBreakList_unit
 			}
 			else if (base.m_cardType == 1)
 			{
-				if (GlobalDatas.m_userdata.m_chars[i].id != 0uL)
+				if (GlobalDatas.m_userdata.m_chars[i].id != 0)
 				{
 					if (DataBaseLimitBreak.m_limitBreakInfoListCHAR.Count != 0)
 					{
@@ -191,7 +191,7 @@ public class SuperLimitBreakList_chara : SuperLimitBreakList_unit
 				thumbnailObject.m_pos = new UnityEngine.Vector3(0f + this.m_pos.x + this.m_anim_offset.x + 80.5f * (float)(j % 8), 0f + this.m_pos.y + this.m_anim_offset.y + 80.5f * (float)(j / 8), this.m_pos.z);
 				thumbnailObject.setImageSize(75f, 75f);
 				thumbnailObject.m_button.m_touchSe = 1;
-				thumbnailObject.addLvIcon((int)this.m_charaList[j].getLevel());
+				thumbnailObject.addLvIcon(this.m_charaList[j].getLevel());
 				if (GlobalDatas.m_userdata.forceCheck(this.m_charaList[j].getSeverItemID(), -1))
 				{
 					if (this.m_cardType == 1)

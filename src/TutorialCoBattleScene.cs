@@ -105,13 +105,13 @@ internal class TutorialCoBattleScene : BattleColiseumScene
             m_scriptManager = new ScriptManager(string.Empty, false);
 
             //条件の設定
-            ald = BattleInformation2.createObject
+            m_battleInformation = BattleInformation2.createObject
                 ("敵の全滅",
                  "母艦の撃沈",
                  "なし");
-            // ald is kept as a field as well, because base_main drives it directly while the scene
+            // m_battleInformation is kept as a field as well, because base_main drives it directly while the scene
             // is stopped.
-            m_eventManager.setEventObject(ald);
+            m_eventManager.setEventObject(m_battleInformation);
         }
 
         //戦闘扱いデータのロード
@@ -315,21 +315,21 @@ internal class TutorialCoBattleScene : BattleColiseumScene
         // メインループやめ
         if (stop)
         {
-            // Input is still handled while stopped. stop is only cleared in state 0 once ald
+            // Input is still handled while stopped. stop is only cleared in state 0 once m_battleInformation
             // reports its end.
             this.keyMain(input);
             if (dni == 0)
             {
-                if (ald != null)
+                if (m_battleInformation != null)
                 {
-                    if (ald.isEnd())
+                    if (m_battleInformation.isEnd())
                     {
-                        ald.resetEnd();
+                        m_battleInformation.resetEnd();
                         stop = false;
                     }
                 }
             }
-            ald.exec(input);
+            m_battleInformation.exec(input);
             return;
         }
 
@@ -367,18 +367,18 @@ internal class TutorialCoBattleScene : BattleColiseumScene
         //指示メッセージ
         m_guideMsg.update();
 
-        if (this.alc != null)
+        if (this.m_limitBreak != null)
         {
-            alc.main();
+            m_limitBreak.main();
 
             // The window closes on a touch once addCount is over 60 (61 or more), or when it ends
             // by itself. The battle then returns to state 0.
-            if ((input.getState(0) == IResInput.InputTouchState.INPUT_STATE_TOUCH && alc.addCount > 60)
-                || alc.isEnd())
+            if ((input.getState(0) == IResInput.InputTouchState.INPUT_STATE_TOUCH && m_limitBreak.addCount > 60)
+                || m_limitBreak.isEnd())
             {
                 dni = 0;
-                alc.exit();
-                alc = null;
+                m_limitBreak.exit();
+                m_limitBreak = null;
             }
             return;
         }

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Linq;
 using ZenleVo;
 using ZenleVo.Text;
-using PsLinq;
 using IRes.Math;
 using System.Collections.Generic;
 using Vector2 = IRes.Math.Vector2;
@@ -130,7 +129,7 @@ public class UnitManager
         FerstAttackAnimeDB.load(GameResourcesRoot.DATA_BASE_PATH + "attack_ferst_anime_data_base.bytes");
     }
 
-    public void addUnit(MachineParameter param, int id, byte arrmyID, float x, float y, bool hit, byte way, byte ai, int wait_time, int follow, byte container)
+    public void addUnit(MachineParameter param, int id, byte arrmyID, float x, float y, bool hit = false, byte way = 0, byte ai = 0, int wait_time = 0, int follow = -1, byte container = 0)
     {
         try
         {

@@ -4,7 +4,8 @@ using System;
 using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
-using PsLinq;
+using ZenleVo;
+using Vector3 = UnityEngine.Vector3;
 
 public class UnitManagerV3 : UnitManager {
 

@@ -7,6 +7,14 @@ public class WeaponInterface {
 	public const int WEAPON_RESULT_LINK = 1;
 	public const int WEAPON_RESULT_ADD = 2;
 
+	//オプション兵装の弾の種類 (OptionFireObjectで撃ち方を決める)
+	public enum eType {
+		Missile = 0,	// 普通の弾
+		Penetrate = 1,	// 貫通弾
+		Meteor = 2,		// 照準線を出す大型ビーム
+		PowerBeam = 3,	// 大型ビーム
+	}
+
 	public BattleUnit m_unit;
 	public BattleAnimetionData m_data;
 	public int m_ferstAnimeNumber;

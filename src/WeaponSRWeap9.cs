@@ -456,7 +456,7 @@ public class WeaponHolder
     params int[] ids)
   {
     WeaponHolder weaponHolder = new WeaponHolder();
-    ((IEnumerable<int>) ids).ForEach<int>((Action<int, int>) ((v, idx) => unit.createWeapon(v, manager, new WeaponInterface.AddParam()
+    ids.ForEach<int>((Action<int, int>) ((v, idx) => unit.createWeapon(v, manager, new WeaponInterface.AddParam()
     {
       minLen = (float) (idx * 50)
     })));

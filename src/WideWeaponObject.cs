@@ -24,7 +24,7 @@ internal class WideWeaponObject : AttackObjectBase
         };
     }
 
-    public override void fireAnimCallBack(string str)
+    public void fireAnimCallBack(string str)
     {
         // Any animation event name containing "attack" resolves every hit at once and ends the
         // object.

@@ -1,7 +1,5 @@
-using App.Tyrano;
 using IRes;
 using IRes.Math;
-using IRes.SimpleJSON;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

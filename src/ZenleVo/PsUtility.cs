@@ -423,6 +423,20 @@ namespace ZenleVo
 			return count;
 		}
 
+		/// <summary>
+		/// predicateを満たす要素の添字を順に返す.
+		/// </summary>
+		public static List<int> MatchIndices<T>(this List<T> src, Predicate<T> predicate)
+		{
+			List<int> indices = new List<int>();
+			for (int i=0; i<src.Count; ++i) {
+				if (predicate(src[i])) {
+					indices.Add(i);
+				}
+			}
+			return indices;
+		}
+
 		public static int Count<T>(this T[] src, Predicate<T> predicate, int first=0, int max = int.MaxValue)
 		{
 			int count = 0;

@@ -1,0 +1,47 @@
+namespace Game.Tests.MenuLists
+{
+    /// <summary>
+    /// The player's cards and their master entries for the list tests.
+    /// </summary>
+    internal static class MenuListsData
+    {
+        public static void Reset()
+        {
+            GlobalDatas.m_userdata = new UserData();
+            DataBaseUnit.m_unitInfoList.Clear();
+            DataBaseWarShip.m_warshipInfoList.Clear();
+        }
+
+        /// <summary>
+        /// An owned unit; its master entry is made on the first use of the id (the master lists
+        /// are searched by id, so they stay sorted).
+        /// </summary>
+        public static MSObject Unit(long id, short level, string itemId, byte rarity = 1, short range = 1, short cost = 1)
+        {
+            if (DataBaseUnit.searchIDInfo(id).ID != id)
+            {
+                DataBaseUnit.UnitInfo info = new DataBaseUnit.UnitInfo();
+                info.ID = id;
+                info.Rarity = rarity;
+                info.WeaponRange = range;
+                info.Cost = cost;
+                DataBaseUnit.m_unitInfoList.Add(info);
+                DataBaseUnit.m_unitInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
+            }
+            UnitData save = UnitData.createObject((int)id, level, 0, itemId);
+            GlobalDatas.m_userdata.m_units.Add(save);
+            return MSObject.createObject(save);
+        }
+
+        public static void Ship(long id, string itemId, short cost, byte deployment)
+        {
+            DataBaseWarShip.WarShipInfo info = new DataBaseWarShip.WarShipInfo();
+            info.ID = id;
+            info.Cost = cost;
+            info.Deployment = deployment;
+            DataBaseWarShip.m_warshipInfoList.Add(info);
+            DataBaseWarShip.m_warshipInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
+            GlobalDatas.m_userdata.m_ships.Add(ShipData.createObject((int)id, 1, 0, itemId));
+        }
+    }
+}
