@@ -59,6 +59,17 @@ public class AceUnitData
         return d;
     }
 
+    /// <summary>
+    /// A fresh level-1 record of the master entry: no cores used, the master's stats, and the id as
+    /// text for item_id.
+    /// </summary>
+    public static AceUnitData createObject(DataBaseAceUnit.AceUnitInfo info)
+    {
+        AceUnitData u = createObject(info.ID, 1, 0, info.ID.ToString(), (short)info.Hp, info.Hit_score, info.Defense, info.Response, info.Short_power, info.Middle_power, info.Long_power);
+        u.speed = info.Speed;
+        return u;
+    }
+
     public static AceUnitData createObject(PrilaLio.GameConnectProt.v3_unit_save_data_ace d)
     {
         AceUnitData u = createObject(long.Parse(d.unit_id), d.unit_level, d.unit_use_core, d.user_item_id,

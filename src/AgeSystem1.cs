@@ -1,6 +1,5 @@
 using UnityEngine;
 using IRes;
-using Galdemex.Town;
 using IRes.Math;
 using ZenleVo;
 using UnityEngine.UI;

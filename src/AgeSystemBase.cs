@@ -1,6 +1,5 @@
 using System;
 using ALVEDEX;
-using ZalbeLix_Norbelio_Client;
 using IRes;
 
 /// <summary>

@@ -40,11 +40,14 @@ public class BattleSceneV3 : MonoBehaviour
 	{
 		_battleSceneV3Main = new BattleSceneV3Main(MenuScene.m_instance, battleUI, spAttackPopup, createNextParam());
 		MenuScene.m_instance.clearAddScene(_battleSceneV3Main);
+		// 戦場はIResで描くので、V3の画面の間止めている描画を戻す
+		IResSceneManager.frameDraw = true;
 	}
 
 	void OnDestroy()
 	{
 		_battleSceneV3Main = null;
+		IResSceneManager.frameDraw = false;
 	}
 
 	/// <summary>

@@ -1807,7 +1807,7 @@ public abstract class BattleUnit {
 		}
 	}
 
-	public bool isDrawActHp() {
+	public virtual bool isDrawActHp() {
 		if(m_machine.m_ability1.isActHp(this)){
 			return true;
 		}

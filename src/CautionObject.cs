@@ -2,7 +2,6 @@ using System;
 using IRes.Math;
 using UnityEngine;
 using UnityEngine.UI;
-using IRes.Extention;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = IRes.Math.Vector3;
 using Vector4 = IRes.Math.Vector4;

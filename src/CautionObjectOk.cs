@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using IRes;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
     public class CautionObjectOk : GGeneObjectInterface
     {
@@ -156,7 +157,7 @@ using Vector3 = IRes.Math.Vector3;
             // Clear the end flag so _isInOutAnimetionEnd waits for the slide-out instead of seeing
             // the finished slide-in.
             m_anim.end = false;
-            m_anim.mode = IRes_Animetion.PlayType.Return;
+            m_anim.mode = (int)IRes_Animetion.PlayType.Return;
             base._returnAnimeStartFunc();
         }
         //---------------------------------------------------------------

@@ -1,5 +1,4 @@
 using System;
-using IResLibraryCS;
 using UnityEngine;
 
 /// <summary>

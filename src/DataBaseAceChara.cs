@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZenleVo;
 using static PrilaLio.GameConnectProt;
-using Osawari;
 
 /// <summary>
 /// In-memory ace character master data, kept sorted by ID for binary search, plus skill master

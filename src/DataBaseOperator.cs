@@ -11,7 +11,7 @@ public class DataBaseOperator
 {
     public class OperatorInfo
     {
-        public int ID;
+        public short ID;
         public string Name = "ダミー";
         /// <summary>The base level that makes the operator available.</summary>
         public int Lv;
@@ -46,7 +46,7 @@ public class DataBaseOperator
                 continue;
             }
             OperatorInfo info = new OperatorInfo();
-            int.TryParse(cols[0], out info.ID);
+            short.TryParse(cols[0], out info.ID);
             info.Name = cols[1];
             int.TryParse(cols[2], out info.Lv);
             if (cols.Length > 3 && cols[3].Length > 0)

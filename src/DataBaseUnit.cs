@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ZenleVo.File;
-using com.calleren.common;
 using static PrilaLio.GameConnectProt;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Text;
-using ZenleVo.File;
 using ZenleVo.Text;
 
 /// <summary>

@@ -4,7 +4,7 @@ using IRes.Math;
 /// The maker's logo of the first screen. After the V3 home has been reached once (firstBoot
 /// false), a return to the title does not show it again.
 /// </summary>
-public class GARRIREXLogo : LogoScene.LogoObjectBase
+class GARRIREXLogo : LogoScene.LogoObjectBase
 {
     public static bool firstBoot = true;
 

@@ -1,12 +1,7 @@
 using System;
-using Effect;
-using GameMain;
-using IRes2D;
 using ZenleVo;
 using UnityEngine;
 using System.Xml.Serialization;
-using PsState;
-using IResCondition;
 
 /// <summary>
 /// メインメニュー

@@ -74,4 +74,5 @@ public class GameEventObject
     public float getGpointParam() { return getParam(TYPE_GPOINT); }
     public int getQuestEventID() { return getEventID(TYPE_QUEST_EVENT, 0); }
     public int getRaidBossEventID(int index) { return getEventID(TYPE_RAID_BOSS, index); }
+    public bool IsBuildingEventInSession() { return buildingEventId > 0; }
 }

@@ -371,6 +371,10 @@ public class IRes2DManager {
 	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,Matrix44 mat,Color color,float u1=0,float v1=0,float u2=1,float v2=1) {
 		drawSprite(name,left,top,right,bottom,z,mat,color.r,color.g,color.b,color.a,u1,v1,u2,v2);
 	}
+	//スプライトの描画（z 0、色そのまま）
+	public static void drawSprite(string name,float left,float top,float right,float bottom) {
+		drawSprite(name,left,top,right,bottom,0f,1f,1f,1f,1f);
+	}
 	//スプライトの描画
 	public static void drawSprite(string name,float left,float top,float right,float bottom,float z,float r,float g,float b,float a,float u1=0,float v1=0,float u2=1,float v2=1) {
 		

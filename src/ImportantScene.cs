@@ -2,8 +2,7 @@ using IRes.Math;
 
 /// <summary>
 /// 重要なお知らせ: the server's notice (InfomationObject) before the title. A notice the player
-/// has closed once is not shown again; an empty one none at all. Then the title follows, unless the
-/// server's flag stops the game (next false).
+/// has closed once is not shown again; an empty one none at all. Then the title follows.
 /// </summary>
 public class ImportantScene : MenuScene.MenuSubScene
 {
@@ -25,9 +24,7 @@ public class ImportantScene : MenuScene.MenuSubScene
     {
         return new NetworkThreadObject[]
         {
-            m_info.getServerInformation(m_manager, NetworkSetting.IS_DUMMY_CONNECT_TITLE),
-            // Answers after the notice, so the notice is in when the wait ends.
-            NetworkThread.createDummeyThread(m_manager, (b) => { m_wait = false; m_info.init(); })
+            m_info.getServerInformation(m_manager, NetworkSetting.IS_DUMMY_CONNECT_TITLE)
         };
     }
 
@@ -38,8 +35,14 @@ public class ImportantScene : MenuScene.MenuSubScene
 
     public override void main(IResInput input)
     {
+        // The notice is set up once its request has answered (or failed).
         if (m_wait)
         {
+            if (m_manager.ntObjects.Count == 0)
+            {
+                m_wait = false;
+                m_info.init();
+            }
             return;
         }
         if (!m_info.m_isEnd)
@@ -47,10 +50,7 @@ public class ImportantScene : MenuScene.MenuSubScene
             m_info.main(input);
             return;
         }
-        if (m_info.next)
-        {
-            m_manager.clearAddScene(new GameTitle(m_manager));
-        }
+        m_manager.clearAddScene(new GameTitle(m_manager));
     }
 
     public override void draw()

@@ -3,9 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using IResUnityResource;
-using IResUnityFontResource;
-using GssCoreLib;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using IResUnityResource;
-using IResUnityFontResource;
-using GssCoreLib;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 

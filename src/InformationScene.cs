@@ -6,7 +6,6 @@ using ZenleVo;
 using IRes;
 using IRes.Math;
 using static IResFontSystem;
-using NetworkUtility;
 using static IResCpkManager;
 
 //==============================================================================

@@ -3,6 +3,7 @@ using IRes;
 using IRes.Math;
 using static PrilaLio.GameConnectProt;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class InheritingWindow : MenuScene.MenuSubScene
 {

@@ -221,11 +221,11 @@ class LocalSaveData
     {
         get
         {
-            return IResSceneManager.isFade;
+            return (byte)(IResSceneManager.isFade ? 1 : 0);
         }
         set
         {
-            IResSceneManager.isFade = value;
+            IResSceneManager.isFade = value != 0;
         }
     }
 

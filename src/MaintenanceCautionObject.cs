@@ -1,4 +1,3 @@
-using IResTouchButton = IRes.Application.Touch.IButton;
 
 public class MaintenanceCautionObject : CautionObject{
 	SpriteAnimeObject m_anim = new SpriteAnimeObject();

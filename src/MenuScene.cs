@@ -24,12 +24,13 @@ public partial class MenuScene
     }
 
     /// <summary>
-    /// Base of every V2 screen. dni and cpy are the screens' own step counters.
+    /// Base of every V2 screen. dni, cpy and step are the screens' own step counters.
     /// </summary>
     public class MenuSubScene
     {
         public int dni;
         public int cpy;
+        public int step;
 
         public MenuSubScene()
         {

@@ -5,6 +5,7 @@ using IRes.Math;
 using UnityEngine;
 using static IResFontSystem;
 using Vector3 = IRes.Math.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// Window for picking the starting battle command; the five buttons map to command_mode values 0 to

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using IRes;
 using IRes.Math;
-using IRes.Graphics;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 public class OptionWinObject : GGeneObjectInterface {

@@ -5,24 +5,13 @@ using System.Net.Sockets;
 using System.IO;
 
 using UnityEngine;
-using EncrTool;
 using ZenleVo;
-using PsGraphics;
-using PsUI;
 using System.Text;
 using System.Security.Cryptography;
 
 
-using DataTableSetting;
-using NGUI = PsState.Nvigation.Grapher.NGUI;
-using Growth2 = PsState.Nvigation.Grapher.Growth2;
-using NETWORK;
 
-using GS2.UTIL;
-using GSS.LOCALSAVE;
 
-using newSocket = SmartSocketLib.SmartSocket;
-using progressController = PsState.Nvigation.progressController;
 
 
 // オーバー機能

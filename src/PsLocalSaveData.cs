@@ -1,11 +1,7 @@
 using System.Net.Sockets;
 using System.Collections.Generic;
 
-using DataTableSetting;
 using ZenleVo;
-using PsRandom;
-using EncrTool;
-using NETWORK;
 
 /// <summary>
 /// ログクラス

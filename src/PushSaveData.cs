@@ -1,24 +1,12 @@
 using System.Net.Sockets;
 using System.IO;
 
-using PsGraphics;
-using PsUI;
 using System.Text;
 using System.Security.Cryptography;
 
-using DataTableSetting;
 
-using NGUI = PsState.Nvigation.Grapher.NGUI;
-using Growth2 = PsState.Nvigation.Grapher.Growth2;
-using NETWORK;
 
-using EncrTool;
-using StatusLog;
-using GSS.LOCALSAVE;
-using GS2.UTIL;
 
-using newSocket = SmartSocketLib.SmartSocket;
-using progressController = PsState.Nvigation.progressController;
 
 // ローカルセーブ > PUSH設定データ
 internal class PushSaveData

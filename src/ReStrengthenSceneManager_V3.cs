@@ -199,7 +199,7 @@ public class ReStrengthenSceneManager_V3 : SingletonMonoBehaviour<ReStrengthenSc
 	}
 
 	/// <summary>
-	/// ユニットの再強化。枠 0〜2 は武装、3 はアビリティ、4 は特攻。
+	/// ユニットの再強化。枠 0〜2 は武装、3 はアビリティ、4 は必殺技。
 	/// </summary>
 	public NetworkThreadObject createStrengthenUnitAceThread(bool dummy = true)
 	{
@@ -224,7 +224,8 @@ public class ReStrengthenSceneManager_V3 : SingletonMonoBehaviour<ReStrengthenSc
 					}
 					else
 					{
-						baseData.v3_suicide_id = int.Parse(holder.lastIds[i]);
+						// AceUnitData の specificAtk_id はセーブデータの deathblow_id
+						baseData.deathblow_id = int.Parse(holder.lastIds[i]);
 					}
 				}
 

@@ -807,12 +807,12 @@ public class SerialCodeWindow : MenuScene.MenuSubScene
 					} else {
 						present_data pp = new present_data();
 						pp.card_id = 30000101;
-						pp.type = (int)PresentsList.PRESENT_TYPE.UNIT;
+						pp.type = (int)PresentsList.PresentsType.UNIT;
 						m_presentObj = PresentsList.PresentData.createObject(pp);
 					}
 					// Card presents are shown as a picture in a taller frame (800). Other presents
 					// use the item animation and keep the frame at its visible height.
-					if(m_presentObj.m_type == (int)PresentsList.PRESENT_TYPE.UNIT || m_presentObj.m_type == (int)PresentsList.PRESENT_TYPE.CHARA || m_presentObj.m_type == (int)PresentsList.PRESENT_TYPE.SHIP) {
+					if(m_presentObj.m_type == (int)PresentsList.PresentsType.UNIT || m_presentObj.m_type == (int)PresentsList.PresentsType.CHARA || m_presentObj.m_type == (int)PresentsList.PresentsType.SHIP) {
 						m_frame.HeightMax = 800;	//長さの調整
 					} else {
 						m_getItemAnimObj = new serialGetItemObject();

@@ -1,14 +1,10 @@
 using System;
 using IRes;
 using IRes.Math;
-using IRes.SimpleJSON;
-using App.Tyrano;
 using ZenleVo;
 using UnityEngine;
 using Vector3 = IRes.Math.Vector3;
 using Vector4 = IRes.Math.Vector4;
-using Color = IRes.Math.Color;
-using ZenleVo.Xml;
 /// <summary>
 /// Shop hub page with GP purchase, item shop, exchange and return buttons. A choice takes effect
 /// one frame after it is tapped.

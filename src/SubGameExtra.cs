@@ -3,6 +3,7 @@ using System;
 using IRes;
 using IRes.Math;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /*! 
  * @class

@@ -6,12 +6,10 @@ using UnityEngine;
 
 using IR = IRes;
 
-using IRT = IRes.Transform;
-using IRTool = IRes.Transform.Tool;
 using Vector3 = IRes.Math.Vector3;
 using IRes;
 using IRes.Math;
-using Define;
+using Vector2 = UnityEngine.Vector2;
 
 
 

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using IRes.Math;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /*
  *	テキストの制御を管理するクラス

@@ -1,4 +1,3 @@
-using referance;
 using System;
 using UnityEngine;
 

@@ -18,7 +18,7 @@ public class iOS6iPadKeybordObject
 
     public static void open(string text, int type, Callback callback)
     {
-        s_key = TouchScreenKeyboard.Open(text);
+        s_key = TouchScreenKeyboard.Open(text, TouchScreenKeyboardType.Default);
         s_callback = callback;
     }
 

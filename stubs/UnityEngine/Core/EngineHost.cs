@@ -2,6 +2,7 @@
 // play the engine's part: the data folder, the screen, the scenes, the frames, the taps, the
 // typed text, pausing, the log, and a reset of all global state between tests.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -35,6 +36,10 @@ namespace UnityEngine
         /// <summary>When true, RunFrames waits so that frames pass at FrameTime in real time
         /// (for a person watching, or for servers that must answer between frames).</summary>
         public static bool RealTime { get; set; }
+
+        /// <summary>What Resources.Load(path) finds: the Resources folder holds only what the host puts
+        /// there (e.g. a blank Material where the code loads one and uses it as it is).</summary>
+        public static void AddResource(string path, Object asset) { Resources.s_assets[path] = asset; }
 
         /// <summary>The scene of that name is made by build; the order of registering gives the build index.</summary>
         public static void RegisterScene(string name, Action build)
@@ -124,6 +129,7 @@ namespace UnityEngine
             PlayerLoop.Reset();
             Debug.s_out = log;
             SceneManagement.SceneManager.Reset();
+            Resources.s_assets = new Dictionary<string, Object>();
             Time.Reset();
             Input.Reset();
             TouchScreenKeyboard.s_hostText = null;

@@ -147,7 +147,7 @@ namespace UnityEngine
 
         TouchScreenKeyboard(string text) { m_text = text; }
 
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default)
         {
             string typed = s_hostText;
             s_hostText = null;

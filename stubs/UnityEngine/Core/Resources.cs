@@ -1,15 +1,27 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset, AssetBundle): there are no
-// assets. Resources.Load finds nothing (null); the typed Load gives a blank placeholder for the
-// drawing assets that callers use at once (Sprite, Texture, Texture2D, Material) and null for
-// the rest. An asset bundle cannot be read here: it loads as a bundle with no assets.
+// assets. Resources.Load finds only what the host put there (EngineHost.AddResource: blank
+// stand-ins for assets that a caller cannot do without), else null; the typed Load gives a blank
+// placeholder for the drawing assets that callers use at once (Sprite, Texture, Texture2D,
+// Material) and null for the rest. An asset bundle cannot be read here: it loads as a bundle
+// with no assets.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public static class Resources
     {
-        public static Object Load(string path) { return null; }
+        internal static Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
+
+        public static Object Load(string path)
+        {
+            Object asset;
+            return path != null && s_assets.TryGetValue(path, out asset) ? asset : null;
+        }
 
         public static T Load<T>(string path) where T : Object
         {
+            T found = Load(path) as T;
+            if ((object)found != null) return found;
             if (typeof(T) == typeof(Sprite))
             {
                 Texture2D tex = new Texture2D(1, 1);

@@ -13,20 +13,35 @@ namespace Game.Tests.MenuLists
         }
 
         /// <summary>
-        /// An owned unit; its master entry is made on the first use of the id (the master lists
-        /// are searched by id, so they stay sorted).
+        /// The unit's master entry, made on the first use of the id (the master lists are searched
+        /// by id, so they stay sorted).
         /// </summary>
-        public static MSObject Unit(long id, short level, string itemId, byte rarity = 1, short range = 1, short cost = 1)
+        public static DataBaseUnit.UnitInfo Info(long id)
         {
             if (DataBaseUnit.searchIDInfo(id).ID != id)
             {
                 DataBaseUnit.UnitInfo info = new DataBaseUnit.UnitInfo();
                 info.ID = id;
+                info.Rarity = 1;
+                info.WeaponRange = 1;
+                info.Cost = 1;
+                DataBaseUnit.m_unitInfoList.Add(info);
+                DataBaseUnit.m_unitInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
+            }
+            return DataBaseUnit.searchIDInfo(id);
+        }
+
+        /// <summary>
+        /// An owned unit; its master entry is made on the first use of the id.
+        /// </summary>
+        public static MSObject Unit(long id, short level, string itemId, byte rarity = 1, short range = 1, short cost = 1)
+        {
+            if (DataBaseUnit.searchIDInfo(id).ID != id)
+            {
+                DataBaseUnit.UnitInfo info = Info(id);
                 info.Rarity = rarity;
                 info.WeaponRange = range;
                 info.Cost = cost;
-                DataBaseUnit.m_unitInfoList.Add(info);
-                DataBaseUnit.m_unitInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
             }
             UnitData save = UnitData.createObject((int)id, level, 0, itemId);
             GlobalDatas.m_userdata.m_units.Add(save);

@@ -1,11 +1,13 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static PrilaLio.GameConnectProt;
 
 namespace Game.Tests.V3
 {
     /// <summary>
-    /// The V3 task timers count from TimerStart, in game time since the scene was loaded.
+    /// V3 tasks (develop, junk) carry their remaining time as HHMMSS; the screens count it down
+    /// against the local time since TimerStart.
     /// </summary>
     public class LocalTimeTests : IDisposable
     {
@@ -15,21 +17,32 @@ namespace Game.Tests.V3
             LocalTimeManager_V3.localTime = 0;
         }
 
-        [Fact]
-        public void LocalTimeCountsFromTimerStartAndRestartsWithIt()
+        [Theory]
+        [InlineData("000000", 0)]
+        [InlineData("013005", 5405)]
+        [InlineData("240000", 86400)]
+        public void RemainingTimeIsReadAsHoursMinutesSeconds(string endTime, int seconds)
         {
-            EngineHost.RegisterScene("DevelopmentScene_V3", () => new GameObject("Timer").AddComponent<LocalTimeManager_V3>());
-            EngineHost.LoadFirstScene("DevelopmentScene_V3");
-            EngineHost.RunFrames(30);
+            Assert.Equal(seconds, DevelopStatus_V3.SetEndTime(endTime));
+        }
+
+        [Fact]
+        public void JunkTaskCompletesOnceItsTimeHasPassedSinceTimerStart()
+        {
+            EngineHost.RegisterScene("JunkScene_V3", () => new GameObject("Timer").AddComponent<LocalTimeManager_V3>());
+            EngineHost.LoadFirstScene("JunkScene_V3");
+            GameObject go = new GameObject("JunkSceneManager");
+            go.SetActive(false);
+            JunkSceneManager_V3 junk = go.AddComponent<JunkSceneManager_V3>();
+            v3_task_data task = new v3_task_data { end_time = "000003" };
+            EngineHost.RunFrames(600);
 
             LocalTimeManager_V3.TimerStart();
-            Assert.Equal(0f, LocalTimeManager_V3.localTime);
             EngineHost.RunFrames(120);
-            Assert.InRange(LocalTimeManager_V3.localTime, 1.95f, 2.05f);
+            Assert.False(junk.IsJunkComplete(task));
 
-            LocalTimeManager_V3.TimerStart();
-            EngineHost.RunFrames(60);
-            Assert.InRange(LocalTimeManager_V3.localTime, 0.95f, 1.05f);
+            EngineHost.RunFrames(90);
+            Assert.True(junk.IsJunkComplete(task));
         }
     }
 }

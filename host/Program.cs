@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The start: starts the game server stand-in, points the game at it and at the data folder,
+    /// builds the first scene and runs frames, feeding the steps it is given (README "Start").
+    /// Steps, from the command line (';' between) or a script file (one a line, '#' comments):
+    ///   wait N           run N frames
+    ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left)
+    ///   type TEXT        the text of the next keyboard the game opens
+    ///   press T.Method   a button of a V3 screen: calls the public method Method of the live T
+    ///   until NAME [N]   run frames (at most N) until the V2 screen on top is of class NAME
+    /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
+    /// after the steps), --script FILE.
+    /// </summary>
+    public class Program
+    {
+        public static int Main(string[] args)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "ggene-host");
+            int port = 0;
+            int frames = 600;
+            List<string> steps = new List<string>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--data": data = args[++i]; break;
+                    case "--port": port = int.Parse(args[++i]); break;
+                    case "--frames": frames = int.Parse(args[++i]); break;
+                    case "--script": steps.AddRange(File.ReadAllLines(args[++i])); break;
+                    default: steps.AddRange(args[i].Split(';')); break;
+                }
+            }
+
+            EngineHost.SetDataFolder(data);
+            EngineHost.SetScreenSize(IResSceneManager.WINDOW_WIDTH, IResSceneManager.WINDOW_HEIGHT);
+            // Frames pass at 60 a second of wall-clock time, as on a device.
+            EngineHost.RealTime = true;
+            using (GameServer.StandInServer server = GameServer.StandInServer.Start(port))
+            {
+                PrilaLio.GameConnectDef.Base_URL = server.BaseUrl;
+                Console.WriteLine("server " + server.BaseUrl + ", data folder " + data);
+                Scenes.Register();
+                EngineHost.LoadFirstScene(Scenes.FIRST);
+
+                foreach (string line in steps)
+                {
+                    if (!step(line.Trim()))
+                    {
+                        break;
+                    }
+                }
+                run(frames);
+            }
+            Console.WriteLine("frame " + EngineHost.FrameCount + ": end, screen " + topName());
+            return 0;
+        }
+
+        private static string s_top;
+
+        private static string topName()
+        {
+            MenuScene.MenuSubScene top = MenuScene.m_instance != null ? MenuScene.m_instance.getTopScene() : null;
+            return top != null ? top.GetType().Name : "-";
+        }
+
+        /// <summary>Runs frames one at a time, reporting each new screen; false once the game quits.</summary>
+        private static bool run(int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                if (EngineHost.RunFrames(1) == 0 || EngineHost.QuitRequested)
+                {
+                    return false;
+                }
+                string top = topName();
+                if (top != s_top)
+                {
+                    s_top = top;
+                    Console.WriteLine("frame " + EngineHost.FrameCount + ": screen " + top + " (scene " + EngineHost.SceneName + ")");
+                }
+            }
+            return true;
+        }
+
+        private static bool step(string line)
+        {
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                return true;
+            }
+            string[] w = line.Split(new char[] { ' ' }, 2);
+            string arg = w.Length > 1 ? w[1].Trim() : string.Empty;
+            switch (w[0])
+            {
+                case "wait":
+                    return run(int.Parse(arg));
+                case "tap":
+                    string[] xy = arg.Split(' ');
+                    EngineHost.Tap(float.Parse(xy[0]), IResSceneManager.WINDOW_HEIGHT - float.Parse(xy[1]));
+                    return run(2);
+                case "type":
+                    EngineHost.SetKeyboardText(arg);
+                    return true;
+                case "press":
+                    press(arg);
+                    return run(1);
+                case "until":
+                    string[] u = arg.Split(' ');
+                    int max = u.Length > 1 ? int.Parse(u[1]) : 3000;
+                    for (int i = 0; i < max && topName() != u[0]; i++)
+                    {
+                        if (!run(1))
+                        {
+                            return false;
+                        }
+                    }
+                    return true;
+            }
+            Console.WriteLine("unknown step: " + line);
+            return true;
+        }
+
+        /// <summary>What a UI button's click does: the handler method of the screen's script.</summary>
+        private static void press(string target)
+        {
+            int dot = target.LastIndexOf('.');
+            Type type = typeof(MenuScene).Assembly.GetType(target.Substring(0, dot));
+            UnityEngine.Object obj = type != null ? UnityEngine.Object.FindObjectOfType(type) : null;
+            if (obj == null)
+            {
+                Console.WriteLine("press: no " + target.Substring(0, dot));
+                return;
+            }
+            try
+            {
+                type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance).Invoke(obj, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.WriteLine("press " + target + ": " + e.InnerException.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static PrilaLio.GameConnectProt;
+
+namespace Game.Tests.Battle
+{
+    /// <summary>
+    /// A V2 quest battle run in the V2 frame loop from one ally against one enemy until it hands
+    /// its result to the result screen: a win (1) when the ally is the stronger, a loss (3, no
+    /// continue left) otherwise.
+    /// </summary>
+    public class BattleRunV2Tests : IDisposable
+    {
+        /// <summary>The battle as the quest flow makes it; records the result it hands over.</summary>
+        private class WatchedBattle : BattleScene
+        {
+            public ResultScene2.NextParam m_handedOver;
+
+            public WatchedBattle(MenuScene manager, NextParam param) : base(manager, param) { }
+
+            public override void nextScene()
+            {
+                m_handedOver = createResultData();
+                base.nextScene();
+            }
+        }
+
+        public BattleRunV2Tests()
+        {
+            BattleTestData.Setup();
+        }
+
+        public void Dispose()
+        {
+            BattleTestData.Teardown();
+        }
+
+        private static ResultScene2.NextParam run(long allyUnit, long enemyUnit)
+        {
+            BattleScene.NextParam param = new BattleScene.NextParam();
+            param.type = BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage;
+            param.m_stage = BattleTestData.stage(0);
+            param.m_friend = new FriendData_Quest();
+            param.m_battleInfo.Add(new List<battle_base_param> { BattleTestData.placement("30", "1", allyUnit, 12, 20) });
+            param.m_battleInfo.Add(new List<battle_base_param> { BattleTestData.placement("10", "1", enemyUnit, 12, 18) });
+
+            WatchedBattle battle = new WatchedBattle(MenuScene.m_instance, param);
+            MenuScene.m_instance.clearAddScene(battle);
+            // the mission briefing waits for a tap before the battle starts
+            EngineHost.RunFrames(30);
+            EngineHost.Tap(360, 240);
+            for (int frame = 0; frame < 60 * 150 && !(MenuScene.m_instance.getTopScene() is ResultScene2); frame++)
+            {
+                EngineHost.RunFrames(1);
+            }
+            Assert.IsType<ResultScene2>(MenuScene.m_instance.getTopScene());
+            return battle.m_handedOver;
+        }
+
+        [Fact]
+        public void StrongerAllyWinsAndHandsAWinOver()
+        {
+            ResultScene2.NextParam result = run(BattleTestData.STRONG_UNIT, BattleTestData.WEAK_UNIT);
+
+            Assert.NotNull(result);
+            Assert.Equal(1, result.m_win);
+        }
+
+        [Fact]
+        public void WeakerAllyLosesAndHandsALossOver()
+        {
+            ResultScene2.NextParam result = run(BattleTestData.WEAK_UNIT, BattleTestData.STRONG_UNIT);
+
+            Assert.NotNull(result);
+            Assert.Equal(3, result.m_win);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static PrilaLio.GameConnectProt;
+
+namespace Game.Tests.Battle
+{
+    /// <summary>
+    /// A V3 battle started by loading "BattleScene_V3" after the quest flow filled BattleData_V3,
+    /// run in the frame loop until it writes the outcome into BattleData_V3 and moves to
+    /// "ResultScene_V3": cleared (1) when the ally is the stronger, not cleared (0) otherwise.
+    /// </summary>
+    public class BattleRunV3Tests : IDisposable
+    {
+        public BattleRunV3Tests()
+        {
+            BattleTestData.Setup();
+            EngineHost.RegisterScene("BattleScene_V3", () => new GameObject("BattleScene_V3").AddComponent<BattleSceneV3>());
+            EngineHost.RegisterScene("ResultScene_V3", () => new GameObject("ResultScene_V3"));
+        }
+
+        public void Dispose()
+        {
+            ScenarioData_V3.selectedInfo = null;
+            BattleTestData.Teardown();
+        }
+
+        private static v3_battle_base_param placement(string camp, string posId, long unitId, byte x, byte y)
+        {
+            v3_battle_base_param p = new v3_battle_base_param();
+            p.camp = camp;
+            p.appli_pos_id = posId;
+            p.pos_id = posId;
+            p.unit_id = unitId.ToString();
+            p.unit_level = 1;
+            p.option_part_id = "0";
+            p.character_id = "0";
+            p.pos_x = x;
+            p.pos_y = y;
+            p.aggress = 1;
+            return p;
+        }
+
+        private static BattleData_V3 run(long allyUnit, long enemyUnit)
+        {
+            v3_scenario_info_base_param info = new v3_scenario_info_base_param();
+            info.id = "1";
+            info.location = 2;
+            ScenarioData_V3.selectedInfo = new ScenarioInfoBaseParam_V3(info);
+            BattleData_V3 data = new GameObject("BattleData_V3").AddComponent<BattleData_V3>();
+            data.scenario_command_data = new v3_scenario_command_data[0];
+            data.battle_base_params = new v3_battle_base_param[] {
+                placement("30", "2", allyUnit, 12, 20),
+                placement("10", "3", enemyUnit, 12, 18),
+            };
+            EngineHost.RunFrames(1);
+
+            SceneManager_Load("BattleScene_V3");
+            for (int frame = 0; frame < 60 * 150 && EngineHost.SceneName != "ResultScene_V3"; frame++)
+            {
+                EngineHost.RunFrames(1);
+            }
+            Assert.Equal("ResultScene_V3", EngineHost.SceneName);
+            return BattleData_V3.Instance;
+        }
+
+        private static void SceneManager_Load(string name)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(name);
+            EngineHost.RunFrames(2);
+        }
+
+        [Fact]
+        public void StrongerAllyClearsAndGoesToTheResult()
+        {
+            BattleData_V3 data = run(BattleTestData.STRONG_UNIT, BattleTestData.WEAK_UNIT);
+
+            Assert.Equal(1, data.clear);
+            Assert.Equal(1, data.break_num);
+        }
+
+        [Fact]
+        public void WeakerAllyFailsAndGoesToTheResult()
+        {
+            BattleData_V3 data = run(BattleTestData.WEAK_UNIT, BattleTestData.STRONG_UNIT);
+
+            Assert.Equal(0, data.clear);
+        }
+    }
+}

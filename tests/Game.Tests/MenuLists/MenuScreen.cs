@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+
+namespace Game.Tests.MenuLists
+{
+    /// <summary>
+    /// The V2 frame loop as the first scene holds it (IResSceneManager, its font manager and a
+    /// connected NetworkSetting), talking to the server stand-in. A screen is put on MenuScene's
+    /// stack and driven with frames and taps in game coordinates (720x480, origin top-left).
+    /// </summary>
+    internal sealed class MenuScreen : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "menulists-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_url = PrilaLio.GameConnectDef.Base_URL;
+        public readonly StandInServer m_server = StandInServer.Start(0);
+
+        public MenuScreen()
+        {
+            EngineHost.Reset();
+            EngineHost.SetDataFolder(m_dir);
+            EngineHost.SetScreenSize(720, 480);
+            PrilaLio.GameConnectDef.Base_URL = m_server.BaseUrl;
+            EngineHost.RegisterScene("MenuLists", () =>
+            {
+                new GameObject("IResSceneManager").AddComponent<IResSceneManager>();
+                GameObject font = new GameObject("IResUnityFontManager");
+                font.SetActive(false);
+                IResUnityFontManager fontManager = font.AddComponent<IResUnityFontManager>();
+                fontManager.guitext = font.AddComponent<GUIText>();
+                fontManager.guitext2 = font.AddComponent<GUIText>();
+                font.SetActive(true);
+                new GameObject("NetworkSetting").AddComponent<NetworkSetting>();
+            });
+            EngineHost.LoadFirstScene("MenuLists");
+            EngineHost.RunFrames(1);
+        }
+
+        /// <summary>
+        /// Replaces the stack with the screen and lets it start.
+        /// </summary>
+        public void Open(MenuScene.MenuSubScene scene)
+        {
+            MenuScene.m_instance.clearAddScene(scene);
+            EngineHost.RunFrames(1);
+            IResSceneManager.frameDraw = true;
+            EngineHost.RunFrames(5);
+        }
+
+        public void Tap(float x, float y)
+        {
+            EngineHost.Tap(x, 480 - y);
+            EngineHost.RunFrames(3);
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds or the limit passes; returns whether it held.
+        /// </summary>
+        public bool RunUntil(Func<bool> done, int frames = 600)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineHost.RunFrames(1);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// The newest object of the type that MenuScene's object manager holds, or null.
+        /// </summary>
+        public T Find<T>() where T : GGeneObjectInterface
+        {
+            FieldInfo list = typeof(GGeneObjectManager).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance);
+            return ((List<GGeneObjectInterface>)list.GetValue(MenuScene.m_instance.m_ggeneObjManager)).OfType<T>().LastOrDefault();
+        }
+
+        public void Dispose()
+        {
+            // The switches of NetworkSetting are static: they go back to the unconnected state.
+            GameObject setting = new GameObject("NetworkSetting");
+            setting.SetActive(false);
+            setting.AddComponent<NetworkSetting>().isConnect = false;
+            setting.SetActive(true);
+            EngineHost.Reset();
+            PrilaLio.GameConnectDef.Base_URL = m_url;
+            m_server.Dispose();
+            Directory.Delete(m_dir, true);
+        }
+    }
+}
