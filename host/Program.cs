@@ -10,13 +10,16 @@ namespace Host
     /// The start: starts the game server stand-in, points the game at it and at the data folder,
     /// builds the first scene and runs frames, feeding the steps it is given (README "Start").
     /// Steps, from the command line (';' between) or a script file (one a line, '#' comments):
-    ///   wait N           run N frames
-    ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left)
+    ///   wait N           run N frames once no request is running
+    ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left), once no
+    ///                    request is running
     ///   type TEXT        the text of the next keyboard the game opens
-    ///   press T.Method   a button of a V3 screen: calls the public method Method of the live T
-    ///   until NAME [N]   run frames (at most N) until the V2 screen on top is of class NAME
+    ///   press T.Method   a button of a V3 screen: calls the public method Method of the live T,
+    ///                    once no request is running
+    ///   until NAME [N]   run frames until the V2 screen on top is of class NAME (at most N frames
+    ///                    besides those the requests take)
     /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
-    /// after the steps), --script FILE.
+    /// after the steps), --script FILE, --fast (frames do not wait for the clock).
     /// </summary>
     public class Program
     {
@@ -25,6 +28,7 @@ namespace Host
             string data = Path.Combine(Path.GetTempPath(), "ggene-host");
             int port = 0;
             int frames = 600;
+            bool fast = false;
             List<string> steps = new List<string>();
             for (int i = 0; i < args.Length; i++)
             {
@@ -34,37 +38,63 @@ namespace Host
                     case "--port": port = int.Parse(args[++i]); break;
                     case "--frames": frames = int.Parse(args[++i]); break;
                     case "--script": steps.AddRange(File.ReadAllLines(args[++i])); break;
+                    case "--fast": fast = true; break;
                     default: steps.AddRange(args[i].Split(';')); break;
                 }
             }
 
-            EngineHost.SetDataFolder(data);
-            EngineHost.SetScreenSize(IResSceneManager.WINDOW_WIDTH, IResSceneManager.WINDOW_HEIGHT);
-            // Frames pass at 60 a second of wall-clock time, as on a device.
-            EngineHost.RealTime = true;
+            // Frames pass at 60 a second of wall-clock time, as on a device (--fast: at once).
+            EngineHost.RealTime = !fast;
             using (GameServer.StandInServer server = GameServer.StandInServer.Start(port))
             {
-                PrilaLio.GameConnectDef.Base_URL = server.BaseUrl;
                 Console.WriteLine("server " + server.BaseUrl + ", data folder " + data);
-                Scenes.Register();
-                EngineHost.LoadFirstScene(Scenes.FIRST);
-
+                Start(data, server.BaseUrl);
                 foreach (string line in steps)
                 {
-                    if (!step(line.Trim()))
+                    if (!Step(line.Trim()))
                     {
                         break;
                     }
                 }
                 run(frames);
             }
-            Console.WriteLine("frame " + EngineHost.FrameCount + ": end, screen " + topName());
+            Console.WriteLine("frame " + EngineHost.FrameCount + ": end, screen " + TopScreen());
             return 0;
+        }
+
+        /// <summary>
+        /// The data folder (with the game's data files), the server's address, the scenes, and the
+        /// first scene built.
+        /// </summary>
+        public static void Start(string data, string baseUrl)
+        {
+            EngineHost.SetDataFolder(data);
+            CopyData(Path.Combine(AppContext.BaseDirectory, "data"), GameResourcesRoot.getRootPath());
+            EngineHost.SetScreenSize(IResSceneManager.WINDOW_WIDTH, IResSceneManager.WINDOW_HEIGHT);
+            PrilaLio.GameConnectDef.Base_URL = baseUrl;
+            Scenes.Register();
+            EngineHost.LoadFirstScene(Scenes.FIRST);
+        }
+
+        /// <summary>The data files that ship with the game (data/) go into the game's data folder.</summary>
+        public static void CopyData(string from, string to)
+        {
+            if (!Directory.Exists(from))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
         }
 
         private static string s_top;
 
-        private static string topName()
+        /// <summary>The class of the V2 screen on top.</summary>
+        public static string TopScreen()
         {
             MenuScene.MenuSubScene top = MenuScene.m_instance != null ? MenuScene.m_instance.getTopScene() : null;
             return top != null ? top.GetType().Name : "-";
@@ -79,7 +109,7 @@ namespace Host
                 {
                     return false;
                 }
-                string top = topName();
+                string top = TopScreen();
                 if (top != s_top)
                 {
                     s_top = top;
@@ -89,7 +119,23 @@ namespace Host
             return true;
         }
 
-        private static bool step(string line)
+        /// <summary>
+        /// As a player waits while the game talks to the server: runs frames until no request is
+        /// running, so that a tap lands on the screen that is waiting for it.
+        /// </summary>
+        private static bool settle()
+        {
+            for (int i = 0; i < 36000 && MenuScene.m_instance != null && MenuScene.m_instance.ntObjects.Count > 0; i++)
+            {
+                if (!run(1))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public static bool Step(string line)
         {
             if (line.Length == 0 || line.StartsWith("#"))
             {
@@ -100,23 +146,31 @@ namespace Host
             switch (w[0])
             {
                 case "wait":
-                    return run(int.Parse(arg));
+                    return settle() && run(int.Parse(arg));
                 case "tap":
                     string[] xy = arg.Split(' ');
+                    if (!settle())
+                    {
+                        return false;
+                    }
                     EngineHost.Tap(float.Parse(xy[0]), IResSceneManager.WINDOW_HEIGHT - float.Parse(xy[1]));
                     return run(2);
                 case "type":
                     EngineHost.SetKeyboardText(arg);
                     return true;
                 case "press":
+                    if (!settle())
+                    {
+                        return false;
+                    }
                     press(arg);
                     return run(1);
                 case "until":
                     string[] u = arg.Split(' ');
                     int max = u.Length > 1 ? int.Parse(u[1]) : 3000;
-                    for (int i = 0; i < max && topName() != u[0]; i++)
+                    for (int i = 0; i < max && TopScreen() != u[0]; i++)
                     {
-                        if (!run(1))
+                        if (!settle() || !run(1))
                         {
                             return false;
                         }

@@ -51,6 +51,17 @@ public class BattleSceneV3 : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 必殺攻撃ボタン(シーンのボタンから呼ぶ).
+	/// </summary>
+	public void OnSpAttackButton()
+	{
+		if (_battleSceneV3Main != null)
+		{
+			_battleSceneV3Main.OpenSpAttack();
+		}
+	}
+
+	/// <summary>
 	/// 選んだシナリオと配置データから戦闘の引数を作る.
 	/// </summary>
 	public static BattleScene.NextParam createNextParam()

@@ -60,7 +60,6 @@ public class BattleSceneV3Main : BattleScene
 	protected List<ContainerObjectV3> m_containerV3 = new List<ContainerObjectV3>();
 	protected List<ContainerAnimeObjectV3> m_containerGetV3 = new List<ContainerAnimeObjectV3>();
 	protected List<string> m_dropTrophyPosId = new List<string>();
-	protected bool m_isUnitAbility = true;
 
 	public BattleSceneV3Main(MenuScene manager, BattleUIV3 ui, SpAttackPopupV3 spAttackPopup, BattleScene.NextParam param)
 		: base(manager, param)
@@ -217,6 +216,7 @@ public class BattleSceneV3Main : BattleScene
 			m_scriptManagerV3.lose_text != null ? m_scriptManagerV3.lose_text : "母艦の撃沈",
 			"なし");
 		m_battleInformationV3.get_command_obj(com_mis);
+		m_eventManagerV3.setEventObject((EventManager.EventObjectInterface)m_battleInformationV3);
 
 		string startVoice = getCharacterVoice(DataBaseVoice.Type.START);
 		BattleUnit leader = getPlayerShip();
@@ -295,11 +295,10 @@ public class BattleSceneV3Main : BattleScene
 	}
 
 	/// <summary>
-	/// エースのアビリティを有効にするか. エースが落ちたら切れる.
+	/// エースのアビリティを有効にするか. エースが落ちたら切れる. 有効になるのは機体を作ったときだけ.
 	/// </summary>
 	public void SetUnitAbility(bool flag)
 	{
-		m_isUnitAbility = flag;
 		if (flag)
 		{
 			return;
@@ -329,6 +328,30 @@ public class BattleSceneV3Main : BattleScene
 		{
 			anim.PageSwapTrigger(page);
 		}
+	}
+
+	/// <summary>
+	/// 必殺攻撃の選択を開く. 撃てる機体を選ぶと、その機体が必殺攻撃を始める.
+	/// </summary>
+	public void OpenSpAttack()
+	{
+		if (state != GAME_MODE_NORMAL || m_spAttackPopupPrefab == null || !m_spAttackInformationV3.HasBullet())
+		{
+			return;
+		}
+		SpAttackPopupV3 popup = (SpAttackPopupV3)UnityEngine.Object.Instantiate(m_spAttackPopupPrefab);
+		if (battleUI != null)
+		{
+			popup.transform.SetParent(battleUI.transform, false);
+		}
+		popup.Appear(m_spAttackInformationV3, m_unitManagerV3, data => {
+			if (m_spAttackInformationV3.procUseSpAttack(data.unit, m_unitManagerV3.getArrys(1), data.index))
+			{
+				data.bulletCount--;
+				m_isSp = true;
+			}
+			popup.Disappear();
+		});
 	}
 
 	public static int getSkillPower(BattleUnit unit)
@@ -550,6 +573,11 @@ public class BattleSceneV3Main : BattleScene
 			}
 		}
 
+		if (isSp() && m_unitManagerV3.spAttackEndCheck())
+		{
+			m_isSp = false;
+		}
+
 		if (state == GAME_MODE_NORMAL)
 		{
 			m_stopFlag = true;
@@ -625,6 +653,7 @@ public class BattleSceneV3Main : BattleScene
 
 			if (battleUI != null)
 			{
+				battleUI.SetSpAttackButton(m_spAttackInformationV3.HasBullet());
 				battleUI.SetTime(time);
 				battleUI.SkillGageValue = m_gauge / (float)SPECIAL_GAUGE_MAX;
 				if (battleUI.IsUseSkill)
@@ -668,21 +697,16 @@ public class BattleSceneV3Main : BattleScene
 	}
 
 	/// <summary>
-	/// 操作. UIが無ければ画面のタッチでユニットに命令する.
+	/// 操作. UIのスティックやボタンに触れていない間は、画面のタッチでユニットに命令する.
 	/// </summary>
 	protected void keyMainV3(IResInput input)
 	{
-		if (state != GAME_MODE_NORMAL)
+		if (state != GAME_MODE_NORMAL || battleUI == null)
 		{
 			return;
 		}
-		bool touch = true;
-		if (battleUI != null)
-		{
-			battleUI.main(input);
-			touch = !battleUI.IsTouch;
-		}
-		m_unitManagerV3.keyInputForV3(input, touch);
+		battleUI.main(input);
+		m_unitManagerV3.keyInputForV3(input, !battleUI.IsTouch);
 	}
 
 	/// <summary>
@@ -845,6 +869,13 @@ public class BattleSceneV3Main : BattleScene
 		if (battleUI != null)
 		{
 			battleUI.draw(new UnityEngine.Vector2(cam.x, cam.y));
+		}
+		if (m_pauseDialog != null)
+		{
+			m_pauseDialog.Draw(new UnityEngine.Vector2(cam.x, cam.y),
+				m_scriptManagerV3.win_text != null ? m_scriptManagerV3.win_text : "敵の全滅",
+				m_scriptManagerV3.lose_text != null ? m_scriptManagerV3.lose_text : "母艦の撃沈",
+				com_mis.result_flag, com_mis.mission_text);
 		}
 		if (m_continueV3 != null)
 		{

@@ -141,10 +141,6 @@ public class IResAnimetionObject
 		}
 	}
 
-	public Vector4 getIResVector4(int type) {
-		return m_now[type];
-	}
-
 	/// <summary>
 	/// 値のxyz（0:位置 1:回転 2:拡縮 3:色）
 	/// </summary>

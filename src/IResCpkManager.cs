@@ -198,10 +198,6 @@ public class IResCpkManager
 			return m_error || m_index >= m_list.Length;
 		}
 
-		public bool isError() {
-			return m_error;
-		}
-
 		/// <summary>
 		/// 進み具合（0～1）
 		/// </summary>

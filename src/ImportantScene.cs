@@ -35,14 +35,11 @@ public class ImportantScene : MenuScene.MenuSubScene
 
     public override void main(IResInput input)
     {
-        // The notice is set up once its request has answered (or failed).
+        // The screen runs once its request has answered (or failed): the notice is set up.
         if (m_wait)
         {
-            if (m_manager.ntObjects.Count == 0)
-            {
-                m_wait = false;
-                m_info.init();
-            }
+            m_wait = false;
+            m_info.init();
             return;
         }
         if (!m_info.m_isEnd)

@@ -220,7 +220,7 @@ public class MachineParameter
     }
 
     /// <summary>相性 of the unit, or of the option part when it changes it.</summary>
-    public byte getRightness()
+    public virtual byte getRightness()
     {
         return BattleMath.getRightnessUnitAndOp(m_unit, m_part);
     }
@@ -324,18 +324,18 @@ public class MachineParameter
         return (byte)Mathf.Clamp(m_unit.getSubNum() + num, 0, 3);
     }
 
-    public short getBattleType()
+    public virtual short getBattleType()
     {
         return m_unit.getWeaponType();
     }
 
     /// <summary>Power of the unit's weapon with its pilot; in battle the skills count too.</summary>
-    public short getPower(BattleUnit unit = null)
+    public virtual short getPower(BattleUnit unit = null)
     {
         return getPower(unit, 0, m_unit.getWeaponType());
     }
 
-    public short getPower(BattleUnit unit, byte element, short type)
+    public virtual short getPower(BattleUnit unit, byte element, short type)
     {
         int power = m_unit.getWeaponPower() + m_chara.getPower(type) + getAddCharaPower(type) + getAddUnit_Power(unit, element);
         if (unit != null)
@@ -349,7 +349,7 @@ public class MachineParameter
         return (short)Math.Max(1, power);
     }
 
-    public short getDefence(BattleUnit unit = null)
+    public virtual short getDefence(BattleUnit unit = null)
     {
         int defence = m_unit.getDefence() + m_chara.getDefence() + getAddChara_Defence() + getAddUnit_Defense(unit);
         if (unit != null)
@@ -363,12 +363,12 @@ public class MachineParameter
         return (short)Math.Max(1, defence);
     }
 
-    public short getHit(BattleUnit unit = null)
+    public virtual short getHit(BattleUnit unit = null)
     {
         return (short)Math.Max(1, m_unit.getWeaponHit() + getAddUnit_Hit(unit));
     }
 
-    public short getAbs(BattleUnit unit = null)
+    public virtual short getAbs(BattleUnit unit = null)
     {
         int abs = m_unit.getAbs() + m_chara.getAbs() + getAddUnit_Response(unit) + getAddChara_Response();
         if (unit != null)
@@ -383,13 +383,13 @@ public class MachineParameter
     }
 
     /// <summary>Move speed: the speed category with the parts' bonus, at least 1, times 0.125.</summary>
-    public float getSpeed(BattleUnit unit = null)
+    public virtual float getSpeed(BattleUnit unit = null)
     {
         return 0.125f * Math.Max(1, m_unit.getSpeedCategory() + getAddUnit_Speed(unit));
     }
 
     /// <summary>Awakening of the pilot with the parts' bonus, 0 to 200.</summary>
-    public short getWake(BattleUnit unit = null)
+    public virtual short getWake(BattleUnit unit = null)
     {
         int wake = m_chara.getArousal() + getAddChara_Wake();
         if (unit != null)
@@ -399,7 +399,7 @@ public class MachineParameter
         return (short)Mathf.Clamp(wake, 0, 200);
     }
 
-    public long getHP()
+    public virtual long getHP()
     {
         return m_unit.getHp() + getAddUnit_Hp();
     }

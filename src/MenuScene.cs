@@ -7,7 +7,8 @@ using static PrilaLio.GameConnectProt;
 /// <summary>
 /// The V2 menu: a stack of MenuSubScene screens, the top one active. IResSceneManager runs it
 /// each frame (main, draw, onGui, fiexdMain). It also runs the screens' requests one at a time
-/// (connectStart), the caution dialog over everything, and the GGene objects of each screen.
+/// (connectStart; the screen waits until they have answered), the caution dialog over
+/// everything, and the GGene objects of each screen.
 /// </summary>
 public partial class MenuScene
 {
@@ -228,10 +229,7 @@ public partial class MenuScene
         applySceneRequests();
 
         IResInput noInput = new IResInput();
-        if (updateConnect())
-        {
-            input = noInput;
-        }
+        bool connecting = updateConnect();
 
         // The caution dialog is modal: while it is open the screen waits.
         if (m_cautionObject != null)
@@ -255,6 +253,11 @@ public partial class MenuScene
         {
             top.init();
             connectStart(top.startConnect());
+        }
+        // While its requests run, the screen waits for their answers.
+        if (connecting || ntObjects.Count > 0)
+        {
+            return;
         }
 
         if (on_menu && g_menu != null && m_ggeneObjManager.isGMenuAction(code))

@@ -42,9 +42,6 @@ public class NetworkThreadObject
     /// Seconds the request may take.
     /// </summary>
     public int m_timeOut;
-    public bool m_isDateEndDevNull;
-    public bool m_forced;
-    public bool m_isThroughErrCheckFunc;
 
     /// <summary>
     /// After an error, the error popup returns to the title.
@@ -91,9 +88,6 @@ public class NetworkThreadObject
         errorToTop = isonly;
         m_message = message;
         m_timeOut = timeOut;
-        m_isDateEndDevNull = isDateEndDevNull;
-        m_forced = forced;
-        m_isThroughErrCheckFunc = isThroughErrCheckFunc;
     }
 
     /// <summary>

@@ -79,9 +79,9 @@ public class QuestDetailsObject : GGeneObjectInterface
 	public IRes_AnimeObject qd_questdata = new IRes_AnimeObject(0f, -150f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.UPPER);
 	public IRes_AnimeObject qd_infomation = new IRes_AnimeObject(720f, 100f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.INFO);
 	public IRes_AnimeObject qd_status = new IRes_AnimeObject(-720f, 250f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.STATUS);
-	public IRes_AnimeObject qd_item = new IRes_AnimeObject(720f, 330f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.ITEM);
+	public IRes_AnimeObject qd_item = new IRes_AnimeObject(720f, 390f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.ITEM);
 	public IRes_AnimeObject qd_lower = new IRes_AnimeObject(0f, 560f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.LOWER);
-	public IRes_AnimeObject qd_start = new IRes_AnimeObject(900f, 410f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.START);
+	public IRes_AnimeObject qd_start = new IRes_AnimeObject(900f, 175f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.START);
 	public IRes_AnimeObject qd_start_effect = new IRes_AnimeObject(0f, 0f, 0f, 1f, 1f, 1f, 0f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.START_EFFECT, GameParameter.button_effect_speed, true);
 	public IRes_UnityTouchState qd_start_touch = new IRes_UnityTouchState(0f, 0f, 80f, 30f, new Vector2(0f, 0f), new Vector2(160f, 0f), new Vector2(160f, 60f), new Vector2(0f, 60f));
 	public IRes_AnimeObject qd_logo = new IRes_AnimeObject(-300f, 20f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.LOGO);
@@ -90,7 +90,7 @@ public class QuestDetailsObject : GGeneObjectInterface
 	public IRes_AnimeObject qd_right_effect = new IRes_AnimeObject(0f, 0f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.EFFECT_RIGHT);
 	public IRes_AnimeObject qd_record = new IRes_AnimeObject(560f, 10f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.RECORD);
 	public bool qd_record_flag = true;
-	public IRes_AnimeObject qd_group = new IRes_AnimeObject(560f, 10f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.GROUP);
+	public IRes_AnimeObject qd_group = new IRes_AnimeObject(280f, 80f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.GROUP);
 	public IRes_UnityTouchState qd_group_touch = new IRes_UnityTouchState(0f, 0f, 70f, 25f, new Vector2(0f, 0f), new Vector2(140f, 0f), new Vector2(140f, 50f), new Vector2(0f, 50f));
 	public IRes_AnimeObject qd_leader = new IRes_AnimeObject(20f, 10f, "menu/data/anim/quest3.bytes", (short)ANIME_KEY.LEADER);
 	public IRes_AnimeObject qd_UnitInfo = new IRes_AnimeObject(120f, 10f, "menu/data/anim/hensei2.bytes", 0);
@@ -478,9 +478,9 @@ public class QuestDetailsObject : GGeneObjectInterface
 		qd_upperAnime = createTrans(qd_questdata, 0f, -150f, 0f, 0f);
 		qd_infoAnime = createTrans(qd_infomation, 720f, 100f, 0f, 100f);
 		qd_leftAnime = createTrans(qd_status, -720f, 250f, 0f, 250f);
-		qd_rightAnime = createTrans(qd_item, 720f, 330f, 0f, 330f);
-		qd_lowerAnime = createTrans(qd_lower, 0f, 560f, 0f, 400f);
-		qd_startAnime = createTrans(qd_start, 900f, 410f, 540f, 410f);
+		qd_rightAnime = createTrans(qd_item, 720f, 390f, 0f, 390f);
+		qd_lowerAnime = createTrans(qd_lower, 0f, 560f, 0f, 440f);
+		qd_startAnime = createTrans(qd_start, 900f, 175f, 280f, 175f);
 		qd_logoAnime = createTrans(qd_logo, -300f, 20f, 20f, 20f);
 		bg_Anime = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, 1f, bg_alpha, 0, new float[] { 0f, 60f }, new Vector3[] { new Vector3(0f, 0f, 0f), new Vector3(1f, 0f, 0f) });
 	}

@@ -8,9 +8,6 @@ namespace IRes.Math
 		public float x;
 		public float y;
 
-		public Vector2() {
-		}
-
 		public Vector2(float _x, float _y) {
 			x = _x;
 			y = _y;
@@ -31,10 +28,6 @@ namespace IRes.Math
 			y = v.y;
 		}
 
-		public void set(float _x, float _y) {
-			copy(_x, _y);
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) {
 			return new Vector2(a.x + b.x, a.y + b.y);
 		}
@@ -43,15 +36,7 @@ namespace IRes.Math
 			return new Vector2(a.x - b.x, a.y - b.y);
 		}
 
-		public static Vector2 operator -(Vector2 a) {
-			return new Vector2(-a.x, -a.y);
-		}
-
 		public static Vector2 operator *(Vector2 a, float f) {
-			return new Vector2(a.x * f, a.y * f);
-		}
-
-		public static Vector2 operator *(float f, Vector2 a) {
 			return new Vector2(a.x * f, a.y * f);
 		}
 

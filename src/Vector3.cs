@@ -15,12 +15,6 @@ namespace IRes.Math
 			z = _z;
 		}
 
-		public Vector3(float _x, float _y) {
-			x = _x;
-			y = _y;
-			z = 0f;
-		}
-
 		public Vector3(Vector3 v) {
 			x = v.x;
 			y = v.y;
@@ -38,18 +32,8 @@ namespace IRes.Math
 			y = _y;
 		}
 
-		public void copy(Vector3 v) {
-			x = v.x;
-			y = v.y;
-			z = v.z;
-		}
-
 		public void set(float _x, float _y, float _z) {
 			copy(_x, _y, _z);
-		}
-
-		public void set(float _x, float _y) {
-			copy(_x, _y);
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
@@ -60,10 +44,6 @@ namespace IRes.Math
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a) {
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		/// <summary>
 		/// 成分ごとの積（スケールの合成に使う）
 		/// </summary>
@@ -72,10 +52,6 @@ namespace IRes.Math
 		}
 
 		public static Vector3 operator *(Vector3 a, float f) {
-			return new Vector3(a.x * f, a.y * f, a.z * f);
-		}
-
-		public static Vector3 operator *(float f, Vector3 a) {
 			return new Vector3(a.x * f, a.y * f, a.z * f);
 		}
 

@@ -200,12 +200,6 @@ namespace PrilaLio
 			public int capital;
 			public short num;
 			public force_save_data[] force;
-			public void make_force(int count) {
-				force = new force_save_data[count];
-				for(int i = 0; i < count; i ++) {
-					force[i] = new force_save_data();
-				}
-			}
 			protected override string connect_getURL() { return "develop_character"; }
 			protected override int connectParam_req(byte[] pDat, int off, int size) {
 				return gameConnect_develop_character_Request(pDat, off, size, this);

@@ -2,8 +2,8 @@
 // Every POST is answered alike: the client's packet framing (result code, message, fields),
 // encrypted with the client's GameConnectEncrypt and GameConnectDef's key, as its GssProtocolBase
 // reads it. The path names the protocol; when the client's response class for it starts with a
-// success byte, the one field sent is that byte, 1. Every other field reads as zero or empty on
-// the client, which reads a packet shorter than its layout that way.
+// success byte, that byte is 1. Every other field is sent as zero bytes, so it reads as zero or
+// empty on the client (counts 0, string lengths 0).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,12 +21,12 @@ namespace GameServer
         private readonly HttpListener m_listener = new HttpListener();
         private readonly List<string> m_requests = new List<string>();
 
-        public int Port { get; private set; }
+        private int m_port;
 
         /// <summary>
         /// The address to give the client as GameConnectDef.Base_URL.
         /// </summary>
-        public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
+        public string BaseUrl { get { return "http://127.0.0.1:" + m_port + "/"; } }
 
         /// <summary>
         /// Result code of every answer (0: success). Any other value answers that error with
@@ -50,7 +50,7 @@ namespace GameServer
         public static StandInServer Start(int port)
         {
             StandInServer server = new StandInServer();
-            server.Port = (port != 0) ? port : FreePort();
+            server.m_port = (port != 0) ? port : FreePort();
             server.Message = string.Empty;
             server.m_listener.Prefixes.Add(server.BaseUrl);
             server.m_listener.Start();
@@ -114,29 +114,54 @@ namespace GameServer
             }
         }
 
-        // Result code and message, then the fields: on success only the leading success byte
-        // of the protocol's response class, if it has one.
+        // Result code and message, then the fields: on success the leading success byte of the
+        // protocol's response class, if it has one, and zero bytes for all its other fields.
         private static byte[] Packet(int code, string message, string protocol)
         {
-            byte[] packet = new byte[9 + System.Text.Encoding.UTF8.GetByteCount(message ?? string.Empty)];
+            Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
+            bool success = code == 0 && response != null;
+            int fields = success ? ZeroBytes(Activator.CreateInstance(response), 0) : 0;
+            byte[] packet = new byte[8 + System.Text.Encoding.UTF8.GetByteCount(message ?? string.Empty) + fields];
             int off = 0;
             off += GameConnectUtil.e_int2byte(packet, off, packet.Length, code);
             off += GameConnectUtil.e_string2byte(packet, off, packet.Length, message);
-            if (code == 0 && LeadsWithSuccess(protocol))
+            if (success && LeadsWithSuccess(response))
             {
-                off += GameConnectUtil.e_byte2byte(packet, off, packet.Length, 1);
+                GameConnectUtil.e_byte2byte(packet, off, packet.Length, 1);
             }
-            Array.Resize(ref packet, off);
             return packet;
         }
 
-        private static bool LeadsWithSuccess(string protocol)
+        // Bytes enough for every field of the response as the client makes it, 8 a value (the
+        // widest field) and 8 an array's count, with the entries of the arrays it makes in advance.
+        private static int ZeroBytes(object value, int depth)
         {
-            Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
-            if (response == null)
+            Type t = value == null ? null : value.GetType();
+            if (t == null || t.IsPrimitive || t.IsEnum || value is string || depth > 8)
             {
-                return false;
+                return 8;
             }
+            int bytes = 0;
+            if (value is Array)
+            {
+                bytes = 8;
+                foreach (object item in (Array)value)
+                {
+                    bytes += ZeroBytes(item, depth + 1);
+                }
+            }
+            else
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    bytes += ZeroBytes(f.GetValue(value), depth + 1);
+                }
+            }
+            return bytes;
+        }
+
+        private static bool LeadsWithSuccess(Type response)
+        {
             FieldInfo first = response.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
                 .OrderBy(f => f.MetadataToken).FirstOrDefault();
             return first != null && first.Name == "success" && first.FieldType == typeof(byte);

@@ -64,6 +64,7 @@ namespace UnityEngine
             {
                 PlayerLoop.RunFrame();
                 run++;
+                if (Application.s_quitRequested) PlayerLoop.SendApplicationQuit();
                 if (RealTime)
                 {
                     int wait = (int)(run * Time.s_step * 1000f - clock.ElapsedMilliseconds);

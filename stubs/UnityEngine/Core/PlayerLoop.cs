@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: the player loop. It keeps the live objects, calls the messages
 // that the scripts declare (found by reflection, private ones too: Awake, OnEnable, Start,
 // FixedUpdate, Update, LateUpdate, OnPreRender/OnPostRender on a camera's object, OnGUI,
-// OnDisable, OnDestroy, OnApplicationPause, OnLevelWasLoaded), runs coroutines and invokes,
-// destroys objects at the end of the frame and loads scenes. An exception thrown by a script is
-// logged and the loop goes on, as in Unity.
+// OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit, OnLevelWasLoaded), runs
+// coroutines and invokes, destroys objects at the end of the frame and loads scenes. An
+// exception thrown by a script is logged and the loop goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace UnityEngine
         internal sealed class Messages
         {
             public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnGUI, OnDisable,
-                OnDestroy, OnPreRender, OnPostRender, OnApplicationPause, OnLevelWasLoaded;
+                OnDestroy, OnPreRender, OnPostRender, OnApplicationPause, OnLevelWasLoaded, OnApplicationQuit;
         }
 
         const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -484,6 +484,16 @@ namespace UnityEngine
             {
                 if (!mb.IsAlive || !mb.gameObject.activeInHierarchy) continue;
                 Call(mb, MessagesOf(mb.GetType()).OnLevelWasLoaded, level);
+            }
+        }
+
+        /// <summary>After the frame in which Application.Quit was called, as Unity does before it quits.</summary>
+        internal static void SendApplicationQuit()
+        {
+            foreach (MonoBehaviour mb in s_behaviours.ToArray())
+            {
+                if (!mb.IsAlive || !mb.gameObject.activeInHierarchy) continue;
+                Call(mb, MessagesOf(mb.GetType()).OnApplicationQuit, null);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Game.Tests.Battle
             return p;
         }
 
-        private static BattleData_V3 run(long allyUnit, long enemyUnit)
+        private static BattleData_V3 run(long allyUnit, long enemyUnit, bool declineContinue)
         {
             v3_scenario_info_base_param info = new v3_scenario_info_base_param();
             info.id = "1";
@@ -56,12 +56,30 @@ namespace Game.Tests.Battle
             EngineHost.RunFrames(1);
 
             SceneManager_Load("BattleScene_V3");
+            // the mission briefing waits for a tap before the battle starts
+            EngineHost.RunFrames(30);
+            tap(360, 240);
             for (int frame = 0; frame < 60 * 150 && EngineHost.SceneName != "ResultScene_V3"; frame++)
             {
                 EngineHost.RunFrames(1);
+                if (declineContinue && BattleScene.getUnitManager().m_playerUnits[0].m_nowHP == 0)
+                {
+                    // the continue screen: "no", then "yes" to leave the battle
+                    declineContinue = false;
+                    EngineHost.RunFrames(30);
+                    tap(360, 420);
+                    tap(265, 324);
+                }
             }
             Assert.Equal("ResultScene_V3", EngineHost.SceneName);
             return BattleData_V3.Instance;
+        }
+
+        /// <summary>A tap in game coordinates (720x480, origin top-left).</summary>
+        private static void tap(float x, float y)
+        {
+            EngineHost.Tap(x, 480 - y);
+            EngineHost.RunFrames(10);
         }
 
         private static void SceneManager_Load(string name)
@@ -73,16 +91,16 @@ namespace Game.Tests.Battle
         [Fact]
         public void StrongerAllyClearsAndGoesToTheResult()
         {
-            BattleData_V3 data = run(BattleTestData.STRONG_UNIT, BattleTestData.WEAK_UNIT);
+            BattleData_V3 data = run(BattleTestData.STRONG_UNIT, BattleTestData.WEAK_UNIT, false);
 
             Assert.Equal(1, data.clear);
             Assert.Equal(1, data.break_num);
         }
 
         [Fact]
-        public void WeakerAllyFailsAndGoesToTheResult()
+        public void WeakerAllyDeclinesTheContinueFailsAndGoesToTheResult()
         {
-            BattleData_V3 data = run(BattleTestData.WEAK_UNIT, BattleTestData.STRONG_UNIT);
+            BattleData_V3 data = run(BattleTestData.WEAK_UNIT, BattleTestData.STRONG_UNIT, true);
 
             Assert.Equal(0, data.clear);
         }

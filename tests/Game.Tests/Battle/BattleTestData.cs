@@ -15,6 +15,7 @@ namespace Game.Tests.Battle
         public const int MELEE_ATTACK = 901;
         public const long WEAK_UNIT = 30000901;
         public const long STRONG_UNIT = 30000902;
+        private static CharacterSkill s_addedSkill;
 
         /// <summary>
         /// Resets the engine, starts the V2 frame loop (IResSceneManager with its font manager) and
@@ -23,6 +24,9 @@ namespace Game.Tests.Battle
         public static void Setup()
         {
             EngineHost.Reset();
+            // the IRes drawing of the stand-in has no materials: its errors are not the battle's
+            EngineHost.Log = null;
+            EngineHost.SetScreenSize(720, 480);
             EngineHost.RegisterScene("Battle", () =>
             {
                 new GameObject("IResSceneManager").AddComponent<IResSceneManager>();
@@ -44,7 +48,8 @@ namespace Game.Tests.Battle
             // the skill master always holds entry 0 (no skill)
             if (CharacterSkill.m_skillList.Count == 0)
             {
-                CharacterSkill.m_skillList.Add(new CharacterSkill());
+                s_addedSkill = new CharacterSkill();
+                CharacterSkill.m_skillList.Add(s_addedSkill);
             }
             DataBaseUnit.m_unitInfoList.RemoveAll(v => v.ID == WEAK_UNIT || v.ID == STRONG_UNIT);
             DataBaseUnit.m_unitInfoList.Add(unit(WEAK_UNIT, 300, 60, 40));
@@ -56,7 +61,13 @@ namespace Game.Tests.Battle
         {
             DataBaseUnit.m_unitInfoList.RemoveAll(v => v.ID == WEAK_UNIT || v.ID == STRONG_UNIT);
             File.Delete(Path.Combine(GameResourcesRoot.getRootPath(), GameResourcesRoot.DATA_BASE_PATH, "attack_param2.bytes"));
+            if (s_addedSkill != null)
+            {
+                CharacterSkill.m_skillList.Remove(s_addedSkill);
+                s_addedSkill = null;
+            }
             EngineHost.Reset();
+            EngineHost.Log = System.Console.Out;
         }
 
         private static DataBaseUnit.UnitInfo unit(long id, int hp, short power, short defense)

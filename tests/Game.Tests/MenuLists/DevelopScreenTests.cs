@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,7 @@ namespace Game.Tests.MenuLists
             source.DevlopLv1 = 10;
             MenuListsData.Unit(30000101, 10, "11");
             GlobalDatas.m_userdata.m_capital = 5000;
+            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kaihatsu.bytes", 5, 2);
 
             m_screen.Open(new DevelopMainWindow(false, false));
             m_screen.Tap(227, 33);
@@ -42,7 +44,7 @@ namespace Game.Tests.MenuLists
             Assert.NotNull(top.developmentobj);
 
             // What the recipe list hands over: the source unit, its target and "1" for a unit.
-            DevelopTopWindow.Parameters = new System.Collections.Generic.List<string> { "11", "30000102", "1" };
+            DevelopTopWindow.Parameters = new List<string> { "11", "30000102", "1" };
             EngineHost.RunFrames(2);
             Assert.Equal(DevelopmentObject.STEP.READY, top.developmentobj.m_step);
 
@@ -50,9 +52,41 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(30);
             m_screen.Tap(365, 323);
 
-            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("develop_unit")));
-            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_capital == 5000 - 1200));
+            Assert.True(m_screen.RunUntil(() => top.developmentobj.m_step == DevelopmentObject.STEP.SHOWANIM));
+            Assert.Contains("develop_unit", m_screen.m_server.Requests);
+            Assert.Equal(5000 - 1200, GlobalDatas.m_userdata.m_capital);
             Assert.DoesNotContain(GlobalDatas.m_userdata.m_units, u => u.item_id == "11");
+            Assert.Single(GlobalDatas.m_userdata.m_units);
+            // the animation plays out and the tab is empty again
+            Assert.True(m_screen.RunUntil(() => top.developmentobj.m_step == DevelopmentObject.STEP.SELECTMAIN));
+        }
+
+        [Fact]
+        public void DesignSendsTheRequestAndReplacesBothMaterials()
+        {
+            MenuListsData.Unit(30000201, 10, "21");
+            MenuListsData.Unit(30000202, 12, "22");
+            MenuListsData.Info(30000203);
+            MenuListsData.Design(1, 30000202, 10, 30000201, 10, 30000203);
+            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/sekkei.bytes", 5, 2);
+
+            m_screen.Open(new DevelopMainWindow(false, false));
+            m_screen.Tap(142, 33);
+            DevelopTopWindow top = m_screen.Find<DevelopTopWindow>();
+            // What the recipe list hands over: the two materials and their kind.
+            DevelopTopWindow.Parameters = new List<string> { "21", "22", "unit" };
+            EngineHost.RunFrames(2);
+            Assert.Equal(NewDesignObject.STEP.READY, top.designobject.m_step);
+
+            m_screen.Tap(530, 390);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(365, 323);
+
+            Assert.True(m_screen.RunUntil(() => top.designobject.m_step == NewDesignObject.STEP.SHOWANIM));
+            Assert.Contains("design_unit", m_screen.m_server.Requests);
+            Assert.Single(GlobalDatas.m_userdata.m_units);
+            Assert.DoesNotContain(GlobalDatas.m_userdata.m_units, u => u.item_id == "21" || u.item_id == "22");
+            Assert.True(m_screen.RunUntil(() => top.designobject.m_step == NewDesignObject.STEP.SELECTMAIN));
         }
     }
 }

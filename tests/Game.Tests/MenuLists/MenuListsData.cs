@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.IO;
+
 namespace Game.Tests.MenuLists
 {
     /// <summary>
@@ -8,8 +12,12 @@ namespace Game.Tests.MenuLists
         public static void Reset()
         {
             GlobalDatas.m_userdata = new UserData();
+            // the three forces' ids, as load_force gives them
+            GlobalDatas.m_userdata.m_force_item_id.AddRange(new[] { "101", "102", "103" });
+            GlobalDatas.m_userdata.m_force_id.AddRange(new byte[] { 1, 2, 3 });
             DataBaseUnit.m_unitInfoList.Clear();
             DataBaseWarShip.m_warshipInfoList.Clear();
+            DesignList().Clear();
         }
 
         /// <summary>
@@ -44,6 +52,8 @@ namespace Game.Tests.MenuLists
                 info.Cost = cost;
             }
             UnitData save = UnitData.createObject((int)id, level, 0, itemId);
+            // free, as the server's records come (createObject starts a record at status 1)
+            save.status = 0;
             GlobalDatas.m_userdata.m_units.Add(save);
             return MSObject.createObject(save);
         }
@@ -56,7 +66,63 @@ namespace Game.Tests.MenuLists
             info.Deployment = deployment;
             DataBaseWarShip.m_warshipInfoList.Add(info);
             DataBaseWarShip.m_warshipInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
-            GlobalDatas.m_userdata.m_ships.Add(ShipData.createObject((int)id, 1, 0, itemId));
+            ShipData save = ShipData.createObject((int)id, 1, 0, itemId);
+            save.status = 0;
+            GlobalDatas.m_userdata.m_ships.Add(save);
+        }
+
+        /// <summary>
+        /// A design recipe: part A at levelA and part B at levelB make the result (the design
+        /// master is internal to the game).
+        /// </summary>
+        public static void Design(int id, long partA, byte levelA, int partB, byte levelB, int result)
+        {
+            Type type = typeof(MenuScene).Assembly.GetType("DataBaseDesign+DesignInfo");
+            object info = Activator.CreateInstance(type);
+            type.GetField("m_id").SetValue(info, id);
+            type.GetField("m_unit_id_1").SetValue(info, partA);
+            type.GetField("m_unit_lv_1").SetValue(info, levelA);
+            type.GetField("m_unit_id_2").SetValue(info, partB);
+            type.GetField("m_unit_lv_2").SetValue(info, levelB);
+            type.GetField("m_design_unit_id").SetValue(info, result);
+            DesignList().Add(info);
+        }
+
+        private static IList DesignList()
+        {
+            return (IList)typeof(MenuScene).Assembly.GetType("DataBaseDesign").GetField("m_designInfoList").GetValue(null);
+        }
+
+        /// <summary>
+        /// A sprite animation where the screens load it (no art ships): the image slots the code
+        /// fills in, and sequences of one blank frame that play once.
+        /// </summary>
+        public static void Animation(string path, int files, int seqs)
+        {
+            string full = GameResourcesRoot.getRootPath() + path;
+            Directory.CreateDirectory(Path.GetDirectoryName(full));
+            using (BinaryWriter w = new BinaryWriter(File.Create(full)))
+            {
+                w.Write((short)files);
+                for (int i = 0; i < files; i++)
+                {
+                    w.Write("tex/blank.png");
+                }
+                w.Write((short)seqs);
+                for (int i = 0; i < seqs; i++)
+                {
+                    w.Write((short)1); w.Write((short)0);
+                    w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP); w.Write((short)1); w.Write((short)0);
+                }
+                w.Write((short)1);
+                w.Write((short)0); w.Write(10f); w.Write(1f);
+                for (int k = 0; k < 16; k++)
+                {
+                    w.Write(k % 5 == 0 ? 1f : 0f);
+                }
+                w.Write((short)1); w.Write((short)0);
+                w.Write((short)0); w.Write((short)0); w.Write((short)0);
+            }
         }
     }
 }

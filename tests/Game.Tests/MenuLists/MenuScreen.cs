@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 
@@ -48,13 +49,40 @@ namespace Game.Tests.MenuLists
             MenuScene.m_instance.clearAddScene(scene);
             EngineHost.RunFrames(1);
             IResSceneManager.frameDraw = true;
-            EngineHost.RunFrames(5);
+            Settle();
         }
 
         public void Tap(float x, float y)
         {
             EngineHost.Tap(x, 480 - y);
             EngineHost.RunFrames(3);
+            Settle();
+        }
+
+        /// <summary>
+        /// Runs frames until no request is running (the answers come on another thread) and
+        /// closes an error dialog left by one with a tap, as a player would.
+        /// </summary>
+        public void Settle()
+        {
+            for (int i = 0; i < 2000; i++)
+            {
+                if (MenuScene.m_instance.ntObjects.Count > 0)
+                {
+                    EngineHost.RunFrames(1);
+                    Thread.Sleep(2);
+                }
+                else if (MenuScene.m_instance.m_cautionObject != null)
+                {
+                    EngineHost.Tap(700, 10);
+                    EngineHost.RunFrames(3);
+                }
+                else
+                {
+                    break;
+                }
+            }
+            EngineHost.RunFrames(5);
         }
 
         /// <summary>
@@ -65,6 +93,7 @@ namespace Game.Tests.MenuLists
             for (int i = 0; i < frames && !done(); i++)
             {
                 EngineHost.RunFrames(1);
+                Thread.Sleep(2);
             }
             return done();
         }
@@ -76,6 +105,22 @@ namespace Game.Tests.MenuLists
         {
             FieldInfo list = typeof(GGeneObjectManager).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance);
             return ((List<GGeneObjectInterface>)list.GetValue(MenuScene.m_instance.m_ggeneObjManager)).OfType<T>().LastOrDefault();
+        }
+
+        /// <summary>
+        /// A field the screen keeps to itself.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A static field of a class the game keeps internal (LocalSaveData, ...).
+        /// </summary>
+        public static void SetStatic(string type, string name, object value)
+        {
+            typeof(MenuScene).Assembly.GetType(type).GetField(name).SetValue(null, value);
         }
 
         public void Dispose()

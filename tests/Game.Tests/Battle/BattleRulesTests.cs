@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+using static PrilaLio.GameConnectProt;
+
+namespace Game.Tests.Battle
+{
+    /// <summary>
+    /// The rules under a battle, on units of the small master: hit chance, damage, the melee
+    /// weapon's range, the AI's choice of target and the offer of a continue.
+    /// </summary>
+    public class BattleRulesTests : IDisposable
+    {
+        private readonly UnitManager m_units = new UnitManager();
+        private BattleScene m_battle;
+
+        public BattleRulesTests()
+        {
+            BattleTestData.Setup();
+            m_units.initialize(new ObjectManager());
+            m_battle = battle(BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage, 2);
+        }
+
+        public void Dispose()
+        {
+            // also clears the scene the skill and terrain rules read
+            m_battle.popFunc();
+            BattleTestData.Teardown();
+        }
+
+        private static BattleScene battle(BattleScene.NextParam.BATTLE_STAGE_TYPE type, short continues)
+        {
+            BattleScene.NextParam param = new BattleScene.NextParam();
+            param.type = type;
+            param.m_stage = BattleTestData.stage(continues);
+            return new BattleScene(MenuScene.m_instance, param);
+        }
+
+        private BattleUnit add(long unitId, int id, byte army, float x, float y)
+        {
+            m_units.addUnit(MachineParameter.createObjectNormal(unitId, 1, false, 0, 1, 0, 0, 0, 0), id, army, x, y);
+            List<BattleUnit> list = m_units.getArrys(army);
+            return list[list.Count - 1];
+        }
+
+        // base 90, half the difference of hit and response, times par; clamped to 5..100
+        [Theory]
+        [InlineData(50, 50, 1f, 90)]
+        [InlineData(70, 50, 1f, 100)]
+        [InlineData(30, 50, 1f, 80)]
+        [InlineData(50, 50, 0.5f, 45)]
+        [InlineData(0, 300, 1f, 5)]
+        public void HitChanceFollowsHitAgainstResponse(int hit, int abs, float par, int expected)
+        {
+            BattleUnit a = add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit b = add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
+
+            Assert.Equal(expected, BattleMath.getHitRate(a, b, par, 0, 2, hit, abs));
+        }
+
+        [Fact]
+        public void DamageGrowsWithPowerShrinksWithDefenceAndNeverFallsBelowOne()
+        {
+            BattleUnit weak = add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit strong = add(BattleTestData.STRONG_UNIT, 1, 1, 200, 100);
+            bool critical;
+            int elemental, num, style, criticalRate;
+            bool absorbed;
+
+            long byStrong = BattleMath.getDamagePoint(strong, weak, 1f, 0, 2, 0, out critical, out elemental, out num, out style, out criticalRate, out absorbed, false)[0];
+            long byWeak = BattleMath.getDamagePoint(weak, strong, 1f, 0, 2, 0, out critical, out elemental, out num, out style, out criticalRate, out absorbed, false)[0];
+            long special = BattleMath.getDamagePoint(weak, strong, 1f, 0, 2, 0, out critical, out elemental, out num, out style, out criticalRate, out absorbed, true)[0];
+
+            // 900²/(900+40) and 60²/(60+400), each within the ±10% spread, a critical ×1.3; a
+            // special attack is always critical
+            Assert.InRange(byStrong, 775, 1232);
+            Assert.InRange(byWeak, 7, 11);
+            Assert.InRange(special, 9, 11);
+            Assert.True(critical);
+            Assert.Equal(1L, BattleMath.getDamagePoint(strong, 1, 2, false, false)[0]);
+        }
+
+        [Fact]
+        public void MeleeRangeIsMeasuredBetweenTheUnitsEdges()
+        {
+            BattleUnit a = add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit b = add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
+
+            Assert.Equal(40f, a.getWeaponAttackArea(a.m_weapon));
+            Assert.Equal(100f - a.getSize() - b.getSize(), BattleMath.getUnitToUnitRange(a, b));
+            b.m_pos.x = 101;
+            Assert.Equal(0f, BattleMath.getUnitToUnitRange(a, b));
+        }
+
+        [Fact]
+        public void EnemyAiTargetsTheNearestLivingUnit()
+        {
+            BattleUnit enemy = add(BattleTestData.WEAK_UNIT, 1, 1, 360, 100);
+            BattleUnit far = add(BattleTestData.WEAK_UNIT, 1, 0, 360, 700);
+            BattleUnit near = add(BattleTestData.WEAK_UNIT, 2, 0, 360, 400);
+            BattleUnit nearest = add(BattleTestData.WEAK_UNIT, 3, 0, 360, 200);
+            nearest.m_nowHP = 0;
+
+            enemy.m_ai.updateTarget();
+
+            Assert.Same(near, enemy.getTarget());
+            // a target that dies is dropped; the next update takes the nearest one left
+            near.m_nowHP = 0;
+            enemy.m_ai.updateTarget();
+            Assert.Null(enemy.getTarget());
+            enemy.m_ai.updateTarget();
+            Assert.Same(far, enemy.getTarget());
+        }
+
+        [Theory]
+        [InlineData(BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage, 2, true)]
+        [InlineData(BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage, 0, false)]
+        [InlineData(BattleScene.NextParam.BATTLE_STAGE_TYPE.Raid_Boss, 2, false)]
+        public void AContinueIsOfferedWhileSomeAreLeftOutsideRaids(BattleScene.NextParam.BATTLE_STAGE_TYPE type, short continues, bool offered)
+        {
+            m_battle = battle(type, continues);
+
+            Assert.Equal(offered, m_battle.createContinue(() => { }) != null);
+        }
+    }
+}

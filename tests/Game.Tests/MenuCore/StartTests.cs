@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.MenuCore
+{
+    /// <summary>
+    /// The start (host/) against the server stand-in: the game goes by its own code from the logo
+    /// to the title, registers or logs in, and reaches the main menu.
+    /// </summary>
+    public class StartTests : IDisposable
+    {
+        private readonly string m_url = PrilaLio.GameConnectDef.Base_URL;
+        private readonly StandInServer m_server = StandInServer.Start(0);
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.Log = Console.Out;
+            PrilaLio.GameConnectDef.Base_URL = m_url;
+            m_server.Dispose();
+        }
+
+        [Theory]
+        [InlineData("register.txt", "user_entry")]
+        [InlineData("login.txt", "user_login")]
+        public void ScriptReachesTheMainMenu(string script, string account)
+        {
+            EngineHost.Reset();
+            EngineHost.Log = null;
+            Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
+
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, script)))
+            {
+                Assert.True(Host.Program.Step(line.Trim()), line);
+            }
+
+            Assert.Equal("MainWindow", Host.Program.TopScreen());
+            Assert.Contains(account, m_server.Requests);
+            Assert.True(MenuScene.m_instance.on_menu);
+        }
+    }
+}

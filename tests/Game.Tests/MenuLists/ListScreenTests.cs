@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests.MenuLists
+{
+    /// <summary>
+    /// The lists and the force editor opened as the menus open them.
+    /// </summary>
+    public class ListScreenTests : IDisposable
+    {
+        private readonly MenuScreen m_screen;
+
+        public ListScreenTests()
+        {
+            MenuListsData.Reset();
+            m_screen = new MenuScreen();
+        }
+
+        public void Dispose()
+        {
+            m_screen.Dispose();
+            MenuScreen.SetStatic("LocalSaveData", "msListSortNo", (byte)0);
+            MenuListsData.Reset();
+        }
+
+        [Fact]
+        public void UnitListShowsThePlayersUnitsInTheSavedOrder()
+        {
+            MenuListsData.Unit(30000101, 5, "1");
+            MenuListsData.Unit(30000102, 9, "2");
+            MenuListsData.Unit(30000103, 1, "3");
+            // level, high first
+            MenuScreen.SetStatic("LocalSaveData", "msListSortNo", (byte)1);
+
+            m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
+
+            UnitList2 list = MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+            Assert.Equal(new[] { "2", "1", "3" }, MenuScreen.Field<List<MSObject>>(list, "m_unitList").Select(u => u.getSeverItemID()));
+            Assert.Equal(GlobalDatas.m_userdata.m_unit_storage, MenuScreen.Field<List<ThumbnailObject>>(list, "m_thumbnailObj").Count);
+        }
+
+        /// <summary>
+        /// From the development menu's force button: the automatic building fills the force from
+        /// the player's cards and "decide" saves it.
+        /// </summary>
+        [Fact]
+        public void AutoBuiltForceIsSaved()
+        {
+            MenuListsData.Ship(20000101, "10", 30, 2);
+            MenuListsData.Unit(30000101, 1, "1", cost: 12);
+            MenuListsData.Unit(30000102, 1, "2", cost: 18);
+
+            m_screen.Open(new DevelopMainWindow(false, false));
+            m_screen.Tap(712, 415);
+            ForceEidt editor = m_screen.Find<ForceEidt>();
+            Assert.True(m_screen.RunUntil(() => editor._isInOutAnimetionEnd()));
+            m_screen.Tap(450, 425);
+            m_screen.Tap(100, 150);
+            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_force[0][6].UnitNumber == "10" && editor._isInOutAnimetionEnd()));
+            m_screen.Tap(640, 425);
+
+            Assert.Contains("save_force", m_screen.m_server.Requests);
+            Assert.Equal(new[] { "2", "1" }.OrderBy(x => x), new[] { GlobalDatas.m_userdata.m_force[0][0].UnitNumber, GlobalDatas.m_userdata.m_force[0][1].UnitNumber }.OrderBy(x => x));
+        }
+    }
+}

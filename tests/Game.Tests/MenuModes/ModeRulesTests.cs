@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Game.Tests.MenuLists;
+using Xunit;
+
+namespace Game.Tests.MenuModes
+{
+    /// <summary>
+    /// Rules of the coliseum (class titles after a result, challenge retries and time limits) and
+    /// of the present box (presents near their deadline).
+    /// </summary>
+    public class ModeRulesTests
+    {
+        private static object Call(string type, string method, params object[] args)
+        {
+            return typeof(MenuScene).Assembly.GetType(type).GetMethod(method).Invoke(null, args);
+        }
+
+        [Theory]
+        [InlineData(0, "---", null)]
+        [InlineData(1, "民間人", 1)]
+        [InlineData(100, "軍曹", 13)]
+        [InlineData(7462, "皇帝", 800)]
+        [InlineData(7463, "神", 1)]
+        public void RankLevelGivesTheClassTitleAndTheLevelWithinIt(int level, string title, int? inClass)
+        {
+            Assert.Equal(title, Call("ColosseumParam", "getClassName", level));
+            if (inClass.HasValue)
+            {
+                Assert.Equal(inClass.Value, Call("ColosseumParam", "getClassLevel", level));
+            }
+        }
+
+        /// <summary>
+        /// A challenge is refused only with neither retries nor time left; the refusal shows a
+        /// notice.
+        /// </summary>
+        [Theory]
+        [InlineData(0, 0, true)]
+        [InlineData(0, 30, false)]
+        [InlineData(2, 0, false)]
+        public void ChallengeRetryIsRefusedWithNoRetryAndNoTimeLeft(int retries, int secondsLeft, bool refused)
+        {
+            MenuListsData.Reset();
+            using (MenuScreen screen = new MenuScreen())
+            {
+                Assert.Equal(refused, ColiseumDefine.setCaution_retryOver(retries, TimeSpan.FromSeconds(secondsLeft), "retry over"));
+                UnityEngine.EngineHost.RunFrames(2);
+                Assert.Equal(refused, screen.Find<MissionCardCautionObjectOk>() != null);
+            }
+        }
+
+        /// <summary>
+        /// A present is marked once the server time is past three days before its deadline.
+        /// </summary>
+        [Fact]
+        public void PresentsInTheirLastThreeDaysAreMarked()
+        {
+            PresentsListPopup popup = new PresentsListPopup(GGenePopObject.SLIDETYPE.NOthing, GGenePopObject.SLIDETYPE.NOthing, 1.5f);
+            DateTime now = new DateTime(2024, 5, 10, 12, 0, 0);
+            List<PresentsListPopup.PresentData> presents = new List<PresentsListPopup.PresentData>();
+            foreach (DateTime deadline in new[] { now.AddDays(3).AddMinutes(-1), now.AddDays(3), now.AddDays(10) })
+            {
+                presents.Add(new PresentsListPopup.PresentData() { m_time_extra = deadline });
+            }
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(PresentsListPopup).GetField("m_presentData", flags).SetValue(popup, presents);
+            DateTime before = PresentsListPopup.m_timeTmep;
+            PresentsListPopup.m_timeTmep = now;
+
+            typeof(PresentsListPopup).GetMethod("checkTimeLimit", flags).Invoke(popup, null);
+
+            PresentsListPopup.m_timeTmep = before;
+            Assert.Equal(new[] { true, false, false }, presents.ConvertAll(p => p.m_time_limit).ToArray());
+            Assert.Equal(1, typeof(PresentsListPopup).GetField("m_timelimit_num", flags).GetValue(popup));
+        }
+    }
+}
