@@ -69,7 +69,7 @@ public class CacheClearPopupView_V3 : MonoBehaviour {
                 if (filename.IndexOf ("g") == 0) {
                     mountFile = mountFile + filePath[i] + "\n";
                     // The entry is dropped from the manager before the file is deleted.
-                    LocalSaveData.m_graphicCpkManager.deleteCpk(new System.Collections.Generic.List<string>{Path.GetFileName (filePath[i]).Substring (1, 6)});
+                    LocalSaveData.m_graphicCpkManager.deleteCpk(new string[]{Path.GetFileName (filePath[i]).Substring (1, 6)});
                     File.Delete (filePath[i]);
                 }
                 // The loader is restarted once per file examined, so it is always rebuilt from the

@@ -24,10 +24,6 @@ public class DeveloporObject
 		{
 			m_thumbnail = ThumbnailObject.createObject(GameParameter.createShipThumbnailPath(id, false), true);
 		}
-		else if (tag == (int)StrengthenList.TAG.CHARA)
-		{
-			m_thumbnail = ThumbnailObject.createObject(GameParameter.createCharaThumbnailPath(id, false, false));
-		}
 		else
 		{
 			m_thumbnail = ThumbnailObject.createObject(GameParameter.createUnitThumbnailPath(id, false));

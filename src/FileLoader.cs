@@ -15,8 +15,6 @@ public class FileLoader
 	static readonly byte[] SAVE_KEY = System.Text.Encoding.ASCII.GetBytes("IResSaveDataKey_24Bytes!");
 	static readonly byte[] SAVE_IV = System.Text.Encoding.ASCII.GetBytes("IResSvIV");
 
-	//マウント中のパック
-	static List<string> m_mountList = new List<string>();
 	//読み込んだデータのキャッシュ
 	static Dictionary<string, byte[]> m_cache = new Dictionary<string, byte[]>();
 
@@ -33,21 +31,15 @@ public class FileLoader
 	}
 
 	/// <summary>
-	/// パックをマウントする
+	/// パックをマウントする（パックは読まず、データフォルダのファイルを読むので何もしない）
 	/// </summary>
 	public static void init(string[] cpkList) {
-		m_mountList.Clear();
-		addBindCpk(cpkList);
 	}
 
 	public static void addBindCpk(string[] cpkList) {
-		if (cpkList != null) {
-			m_mountList.AddRange(cpkList);
-		}
 	}
 
 	public static void exit() {
-		m_mountList.Clear();
 		clear();
 	}
 

@@ -13,7 +13,6 @@ public class IResCpkManager
 	class CpkInfo
 	{
 		public string name;
-		public int size;
 		public string version;
 	}
 
@@ -37,7 +36,6 @@ public class IResCpkManager
 		m_cpkList.RemoveAll(c => c.name == name);
 		CpkInfo info = new CpkInfo();
 		info.name = name;
-		info.size = size;
 		info.version = version;
 		m_cpkList.Add(info);
 	}
@@ -49,7 +47,7 @@ public class IResCpkManager
 	/// <summary>
 	/// 指定バージョンのパックを登録から外し、ファイルも消す
 	/// </summary>
-	public void deleteCpk(List<string> versions) {
+	public void deleteCpk(string[] versions) {
 		foreach (string v in versions) {
 			string path = getCpkFullPath(v);
 			if (File.Exists(path)) {
@@ -128,8 +126,8 @@ public class IResCpkManager
 			return m_versions.FindAll(v => !manager.isVersion(v));
 		}
 
-		public List<string> getDeleteList() {
-			return m_deleteList;
+		public string[] getDeleteList() {
+			return m_deleteList.ToArray();
 		}
 	}
 
@@ -146,7 +144,6 @@ public class IResCpkManager
 		public class CpkLoaderObject
 		{
 			public string m_url;
-			public string m_urlDir;
 			public string m_fullPath;
 			public string m_version;
 			public string m_name;
@@ -154,7 +151,6 @@ public class IResCpkManager
 
 			public CpkLoaderObject(string url, string urlDir, string fullPath, string version, string name, EndCallback callback) {
 				m_url = url;
-				m_urlDir = urlDir;
 				m_fullPath = fullPath;
 				m_version = version;
 				m_name = name;

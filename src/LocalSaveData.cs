@@ -9,7 +9,7 @@ using static PrilaLio.GameConnectProt;
 /// <summary>
 /// ローカルに保存するデータ
 /// </summary>
-class LocalSaveData
+public class LocalSaveData
 {
     /// <summary>
     /// 通常

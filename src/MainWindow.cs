@@ -15,6 +15,7 @@ public class MainWindow : MenuScene.MenuSubScene
     private MenuScene m_manager;
     private bool m_isHomeScene;
     private bool m_isChange;
+    private bool m_shopRequested;
 
     public MainWindow(MenuScene manager, bool isHomeScene = false, bool isChange = false)
     {
@@ -54,6 +55,7 @@ public class MainWindow : MenuScene.MenuSubScene
 
     public override void restart()
     {
+        m_shopRequested = false;
         setupMenu();
     }
 
@@ -67,6 +69,13 @@ public class MainWindow : MenuScene.MenuSubScene
 
     public override void main(IResInput input)
     {
+        // Arrival from V3's shop request (IResSceneManager.RequestSceneShop): the shop opens at
+        // once; ShopWindow2 lowers the flag when it starts, so it opens only once.
+        if (IResSceneManager.isGoToVer2Main && !m_shopRequested)
+        {
+            m_shopRequested = true;
+            m_manager.addSubScene(new MenuScene.MenuSubScene[] { new ShopWindow2(m_manager) });
+        }
     }
 
     public override void draw()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -270,7 +269,7 @@ public class NewDesignObject
 	/// The design made from two parts, or null. A part matches a recipe slot when its id is the
 	/// slot's id and its level has reached the slot's level.
 	/// </summary>
-	internal static DataBaseDesign.DesignInfo searchDesign(long idA, int levelA, long idB, int levelB)
+	private static DataBaseDesign.DesignInfo searchDesign(long idA, int levelA, long idB, int levelB)
 	{
 		for (int i = 0; i < DataBaseDesign.InfoNum(); i++)
 		{

@@ -1,8 +1,7 @@
 using System;
-using System.Collections.Generic;
 
 /// <summary>
-/// ローカル通知の登録。端末の通知は作り直していないので、登録した通知(PushObject)を持っておく。
+/// ローカル通知の登録。端末の通知は作り直していないので、登録も削除も何もしない。
 /// </summary>
 public class PushManager
 {
@@ -17,22 +16,10 @@ public class PushManager
 	}
 
 	/// <summary>
-	/// 登録したローカル通知
-	/// </summary>
-	public class PushObject
-	{
-		public string message;
-		public DateTime time;
-	}
-
-	public static List<PushObject> m_pushObjects = new List<PushObject>();
-
-	/// <summary>
 	/// time に message を通知する
 	/// </summary>
 	public static void pushLocal(string message, DateTime time)
 	{
-		m_pushObjects.Add(new PushObject { message = message, time = time });
 	}
 
 	/// <summary>
@@ -40,6 +27,5 @@ public class PushManager
 	/// </summary>
 	public static void deletePushObjects()
 	{
-		m_pushObjects.Clear();
 	}
 }

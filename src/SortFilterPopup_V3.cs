@@ -11,7 +11,7 @@ public class SortFilterPopup_V3 : MonoBehaviour
 	[SerializeField]
 	private GameObject[] views;
 
-	//titles[0] ソートの種類(ListContent_V3.SortKind の順)、titles[1] 並び順(ListContent_V3.SortAccording の順)
+	//ボタン列 0 ソートの種類(ListContent_V3.SortKind の順)、1 並び順(ListContent_V3.SortAccording の順)
 	[SerializeField]
 	private SortFilterList_V3 sortFilterList;
 

@@ -27,11 +27,6 @@ namespace IRes.Math
 			z = _z;
 		}
 
-		public void copy(float _x, float _y) {
-			x = _x;
-			y = _y;
-		}
-
 		public void set(float _x, float _y, float _z) {
 			copy(_x, _y, _z);
 		}

@@ -108,6 +108,10 @@ namespace GameServer
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
             }
+            catch (ObjectDisposedException)
+            {
+                // Dispose closed the listener while this answer was being written.
+            }
             finally
             {
                 context.Response.Close();

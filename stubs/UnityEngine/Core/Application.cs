@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         internal static string s_dataPath;
         internal static bool s_quitRequested;
-        internal static string s_lastURL;
 
         /// <summary>The folder that EngineHost.SetDataFolder gave (a temp folder until then).</summary>
         public static string persistentDataPath
@@ -47,16 +46,10 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 
-        /// <summary>No browser here: the address is only kept.</summary>
-        public static void OpenURL(string url) { s_lastURL = url; }
+        /// <summary>No browser here: nothing opens.</summary>
+        public static void OpenURL(string url) { }
 
         public static void Quit() { s_quitRequested = true; }
-
-        internal static void Reset()
-        {
-            s_quitRequested = false;
-            s_lastURL = null;
-        }
     }
 
     public static class Screen

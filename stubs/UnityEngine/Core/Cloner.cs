@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if ((object)original == null || original.m_destroyed)
             {
@@ -40,16 +40,8 @@ namespace UnityEngine
             }
             clone.name = go.name + "(Clone)";
             Transform ct = clone.m_transform;
-            Transform ot = go.m_transform;
-            if ((object)parent != null)
-            {
-                ct.SetParent(parent, false);
-            }
-            else
-            {
-                ct.localPosition = ot.position;
-                ct.localRotation = ot.rotation;
-            }
+            ct.localPosition = go.m_transform.position;
+            ct.localRotation = go.m_transform.rotation;
             if (position.HasValue) ct.position = position.Value;
             if (rotation.HasValue) ct.rotation = rotation.Value;
 
@@ -84,7 +76,6 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(go.name, true);
             g.m_activeSelf = go.m_activeSelf;
-            g.tag = go.tag;
             map[go] = g;
             if (go.m_transform is RectTransform) g.m_transform.ChangeTo(new RectTransform());
             map[go.m_transform] = g.m_transform;

@@ -17,17 +17,13 @@ namespace UnityEngine
             set { if ((object)m_gameObject == null) base.name = value; else m_gameObject.name = value; }
         }
 
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName, null); }
+        /// <summary>Calls the method of that name on every script of this object.</summary>
+        public void SendMessage(string methodName) { PlayerLoop.SendMessage(m_gameObject, methodName, null, true); }
     }
 
     public class Behaviour : Component
@@ -44,11 +40,6 @@ namespace UnityEngine
                 m_Enabled = value;
                 PlayerLoop.EnabledChanged(this);
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && (object)m_gameObject != null && m_gameObject.activeInHierarchy; }
         }
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine: runs the coroutines of the scripts over the frames of the player
-// loop (yield null, WaitForSeconds, WaitForEndOfFrame, a nested IEnumerator, a Coroutine,
-// WWW or AsyncOperation), and the Invoke/InvokeRepeating calls.
+// loop (yield null, WaitForSeconds, WaitForEndOfFrame, a nested IEnumerator, a Coroutine or an
+// AsyncOperation), and the Invoke calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -120,10 +119,7 @@ namespace UnityEngine
             if (w is WaitForSeconds) return Time.time >= r.resumeTime;
             if (w is WaitForEndOfFrame) return false;
             Coroutine c = w as Coroutine;
-            if (c != null) return c.m_routine.done;
-            AsyncOperation a = w as AsyncOperation;
-            if (a != null) return a.isDone;
-            return true;
+            return c == null || c.m_routine.done;
         }
 
         /// <summary>The resume point after Update.</summary>
@@ -146,13 +142,12 @@ namespace UnityEngine
             s_routines.RemoveAll(x => x.done);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine, Coroutine handle, string methodName)
+        internal static void Stop(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             foreach (Routine r in s_routines.ToArray())
             {
                 if (r.done || (object)r.owner != (object)owner) continue;
-                if ((routine != null && r.root == routine) || (handle != null && r.handle == handle)
-                    || (methodName != null && r.methodName == methodName))
+                if ((routine != null && r.root == routine) || (methodName != null && r.methodName == methodName))
                 {
                     Finish(r);
                 }
@@ -177,24 +172,17 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string methodName;
             public float time;
-            public float repeatRate;
             public bool cancelled;
         }
 
         static List<Entry> s_entries = new List<Entry>();
 
-        internal static void Add(MonoBehaviour owner, string methodName, float time, float repeatRate)
+        internal static void Add(MonoBehaviour owner, string methodName, float time)
         {
-            if (repeatRate >= 0f && repeatRate <= 1E-05f)
-            {
-                Debug.LogError("Invoke repeat rate has to be larger than 0.00001F)");
-                return;
-            }
             Entry e = new Entry();
             e.owner = owner;
             e.methodName = methodName;
             e.time = Time.time + time;
-            e.repeatRate = repeatRate;
             s_entries.Add(e);
         }
 
@@ -211,7 +199,7 @@ namespace UnityEngine
         {
             foreach (Entry e in s_entries)
             {
-                if (!e.cancelled && (object)e.owner == (object)owner && (methodName == null || e.methodName == methodName)) return true;
+                if (!e.cancelled && (object)e.owner == (object)owner && e.methodName == methodName) return true;
             }
             return false;
         }
@@ -228,8 +216,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (Time.time < e.time) continue;
-                if (e.repeatRate > 0f) e.time += e.repeatRate;
-                else e.cancelled = true;
+                e.cancelled = true;
                 PlayerLoop.CallByNameLogged(e.owner, e.methodName);
             }
             s_entries.RemoveAll(x => x.cancelled);

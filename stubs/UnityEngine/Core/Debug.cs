@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Debug): prints to the host's log (the console
-// unless EngineHost.Log is set) and counts errors and exceptions for the host.
+// unless EngineHost.Log is set).
 using System;
 using System.IO;
 
@@ -8,8 +8,6 @@ namespace UnityEngine
     public static class Debug
     {
         internal static TextWriter s_out = Console.Out;
-        internal static int s_errorCount;
-        internal static Exception s_lastException;
 
         static void Write(string kind, object message)
         {
@@ -25,23 +23,8 @@ namespace UnityEngine
 
         public static void LogWarning(object message) { Write("Warning: ", message); }
 
-        public static void LogError(object message)
-        {
-            s_errorCount++;
-            Write("Error: ", message);
-        }
+        public static void LogError(object message) { Write("Error: ", message); }
 
-        internal static void LogException(Exception exception)
-        {
-            s_errorCount++;
-            s_lastException = exception;
-            Write("Exception: ", exception);
-        }
-
-        internal static void Reset()
-        {
-            s_errorCount = 0;
-            s_lastException = null;
-        }
+        internal static void LogException(Exception exception) { Write("Exception: ", exception); }
     }
 }

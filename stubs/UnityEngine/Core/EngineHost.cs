@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the calls through which the start program (host/) and the tests
 // play the engine's part: the data folder, the screen, the scenes, the frames, the taps, the
-// typed text, pausing, the log, and a reset of all global state between tests.
+// typed text, the log, and a reset of all global state between tests.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -26,14 +26,7 @@ namespace UnityEngine
             Screen.s_height = height;
         }
 
-        /// <summary>Game seconds a frame (1/60 until set).</summary>
-        public static float FrameTime
-        {
-            get { return Time.s_step; }
-            set { Time.s_step = value; }
-        }
-
-        /// <summary>When true, RunFrames waits so that frames pass at FrameTime in real time
+        /// <summary>When true, RunFrames waits so that frames pass at Time.Step in real time
         /// (for a person watching, or for servers that must answer between frames).</summary>
         public static bool RealTime { get; set; }
 
@@ -67,7 +60,7 @@ namespace UnityEngine
                 if (Application.s_quitRequested) PlayerLoop.SendApplicationQuit();
                 if (RealTime)
                 {
-                    int wait = (int)(run * Time.s_step * 1000f - clock.ElapsedMilliseconds);
+                    int wait = (int)(run * Time.Step * 1000f - clock.ElapsedMilliseconds);
                     if (wait > 0) Thread.Sleep(wait);
                 }
             }
@@ -84,26 +77,10 @@ namespace UnityEngine
         public static string SceneName { get { return SceneManagement.SceneManager.s_activeName; } }
 
         /// <summary>A tap at (x, y) screen pixels from the bottom left: down on the next frame, up on the one after.</summary>
-        public static void Tap(float x, float y)
-        {
-            Input.Feed(Input.Kind.Down, x, y);
-            Input.Feed(Input.Kind.Up, x, y);
-        }
-
-        /// <summary>Presses (the next frame that takes no earlier event); the touch stays down until TouchUp.</summary>
-        public static void TouchDown(float x, float y) { Input.Feed(Input.Kind.Down, x, y); }
-
-        /// <summary>Moves the touch (or the mouse) on a following frame.</summary>
-        public static void TouchMove(float x, float y) { Input.Feed(Input.Kind.Move, x, y); }
-
-        /// <summary>Lets the touch go on a following frame.</summary>
-        public static void TouchUp(float x, float y) { Input.Feed(Input.Kind.Up, x, y); }
+        public static void Tap(float x, float y) { Input.Tap(x, y); }
 
         /// <summary>The text the user types into the next TouchScreenKeyboard that opens.</summary>
         public static void SetKeyboardText(string text) { TouchScreenKeyboard.s_hostText = text; }
-
-        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause.</summary>
-        public static void Pause(bool paused) { PlayerLoop.SendApplicationPause(paused); }
 
         /// <summary>Where Debug.Log writes (the console by default; null for nothing).</summary>
         public static TextWriter Log
@@ -112,17 +89,8 @@ namespace UnityEngine
             set { Debug.s_out = value; }
         }
 
-        /// <summary>Debug.LogError calls and script exceptions logged since the last Reset.</summary>
-        public static int ErrorCount { get { return Debug.s_errorCount; } }
-
-        /// <summary>The last exception a script threw into the engine (logged, then the loop went on).</summary>
-        public static Exception LastException { get { return Debug.s_lastException; } }
-
-        /// <summary>The address the code last gave Application.OpenURL.</summary>
-        public static string LastOpenedURL { get { return Application.s_lastURL; } }
-
         /// <summary>Destroys every object and forgets the scenes, the clock, the input, the
-        /// PlayerPrefs read, the quit request and the error count. The data folder stays.</summary>
+        /// PlayerPrefs read and the quit request. The data folder stays.</summary>
         public static void Reset()
         {
             TextWriter log = Debug.s_out;
@@ -134,9 +102,8 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             TouchScreenKeyboard.s_hostText = null;
-            Application.Reset();
+            Application.s_quitRequested = false;
             PlayerPrefs.Reset();
-            Debug.Reset();
             RealTime = false;
             Screen.s_width = 640;
             Screen.s_height = 960;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.GameObject): an object of a scene with its
-// components, its place in the Transform hierarchy, its active flag, its name and tag.
+// components, its place in the Transform hierarchy, its active flag and its name.
 using System;
 using System.Collections.Generic;
 
@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum SendMessageOptions
     {
-        RequireReceiver = 0,
         DontRequireReceiver = 1
     }
 
@@ -17,7 +16,6 @@ namespace UnityEngine
         [NonSerialized] internal Transform m_transform;
         [NonSerialized] internal bool m_activeSelf = true;
         [NonSerialized] internal bool m_dontDestroyOnLoad;
-        string m_tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
@@ -38,8 +36,6 @@ namespace UnityEngine
         public Transform transform { get { return m_transform; } }
 
         public GameObject gameObject { get { return this; } }
-
-        public string tag { get { return m_tag; } set { m_tag = value; } }
 
         public bool activeSelf { get { return m_activeSelf; } }
 
@@ -93,7 +89,7 @@ namespace UnityEngine
             PlayerLoop.ComponentAdded(c);
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in m_components)
             {
@@ -114,18 +110,14 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            foreach (T t in GetComponentsInChildren<T>(includeInactive)) return t;
+            foreach (T t in GetComponentsInChildren<T>(false)) return t;
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
         /// <summary>This object and its children, depth first, skipping inactive ones unless asked.</summary>
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        internal T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             CollectInChildren(this, includeInactive, list);
@@ -145,7 +137,7 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
+        internal T GetComponentInParent<T>()
         {
             for (Transform t = m_transform; (object)t != null; t = t.m_parent)
             {
@@ -157,27 +149,15 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the method of that name on every script of this object.</summary>
-        public void SendMessage(string methodName, object value)
-        {
-            PlayerLoop.SendMessage(this, methodName, value, true);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            PlayerLoop.SendMessage(this, methodName, value, options == SendMessageOptions.RequireReceiver);
+            PlayerLoop.SendMessage(this, methodName, value, options != SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>The active object of that name; a path "a/b" goes down the hierarchy.</summary>
         public static GameObject Find(string name)
         {
             return PlayerLoop.FindGameObject(name);
-        }
-
-        internal override void OnEngineDestroy()
-        {
-            base.OnEngineDestroy();
         }
     }
 }

@@ -9,11 +9,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool m_awoken;
         [NonSerialized] internal bool m_started;
-        [NonSerialized] internal bool m_startQueued;
         [NonSerialized] internal bool m_onEnableCalled;
-        [NonSerialized] internal PlayerLoop.Messages m_messages;
-
-        public MonoBehaviour() { }
 
         /// <summary>Runs the routine up to its first yield now, then on the following frames.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -25,12 +21,7 @@ namespace UnityEngine
         /// <summary>Starts the method of that name (it returns IEnumerator); StopCoroutine(name) stops it.</summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = PlayerLoop.CallByName(this, methodName, value) as IEnumerator;
+            IEnumerator routine = PlayerLoop.CallByName(this, methodName) as IEnumerator;
             if (routine == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -42,30 +33,15 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine)
         {
             if (routine == null) return;
-            Coroutines.Stop(this, routine, null, null);
+            Coroutines.Stop(this, routine, null);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            Coroutines.Stop(this, null, routine, null);
-        }
-
-        public void StopCoroutine(string methodName) { Coroutines.Stop(this, null, null, methodName); }
+        public void StopCoroutine(string methodName) { Coroutines.Stop(this, null, methodName); }
 
         /// <summary>Calls the method of that name after time seconds.</summary>
-        public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Invokes.Add(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke() { Invokes.Cancel(this, null); }
+        public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time); }
 
         public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
-
-        public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
 
         public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
 

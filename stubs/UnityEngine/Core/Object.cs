@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Object
     {
         [NonSerialized] internal bool m_destroyed;
-        [NonSerialized] internal bool m_destroyPending;
         [NonSerialized] int m_instanceID;
         [NonSerialized] static int s_nextID;
         string m_name = "";
@@ -23,8 +22,6 @@ namespace UnityEngine
             get { return m_name; }
             set { m_name = value; }
         }
-
-        public int GetInstanceID() { return m_instanceID; }
 
         internal bool IsAlive { get { return !m_destroyed; } }
 
@@ -53,14 +50,12 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        /// <summary>Destroys the object at the end of this frame (or after t seconds).</summary>
-        public static void Destroy(Object obj, float t)
+        /// <summary>Destroys the object at the end of this frame.</summary>
+        public static void Destroy(Object obj)
         {
             if ((object)obj == null) return;
-            PlayerLoop.ScheduleDestroy(obj, t);
+            PlayerLoop.ScheduleDestroy(obj);
         }
-
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
         public static void DestroyImmediate(Object obj)
         {
@@ -69,7 +64,7 @@ namespace UnityEngine
         }
 
         /// <summary>Unity's old name for Destroy.</summary>
-        public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
+        public static void DestroyObject(Object obj) { Destroy(obj); }
 
         /// <summary>Keeps the root of the object alive through scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
@@ -81,29 +76,28 @@ namespace UnityEngine
             else if ((object)target != null) PlayerLoop.KeepAsset(target);
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Cloner.Clone(original, null, position, rotation);
+            return Cloner.Clone(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.Clone(original, null, position, rotation);
+            return (T)Cloner.Clone(original, position, rotation);
         }
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (Object o in PlayerLoop.LiveObjectsOfType(type, false))
+            foreach (Object o in PlayerLoop.LiveObjectsOfType(type))
             {
                 return o;
             }
             return null;
         }
-
 
         /// <summary>The engine side of Destroy: called once, when the object goes.</summary>
         internal virtual void OnEngineDestroy()

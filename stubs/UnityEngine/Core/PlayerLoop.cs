@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the player loop. It keeps the live objects, calls the messages
 // that the scripts declare (found by reflection, private ones too: Awake, OnEnable, Start,
 // FixedUpdate, Update, LateUpdate, OnPreRender/OnPostRender on a camera's object, OnGUI,
-// OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit, OnLevelWasLoaded), runs
+// OnDisable, OnDestroy, OnApplicationQuit, OnLevelWasLoaded), runs
 // coroutines and invokes, destroys objects at the end of the frame and loads scenes. An
 // exception thrown by a script is logged and the loop goes on, as in Unity.
 using System;
@@ -16,7 +16,7 @@ namespace UnityEngine
         internal sealed class Messages
         {
             public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnGUI, OnDisable,
-                OnDestroy, OnPreRender, OnPostRender, OnApplicationPause, OnLevelWasLoaded, OnApplicationQuit;
+                OnDestroy, OnPreRender, OnPostRender, OnLevelWasLoaded, OnApplicationQuit;
         }
 
         const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -24,7 +24,7 @@ namespace UnityEngine
         static Dictionary<Type, Messages> s_messages = new Dictionary<Type, Messages>();
         static List<GameObject> s_objects = new List<GameObject>();
         static List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
-        static List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
+        static List<Object> s_destroyQueue = new List<Object>();
         static List<Object> s_keptAssets = new List<Object>();
 
         internal static void Register(GameObject go) { s_objects.Add(go); }
@@ -38,7 +38,7 @@ namespace UnityEngine
             m = new Messages();
             foreach (FieldInfo f in typeof(Messages).GetFields())
             {
-                int args = f.Name == "OnApplicationPause" || f.Name == "OnLevelWasLoaded" ? 1 : 0;
+                int args = f.Name == "OnLevelWasLoaded" ? 1 : 0;
                 f.SetValue(m, FindMethod(type, f.Name, args) ?? FindMethod(type, f.Name, -1 - args));
             }
             s_messages[type] = m;
@@ -105,14 +105,13 @@ namespace UnityEngine
         }
 
         /// <summary>For StartCoroutine(string): exceptions go to the caller.</summary>
-        internal static object CallByName(MonoBehaviour mb, string methodName, object value)
+        internal static object CallByName(MonoBehaviour mb, string methodName)
         {
-            MethodInfo mi = FindMethod(mb.GetType(), methodName, value == null ? 0 : 1);
-            if (mi == null) mi = FindMethod(mb.GetType(), methodName, -2);
+            MethodInfo mi = FindMethod(mb.GetType(), methodName, 0) ?? FindMethod(mb.GetType(), methodName, -2);
             if (mi == null) return null;
             try
             {
-                return mi.Invoke(mb, ArgsFor(mi, value));
+                return mi.Invoke(mb, ArgsFor(mi, null));
             }
             catch (TargetInvocationException e)
             {
@@ -237,10 +236,9 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        internal static void ScheduleDestroy(Object obj)
         {
-            if (obj.m_destroyed) return;
-            s_destroyQueue.Add(new KeyValuePair<Object, float>(obj, t > 0f ? Time.time + t : -1f));
+            if (!obj.m_destroyed) s_destroyQueue.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -311,16 +309,9 @@ namespace UnityEngine
 
         static void RunDestroyQueue()
         {
-            if (s_destroyQueue.Count == 0) return;
-            List<KeyValuePair<Object, float>> due = new List<KeyValuePair<Object, float>>();
-            List<KeyValuePair<Object, float>> later = new List<KeyValuePair<Object, float>>();
-            foreach (KeyValuePair<Object, float> e in s_destroyQueue)
-            {
-                if (e.Value < 0f || Time.time >= e.Value) due.Add(e);
-                else later.Add(e);
-            }
-            s_destroyQueue = later;
-            foreach (KeyValuePair<Object, float> e in due) DestroyNow(e.Key);
+            List<Object> due = s_destroyQueue;
+            s_destroyQueue = new List<Object>();
+            foreach (Object o in due) DestroyNow(o);
         }
 
         // ---- finding ----
@@ -347,11 +338,11 @@ namespace UnityEngine
             return null;
         }
 
-        internal static IEnumerable<Object> LiveObjectsOfType(Type type, bool includeInactive)
+        internal static IEnumerable<Object> LiveObjectsOfType(Type type)
         {
             foreach (GameObject go in s_objects.ToArray())
             {
-                if (!go.IsAlive || (!includeInactive && !go.activeInHierarchy)) continue;
+                if (!go.IsAlive || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) yield return go;
                 foreach (Component c in go.m_components.ToArray())
                 {
@@ -430,7 +421,7 @@ namespace UnityEngine
         internal static List<Camera> LiveCameras()
         {
             List<Camera> list = new List<Camera>();
-            foreach (Object o in LiveObjectsOfType(typeof(Camera), false))
+            foreach (Object o in LiveObjectsOfType(typeof(Camera)))
             {
                 Camera cam = (Camera)o;
                 if (cam.enabled) list.Add(cam);
@@ -466,7 +457,6 @@ namespace UnityEngine
             Coroutines.RunEndOfFramePhase();
             RunDestroyQueue();
             SceneManagement.SceneManager.RunPendingLoad();
-            Input.EndFrame();
         }
 
         /// <summary>Destroys every object of the scene that is not kept by DontDestroyOnLoad.</summary>
@@ -497,15 +487,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendApplicationPause(bool paused)
-        {
-            foreach (MonoBehaviour mb in s_behaviours.ToArray())
-            {
-                if (!mb.IsAlive || !mb.gameObject.activeInHierarchy) continue;
-                Call(mb, MessagesOf(mb.GetType()).OnApplicationPause, paused);
-            }
-        }
-
         /// <summary>Destroys everything and forgets every object (between tests).</summary>
         internal static void Reset()
         {
@@ -516,7 +497,7 @@ namespace UnityEngine
             foreach (Object o in s_keptAssets.ToArray()) o.OnEngineDestroy();
             s_objects = new List<GameObject>();
             s_behaviours = new List<MonoBehaviour>();
-            s_destroyQueue = new List<KeyValuePair<Object, float>>();
+            s_destroyQueue = new List<Object>();
             s_keptAssets = new List<Object>();
             Coroutines.Reset();
             Invokes.Reset();

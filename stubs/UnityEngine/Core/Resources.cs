@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset, AssetBundle): there are no
 // assets. Resources.Load finds only what the host put there (EngineHost.AddResource: blank
 // stand-ins for assets that a caller cannot do without), else null; the typed Load gives a blank
-// placeholder for the drawing assets that callers use at once (Sprite, Texture, Texture2D,
-// Material) and null for the rest. An asset bundle cannot be read here: it loads as a bundle
-// with no assets.
+// placeholder for the drawing assets that callers use at once (Sprite, Texture) and null for the
+// rest. An asset bundle cannot be read here: it loads as a bundle with no assets.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,35 +21,15 @@ namespace UnityEngine
         {
             T found = Load(path) as T;
             if ((object)found != null) return found;
-            if (typeof(T) == typeof(Sprite))
-            {
-                Texture2D tex = new Texture2D(1, 1);
-                tex.name = path;
-                return (T)(Object)Sprite.Create(tex, new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
-            }
-            if (typeof(T) == typeof(Texture2D) || typeof(T) == typeof(Texture))
-            {
-                Texture2D tex = new Texture2D(1, 1);
-                tex.name = path;
-                return (T)(Object)tex;
-            }
-            if (typeof(T) == typeof(Material))
-            {
-                Material mat = new Material((Material)null);
-                mat.name = path;
-                return (T)(Object)mat;
-            }
-            return null;
+            Texture2D tex = new Texture2D(1, 1);
+            tex.name = path;
+            if (typeof(T) == typeof(Sprite)) return (T)(Object)Sprite.Create(tex, new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
+            return typeof(T) == typeof(Texture) ? (T)(Object)tex : null;
         }
 
         public static void UnloadAsset(Object assetToUnload) { }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Finish();
-            return op;
-        }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     public class TextAsset : Object
@@ -66,7 +45,6 @@ namespace UnityEngine
         {
             AssetBundleCreateRequest request = new AssetBundleCreateRequest();
             request.m_assetBundle = new AssetBundle();
-            request.Finish();
             return request;
         }
 

@@ -1,10 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine.Time): game time advances by a fixed step a frame
-// (EngineHost.FrameTime, 1/60 s unless the host sets it).
+// Stand-in for the Unity engine (UnityEngine.Time): game time advances by a fixed step a frame,
+// 1/60 s.
 namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_step = 1f / 60f;
+        internal const float Step = 1f / 60f;
         internal static int s_frameCount;
         static float s_time;
         static float s_deltaTime;
@@ -19,15 +19,14 @@ namespace UnityEngine
         internal static void Advance()
         {
             s_frameCount++;
-            s_deltaTime = s_step;
-            s_time += s_step;
+            s_deltaTime = Step;
+            s_time += Step;
         }
 
         internal static void LevelLoaded() { s_levelLoadTime = s_time; }
 
         internal static void Reset()
         {
-            s_step = 1f / 60f;
             s_frameCount = 0;
             s_time = 0f;
             s_deltaTime = 0f;

@@ -21,7 +21,7 @@ namespace UnityEngine
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 
-        public Matrix4x4 localToWorldMatrix
+        internal Matrix4x4 localToWorldMatrix
         {
             get
             {
@@ -29,8 +29,6 @@ namespace UnityEngine
                 return (object)m_parent == null ? local : m_parent.localToWorldMatrix * local;
             }
         }
-
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         public Vector3 position
         {
@@ -62,9 +60,9 @@ namespace UnityEngine
             get { return (object)m_parent == null ? m_LocalScale : Vector3.Scale(m_parent.lossyScale, m_LocalScale); }
         }
 
-        public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
+        internal Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
 
-        public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
+        internal Vector3 InverseTransformPoint(Vector3 position) { return localToWorldMatrix.inverse.MultiplyPoint3x4(position); }
 
         /// <summary>Moves in the object's own axes (Space.Self), as Unity's default.</summary>
         public void Translate(Vector3 translation) { position = position + rotation * translation; }
@@ -110,7 +108,7 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-        public Transform root
+        internal Transform root
         {
             get
             {
@@ -138,10 +136,6 @@ namespace UnityEngine
             if (index > list.Count) index = list.Count;
             list.Insert(index, this);
         }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         /// <summary>The child of that name (active or not); "a/b" goes down a path.</summary>
         public Transform Find(string name)

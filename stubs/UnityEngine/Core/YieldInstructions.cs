@@ -1,16 +1,9 @@
-// Stand-in for the Unity engine: the things a coroutine may yield (YieldInstruction, Coroutine,
-// WaitForSeconds, WaitForEndOfFrame, CustomYieldInstruction, AsyncOperation).
-using System;
-using System.Collections;
-
+// Stand-in for the Unity engine: the things a coroutine may yield (Coroutine, WaitForSeconds,
+// WaitForEndOfFrame, AsyncOperation).
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
     /// <summary>What StartCoroutine returns; yielding it waits until that coroutine ends.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal Coroutines.Routine m_routine;
 
@@ -18,7 +11,7 @@ namespace UnityEngine
     }
 
     /// <summary>Resumes the coroutine once that many seconds of game time have passed.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
 
@@ -26,35 +19,13 @@ namespace UnityEngine
     }
 
     /// <summary>Resumes the coroutine at the end of the frame, after drawing.</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
-    /// <summary>Waits while keepWaiting is true.</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
+    /// <summary>A job that finishes later in Unity (unloading assets, reading an asset bundle);
+    /// here it is done when it is returned, so a coroutine that yields it goes on next frame.</summary>
+    public class AsyncOperation
     {
-        public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-
-        public bool MoveNext() { return keepWaiting; }
-
-        public void Reset() { }
-    }
-
-    /// <summary>A job that finishes later (a scene or asset bundle load); a coroutine can yield it.</summary>
-    public class AsyncOperation : YieldInstruction
-    {
-        internal bool m_isDone;
-        internal Action m_onDone;
-
-        public bool isDone { get { return m_isDone; } }
-
-        internal void Finish()
-        {
-            if (m_isDone) return;
-            m_isDone = true;
-            if (m_onDone != null) m_onDone();
-        }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Round(float f) { return (float)Math.Round(f); }

@@ -54,8 +54,6 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
         public bool isIdentity { get { return this == identity; } }
 
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -138,7 +136,7 @@ namespace UnityEngine
                 inv[15] = a[0] * a[5] * a[10] - a[0] * a[6] * a[9] - a[4] * a[1] * a[10] + a[4] * a[2] * a[9] + a[8] * a[1] * a[6] - a[8] * a[2] * a[5];
                 float det = a[0] * inv[0] + a[1] * inv[4] + a[2] * inv[8] + a[3] * inv[12];
                 Matrix4x4 r = new Matrix4x4();
-                if (det == 0f) return zero;
+                if (det == 0f) return r;
                 det = 1f / det;
                 for (int i = 0; i < 16; i++) r[i] = inv[i] * det;
                 return r;

@@ -13,13 +13,11 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point = 0,
         Bilinear = 1
     }
 
     public enum TextureWrapMode
     {
-        Repeat = 0,
         Clamp = 1
     }
 
@@ -43,8 +41,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Color32[] m_pixels;
-        TextureFormat m_format;
+        Color[] m_pixels;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
@@ -52,7 +49,6 @@ namespace UnityEngine
         {
             m_width = width;
             m_height = height;
-            m_format = format;
         }
 
         /// <summary>Unity wraps a texture of the graphics device; here a blank one of that size.</summary>
@@ -64,13 +60,12 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= m_width || y >= m_height) return;
-            Color32 c = color;
             if (m_pixels == null)
             {
-                if (c.r == 0 && c.g == 0 && c.b == 0 && c.a == 0) return;
-                m_pixels = new Color32[m_width * m_height];
+                if (color == new Color(0f, 0f, 0f, 0f)) return;
+                m_pixels = new Color[m_width * m_height];
             }
-            m_pixels[y * m_width + x] = c;
+            m_pixels[y * m_width + x] = color;
         }
 
         public Color GetPixel(int x, int y)
@@ -83,12 +78,7 @@ namespace UnityEngine
 
         public Color[] GetPixels()
         {
-            Color[] all = new Color[m_width * m_height];
-            if (m_pixels != null)
-            {
-                for (int i = 0; i < all.Length; i++) all[i] = m_pixels[i];
-            }
-            return all;
+            return m_pixels == null ? new Color[m_width * m_height] : (Color[])m_pixels.Clone();
         }
 
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)

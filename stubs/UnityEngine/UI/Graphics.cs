@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.UI graphics: Graphic, MaskableGraphic, Text, Image,
-// RawImage, Outline): plain components that hold their values; nothing is drawn.
+// Stand-in for the Unity engine (UnityEngine.UI graphics: Graphic, Text, Image, RawImage,
+// Outline): plain components that hold their values; nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -11,25 +11,16 @@ namespace UnityEngine.UI
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-        public virtual Texture mainTexture { get { return null; } }
-
-        /// <summary>Sizes the RectTransform to the picture's pixel size.</summary>
-        public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string m_Text = "";
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -38,24 +29,23 @@ namespace UnityEngine.UI
 
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 
-        public override Texture mainTexture { get { return (object)m_Sprite == null ? null : m_Sprite.texture; } }
+        public Texture mainTexture { get { return (object)m_Sprite == null ? null : m_Sprite.texture; } }
 
-        public override void SetNativeSize()
+        /// <summary>Sizes the RectTransform to the picture's pixel size.</summary>
+        public void SetNativeSize()
         {
             RectTransform rt = rectTransform;
             if ((object)m_Sprite != null && (object)rt != null) rt.sizeDelta = m_Sprite.rect.size;
         }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         [SerializeField] Texture m_Texture;
 
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
 
-        public override Texture mainTexture { get { return m_Texture; } }
-
-        public override void SetNativeSize()
+        public void SetNativeSize()
         {
             RectTransform rt = rectTransform;
             if ((object)m_Texture != null && (object)rt != null) rt.sizeDelta = new Vector2(m_Texture.width, m_Texture.height);

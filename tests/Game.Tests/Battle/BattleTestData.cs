@@ -27,6 +27,9 @@ namespace Game.Tests.Battle
             // the IRes drawing of the stand-in has no materials: its errors are not the battle's
             EngineHost.Log = null;
             EngineHost.SetScreenSize(720, 480);
+            // the engine's reset leaves the game's statics: a menu effect that an earlier run left
+            // unfinished would hold the touch input locked for good
+            IResInput.m_keyLockList.Clear();
             EngineHost.RegisterScene("Battle", () =>
             {
                 new GameObject("IResSceneManager").AddComponent<IResSceneManager>();

@@ -70,10 +70,11 @@ namespace Game.Tests.IRes
         {
             byte[] data = Animation(1, 1, 0);
             System.Array.Resize(ref data, data.Length - 6);
-            Animetion anim = new Animetion();
+            SpriteAnimePlayer player = new SpriteAnimePlayer();
 
-            Assert.False(anim.LoadFromBuffer(data));
-            Assert.Equal(0, anim.getNumSeq());
+            player.LoadFromBuffer(data);
+
+            Assert.Equal(0, player.GetNumSeq());
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -23,21 +24,38 @@ namespace Game.Tests.MenuCore
             LocalSaveData.bgm_volume = 0.9f;
             Assert.True(LocalSaveData.load_file());
 
-            Assert.True(File.Exists(GameResourcesRoot.SAVE_FILE_PATH));
+            Assert.True(File.Exists(GameResourcesRoot.SAVE_FILE_PATH2));
             Assert.Equal(4242, LocalSaveData.user_id);
             Assert.Equal(0.25f, LocalSaveData.bgm_volume);
         }
 
         [Fact]
-        public void TheHomeBaseTableLoadsFromTheShippedDataFile()
+        public void ATableFileOfTheDataFolderLoadsRecordByRecord()
         {
-            Host.Program.CopyData(Path.Combine(AppContext.BaseDirectory, "data"), GameResourcesRoot.getRootPath());
+            // Record count and size, then the records: id, name (40 bytes), description (90),
+            // trade flag, price.
+            byte[] file = new byte[8 + 2 * 139];
+            BitConverter.GetBytes(2).CopyTo(file, 0);
+            BitConverter.GetBytes(139).CopyTo(file, 4);
+            for (int i = 0; i < 2; i++)
+            {
+                int off = 8 + i * 139;
+                BitConverter.GetBytes(80001000 + i).CopyTo(file, off);
+                Encoding.Unicode.GetBytes("アイテム" + i).CopyTo(file, off + 4);
+                BitConverter.GetBytes(500 * (i + 1)).CopyTo(file, off + 135);
+            }
+            string name = GameResourcesRoot.DATA_BASE_PATH + "menucore_item.bytes";
+            Directory.CreateDirectory(Path.GetDirectoryName(GameResourcesRoot.getRootPath() + name));
+            File.WriteAllBytes(GameResourcesRoot.getRootPath() + name, file);
             FileLoader.clear();
 
-            DataBaseHomeBase.create();
+            DataBaseItem.ItemInfo[] items = DataBaseItem.create(name);
 
-            Assert.Equal(1, DataBaseHomeBase.InfoNum());
-            Assert.Equal("基地", DataBaseHomeBase.getInfo(0).Name);
+            Assert.Equal(2, items.Length);
+            Assert.Equal(80001001, items[1].ID);
+            Assert.Equal("アイテム1", items[1].Name);
+            Assert.Equal(1000, items[1].DisaposalPrice);
+            Assert.Null(DataBaseItem.create(GameResourcesRoot.DATA_BASE_PATH + "none.bytes"));
         }
 
         [Fact]

@@ -41,5 +41,29 @@ namespace Game.Tests.MenuCore
             Assert.Contains(account, m_server.Requests);
             Assert.True(MenuScene.m_instance.on_menu);
         }
+
+        [Fact]
+        public void ShopRequestFromV3OpensTheShopOnTheMainMenu()
+        {
+            EngineHost.Reset();
+            EngineHost.Log = null;
+            Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "login.txt")))
+            {
+                Assert.True(Host.Program.Step(line.Trim()), line);
+            }
+
+            IResSceneManager.isGoToVer2Main = true;
+            try
+            {
+                Assert.True(Host.Program.Step("until ShopWindow2 300"));
+                Assert.Equal("ShopWindow2", Host.Program.TopScreen());
+                Assert.False(IResSceneManager.isGoToVer2Main);
+            }
+            finally
+            {
+                IResSceneManager.isGoToVer2Main = false;
+            }
+        }
     }
 }

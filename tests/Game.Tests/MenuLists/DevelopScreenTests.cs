@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -23,7 +24,19 @@ namespace Game.Tests.MenuLists
         {
             m_screen.Dispose();
             DevelopTopWindow.Parameters = null;
+            DataBaseManager.updateVersion(string.Empty, DataBaseManager.DB_TYPE.LIMITBREAK_DB);
             MenuListsData.Reset();
+        }
+
+        /// <summary>
+        /// The tab's run button (the same place on every tab), then yes in the dialog once it has
+        /// slid in.
+        /// </summary>
+        private void RunAndConfirm()
+        {
+            m_screen.Tap(530, 390);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(365, 323);
         }
 
         [Fact]
@@ -48,9 +61,7 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(2);
             Assert.Equal(DevelopmentObject.STEP.READY, top.developmentobj.m_step);
 
-            m_screen.Tap(530, 390);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
+            RunAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => top.developmentobj.m_step == DevelopmentObject.STEP.SHOWANIM));
             Assert.Contains("develop_unit", m_screen.m_server.Requests);
@@ -78,15 +89,89 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(2);
             Assert.Equal(NewDesignObject.STEP.READY, top.designobject.m_step);
 
-            m_screen.Tap(530, 390);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
+            RunAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => top.designobject.m_step == NewDesignObject.STEP.SHOWANIM));
             Assert.Contains("design_unit", m_screen.m_server.Requests);
             Assert.Single(GlobalDatas.m_userdata.m_units);
             Assert.DoesNotContain(GlobalDatas.m_userdata.m_units, u => u.item_id == "21" || u.item_id == "22");
             Assert.True(m_screen.RunUntil(() => top.designobject.m_step == NewDesignObject.STEP.SELECTMAIN));
+        }
+
+        [Fact]
+        public void SuperLimitBreakSendsTheRequestAndUsesUpTheMaterial()
+        {
+            DataBaseUnit.UnitInfo info = MenuListsData.Info(30000101);
+            info.Rarity = 5;
+            GlobalDatas.m_userdata.m_units.Add(UnitData.createObject(30000101, 45, 0, "1", 5));
+            GlobalDatas.m_userdata.m_units[0].status = 0;
+            MenuListsData.Unit(30000301, 1, "2");
+            GlobalDatas.m_userdata.m_capital = 1000;
+            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kyouka_01.bytes", 4, 2);
+
+            // the master of the super limit breaks (internal to the game): unit 30000101 takes one
+            // 30000301 of level 1 and 300 capital
+            Type type = typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak+LimitBreakInfo");
+            object recipe = Activator.CreateInstance(type);
+            type.GetField("m_id").SetValue(recipe, 7);
+            type.GetField("m_target_id").SetValue(recipe, 30000101);
+            type.GetField("m_capital").SetValue(recipe, 300);
+            type.GetField("m_id_list").SetValue(recipe, new List<int> { 30000301, 0, 0, 0, 0, 0 });
+            type.GetField("m_lv_list").SetValue(recipe, new List<byte> { 1, 0, 0, 0, 0, 0 });
+            type.GetField("m_num_list").SetValue(recipe, new List<byte> { 1, 0, 0, 0, 0, 0 });
+            ((IList)typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak").GetField("m_limitBreakInfoListMS").GetValue(null)).Add(recipe);
+            // loaded before, so the tab opens on it without asking the server
+            string version = (string)typeof(MenuScene).Assembly.GetType("LocalSaveData").GetField("master_version").GetValue(null);
+            DataBaseManager.updateVersion(version, DataBaseManager.DB_TYPE.LIMITBREAK_DB);
+
+            m_screen.Open(new DevelopMainWindow(false, false));
+            m_screen.Tap(312, 33);
+            DevelopTopWindow top = m_screen.Find<DevelopTopWindow>();
+            // What the recipe list hands over: the base card and its kind (1 for a unit).
+            DevelopTopWindow.Parameters = new List<string> { "1", "1" };
+            EngineHost.RunFrames(2);
+            Assert.Equal(NewSuperLimitBreak.STEP.CONFORM, top.superlimitbreak.m_step);
+
+            RunAndConfirm();
+
+            Assert.True(m_screen.RunUntil(() => top.superlimitbreak.m_step == NewSuperLimitBreak.STEP.SHOWANIM));
+            Assert.Contains("super_limit_break", m_screen.m_server.Requests);
+            Assert.Equal(1000 - 300, GlobalDatas.m_userdata.m_capital);
+            Assert.DoesNotContain(GlobalDatas.m_userdata.m_units, u => u.item_id == "2");
+        }
+
+        /// <summary>
+        /// The strengthening tab: the base card picked in the list (decide, then close the
+        /// card), the recommended materials, strengthen and yes.
+        /// </summary>
+        [Fact]
+        public void StrengtheningSendsTheRequestAndUsesUpTheMaterial()
+        {
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuListsData.Unit(30000102, 1, "2");
+            GlobalDatas.m_userdata.m_capital = 5000;
+            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kyouka_01.bytes", 4, 2);
+
+            m_screen.Open(new DevelopMainWindow(false, false));
+            NewStrengthenList strengthen = m_screen.Find<DevelopTopWindow>().strengthen;
+            m_screen.Tap(121, 228);
+            EngineHost.RunFrames(20);
+            m_screen.Tap(67, 137);
+            EngineHost.RunFrames(20);
+            m_screen.Tap(535, 395);
+            EngineHost.RunFrames(5);
+            m_screen.Tap(597, 53);
+            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
+            m_screen.Tap(650, 225);
+            Assert.Equal(NewStrengthenList.STEP.FINAL, strengthen.m_step);
+            m_screen.Tap(360, 385);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(365, 323);
+
+            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.SHOWANIM));
+            Assert.Contains("strengthening_unit", m_screen.m_server.Requests);
+            Assert.Equal(new[] { "1" }, GlobalDatas.m_userdata.m_units.Select(u => u.item_id));
+            Assert.True(GlobalDatas.m_userdata.m_capital < 5000);
         }
     }
 }

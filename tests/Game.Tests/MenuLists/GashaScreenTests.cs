@@ -35,7 +35,7 @@ namespace Game.Tests.MenuLists
             m_screen.Open(scene);
 
             Assert.Contains("get_g_mission_info", m_screen.m_server.Requests);
-            Assert.True(m_screen.RunUntil(() => m_screen.Find<GashaResultListObject>() != null));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find("GashaResultListObject") != null));
         }
     }
 }

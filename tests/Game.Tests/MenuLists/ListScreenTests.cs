@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.MenuLists
@@ -63,6 +64,35 @@ namespace Game.Tests.MenuLists
 
             Assert.Contains("save_force", m_screen.m_server.Requests);
             Assert.Equal(new[] { "2", "1" }.OrderBy(x => x), new[] { GlobalDatas.m_userdata.m_force[0][0].UnitNumber, GlobalDatas.m_userdata.m_force[0][1].UnitNumber }.OrderBy(x => x));
+        }
+
+        /// <summary>
+        /// The unit list's bulk sale: pick, confirm, disposal_unit, the units go and the capital
+        /// comes in.
+        /// </summary>
+        [Fact]
+        public void UnitsPickedForSaleAreSold()
+        {
+            MenuListsData.Info(30000101).Disposal = 150;
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuListsData.Unit(30000101, 1, "2");
+            GlobalDatas.m_userdata.m_capital = 1000;
+
+            m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
+            // the list slides in
+            EngineHost.RunFrames(20);
+            m_screen.Tap(420, 410);
+            m_screen.Tap(67, 137);
+            m_screen.Tap(530, 410);
+            BlockSale2_overlap sale = m_screen.Find<BlockSale2_overlap>();
+            Assert.True(m_screen.RunUntil(() => sale._isInOutAnimetionEnd()));
+            m_screen.Tap(520, 410);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(265, 323);
+
+            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_units.Count == 1));
+            Assert.Contains("disposal_unit", m_screen.m_server.Requests);
+            Assert.Equal(1000 + MSObject.createObject(GlobalDatas.m_userdata.m_units[0]).getDisposalCapital(), GlobalDatas.m_userdata.m_capital);
         }
     }
 }

@@ -18,6 +18,7 @@ namespace Game.Tests.MenuLists
             DataBaseUnit.m_unitInfoList.Clear();
             DataBaseWarShip.m_warshipInfoList.Clear();
             DesignList().Clear();
+            typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak").GetMethod("clear").Invoke(null, null);
         }
 
         /// <summary>

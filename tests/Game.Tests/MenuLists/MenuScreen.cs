@@ -103,8 +103,21 @@ namespace Game.Tests.MenuLists
         /// </summary>
         public T Find<T>() where T : GGeneObjectInterface
         {
+            return Objects().OfType<T>().LastOrDefault();
+        }
+
+        /// <summary>
+        /// The same for a class the game keeps internal, by its name.
+        /// </summary>
+        public GGeneObjectInterface Find(string type)
+        {
+            return Objects().LastOrDefault(o => o.GetType().Name == type);
+        }
+
+        private static List<GGeneObjectInterface> Objects()
+        {
             FieldInfo list = typeof(GGeneObjectManager).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance);
-            return ((List<GGeneObjectInterface>)list.GetValue(MenuScene.m_instance.m_ggeneObjManager)).OfType<T>().LastOrDefault();
+            return (List<GGeneObjectInterface>)list.GetValue(MenuScene.m_instance.m_ggeneObjManager);
         }
 
         /// <summary>

@@ -52,6 +52,33 @@ namespace Game.Tests.MenuModes
         }
 
         /// <summary>
+        /// A mission's validity (yyyyMMddHHmm) runs out once the server time is past it; asked as
+        /// a judgment only, no notice is shown.
+        /// </summary>
+        [Theory]
+        [InlineData("202405101200", 11, 59, false)]
+        [InlineData("202405101200", 12, 1, true)]
+        public void MissionValidityRunsOutAfterItsTime(string validity, int hour, int minute, bool expired)
+        {
+            UserData user = GlobalDatas.m_userdata;
+            DateTime baseTime = user.m_baseTime, mathTime = user.m_baseMathTime, localTime = user.m_localTime;
+            try
+            {
+                DateTime now = new DateTime(2024, 5, 10, hour, minute, 0);
+                user.m_baseTime = now;
+                user.m_baseMathTime = now;
+                user.m_localTime = DateTime.Now;
+                Assert.Equal(expired, ColiseumDefine.setCaution_validityTimeLimit(validity, "expired", true));
+            }
+            finally
+            {
+                user.m_baseTime = baseTime;
+                user.m_baseMathTime = mathTime;
+                user.m_localTime = localTime;
+            }
+        }
+
+        /// <summary>
         /// A present is marked once the server time is past three days before its deadline.
         /// </summary>
         [Fact]
