@@ -25,7 +25,7 @@ namespace Host
     {
         public static int Main(string[] args)
         {
-            string data = Path.Combine(Path.GetTempPath(), "ggene-host");
+            string data = Path.Combine(Path.GetTempPath(), "game-host");
             int port = 0;
             int frames = 600;
             bool fast = false;

@@ -20,34 +20,47 @@ namespace Host
         {
             EngineHost.RegisterScene(FIRST, BuildFirst);
             Register<HomeSceneManager_V3>("HomeScene_V3");
-            Register<ListSceneManager_V3>("ListScene_V3");
-            Register<StepUpSceneManager_V3>("StepUpScene_V3");
+            Register<ListSceneManager_V3>("ListScene_V3", "ListSceneManager");
+            EngineHost.RegisterScene("StepUpScene_V3", () =>
+            {
+                // the arousal screen is a tab of the step-up scene
+                new GameObject("StepUpSceneManager").AddComponent<StepUpSceneManager_V3>();
+                new GameObject("ArousalSceneManager").AddComponent<ArousalSceneManager_V3>();
+            });
             Register<AreaSelectSceneManager_V3>("AreaSelectScene_V3");
             Register<QuestSelectSceneManager_V3>("QuestSelectScene_V3");
-            Register<QuestInformationSceneManager_V3>("QuestInformationScene_V3");
+            Register<QuestInformationSceneManager_V3>("QuestInformationScene_V3", "QuestInformationSceneManager");
             Register<QuestStartManager_V3>("QuestStartScene_V3");
             Register<LoginBonusSceneManager_V3>("LoginBonusScene_V3");
             Register<ModeSelectSceneManager_V3>("ModeSelectScene_V3");
             Register<OptionSceneManager_V3>("OptionScene_V3");
-            Register<PresentBoxSceneManager_V3>("PresentBoxScene_V3");
-            Register<DevelopmentSceneManager_V3>("DevelopmentScene_V3");
-            Register<EditSceneManager_V3>("EditScene_V3");
-            Register<JunkSceneManager_V3>("JunkScene_V3");
-            Register<ReStrengthenSceneManager_V3>("ReStrengthenScene_V3");
-            Register<ArousalSceneManager_V3>("AsousalScene_V3");
+            Register<PresentBoxSceneManager_V3>("PresentBoxScene_V3", "PresentBoxSceneManager");
+            Register<DevelopmentSceneManager_V3>("DevelopmentScene_V3", "DevelopmentSceneManager");
+            Register<EditSceneManager_V3>("EditScene_V3", "EditSceneManager_V3");
+            Register<JunkSceneManager_V3>("JunkScene_V3", "JunkSceneManager");
+            Register<ReStrengthenSceneManager_V3>("ReStrengthenScene_V3", "ReStrengthenSceneManager");
             Register<ResultManager_V3>("ResultScene_V3");
             Register<BattleSceneV3>("BattleScene_V3");
             Register<Battle_main>("Version3_Battle_main");
             Register<ProtocolTest_V3>("ProtocolTest");
         }
 
-        private static void Register<T>(string name) where T : Component
+        /// <summary>The scene's root: its manager, named as the code finds it (root), else after the scene.</summary>
+        private static void Register<T>(string name, string root = null) where T : Component
         {
-            EngineHost.RegisterScene(name, () => new GameObject(name).AddComponent<T>());
+            EngineHost.RegisterScene(name, () => new GameObject(root ?? name).AddComponent<T>());
         }
 
-        private static void BuildFirst()
+        /// <summary>
+        /// The V2 frame loop of the first scene: IResSceneManager with its font manager, and the
+        /// materials IResSpriteManager loads from Resources, blank ones (no art ships).
+        /// </summary>
+        public static void BuildV2()
         {
+            foreach (string m in new[] { "NormalMaterial", "ReverseMaterial", "NoDepthMaterial", "AddMaterial", "TextNormal", "TextReverse", "TextNoDepth" })
+            {
+                EngineHost.AddResource("FrameWork/" + m, new Material((Material)null));
+            }
             GameObject root = new GameObject("IResSceneManager");
             root.AddComponent<IResSceneManager>();
 
@@ -58,7 +71,11 @@ namespace Host
             fontManager.guitext = font.AddComponent<GUIText>();
             fontManager.guitext2 = font.AddComponent<GUIText>();
             font.SetActive(true);
+        }
 
+        private static void BuildFirst()
+        {
+            BuildV2();
             new GameObject("NetworkSetting").AddComponent<NetworkSetting>();
             new GameObject("NetworkManager_V3").AddComponent<NetworkManager_V3>();
             new GameObject("SoundManager_V3").AddComponent<SoundManager_V3>();

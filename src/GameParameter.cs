@@ -592,10 +592,13 @@ public class GameParameter
     //----------------------------------------------------------------
     // 状態
     //----------------------------------------------------------------
-    /// <summary>A saved status other than 0 (e.g. on a trade or in a mission) holds the item.</summary>
+    /// <summary>
+    /// A saved status above Normal (1; e.g. on a trade or in a mission) holds the item. Records made
+    /// here start at Normal (an option part's at 0): both are free.
+    /// </summary>
     public static bool isCheck(short status)
     {
-        return status != 0;
+        return status > StatusKinds.Normal;
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ using static PrilaLio.GameConnectProt;
 /// <summary>
 /// ローカルに保存するデータ
 /// </summary>
-public class LocalSaveData
+class LocalSaveData
 {
     /// <summary>
     /// 通常

@@ -54,10 +54,7 @@ public static class AndroidStoreManager
     {
         m_wait = false;
         m_isPurchase = false;
-        m_purchaseData = null;
-        m_signature = null;
-        m_money = 0;
-        m_userid = 0;
+        analysisPuchaseData((AndroidJavaObject)null);
     }
 
     public static void systemExit() { }

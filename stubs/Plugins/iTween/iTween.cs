@@ -99,18 +99,8 @@ public class iTween : MonoBehaviour
         m_isLocal = m_args.Contains("islocal") && (bool)m_args["islocal"];
         m_time = m_args.Contains("time") ? (float)m_args["time"] : 1f;
         m_delay = m_args.Contains("delay") ? (float)m_args["delay"] : 0f;
-        if (m_args.Contains("easetype"))
-        {
-            object e = m_args["easetype"];
-            if (e is EaseType) m_ease = (EaseType)e;
-            else Enum.TryParse(e.ToString(), true, out m_ease);
-        }
-        if (m_args.Contains("looptype"))
-        {
-            object l = m_args["looptype"];
-            if (l is LoopType) m_loop = (LoopType)l;
-            else Enum.TryParse(l.ToString(), true, out m_loop);
-        }
+        if (m_args.Contains("easetype")) Enum.TryParse(m_args["easetype"].ToString(), true, out m_ease);
+        if (m_args.Contains("looptype")) Enum.TryParse(m_args["looptype"].ToString(), true, out m_loop);
     }
 
     void Dispose()

@@ -57,7 +57,7 @@ namespace UnityEngine
             {
                 PlayerLoop.RunFrame();
                 run++;
-                if (Application.s_quitRequested) PlayerLoop.SendApplicationQuit();
+                if (Application.s_quitRequested) PlayerLoop.SendToActive(m => m.OnApplicationQuit, null);
                 if (RealTime)
                 {
                     int wait = (int)(run * Time.Step * 1000f - clock.ElapsedMilliseconds);

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Object): the base of every engine object. A destroyed
 // object compares equal to null and converts to false, as in Unity.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

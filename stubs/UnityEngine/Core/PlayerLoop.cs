@@ -468,22 +468,13 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendLevelWasLoaded(int level)
+        /// <summary>A message to every script on an active object (OnLevelWasLoaded after a scene
+        /// load, OnApplicationQuit after the frame in which Application.Quit was called).</summary>
+        internal static void SendToActive(Func<Messages, MethodInfo> message, object value)
         {
             foreach (MonoBehaviour mb in s_behaviours.ToArray())
             {
-                if (!mb.IsAlive || !mb.gameObject.activeInHierarchy) continue;
-                Call(mb, MessagesOf(mb.GetType()).OnLevelWasLoaded, level);
-            }
-        }
-
-        /// <summary>After the frame in which Application.Quit was called, as Unity does before it quits.</summary>
-        internal static void SendApplicationQuit()
-        {
-            foreach (MonoBehaviour mb in s_behaviours.ToArray())
-            {
-                if (!mb.IsAlive || !mb.gameObject.activeInHierarchy) continue;
-                Call(mb, MessagesOf(mb.GetType()).OnApplicationQuit, null);
+                if (mb.IsAlive && mb.gameObject.activeInHierarchy) Call(mb, message(MessagesOf(mb.GetType())), value);
             }
         }
 

@@ -59,8 +59,6 @@ namespace UnityEngine
             return defaultValue;
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value.ToString();

@@ -10,20 +10,16 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        GameObject m_CurrentSelected;
-
-        public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
+        /// <summary>Nothing is ever selected here.</summary>
+        public GameObject currentSelectedGameObject { get { return null; } }
     }
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }

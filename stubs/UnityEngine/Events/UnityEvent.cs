@@ -25,8 +25,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { m_calls.Add(call); }
 
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-
         public override void RemoveAllListeners() { m_calls.Clear(); }
 
         public void Invoke()
@@ -41,8 +39,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
 
         public override void RemoveAllListeners() { m_calls.Clear(); }
 

@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine (Material, Shader-less materials, GL, Camera, GUI, GUILayout,
-// GUILayoutOption): nothing is drawn. These keep what they are given so that the code runs.
-using System;
-
+// Stand-in for the Unity engine (Material, GL, Camera, GUI, GUILayout, GUILayoutOption): nothing
+// is drawn. These keep what they are given so that the code runs.
 namespace UnityEngine
 {
     public class Material : Object

@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public struct CharacterInfo
     {
-        public int index;
         public int size;
         internal int m_advance;
         internal int m_minX, m_maxX, m_minY, m_maxY;
@@ -40,11 +39,9 @@ namespace UnityEngine
 
         Material m_material;
 
-        public Font() : this("Arial") { }
-
-        public Font(string name)
+        internal Font()
         {
-            this.name = name;
+            name = "Arial";
             m_material = new Material((Material)null);
             m_material.mainTexture = new Texture2D(256, 256);
         }
@@ -59,7 +56,6 @@ namespace UnityEngine
         {
             if (size <= 0) size = 16;
             info = new CharacterInfo();
-            info.index = ch;
             info.size = size;
             info.m_advance = ch < 0x100 ? (size + 1) / 2 : size;
             info.m_minX = 0;

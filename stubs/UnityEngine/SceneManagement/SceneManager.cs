@@ -10,11 +10,8 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string m_name;
-        internal int m_buildIndex;
 
         public string name { get { return m_name; } }
-
-        public int buildIndex { get { return m_buildIndex; } }
     }
 
     public static class SceneManager
@@ -29,7 +26,6 @@ namespace UnityEngine.SceneManagement
         {
             Scene s = new Scene();
             s.m_name = s_activeName;
-            s.m_buildIndex = s_activeIndex;
             return s;
         }
 
@@ -66,7 +62,7 @@ namespace UnityEngine.SceneManagement
             {
                 Debug.LogException(e);
             }
-            PlayerLoop.SendLevelWasLoaded(s_activeIndex);
+            PlayerLoop.SendToActive(m => m.OnLevelWasLoaded, s_activeIndex);
         }
 
         internal static void Reset()

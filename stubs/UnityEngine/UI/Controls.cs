@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.UI controls: Selectable, Button, Toggle, Slider,
 // Scrollbar, ScrollRect, InputField, GridLayoutGroup, ContentSizeFitter): plain components that
-// hold their values. Button.onClick.Invoke runs the listeners; setting Toggle.isOn,
-// Slider.value or Scrollbar.value to a new value calls onValueChanged, as in Unity.
+// hold their values. Button.onClick.Invoke runs the listeners; setting Toggle.isOn to a new value
+// calls onValueChanged, as in Unity.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -53,56 +53,19 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>From 0 to 1, Unity's default range.</summary>
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField] float m_MinValue;
-        [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
-        [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-        public float value
-        {
-            get { return m_Value; }
-            set
-            {
-                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (m_Value == v) return;
-                m_Value = v;
-                m_OnValueChanged.Invoke(v);
-            }
-        }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
     }
 
     public class Scrollbar : Selectable
     {
-        [Serializable]
-        public class ScrollEvent : UnityEvent<float>
-        {
-        }
-
         [SerializeField] float m_Value;
-        [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
 
-        public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-        public float value
-        {
-            get { return m_Value; }
-            set
-            {
-                float v = Mathf.Clamp01(value);
-                if (m_Value == v) return;
-                m_Value = v;
-                m_OnValueChanged.Invoke(v);
-            }
-        }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
     }
 
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IEventSystemHandler
@@ -110,7 +73,6 @@ namespace UnityEngine.UI
         [SerializeField] RectTransform m_Content;
         [SerializeField] float m_VerticalNormalizedPosition = 1f;
         [SerializeField] float m_DecelerationRate = 0.135f;
-        [NonSerialized] Vector2 m_Velocity;
 
         public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
 
@@ -123,7 +85,8 @@ namespace UnityEngine.UI
             set { m_VerticalNormalizedPosition = Mathf.Clamp01(value); }
         }
 
-        public void StopMovement() { m_Velocity = Vector2.zero; }
+        /// <summary>Nothing moves by itself here.</summary>
+        public void StopMovement() { }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { }
 
@@ -153,9 +116,7 @@ namespace UnityEngine.UI
     {
         public enum FitMode
         {
-            Unconstrained = 0,
-            MinSize = 1,
-            PreferredSize = 2
+            Unconstrained = 0
         }
 
         [SerializeField] FitMode m_VerticalFit;

@@ -8,7 +8,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
 
-        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public Color color { get { return m_Color; } set { m_Color = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
@@ -17,7 +17,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] string m_Text = "";
 
-        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
 
     public class Image : Graphic

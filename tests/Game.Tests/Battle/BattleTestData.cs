@@ -18,28 +18,17 @@ namespace Game.Tests.Battle
         private static CharacterSkill s_addedSkill;
 
         /// <summary>
-        /// Resets the engine, starts the V2 frame loop (IResSceneManager with its font manager) and
+        /// Resets the engine, starts the V2 frame loop as the host does (Host.Scenes.BuildV2) and
         /// writes the attack table; the unit master gets the two units.
         /// </summary>
         public static void Setup()
         {
             EngineHost.Reset();
-            // the IRes drawing of the stand-in has no materials: its errors are not the battle's
-            EngineHost.Log = null;
             EngineHost.SetScreenSize(720, 480);
             // the engine's reset leaves the game's statics: a menu effect that an earlier run left
             // unfinished would hold the touch input locked for good
             IResInput.m_keyLockList.Clear();
-            EngineHost.RegisterScene("Battle", () =>
-            {
-                new GameObject("IResSceneManager").AddComponent<IResSceneManager>();
-                GameObject font = new GameObject("IResUnityFontManager");
-                font.SetActive(false);
-                IResUnityFontManager fontManager = font.AddComponent<IResUnityFontManager>();
-                fontManager.guitext = font.AddComponent<GUIText>();
-                fontManager.guitext2 = font.AddComponent<GUIText>();
-                font.SetActive(true);
-            });
+            EngineHost.RegisterScene("Battle", Host.Scenes.BuildV2);
             EngineHost.LoadFirstScene("Battle");
             EngineHost.RunFrames(1);
             string db = Path.Combine(GameResourcesRoot.getRootPath(), GameResourcesRoot.DATA_BASE_PATH);

@@ -8,7 +8,7 @@ namespace Game.Tests.MenuCore
 {
     /// <summary>
     /// The start (host/) against the server stand-in: the game goes by its own code from the logo
-    /// to the title, registers or logs in, and reaches the main menu.
+    /// to the title, registers or logs in, and reaches the main menu with no script exception.
     /// </summary>
     public class StartTests : IDisposable
     {
@@ -29,7 +29,8 @@ namespace Game.Tests.MenuCore
         public void ScriptReachesTheMainMenu(string script, string account)
         {
             EngineHost.Reset();
-            EngineHost.Log = null;
+            StringWriter log = new StringWriter();
+            EngineHost.Log = log;
             Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
 
             foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, script)))
@@ -40,6 +41,7 @@ namespace Game.Tests.MenuCore
             Assert.Equal("MainWindow", Host.Program.TopScreen());
             Assert.Contains(account, m_server.Requests);
             Assert.True(MenuScene.m_instance.on_menu);
+            Assert.DoesNotContain("Exception: ", log.ToString());
         }
 
         [Fact]

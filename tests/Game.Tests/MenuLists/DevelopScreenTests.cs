@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -104,25 +103,22 @@ namespace Game.Tests.MenuLists
             DataBaseUnit.UnitInfo info = MenuListsData.Info(30000101);
             info.Rarity = 5;
             GlobalDatas.m_userdata.m_units.Add(UnitData.createObject(30000101, 45, 0, "1", 5));
-            GlobalDatas.m_userdata.m_units[0].status = 0;
             MenuListsData.Unit(30000301, 1, "2");
             GlobalDatas.m_userdata.m_capital = 1000;
             MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kyouka_01.bytes", 4, 2);
 
-            // the master of the super limit breaks (internal to the game): unit 30000101 takes one
-            // 30000301 of level 1 and 300 capital
-            Type type = typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak+LimitBreakInfo");
-            object recipe = Activator.CreateInstance(type);
-            type.GetField("m_id").SetValue(recipe, 7);
-            type.GetField("m_target_id").SetValue(recipe, 30000101);
-            type.GetField("m_capital").SetValue(recipe, 300);
-            type.GetField("m_id_list").SetValue(recipe, new List<int> { 30000301, 0, 0, 0, 0, 0 });
-            type.GetField("m_lv_list").SetValue(recipe, new List<byte> { 1, 0, 0, 0, 0, 0 });
-            type.GetField("m_num_list").SetValue(recipe, new List<byte> { 1, 0, 0, 0, 0, 0 });
-            ((IList)typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak").GetField("m_limitBreakInfoListMS").GetValue(null)).Add(recipe);
+            // the master of the super limit breaks: unit 30000101 takes one 30000301 of level 1 and
+            // 300 capital
+            DataBaseLimitBreak.LimitBreakInfo recipe = new DataBaseLimitBreak.LimitBreakInfo();
+            recipe.m_id = 7;
+            recipe.m_target_id = 30000101;
+            recipe.m_capital = 300;
+            recipe.m_id_list = new List<int> { 30000301, 0, 0, 0, 0, 0 };
+            recipe.m_lv_list = new List<byte> { 1, 0, 0, 0, 0, 0 };
+            recipe.m_num_list = new List<byte> { 1, 0, 0, 0, 0, 0 };
+            DataBaseLimitBreak.m_limitBreakInfoListMS.Add(recipe);
             // loaded before, so the tab opens on it without asking the server
-            string version = (string)typeof(MenuScene).Assembly.GetType("LocalSaveData").GetField("master_version").GetValue(null);
-            DataBaseManager.updateVersion(version, DataBaseManager.DB_TYPE.LIMITBREAK_DB);
+            DataBaseManager.updateVersion(LocalSaveData.master_version, DataBaseManager.DB_TYPE.LIMITBREAK_DB);
 
             m_screen.Open(new DevelopMainWindow(false, false));
             m_screen.Tap(312, 33);

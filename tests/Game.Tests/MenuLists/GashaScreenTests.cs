@@ -28,14 +28,12 @@ namespace Game.Tests.MenuLists
         {
             MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/gasha_01.bytes", 14, 2);
             MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/gasha_02.bytes", 14, 2);
-            // GashaResultListScene is internal to the game.
-            MenuScene.MenuSubScene scene = (MenuScene.MenuSubScene)Activator.CreateInstance(typeof(MenuScene).Assembly.GetType("GashaResultListScene"),
-                MenuScene.m_instance, 0, new List<string> { "5", "6" }, new List<int> { 1, 3 }, 0, 0);
+            MenuScene.MenuSubScene scene = new GashaResultListScene(MenuScene.m_instance, 0, new List<string> { "5", "6" }, new List<int> { 1, 3 }, 0, 0);
 
             m_screen.Open(scene);
 
             Assert.Contains("get_g_mission_info", m_screen.m_server.Requests);
-            Assert.True(m_screen.RunUntil(() => m_screen.Find("GashaResultListObject") != null));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<GashaResultListObject>() != null));
         }
     }
 }

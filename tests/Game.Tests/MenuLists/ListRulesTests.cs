@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests.MenuLists
@@ -100,10 +99,7 @@ namespace Game.Tests.MenuLists
         [InlineData(29, true)]
         public void ForceCostMayNotPassTheShipsCapacity(short capacity, bool error)
         {
-            // ForceBrigade is internal to the game assembly.
-            MethodInfo isCostError = typeof(MSObject).Assembly.GetType("ForceBrigade+ErrorChecker").GetMethod("isCostError");
-            object[] args = { 0, (short)0, (short)0, (short)0, (short)0 };
-            Assert.True((bool)isCostError.Invoke(null, args));
+            Assert.True(ForceBrigade.ErrorChecker.isCostError(0));
 
             MenuListsData.Ship(20000101, "10", capacity, 6);
             MenuListsData.Unit(30000101, 1, "1", cost: 12);
@@ -112,7 +108,7 @@ namespace Game.Tests.MenuLists
             GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
             GlobalDatas.m_userdata.m_force[0][1].UnitNumber = "2";
 
-            Assert.Equal(error, (bool)isCostError.Invoke(null, args));
+            Assert.Equal(error, ForceBrigade.ErrorChecker.isCostError(0));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Game.Tests.MenuLists
         public void Dispose()
         {
             m_screen.Dispose();
-            MenuScreen.SetStatic("LocalSaveData", "msListSortNo", (byte)0);
+            LocalSaveData.msListSortNo = 0;
             MenuListsData.Reset();
         }
 
@@ -33,7 +33,7 @@ namespace Game.Tests.MenuLists
             MenuListsData.Unit(30000102, 9, "2");
             MenuListsData.Unit(30000103, 1, "3");
             // level, high first
-            MenuScreen.SetStatic("LocalSaveData", "msListSortNo", (byte)1);
+            LocalSaveData.msListSortNo = 1;
 
             m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 
 namespace Game.Tests.MenuLists
@@ -17,8 +16,8 @@ namespace Game.Tests.MenuLists
             GlobalDatas.m_userdata.m_force_id.AddRange(new byte[] { 1, 2, 3 });
             DataBaseUnit.m_unitInfoList.Clear();
             DataBaseWarShip.m_warshipInfoList.Clear();
-            DesignList().Clear();
-            typeof(MenuScene).Assembly.GetType("DataBaseLimitBreak").GetMethod("clear").Invoke(null, null);
+            DataBaseDesign.m_designInfoList.Clear();
+            DataBaseLimitBreak.clear();
         }
 
         /// <summary>
@@ -53,8 +52,6 @@ namespace Game.Tests.MenuLists
                 info.Cost = cost;
             }
             UnitData save = UnitData.createObject((int)id, level, 0, itemId);
-            // free, as the server's records come (createObject starts a record at status 1)
-            save.status = 0;
             GlobalDatas.m_userdata.m_units.Add(save);
             return MSObject.createObject(save);
         }
@@ -68,30 +65,22 @@ namespace Game.Tests.MenuLists
             DataBaseWarShip.m_warshipInfoList.Add(info);
             DataBaseWarShip.m_warshipInfoList.Sort((a, b) => a.ID.CompareTo(b.ID));
             ShipData save = ShipData.createObject((int)id, 1, 0, itemId);
-            save.status = 0;
             GlobalDatas.m_userdata.m_ships.Add(save);
         }
 
         /// <summary>
-        /// A design recipe: part A at levelA and part B at levelB make the result (the design
-        /// master is internal to the game).
+        /// A design recipe: part A at levelA and part B at levelB make the result.
         /// </summary>
         public static void Design(int id, long partA, byte levelA, int partB, byte levelB, int result)
         {
-            Type type = typeof(MenuScene).Assembly.GetType("DataBaseDesign+DesignInfo");
-            object info = Activator.CreateInstance(type);
-            type.GetField("m_id").SetValue(info, id);
-            type.GetField("m_unit_id_1").SetValue(info, partA);
-            type.GetField("m_unit_lv_1").SetValue(info, levelA);
-            type.GetField("m_unit_id_2").SetValue(info, partB);
-            type.GetField("m_unit_lv_2").SetValue(info, levelB);
-            type.GetField("m_design_unit_id").SetValue(info, result);
-            DesignList().Add(info);
-        }
-
-        private static IList DesignList()
-        {
-            return (IList)typeof(MenuScene).Assembly.GetType("DataBaseDesign").GetField("m_designInfoList").GetValue(null);
+            DataBaseDesign.DesignInfo info = new DataBaseDesign.DesignInfo();
+            info.m_id = id;
+            info.m_unit_id_1 = partA;
+            info.m_unit_lv_1 = levelA;
+            info.m_unit_id_2 = partB;
+            info.m_unit_lv_2 = levelB;
+            info.m_design_unit_id = result;
+            DataBaseDesign.m_designInfoList.Add(info);
         }
 
         /// <summary>

@@ -28,13 +28,7 @@ namespace Game.Tests.MenuLists
             PrilaLio.GameConnectDef.Base_URL = m_server.BaseUrl;
             EngineHost.RegisterScene("MenuLists", () =>
             {
-                new GameObject("IResSceneManager").AddComponent<IResSceneManager>();
-                GameObject font = new GameObject("IResUnityFontManager");
-                font.SetActive(false);
-                IResUnityFontManager fontManager = font.AddComponent<IResUnityFontManager>();
-                fontManager.guitext = font.AddComponent<GUIText>();
-                fontManager.guitext2 = font.AddComponent<GUIText>();
-                font.SetActive(true);
+                Host.Scenes.BuildV2();
                 new GameObject("NetworkSetting").AddComponent<NetworkSetting>();
             });
             EngineHost.LoadFirstScene("MenuLists");
@@ -106,14 +100,6 @@ namespace Game.Tests.MenuLists
             return Objects().OfType<T>().LastOrDefault();
         }
 
-        /// <summary>
-        /// The same for a class the game keeps internal, by its name.
-        /// </summary>
-        public GGeneObjectInterface Find(string type)
-        {
-            return Objects().LastOrDefault(o => o.GetType().Name == type);
-        }
-
         private static List<GGeneObjectInterface> Objects()
         {
             FieldInfo list = typeof(GGeneObjectManager).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -126,14 +112,6 @@ namespace Game.Tests.MenuLists
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>
-        /// A static field of a class the game keeps internal (LocalSaveData, ...).
-        /// </summary>
-        public static void SetStatic(string type, string name, object value)
-        {
-            typeof(MenuScene).Assembly.GetType(type).GetField(name).SetValue(null, value);
         }
 
         public void Dispose()

@@ -45,6 +45,8 @@ namespace Game.Tests.MenuModes
             MenuListsData.Reset();
             using (MenuScreen screen = new MenuScreen())
             {
+                // The notice sits on the running screen: a still one, not the start's logo.
+                screen.Open(new MenuScene.MenuSubScene());
                 Assert.Equal(refused, ColiseumDefine.setCaution_retryOver(retries, TimeSpan.FromSeconds(secondsLeft), "retry over"));
                 UnityEngine.EngineHost.RunFrames(2);
                 Assert.Equal(refused, screen.Find<MissionCardCautionObjectOk>() != null);

@@ -13,20 +13,8 @@ namespace Game.Tests.V3
     /// </summary>
     public class V3JobTests : IDisposable
     {
-        // LocalSaveData is internal to the game assembly
-        private static readonly Type s_localSaveData = typeof(UserData).Assembly.GetType("LocalSaveData");
-        private readonly object m_tutorialEnd = LocalSave("m_tutorialEnd");
-        private readonly object m_userId = LocalSave("user_id");
-
-        private static object LocalSave(string field, object value = null)
-        {
-            System.Reflection.FieldInfo info = s_localSaveData.GetField(field);
-            if (value != null)
-            {
-                info.SetValue(null, value);
-            }
-            return info.GetValue(null);
-        }
+        private readonly byte m_tutorialEnd = LocalSaveData.m_tutorialEnd;
+        private readonly int m_userId = LocalSaveData.user_id;
 
         public V3JobTests()
         {
@@ -38,8 +26,8 @@ namespace Game.Tests.V3
         {
             NetworkManager_V3.Instance = null;
             SingletonMonoBehaviour<DataHolder>.Instance = null;
-            LocalSave("m_tutorialEnd", m_tutorialEnd);
-            LocalSave("user_id", m_userId);
+            LocalSaveData.m_tutorialEnd = m_tutorialEnd;
+            LocalSaveData.user_id = m_userId;
             GlobalDatas.m_userdata = new UserData();
             EngineHost.Reset();
         }
@@ -55,14 +43,14 @@ namespace Game.Tests.V3
         public void TitleAsksForTheTutorialEndOnlyWhileItIsNotKnownToBeDone()
         {
             TitleSceneManager_V3 title = Inactive<TitleSceneManager_V3>("TitleSceneManager");
-            LocalSave("user_id", 12);
+            LocalSaveData.user_id = 12;
             GlobalDatas.m_userdata.m_userID = 12;
 
-            LocalSave("m_tutorialEnd", (byte)0);
+            LocalSaveData.m_tutorialEnd = 0;
             get_tutorial_end_Q request = (get_tutorial_end_Q)title.createTutrialEndCheckThread(false).m_setup();
             Assert.Equal(12, request.user_id);
 
-            LocalSave("m_tutorialEnd", (byte)Enum_tutorial_end_V3.End);
+            LocalSaveData.m_tutorialEnd = (byte)Enum_tutorial_end_V3.End;
             Assert.Null(title.createTutrialEndCheckThread(false).m_setup());
         }
 
