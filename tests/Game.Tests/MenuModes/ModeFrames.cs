@@ -5,16 +5,10 @@ using UnityEngine;
 namespace Game.Tests.MenuModes
 {
     /// <summary>
-    /// Frames for screens that wait on the server stand-in (its answers come on another thread),
-    /// and the screens the game keeps internal, reached by name.
+    /// Frames for screens that wait on the server stand-in (its answers come on another thread).
     /// </summary>
     internal static class ModeFrames
     {
-        public static MenuScene.MenuSubScene Create(string type, params object[] args)
-        {
-            return (MenuScene.MenuSubScene)Activator.CreateInstance(typeof(MenuScene).Assembly.GetType(type), args);
-        }
-
         /// <summary>
         /// What the server got and the caution shown, for a failing assert.
         /// </summary>
@@ -22,21 +16,6 @@ namespace Game.Tests.MenuModes
         {
             CautionObject caution = MenuScene.m_instance.m_cautionObject;
             return string.Join(",", server.Requests) + (caution == null ? string.Empty : " / " + string.Join("", caution.Text.Select(t => t.str)));
-        }
-
-        /// <summary>
-        /// Sets a static field of a class the game keeps internal (LocalSaveData).
-        /// </summary>
-        public static void SetStatic(string type, string field, object value)
-        {
-            System.Reflection.FieldInfo info = typeof(MenuScene).Assembly.GetType(type).GetField(field);
-            info.SetValue(null, Convert.ChangeType(value, info.FieldType));
-        }
-
-        public static bool TopIs(string type)
-        {
-            MenuScene.MenuSubScene top = MenuScene.m_instance.getTopScene();
-            return top != null && top.GetType().Name == type;
         }
 
         /// <summary>

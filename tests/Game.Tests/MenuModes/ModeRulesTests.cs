@@ -12,11 +12,6 @@ namespace Game.Tests.MenuModes
     /// </summary>
     public class ModeRulesTests
     {
-        private static object Call(string type, string method, params object[] args)
-        {
-            return typeof(MenuScene).Assembly.GetType(type).GetMethod(method).Invoke(null, args);
-        }
-
         [Theory]
         [InlineData(0, "---", null)]
         [InlineData(1, "民間人", 1)]
@@ -25,10 +20,10 @@ namespace Game.Tests.MenuModes
         [InlineData(7463, "神", 1)]
         public void RankLevelGivesTheClassTitleAndTheLevelWithinIt(int level, string title, int? inClass)
         {
-            Assert.Equal(title, Call("ColosseumParam", "getClassName", level));
+            Assert.Equal(title, ColosseumParam.getClassName(level));
             if (inClass.HasValue)
             {
-                Assert.Equal(inClass.Value, Call("ColosseumParam", "getClassLevel", level));
+                Assert.Equal(inClass.Value, ColosseumParam.getClassLevel(level));
             }
         }
 

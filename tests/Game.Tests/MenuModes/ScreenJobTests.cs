@@ -26,8 +26,8 @@ namespace Game.Tests.MenuModes
         public void Dispose()
         {
             m_screen.Dispose();
-            ModeFrames.SetStatic("LocalSaveData", "m_tutorialGcoroEnd", 0);
-            typeof(MenuScene).Assembly.GetType("TradeCommonData").GetMethod("init").Invoke(null, null);
+            LocalSaveData.m_tutorialGcoroEnd = 0;
+            TradeCommonData.init();
             MenuListsData.Reset();
         }
 
@@ -77,47 +77,45 @@ namespace Game.Tests.MenuModes
         [Fact]
         public void StageListDetailsAndStartLeadToTheTutorialBattle()
         {
-            m_screen.Open(ModeFrames.Create("TutorialStageSelect", MenuScene.m_instance));
+            m_screen.Open(new TutorialStageSelect(MenuScene.m_instance));
             SkipNavi();
             m_screen.Tap(460, 110);
 
-            Assert.True(ModeFrames.Wait(() => ModeFrames.TopIs("TutorialStageCheck")), ModeFrames.State(m_screen.m_server));
+            Assert.True(ModeFrames.Wait(() => MenuScene.m_instance.getTopScene() is TutorialStageCheck), ModeFrames.State(m_screen.m_server));
             SkipNavi();
             m_screen.Tap(360, 200);
 
-            Assert.True(ModeFrames.Wait(() => ModeFrames.TopIs("TutorialBattleScene")), ModeFrames.State(m_screen.m_server));
+            Assert.True(ModeFrames.Wait(() => MenuScene.m_instance.getTopScene() is TutorialBattleScene), ModeFrames.State(m_screen.m_server));
             Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Count(r => r == "tutorial_process") >= 3), ModeFrames.State(m_screen.m_server));
         }
         [Theory]
-        [InlineData("MissionListScene", "get_g_challenge")]
-        [InlineData("ChallengeListScene", "get_g_challenge")]
-        [InlineData("FriendNewList", "get_friend_info_list")]
-        [InlineData("PerformanceWindow2", "get_performance_list")]
-        [InlineData("LoginBonusScene", "login_bonus")]
-        public void ScreenLoadsItsListWhenOpened(string screen, string request)
+        [InlineData(typeof(MissionListScene), "get_g_challenge")]
+        [InlineData(typeof(ChallengeListScene), "get_g_challenge")]
+        [InlineData(typeof(FriendNewList), "get_friend_info_list")]
+        [InlineData(typeof(PerformanceWindow2), "get_performance_list")]
+        [InlineData(typeof(LoginBonusScene), "login_bonus")]
+        public void ScreenLoadsItsListWhenOpened(Type screen, string request)
         {
-            Type type = typeof(MenuScene).Assembly.GetType(screen);
-            object[] args = type.GetConstructors()[0].GetParameters().Select(p => p.ParameterType == typeof(MenuScene) ? MenuScene.m_instance : p.DefaultValue).ToArray();
+            object[] args = screen.GetConstructors()[0].GetParameters().Select(p => p.ParameterType == typeof(MenuScene) ? MenuScene.m_instance : p.DefaultValue).ToArray();
 
-            m_screen.Open(ModeFrames.Create(screen, args));
+            m_screen.Open((MenuScene.MenuSubScene)Activator.CreateInstance(screen, args));
 
             Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains(request)), ModeFrames.State(m_screen.m_server));
             Assert.True(ModeFrames.Idle());
             Assert.Null(MenuScene.m_instance.m_cautionObject);
-            Assert.True(ModeFrames.TopIs(screen));
+            Assert.IsType(screen, MenuScene.m_instance.getTopScene());
         }
 
         [Theory]
-        [InlineData("HomebaseListScene", "HomebasePopUP")]
-        [InlineData("UserinfScene", "UserWinPopup")]
-        public void ScreenShowsItsWindow(string screen, string window)
+        [InlineData(typeof(HomebaseListScene), typeof(HomebasePopUP))]
+        [InlineData(typeof(UserinfScene), typeof(UserWinPopup))]
+        public void ScreenShowsItsWindow(Type screen, Type window)
         {
-            m_screen.Open(ModeFrames.Create(screen));
+            m_screen.Open((MenuScene.MenuSubScene)Activator.CreateInstance(screen));
             EngineHost.RunFrames(10);
 
-            GGeneObjectInterface shown = m_screen.Find<GGeneObjectInterface>();
-            Assert.Equal(window, shown.GetType().Name);
-            Assert.True(ModeFrames.TopIs(screen));
+            Assert.IsType(window, m_screen.Find<GGeneObjectInterface>());
+            Assert.IsType(screen, MenuScene.m_instance.getTopScene());
         }
 
         /// <summary>
@@ -128,10 +126,10 @@ namespace Game.Tests.MenuModes
         [InlineData(3, true)]
         public void NewTradeOpensTheItemSelectOnlyWithRequestsLeft(int requestsLeft, bool opens)
         {
-            m_screen.Open(ModeFrames.Create("NewTradeListScene", true));
+            m_screen.Open(new NewTradeListScene(true));
             Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("get_trade_state_list")), ModeFrames.State(m_screen.m_server));
             Assert.True(ModeFrames.Idle());
-            ModeFrames.SetStatic("TradeCommonData", "m_tradeSendNumMax", requestsLeft);
+            TradeCommonData.m_tradeSendNumMax = (byte)requestsLeft;
             EngineHost.RunFrames(40);
             m_screen.Tap(655, 160);
             EngineHost.RunFrames(40);
@@ -164,13 +162,13 @@ namespace Game.Tests.MenuModes
             Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("quest_end")), ModeFrames.State(m_screen.m_server));
             Assert.True(ModeFrames.Idle());
             Assert.Null(MenuScene.m_instance.m_cautionObject);
-            Assert.True(ModeFrames.TopIs("ResultScene2"));
+            Assert.IsType<ResultScene2>(MenuScene.m_instance.getTopScene());
         }
 
         [Fact]
         public void ColiseumOpensItsTopAndThenTheOpponentSearch()
         {
-            ModeFrames.SetStatic("LocalSaveData", "m_tutorialGcoroEnd", 2);
+            LocalSaveData.m_tutorialGcoroEnd = 2;
 
             m_screen.Open(new ColiseumScene(MenuScene.m_instance, true, false));
             Assert.True(ModeFrames.Wait(() => m_screen.Find<NewColiseumMain>() != null), ModeFrames.State(m_screen.m_server));
