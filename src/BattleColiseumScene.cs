@@ -1,5 +1,6 @@
 using ZenleVo;
 using ZenleVo.Text;
+using PsLinq;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using ZenleVo;
 using ZenleVo.Text;
+using PsLinq;
 using IRes.Math;
 using Color = UnityEngine.Color;
 

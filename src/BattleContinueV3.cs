@@ -5,6 +5,7 @@ using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
 using ZenleVo.Text;
 using ZenleVo;
+using PsLinq;
 using IRes;
 using static IResFontSystem;
 

@@ -1,6 +1,3 @@
-using System;
-using IRes.Math;
-
 /// <summary>
 /// V3の戦闘計算. 命中とダメージはMachineParameter_V3の値(エース、アビリティ込み)で行い、残りはBattleMathと同じ.
 /// </summary>

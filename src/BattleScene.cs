@@ -7,6 +7,7 @@ using UnityEngine;
 using IRes;
 using IRes.Math;
 using ZenleVo;
+using PsLinq;
 using static PrilaLio.GameConnectProt;
 using Vector2 = IRes.Math.Vector2;
 using Vector3 = UnityEngine.Vector3;

@@ -58,11 +58,6 @@ public class CSVReader2
         }
     }
 
-    public int getItemNum()
-    {
-        return m_items.Count;
-    }
-
     public T getItem<T>(int index, int column)
     {
         return (T)m_items[index][column];

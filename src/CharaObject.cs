@@ -45,18 +45,13 @@ public class CharaObject
         return new CharaObject(GlobalDatas.m_userdata.searchItemIDCharaSaveData(item_id));
     }
 
-    public static CharaObject createObject(CharData save)
-    {
-        return new CharaObject(save);
-    }
-
     /// <summary>A character of the master id that belongs to no one.</summary>
-    public static CharaObject createObjectNoSave(long id, short level, byte level_cap = 0)
+    public static CharaObject createObjectNoSave(long id, short level, int level_cap = 0)
     {
         CharaObject obj = new CharaObject();
         obj.setID(id);
         obj.m_level = level;
-        obj.m_level_cap = level_cap;
+        obj.m_level_cap = (byte)level_cap;
         return obj;
     }
 
@@ -114,16 +109,6 @@ public class CharaObject
     public short getLevel()
     {
         return (short)((m_save != null ? m_save.level : m_level) + add_level);
-    }
-
-    public short setLevel(short level)
-    {
-        if (m_save != null)
-        {
-            m_save.level = level;
-            return level;
-        }
-        return m_level = level;
     }
 
     public int getNextExp()
@@ -314,11 +299,11 @@ public class CharaObject
         return m_save != null && m_save.lock_flag != 0;
     }
 
-    public void setLock(byte flag)
+    public void setLock(short flag)
     {
         if (m_save != null)
         {
-            m_save.lock_flag = flag;
+            m_save.lock_flag = (byte)flag;
         }
     }
 }

@@ -61,8 +61,6 @@ public class DataBaseOptionParts
             ShipAddCost = BitConverter.ToInt16(buffer, offset);
             offset += 2;
             VerList = (Encoding.Unicode.GetString(buffer, offset, 40) + "\0").TrimEnd('\0');
-            offset += 40;
-            m_byteSize = offset;
         }
 
         public static object createObject()
@@ -108,7 +106,6 @@ public class DataBaseOptionParts
 
     public static List<OptionPartsInfo> m_opInfoList = new List<OptionPartsInfo>();
     public static OptionPartsInfo m_dummy = new OptionPartsInfo();
-    public static int m_byteSize = 0;
 
     public static OptionPartsInfo GetDummy()
     {
@@ -175,21 +172,11 @@ public class DataBaseOptionParts
         return found ?? m_dummy;
     }
 
-    public static int InfoNum()
-    {
-        return m_opInfoList != null ? m_opInfoList.Count : 0;
-    }
-
     /// <summary>Upsert keyed on ID.</summary>
     public static void addInfo(OptionPartsInfo info)
     {
         int idx = m_opInfoList.FindIndex(i => i.ID == info.ID);
         if (idx == -1) m_opInfoList.Add(info);
         else m_opInfoList[idx] = info;
-    }
-
-    public static void clear()
-    {
-        m_opInfoList.Clear();
     }
 }

@@ -1253,7 +1253,7 @@ public class DetaileObject3
     /// Nothing is drawn in mode 0, so the frame that starts the slide shows no stale position at
     /// zero offset. The card sprite is 210x308 and is anchored at +125,+80.
     /// </summary>
-    public void draw(int DepthZ)
+    public void draw(int DepthZ = 0)
     {
         if (this.m_mode == 0)
         {

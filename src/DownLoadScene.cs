@@ -91,8 +91,4 @@ public class DownLoadScene : MenuScene.MenuSubScene
     {
         m_loader = null;
     }
-
-    public override void onApplicationPause(bool flag)
-    {
-    }
 }

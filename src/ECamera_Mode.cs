@@ -3,9 +3,6 @@
 /// </summary>
 public enum ECamera_Mode
 {
-	WAIT = 0,
-	MOVE = 1,
-	TOUCH_WAIT = 2,
 	END_EVENT = 3,
 	END = 4,
 }

@@ -62,7 +62,7 @@ public class DetaileTest3 : GGeneObjectInterface
 
     public override void _draw()
     {
-        obj.draw(0);
+        obj.draw();
     }
 
     public override void _returnAnimeStartFunc()
@@ -239,7 +239,7 @@ public class DetaileTest3_ID : GGeneObjectInterface
 
     public override void _draw()
     {
-        obj.draw(0);
+        obj.draw();
     }
 
     public override void _returnAnimeStartFunc()

@@ -62,8 +62,7 @@ public class GameParameter
 
     public enum READ_STATUS
     {
-        NORMAL,
-        DEVELOP,
+        DEVELOP = 1,
     }
 
     public class ItemStatus
@@ -395,13 +394,6 @@ public class GameParameter
             case 4: return createCharaThumbnailPath(id, false, false);
             default: return createItemThumbnailPath(id);
         }
-    }
-
-    public static string getThumbnailPath(string id)
-    {
-        long value;
-        long.TryParse(id, out value);
-        return getThumbnailPath(value);
     }
 
     /// <summary>The large card picture of an item id of any kind.</summary>

@@ -13,8 +13,6 @@ public class LimitBreakObject
 	protected const float CHARA_SPACE = 120f;
 
 	protected long[] m_ids;
-	protected string[] m_skills;
-	protected byte m_army;
 
 	protected IRes_AnimeObject SKillCombiAnime;
 	protected IRes_TextObject SkillAnimText;
@@ -32,8 +30,6 @@ public class LimitBreakObject
 	public LimitBreakObject(long[] ids, string[] skills, byte army)
 	{
 		m_ids = ids;
-		m_skills = skills;
-		m_army = army;
 		SKillCombiAnime = new IRes_AnimeObject(0f, 0f, "menu/data/anim/battle.bytes", (short)(army == 0 ? 0 : 1));
 		SkillAnimText = new IRes_TextObject(360f, 480f, string.Join("\n", skills), army == 0 ? Color.white : Color.red, 16f, 16f, TextAnchor.MiddleCenter);
 		calcAnimScale();

@@ -297,7 +297,7 @@ public class ListStatusPopup_V3 : StatusPopup_V3{
 			msObj = MSObject.createObject (itemID);
 			mpObj = MachineParameter_V3.createObjectItemID (itemID);
 		} else if (SceneManager.GetActiveScene ().name == "PresentBoxScene_V3" || this.iconData.IconUnitData == null) {
-			msObj = MSObject.createObjectNoSave(this.iconData.ID,1,0);
+			msObj = MSObject.createObjectNoSave(this.iconData.ID,1);
 		} else {
 			msObj = MSObject.createObject (this.iconData.IconUnitData.item_id);
 			mpObj = MachineParameter_V3.createObjectItemID (this.iconData.IconUnitData.item_id);

@@ -50,11 +50,6 @@ public class MSObject : UnitObject
         return new MSObject(GlobalDatas.m_userdata.searchItemIDUnitSaveData(item_id));
     }
 
-    public static MSObject createObject(UnitData save)
-    {
-        return new MSObject(save);
-    }
-
     /// <summary>The master entry as a unit of level 1 that belongs to no one (the development status view).</summary>
     public static MSObject createObject(DataBaseUnit.UnitInfo info)
     {
@@ -62,7 +57,7 @@ public class MSObject : UnitObject
     }
 
     /// <summary>A unit of the master id that belongs to no one (enemies, previews, rewards).</summary>
-    public static MSObject createObjectNoSave(long id, short level, short op, GameParameter.UNIT_TYPE type = GameParameter.UNIT_TYPE.NORMAL_UNIT, byte level_cap = 0)
+    public static MSObject createObjectNoSave(long id, short level, int op = 0, GameParameter.UNIT_TYPE type = GameParameter.UNIT_TYPE.NORMAL_UNIT, byte level_cap = 0)
     {
         MSObject obj = new MSObject();
         obj.setID(id);

@@ -13,14 +13,12 @@ public class MainWindow : MenuScene.MenuSubScene
     public static bool m_loadPerformanceFlag;
 
     private MenuScene m_manager;
-    private bool m_isHomeScene;
     private bool m_isChange;
     private bool m_shopRequested;
 
     public MainWindow(MenuScene manager, bool isHomeScene = false, bool isChange = false)
     {
         m_manager = manager;
-        m_isHomeScene = isHomeScene;
         m_isChange = isChange;
     }
 

@@ -21,7 +21,6 @@ public partial class MenuScene
     public enum ReturnValue
     {
         NONE,
-        END,
     }
 
     /// <summary>

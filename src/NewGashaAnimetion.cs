@@ -209,10 +209,10 @@ public class NewGashaAnimetion : GashaAnimetion
     public byte getRarityForID(int id)
     {
         if (id > 40000000)
-            return CharaObject.createObjectNoSave(id, (byte)1, 0).getRarity();
+            return CharaObject.createObjectNoSave(id, (byte)1, (ushort)0).getRarity();
         if (id > 30000000)
-            return MSObject.createObjectNoSave(id, (byte)1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0).getRarity();
-        return id > 20000000 ? WSObject.createObjectNoSave(id, (byte)1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0).getRarity() : (byte)0;
+            return MSObject.createObjectNoSave(id, (byte)1, (ushort)0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0).getRarity();
+        return id > 20000000 ? WSObject.createObjectNoSave(id, (byte)1, (ushort)0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0).getRarity() : (byte)0;
     }
 
     /// <summary>

@@ -47,9 +47,7 @@ public class OpObject
     public OpData getSaveData() { return m_save; }
     public string getSeverItemID() { return m_save != null ? m_save.item_id : "0"; }
     public byte getNewFlag() { return m_save != null ? m_save.new_flag : (byte)0; }
-    public byte getLasting() { return m_part.getLasting(); }
     public byte setLasting(byte last) { return m_part.setLasting(last); }
-    public int getIcon() { return m_part.getIcon(); }
     public string getName() { return m_part.getName(); }
     public string getDescription() { return m_part.getDescription(); }
     public int getTrade() { return m_part.getTrade(); }
@@ -65,7 +63,6 @@ public class OpObject
     public bool isAttachALL() { return m_effect.attach == 3; }
 
     public short getPower(UnitObject u, BattleUnit unit = null, byte elem = 0) { return m_part.getPower(u, unit, elem); }
-    public bool isValidDamage(int type, int element) { return m_part.isValidDamage(type, element); }
     public short getDefense(BattleUnit unit = null) { return m_part.getDefense(unit); }
     public short getHit(BattleUnit unit = null) { return m_part.getHit(unit); }
     public short getResponse(BattleUnit unit = null) { return m_part.getResponse(unit); }
@@ -85,19 +82,13 @@ public class OpObject
     public short getCharaResponse(MachineParameter param) { return m_effect.act_wake <= param.getWake() ? m_effect.chara_response : (short)0; }
 
     public short getWake() { return m_part.getWake(); }
-    public short getAddCloseHit() { return m_part.getAddCloseHit(); }
-    public short getAddMiddleHit() { return m_part.getAddMiddleHit(); }
-    public short getAddLongHit() { return m_part.getAddLongHit(); }
     public byte getDefenseType() { return m_part.getDefenseType(); }
     public float getHitRepair() { return m_part.getHitRepair(); }
-    public float getDamegeMulit() { return m_part.getDamegeMulit(); }
     public float getSkillUp() { return m_part.getSkillUp(); }
     public long mitigation(long power, byte type, short wake) { return m_part.mitigation(power, type, wake); }
     public long mitigationRange(long power, WeaponInterface.AddParam.RangeType range, short wake) { return m_part.mitigationRange(power, range, wake); }
     public long mitigationFrontierBurst(long power) { return m_part.mitigationFrontierBurst(power); }
-    public bool isInvalidWakeWeapon() { return m_part.isInvalidWakeWeapon(); }
     public byte getInvalidWakeWeapon() { return m_part.getInvalidWakeWeapon(); }
-    public byte getJammer() { return m_part.getJammer(); }
     public bool isRunaway() { return m_part.isRunaway(); }
     public byte getRightness() { return m_part.getRightness(); }
     public byte getCost() { return m_part.getCost(); }

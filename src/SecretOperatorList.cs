@@ -543,13 +543,13 @@ public class SecretOperatorList : MenuScene.MenuSubScene
                 // State 20 runs this OK box; pressing it jumps to 200, which pops the scene.
                 setCautionSingle("オペレーター設定しました。", 200);
                 // 設定しているオペレーターはロック登録する
-                m_charaList[m_listSelectNoNow].setLock(1);
+                m_charaList[m_listSelectNoNow].setLock((short)1);
 
                 // 解除
                 if (GlobalDatas.m_userdata.searchItemIDCharaSaveData(LocalSaveData.operator_itemid) != null)
                 {
                     CharaObject prevObj = CharaObject.createObject(LocalSaveData.operator_itemid);
-                    prevObj.setLock(0);
+                    prevObj.setLock((short)0);
                 }
                 // 書き込んでセーブ
                 LocalSaveData.setOperator((short)DataBaseOperator.getOperatorid_IN_charaid(m_charaList[m_listSelectNoNow].getID()));

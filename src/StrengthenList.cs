@@ -141,6 +141,7 @@ public class StrengthenList : MenuScene.MenuSubScene
     public enum TAG
     {
         MS,
+        UNIT = MS,
         CHARA,
         WS,
         OP

@@ -105,7 +105,7 @@ public class StrengthenList2 : StrengthenList
 		// tutorial setup below is skipped.
 		if (m_tutorial == 0 && (int)m_cardType == 1)
 		{
-			if (m_tag == TAG.MS)
+			if (m_tag == TAG.UNIT)
 			{
 				MSObject mSObject = MSObject.createObject(m_selectCardList[0]);
 				if (mSObject == null)
@@ -160,7 +160,7 @@ public class StrengthenList2 : StrengthenList
 		int num;
 		short num2;
 		string text;
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			for (int i = 0; i < GlobalDatas.m_userdata.m_units.Count; i++)
 			{
@@ -261,7 +261,7 @@ public class StrengthenList2 : StrengthenList
 		botton_sort.noTouchIndex = num2;
 		m_botton_sort.Pos = new Vector3(45f, 390f, 0f);
 		m_botton_sort.m_touchSe = 1;
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			m_sortNo = LocalSaveData.msListSortNo;
 		}
@@ -286,7 +286,7 @@ public class StrengthenList2 : StrengthenList
 		if (SortMenuObject2.checkRaidBossSort((int)m_sortNo) || m_sortNo < 0)
 		{
 			m_sortNo = 0;
-			if (m_tag == TAG.MS)
+			if (m_tag == TAG.UNIT)
 			{
 				LocalSaveData.msListSortNo = 0;
 			}
@@ -310,7 +310,7 @@ public class StrengthenList2 : StrengthenList
 		m_title_sort.ChangeSeq(SortMenuObject2.sortType1animNo[(m_sortNo < SortMenuObject2.m_unit_sort_tag) ? m_sortNo : 0, 0]);
 		m_title_sort.m_pos.Set(140f, 380f, 0f);
 		num = 0;
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			num = m_seriesNo_unit;
 		}
@@ -412,7 +412,7 @@ public class StrengthenList2 : StrengthenList
 	/// </summary>
 	public void SortManager()
 	{
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			if (m_seriesNo_unit == 0)
 			{
@@ -646,7 +646,7 @@ public class StrengthenList2 : StrengthenList
 	/// </summary>
 	public void FilterManager()
 	{
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			if (m_unitList.Count == 0)
 			{
@@ -686,7 +686,7 @@ public class StrengthenList2 : StrengthenList
 	{
 		m_thumbnailObj.Clear();
 		ThumbnailObject.setAnimetionTime();
-		if (m_tag == TAG.MS)
+		if (m_tag == TAG.UNIT)
 		{
 			int unit_storage = GlobalDatas.m_userdata.m_unit_storage;
 			for (int i = 0; i < unit_storage; i++)
@@ -1139,7 +1139,7 @@ public class StrengthenList2 : StrengthenList
 				{
 					int seriesNo = 0;
 					IFilterContent filterContent = null;
-					if (m_tag == TAG.MS)
+					if (m_tag == TAG.UNIT)
 					{
 						seriesNo = m_seriesNo_unit;
 						filterContent = m_MSfilter;
@@ -1174,7 +1174,7 @@ public class StrengthenList2 : StrengthenList
 					{
 						MenuScene.m_instance.addGGeneObject(new SortMenuObject2_overlap((int)m_sortNo, seriesNo, delegate(int no, int series, IFilterContent filter)
 						{
-							if (m_tag == TAG.MS)
+							if (m_tag == TAG.UNIT)
 							{
 								m_sortNo = (byte)no;
 								// The series number is static, so the chosen series is kept the
@@ -1400,7 +1400,7 @@ public class StrengthenList2 : StrengthenList
 					{
 						return;
 					}
-					if (m_tag == TAG.MS)
+					if (m_tag == TAG.UNIT)
 					{
 						m_tag = TAG.OP;
 						m_sortNo = 0;
@@ -1419,7 +1419,7 @@ public class StrengthenList2 : StrengthenList
 						// On return from parts, the saved sort for the base kind is restored. Only
 						// UNIT and WS can reach the parts list, so only these two are handled.
 						m_tag = m_basetag;
-						if (m_tag == TAG.MS)
+						if (m_tag == TAG.UNIT)
 						{
 							m_sortNo = LocalSaveData.msListSortNo;
 							m_title.ChangeSeq(19);
@@ -1495,7 +1495,7 @@ public class StrengthenList2 : StrengthenList
 		}
 		// A touched thumbnail past the end of the filtered list is an empty placeholder slot;
 		// indexing the list there would throw, so the touch is ignored.
-		if (num >= ((m_tag == TAG.MS) ? m_unitList.Count : ((m_tag == TAG.CHARA) ? m_charaList.Count : ((m_tag != TAG.WS) ? m_opList.Count : m_shipList.Count))))
+		if (num >= ((m_tag == TAG.UNIT) ? m_unitList.Count : ((m_tag == TAG.CHARA) ? m_charaList.Count : ((m_tag != TAG.WS) ? m_opList.Count : m_shipList.Count))))
 		{
 			return 0;
 		}
@@ -1503,7 +1503,7 @@ public class StrengthenList2 : StrengthenList
 		if ((int)m_cardType == 0)
 		{
 			// Cards already picked, or dimmed in pageReset, cannot be opened as the base card.
-			if (checkSelectCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())))
+			if (checkSelectCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())))
 			{
 				return 0;
 			}
@@ -1515,21 +1515,21 @@ public class StrengthenList2 : StrengthenList
 			{
 				// A card used in a formation opens the detail view built from that formation's
 				// machine. Other cards open the ID-based detail view.
-				if ((m_tag == TAG.MS || m_tag == TAG.WS) && GlobalDatas.m_userdata.forceCheck((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
+				if ((m_tag == TAG.UNIT || m_tag == TAG.WS) && GlobalDatas.m_userdata.forceCheck((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
 				{
-					DetaileTest3 detaileObject = new DetaileTest3(GlobalDatas.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3 detaileObject = new DetaileTest3(GlobalDatas.m_userdata.forceSearchMachine((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.UNIT) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
-						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
+						CBBaseCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
 						MenuScene.m_instance.setFlickFlag(true);
 						m_isEnd = true;
 					});
 					MenuScene.m_instance.addGGeneObject(detaileObject);
 				}
-				else if ((m_tag == TAG.MS || m_tag == TAG.WS) && GlobalDatas_V3.m_userdata.forceCheck((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
+				else if ((m_tag == TAG.UNIT || m_tag == TAG.WS) && GlobalDatas_V3.m_userdata.forceCheck((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))
 				{
-					DetaileTest3 detaileObject2 = new DetaileTest3(GlobalDatas_V3.m_userdata.forceSearchMachine((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.MS) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3 detaileObject2 = new DetaileTest3(GlobalDatas_V3.m_userdata.forceSearchMachine((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.START.SLIDE_RIGHT, (m_tag != TAG.UNIT) ? DetaileObject3.DATATYPE.MASHINE_SHIP : DetaileObject3.DATATYPE.MASHINE_UNIT, DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
-						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
+						CBBaseCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID());
 						MenuScene.m_instance.setFlickFlag(true);
 						m_isEnd = true;
 					});
@@ -1537,9 +1537,9 @@ public class StrengthenList2 : StrengthenList
 				}
 				else if (m_tag != TAG.OP)
 				{
-					DetaileTest3_ID detaileObject3 = new DetaileTest3_ID(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.MS) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+					DetaileTest3_ID detaileObject3 = new DetaileTest3_ID(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.UNIT) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 					{
-						CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()));
+						CBBaseCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()));
 						MenuScene.m_instance.setFlickFlag(true);
 						m_isEnd = true;
 					});
@@ -1551,9 +1551,9 @@ public class StrengthenList2 : StrengthenList
 				// In the tutorial the detail window is owned by this screen and driven from state
 				// 10, not added to the scene, so the finger guide can be drawn over it. Its close
 				// button is disabled.
-				m_detaileObj3 = DetaileObject3.createObject(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.MS) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
+				m_detaileObj3 = DetaileObject3.createObject(new Vector3(0f, 0f, -5f), DetaileObject3.START.SLIDE_RIGHT, (DetaileObject3.DATATYPE)((m_tag == TAG.UNIT) ? 0 : ((m_tag == TAG.CHARA) ? 1 : 2)), (m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()), DetaileObject3.UP_BUTTON.END, DetaileObject3.CENTER_BUTTON.DECIDE, null, delegate
 				{
-					CBBaseCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()));
+					CBBaseCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()));
 					m_detaileObj3.exitForcing();
 					// The screen does not end here. It ends in state 10 once the forced exit of
 					// the detail window completes.
@@ -1568,24 +1568,24 @@ public class StrengthenList2 : StrengthenList
 		{
 			// The base card itself and cards used in either formation cannot be picked as
 			// material.
-			if (m_selectCardList[0] == ((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))))
+			if (m_selectCardList[0] == ((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))))
 			{
 				return 0;
 			}
-			string severItemID = ((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
+			string severItemID = ((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
 			if (GlobalDatas.m_userdata.forceCheck(severItemID) || GlobalDatas_V3.m_userdata.forceCheck(severItemID))
 			{
 				return 0;
 			}
-			if (checkSelectCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))))
+			if (checkSelectCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID()))))
 			{
 				m_thumbnailObj[num].setSell(false);
-				deleteSelectCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
+				deleteSelectCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
 			}
 			else if (getMaterialCardNum() < ((m_basetag != TAG.WS) ? 16 : 8))
 			{
 				m_thumbnailObj[num].setSell(true);
-				addSelectCard((m_tag == TAG.MS) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
+				addSelectCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : ((m_tag != TAG.WS) ? m_opList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())));
 			}
 		}
 		else if (m_tag == TAG.OP)
@@ -1644,7 +1644,7 @@ public class StrengthenList2 : StrengthenList
 			// The owned count is drawn as three sprite digits (hundreds, tens, ones). Digit
 			// sprites start at sequence 9, so digit d uses sequence d + 9. Counts of 1000 or more
 			// push the hundreds digit past 9.
-			int num = ((m_tag == TAG.MS) ? GlobalDatas.m_userdata.m_units.Count : ((m_tag == TAG.CHARA) ? GlobalDatas.m_userdata.m_chars.Count : ((m_tag != TAG.WS) ? GlobalDatas.m_userdata.m_ops.Count : GlobalDatas.m_userdata.m_ships.Count)));
+			int num = ((m_tag == TAG.UNIT) ? GlobalDatas.m_userdata.m_units.Count : ((m_tag == TAG.CHARA) ? GlobalDatas.m_userdata.m_chars.Count : ((m_tag != TAG.WS) ? GlobalDatas.m_userdata.m_ops.Count : GlobalDatas.m_userdata.m_ships.Count)));
 			m_storage_num.drawSetSequenceAndTime((short)(num / 100 + 9), 0f, IRes.Math.Matrix44.createTranslate(510f + m_anim_offset.x, 65f, 0f));
 			num %= 100;
 			m_storage_num.drawSetSequenceAndTime((short)(num / 10 + 9), 0f, IRes.Math.Matrix44.createTranslate(525f + m_anim_offset.x, 65f, 0f));
@@ -1652,7 +1652,7 @@ public class StrengthenList2 : StrengthenList
 			m_storage_num.drawSetSequenceAndTime((short)(num + 9), 0f, IRes.Math.Matrix44.createTranslate(540f + m_anim_offset.x, 65f, 0f));
 			// The storage capacity is drawn in the same three-digit form to the right of the
 			// count. For example, 250 gives sequences 11, 14 and 9.
-			short num2 = ((m_tag == TAG.MS) ? GlobalDatas.m_userdata.m_unit_storage : ((m_tag == TAG.CHARA) ? GlobalDatas.m_userdata.m_char_storage : ((m_tag != TAG.WS) ? GlobalDatas.m_userdata.m_op_storage : GlobalDatas.m_userdata.m_ship_storage)));
+			short num2 = ((m_tag == TAG.UNIT) ? GlobalDatas.m_userdata.m_unit_storage : ((m_tag == TAG.CHARA) ? GlobalDatas.m_userdata.m_char_storage : ((m_tag != TAG.WS) ? GlobalDatas.m_userdata.m_op_storage : GlobalDatas.m_userdata.m_ship_storage)));
 			m_storage_num.drawSetSequenceAndTime((short)(num2 / 100 + 9), 0f, IRes.Math.Matrix44.createTranslate(570f + m_anim_offset.x, 65f, 0f));
 			num2 = (short)(num2 % 100);
 			m_storage_num.drawSetSequenceAndTime((short)(num2 / 10 + 9), 0f, IRes.Math.Matrix44.createTranslate(585f + m_anim_offset.x, 65f, 0f));

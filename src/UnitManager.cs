@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Linq;
 using ZenleVo;
 using ZenleVo.Text;
+using PsLinq;
 using IRes.Math;
 using System.Collections.Generic;
 using Vector2 = IRes.Math.Vector2;

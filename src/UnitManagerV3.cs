@@ -4,6 +4,7 @@ using System;
 using static PrilaLio.GameConnectProt;
 using IRes;
 using IRes.Math;
+using PsLinq;
 using ZenleVo;
 using Vector3 = UnityEngine.Vector3;
 

@@ -30,12 +30,7 @@ public class WSObject : MSObject
         return new WSObject(GlobalDatas.m_userdata.searchItemIDShipSaveData(item_id));
     }
 
-    public static WSObject createObject(ShipData save)
-    {
-        return new WSObject(save);
-    }
-
-    public new static WSObject createObjectNoSave(long id, short level, short op, GameParameter.UNIT_TYPE type = GameParameter.UNIT_TYPE.NORMAL_UNIT, byte level_cap = 0)
+    public new static WSObject createObjectNoSave(long id, short level, int op = 0, GameParameter.UNIT_TYPE type = GameParameter.UNIT_TYPE.NORMAL_UNIT, byte level_cap = 0)
     {
         WSObject obj = new WSObject();
         obj.setID(id);

@@ -1437,7 +1437,7 @@ public class WarShipList2
 			m_rare_anim.Draw();
 		}
 		if(m_detaileObj != null) {
-			m_detaileObj.draw(0);
+			m_detaileObj.draw();
 		}
 		if(m_blockSale2 != null) {
 			m_blockSale2.draw();

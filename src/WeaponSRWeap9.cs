@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using IRes.Math;
 using ZenleVo;
+using PsLinq;
 
 /// <summary>
 /// Bullet of the special attack: plays the main bullet animation, then up to three follow-up
@@ -456,7 +457,7 @@ public class WeaponHolder
     params int[] ids)
   {
     WeaponHolder weaponHolder = new WeaponHolder();
-    ids.ForEach<int>((Action<int, int>) ((v, idx) => unit.createWeapon(v, manager, new WeaponInterface.AddParam()
+    ((IEnumerable<int>) ids).ForEach<int>((Action<int, int>) ((v, idx) => unit.createWeapon(v, manager, new WeaponInterface.AddParam()
     {
       minLen = (float) (idx * 50)
     })));

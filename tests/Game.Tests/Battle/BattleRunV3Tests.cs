@@ -55,9 +55,9 @@ namespace Game.Tests.Battle
             };
             EngineHost.RunFrames(1);
 
-            SceneManager_Load("BattleScene_V3");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("BattleScene_V3");
             // the mission briefing waits for a tap before the battle starts
-            EngineHost.RunFrames(30);
+            EngineHost.RunFrames(32);
             tap(360, 240);
             for (int frame = 0; frame < 60 * 150 && EngineHost.SceneName != "ResultScene_V3"; frame++)
             {
@@ -80,12 +80,6 @@ namespace Game.Tests.Battle
         {
             EngineHost.Tap(x, 480 - y);
             EngineHost.RunFrames(10);
-        }
-
-        private static void SceneManager_Load(string name)
-        {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(name);
-            EngineHost.RunFrames(2);
         }
 
         [Fact]

@@ -59,7 +59,6 @@ namespace Game.Tests.Battle
                 s_addedSkill = null;
             }
             EngineHost.Reset();
-            EngineHost.Log = System.Console.Out;
         }
 
         private static DataBaseUnit.UnitInfo unit(long id, int hp, short power, short defense)

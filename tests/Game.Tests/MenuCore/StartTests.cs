@@ -23,6 +23,16 @@ namespace Game.Tests.MenuCore
             m_server.Dispose();
         }
 
+        /// <summary>The start with a fresh data folder, then the steps of the host's script.</summary>
+        private void Run(string script)
+        {
+            Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, script)))
+            {
+                Assert.True(Host.Program.Step(line.Trim()), line);
+            }
+        }
+
         [Theory]
         [InlineData("register.txt", "user_entry")]
         [InlineData("login.txt", "user_login")]
@@ -31,12 +41,7 @@ namespace Game.Tests.MenuCore
             EngineHost.Reset();
             StringWriter log = new StringWriter();
             EngineHost.Log = log;
-            Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
-
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, script)))
-            {
-                Assert.True(Host.Program.Step(line.Trim()), line);
-            }
+            Run(script);
 
             Assert.Equal("MainWindow", Host.Program.TopScreen());
             Assert.Contains(account, m_server.Requests);
@@ -49,11 +54,7 @@ namespace Game.Tests.MenuCore
         {
             EngineHost.Reset();
             EngineHost.Log = null;
-            Host.Program.Start(Path.Combine(Path.GetTempPath(), "menucore-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "login.txt")))
-            {
-                Assert.True(Host.Program.Step(line.Trim()), line);
-            }
+            Run("login.txt");
 
             IResSceneManager.isGoToVer2Main = true;
             try

@@ -27,7 +27,7 @@ namespace Game.Tests.MenuLists
         /// </summary>
         [Theory]
         [InlineData(SortSetting.SORT_UP, new[] { "2", "3", "1", "4" })]
-        [InlineData(0, new[] { "4", "2", "3", "1" })]
+        [InlineData(1, new[] { "4", "2", "3", "1" })]
         public void LevelSortFollowsTheDirectionAndTiesGoByIdThenServerId(byte ud, string[] expected)
         {
             List<MSObject> units = new List<MSObject>

@@ -33,7 +33,7 @@ namespace Game.Tests.MenuLists
             MenuListsData.Unit(30000102, 9, "2");
             MenuListsData.Unit(30000103, 1, "3");
             // level, high first
-            LocalSaveData.msListSortNo = 1;
+            LocalSaveData.msListSortNo = 0;
 
             m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
 
@@ -92,7 +92,7 @@ namespace Game.Tests.MenuLists
 
             Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_units.Count == 1));
             Assert.Contains("disposal_unit", m_screen.m_server.Requests);
-            Assert.Equal(1000 + MSObject.createObject(GlobalDatas.m_userdata.m_units[0]).getDisposalCapital(), GlobalDatas.m_userdata.m_capital);
+            Assert.Equal(1000 + new MSObject(GlobalDatas.m_userdata.m_units[0]).getDisposalCapital(), GlobalDatas.m_userdata.m_capital);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Game.Tests.MenuLists
             }
             UnitData save = UnitData.createObject((int)id, level, 0, itemId);
             GlobalDatas.m_userdata.m_units.Add(save);
-            return MSObject.createObject(save);
+            return new MSObject(save);
         }
 
         public static void Ship(long id, string itemId, short cost, byte deployment)
