@@ -108,6 +108,8 @@ public partial class MenuScene
     private List<MenuSubScene> m_scenes = new List<MenuSubScene>();
     /// <summary>Screens whose init has not run yet.</summary>
     private List<MenuSubScene> m_initWait = new List<MenuSubScene>();
+    /// <summary>The screen whose startConnect/returnConnect requests run; init/restart follow their answers.</summary>
+    private MenuSubScene m_connectScene;
     /// <summary>Stack changes asked for during a frame; they are made at the start of the next.</summary>
     private List<Action> m_sceneRequests = new List<Action>();
     private bool m_flick;
@@ -159,7 +161,7 @@ public partial class MenuScene
             MenuSubScene top = getTopScene();
             if (top != null && !m_initWait.Contains(top))
             {
-                top.restart();
+                m_connectScene = top;
                 connectStart(top.returnConnect());
             }
         });
@@ -248,15 +250,28 @@ public partial class MenuScene
             return;
         }
         int code = top.GetHashCode();
-        if (m_initWait.Remove(top))
+        if (m_initWait.Contains(top) && m_connectScene != top)
         {
-            top.init();
+            m_connectScene = top;
             connectStart(top.startConnect());
         }
-        // While its requests run, the screen waits for their answers.
+        // While its requests run, the screen waits for their answers (or the caution of an
+        // error); then a new screen gets init, a screen on top again gets restart.
         if (connecting || ntObjects.Count > 0)
         {
             return;
+        }
+        if (m_connectScene == top)
+        {
+            m_connectScene = null;
+            if (m_initWait.Remove(top))
+            {
+                top.init();
+            }
+            else
+            {
+                top.restart();
+            }
         }
 
         if (on_menu && g_menu != null && m_ggeneObjManager.isGMenuAction(code))
@@ -324,11 +339,12 @@ public partial class MenuScene
             {
                 Tips.draw();
             }
-            if (ntObjects.Count > 0 && top.isConnect())
-            {
-                m_loading.main();
-                m_loading.draw();
-            }
+        }
+        // Also over a new screen whose start requests run before its init.
+        if (top != null && ntObjects.Count > 0 && top.isConnect())
+        {
+            m_loading.main();
+            m_loading.draw();
         }
         if (m_cautionObject != null)
         {

@@ -26,6 +26,14 @@ namespace Game.Tests.MenuCore
             public override void restart() { m_log.Add(m_name + ".restart"); }
             public override void popFunc() { m_log.Add(m_name + ".popFunc"); }
             public override void exit() { m_log.Add(m_name + ".exit"); }
+            public override NetworkThreadObject[] startConnect() { return answer(); }
+            public override NetworkThreadObject[] returnConnect() { return answer(); }
+
+            /// <summary>A request that answers at once and logs its answer.</summary>
+            private NetworkThreadObject[] answer()
+            {
+                return new NetworkThreadObject[] { new NetworkThreadObject(() => null, r => m_log.Add(m_name + ".answer"), null, true, 0) };
+            }
         }
 
         private static void frames(MenuScene menu, int n)
@@ -36,6 +44,10 @@ namespace Game.Tests.MenuCore
             }
         }
 
+        /// <summary>
+        /// A new screen's init follows the answers of its startConnect (the next frame here), a
+        /// screen on top again restarts after the answers of its returnConnect (the same frame).
+        /// </summary>
         [Fact]
         public void AddPopAndClearChangeTheStackAtTheNextFrameInOrder()
         {
@@ -45,17 +57,17 @@ namespace Game.Tests.MenuCore
             Probe b = new Probe("b", log);
 
             menu.clearAddScene(a);
-            frames(menu, 1);
+            frames(menu, 2);
             menu.addSubScene(b);
             Assert.Same(a, menu.getTopScene());
-            frames(menu, 1);
+            frames(menu, 2);
             Assert.Same(b, menu.getTopScene());
             menu.popScene();
             frames(menu, 1);
             menu.clearAddScene(new Probe("c", log));
-            frames(menu, 1);
+            frames(menu, 2);
 
-            Assert.Equal(new string[] { "a.init", "a.nextScene", "b.init", "b.popFunc", "b.exit", "a.restart", "a.popFunc", "a.exit", "c.init" }, log);
+            Assert.Equal(new string[] { "a.answer", "a.init", "a.nextScene", "b.answer", "b.init", "b.popFunc", "b.exit", "a.answer", "a.restart", "a.popFunc", "a.exit", "c.answer", "c.init" }, log);
             Assert.Equal(2, a.mains);
         }
 
@@ -65,7 +77,7 @@ namespace Game.Tests.MenuCore
             MenuScene menu = new MenuScene();
             Probe screen = new Probe("s", new List<string>());
             menu.clearAddScene(screen);
-            frames(menu, 1);
+            frames(menu, 2);
             List<string> calls = new List<string>();
 
             menu.connectStart(
