@@ -1,15 +1,14 @@
 using System;
 using UnityEngine;
-using static PrilaLio.GameConnectProt;
 
 /// <summary>
-/// Coliseum top of the older menu: the player's force, wins, next win bonus and the time left in
-/// the term; the search button opens the opponent list.
+/// Coliseum top of the older menu: the player's force, wins, next win bonus, the time left in the
+/// term and the search button.
 /// </summary>
 internal class ColiseumMain : MenuScene.MenuSubScene
 {
 	/// <summary>
-	/// Cleared once the coliseum tutorial check has run; a new save sets it again.
+	/// Whether the coliseum tutorial is still to be checked; a new save sets it again.
 	/// </summary>
 	public static bool m_tutorialCheck = true;
 
@@ -28,7 +27,7 @@ internal class ColiseumMain : MenuScene.MenuSubScene
 	protected bool m_isEvent;
 	protected int m_rank;
 	/// <summary>
-	/// True while the coliseum info request is in flight; the search button waits for it.
+	/// True while matching.
 	/// </summary>
 	protected bool m_wait = true;
 	/// <summary>
@@ -39,16 +38,6 @@ internal class ColiseumMain : MenuScene.MenuSubScene
 	public ColiseumMain(MenuScene manager)
 	{
 		m_manager = manager;
-	}
-
-	public override NetworkThreadObject[] startConnect()
-	{
-		return new NetworkThreadObject[] { createColiseumInfoThread(NetworkSetting.IS_DUMMY_CONNECT_COLISENUM) };
-	}
-
-	public override NetworkThreadObject[] returnConnect()
-	{
-		return startConnect();
 	}
 
 	public override void init()
@@ -70,39 +59,17 @@ internal class ColiseumMain : MenuScene.MenuSubScene
 		m_search.m_touchSe = (byte)ButtonSE.MAIN;
 	}
 
-	public override void main(IResInput input)
-	{
-		if (m_wait)
-		{
-			return;
-		}
-		if (input.isBackKey())
-		{
-			m_manager.popScene(1);
-			return;
-		}
-		if (m_search.isTouchUp(input))
-		{
-			// The opponent list counts down from what is left now.
-			m_manager.addSubScene(new MatchUpList(m_manager, getRestTime()));
-		}
-	}
-
-	/// <summary>
-	/// Time left in the term, never below zero.
-	/// </summary>
-	protected TimeSpan getRestTime()
-	{
-		TimeSpan rest = m_time - (DateTime.Now - m_startTime);
-		return rest < TimeSpan.Zero ? TimeSpan.Zero : rest;
-	}
-
 	public override void draw()
 	{
 		IRes2DManager.drawSprite(GameResourcesRoot.MENU_PATH + "data/anim/tex/bg_norm.png", 0, 0, 360, 240, 0, IRes.Math.Matrix44.createScale(2, 2, 1) * IRes.Math.Matrix44.createTranslate(0, 0, 0), 0.5f, 0.5f, 0.5f, 1, 0, 0, 1, 1);
 		IRes2DManager.drawSprite(path, 20, 60, 100, 100, 0, IRes.Math.Matrix44.createTranslate(0, 0, 0), 0.5f, 0.5f, 0.5f, 1, 0, 0, 1, 1);
 
-		TimeSpan rest = getRestTime();
+		// Time left in the term, never below zero.
+		TimeSpan rest = m_time - (DateTime.Now - m_startTime);
+		if (rest < TimeSpan.Zero)
+		{
+			rest = TimeSpan.Zero;
+		}
 		string[] texts = new string[]
 		{
 			"勝利数 " + m_winNum,
@@ -115,39 +82,5 @@ internal class ColiseumMain : MenuScene.MenuSubScene
 			IRes2DManager.drawText(texts[i], 140, 70 + i * 30, 0, Color.white, 12, 12, TextAnchor.UpperLeft);
 		}
 		m_search.draw();
-	}
-
-	/// <summary>
-	/// Reads the wins, the wins still needed for the next reward and the time left ("HHMMSS").
-	/// </summary>
-	private NetworkThreadObject createColiseumInfoThread(bool dummy = true)
-	{
-		return new NetworkThreadObject(new NetworkThreadObject.connectSetup(delegate(){
-			get_colosseum_info_Q q = new get_colosseum_info_Q();
-			q.user_id = LocalSaveData.getUserID();
-			return q;
-		})
-		,m_manager.createSuccessCall(new NetworkThreadObject.connectSuccess(delegate(PrilaLio.GameConnect.GssProtocolBase r){
-			m_wait = false;
-			if (r == null)
-			{
-				return;
-			}
-			get_colosseum_info_R res = (get_colosseum_info_R)r;
-			m_winNum = res.win;
-			m_bonus = res.next_win;
-			if (res.next_item.Length > 0 && !string.IsNullOrEmpty(res.next_item[0].text))
-			{
-				m_bonusName = res.next_item[0].text;
-			}
-			if (res.time != null && res.time.Length >= 6)
-			{
-				m_time = new TimeSpan(int.Parse(res.time.Substring(0, 2)), int.Parse(res.time.Substring(2, 2)), int.Parse(res.time.Substring(4, 2)));
-				m_startTime = DateTime.Now;
-			}
-		}))
-		,m_manager.createErrorCall(new MenuScene.addCallback(delegate(){
-			m_wait = false;
-		})), dummy, 200);
 	}
 }

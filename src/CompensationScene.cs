@@ -4,8 +4,8 @@ using static PrilaLio.GameConnectProt;
 
 /// <summary>
 /// Compensation result: the result title plays, then the rewards of m_param.m_presentsList drop
-/// in one by one (the first, if a card, as the special card); a tap skips to the end and next
-/// leaves to the top. m_param may be set after construction: init reads it.
+/// in one by one (the first, if a card, as the special card). m_param may be set after
+/// construction: init reads it.
 /// </summary>
 class CompensationScene : MenuScene.MenuSubScene
 {
@@ -175,50 +175,6 @@ class CompensationScene : MenuScene.MenuSubScene
 		}
 		m_itemIndex = m_itemCord.Count;
 		m_itemFrame = 0;
-	}
-
-	public override void main(IResInput input)
-	{
-		if (m_resultAnimObj != null)
-		{
-			m_resultAnimObj.main(input);
-			if (m_resultAnimObj.isEnd())
-			{
-				m_resultAnimObj = null;
-			}
-			return;
-		}
-		if (!m_effect_end)
-		{
-			if (m_skip_push.isTouchUp(input))
-			{
-				effect_all_end();
-				m_effect_index = 2;
-				m_effect_end = true;
-				return;
-			}
-			if (m_effect_index == 0)
-			{
-				if (m_result_anim.isEnd())
-				{
-					m_effect_index = 1;
-				}
-				return;
-			}
-			if (frame_scroll_move() || !specialCord_move() || !itemCord_move())
-			{
-				return;
-			}
-			m_effect_index = 2;
-			m_effect_end = true;
-			return;
-		}
-		if (m_nextButton.isTouchUp(input))
-		{
-			m_manager.clearAddScene(new MenuScene.MenuSubScene[] { new MainWindow(m_manager, false, true) });
-			return;
-		}
-		m_frame.main(input);
 	}
 
 	private void frame_draw(IRes.Math.Vector3 scroll)

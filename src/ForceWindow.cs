@@ -1,24 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Force menu of the older top screen: six menu buttons and a return button. The force button
-/// opens the force editor; the others are shown only. A press plays the touch effect first and
-/// acts when it ends.
+/// Force menu of the older top screen: six menu buttons and a return button, and the touch effect
+/// of a pressed button.
 /// </summary>
 class ForceWindow : MenuScene.MenuSubScene
 {
-	public enum ListTopTable
-	{
-		Force,
-		Menu1,
-		Menu2,
-		Menu3,
-		Menu4,
-		Menu5,
-		Return,
-		Max
-	}
-
 	protected MenuScene m_manager;
 
 	public string[] Texts = { "兵団", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "戻る" };
@@ -29,11 +16,9 @@ class ForceWindow : MenuScene.MenuSubScene
 		new Vector3(625f, 360f, 0f)
 	};
 
-	protected IResTouchButton[] m_buttonObjects = new IResTouchButton[(int)ListTopTable.Max];
+	protected IResTouchButton[] m_buttonObjects = new IResTouchButton[7];
 	protected SpriteAnimeObject m_back_obj;
 	protected SpriteAnimeObject m_touch_select_anim;
-
-	public int m_nextIndex = -1;
 
 	public ForceWindow(MenuScene manager)
 	{
@@ -50,11 +35,11 @@ class ForceWindow : MenuScene.MenuSubScene
 		m_back_obj.m_pos = new Vector3(0, 0, 0);
 
 		// Menu buttons use TOP.bytes sequences 2 to 7; the return button is the halo button.
-		for (int i = 0; i < (int)ListTopTable.Max; i++)
+		for (int i = 0; i < m_buttonObjects.Length; i++)
 		{
 			SpriteAnimeObject anim = new SpriteAnimeObject();
 			m_buttonObjects[i] = new IResTouchButton();
-			if (i == (int)ListTopTable.Return)
+			if (i == 6)
 			{
 				anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/halo2.bytes");
 				anim.ChangeSeq(4);
@@ -83,57 +68,14 @@ class ForceWindow : MenuScene.MenuSubScene
 	public override void restart()
 	{
 		m_manager.test = "戦力";
-		m_nextIndex = -1;
 		m_touch_select_anim = null;
-	}
-
-	public override void main(IResInput input)
-	{
-		if (m_touch_select_anim != null)
-		{
-			if (!m_touch_select_anim.isEnd())
-			{
-				return;
-			}
-			m_touch_select_anim = null;
-			switch (m_nextIndex)
-			{
-			case (int)ListTopTable.Force:
-				m_manager.addSubScene(new ForceBrigade(m_manager, false, 0));
-				break;
-			case (int)ListTopTable.Return:
-				m_manager.popScene(1);
-				break;
-			}
-			m_nextIndex = -1;
-			return;
-		}
-
-		if (input.isBackKey())
-		{
-			m_manager.popScene(1);
-			return;
-		}
-
-		for (int i = 0; i < (int)ListTopTable.Max; i++)
-		{
-			if ((i == (int)ListTopTable.Force || i == (int)ListTopTable.Return) && m_buttonObjects[i].isTouchUp(input))
-			{
-				m_nextIndex = i;
-				m_touch_select_anim = new SpriteAnimeObject();
-				m_touch_select_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/TOP.bytes");
-				m_touch_select_anim.ChangeSeq(13);
-				m_touch_select_anim.m_pos.Set(m_poss[i].x, m_poss[i].y, 0.0f);
-				break;
-			}
-		}
 	}
 
 	public override void draw()
 	{
 		m_back_obj.Update();
 		m_back_obj.Draw();
-		for (int i = 0; i < (int)ListTopTable.Max; i++)
+		for (int i = 0; i < m_buttonObjects.Length; i++)
 		{
 			m_buttonObjects[i].draw();
 		}

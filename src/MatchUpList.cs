@@ -206,7 +206,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 	
 	public override void draw()
 	{
-		IRes2DManager.drawSprite(GameResourcesRoot.TEXTURE_PATH + "bg/bg_gcolo.png", 0, 0, 720, 480, 10, IRes.Math.Matrix44.identity());
+		IRes2DManager.drawSprite(GameResourcesRoot.TEXTURE_PATH + "bg/bg_gcolo.png", 0, 0, 720, 480);
 		m_frame.draw();
 		m_battle.draw();
 		m_info.draw();

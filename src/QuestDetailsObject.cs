@@ -55,11 +55,6 @@ public class QuestDetailsObject : GGeneObjectInterface
 	/// </summary>
 	public static List<QuestSuicideAttack> m_suicide_attack = new List<QuestSuicideAttack>();
 	public static List<QuestSuicidePoint> m_suicide_point = new List<QuestSuicidePoint>();
-	/// <summary>
-	/// Campaigns running when the details were last opened.
-	/// </summary>
-	public static get_campaign_state_R m_campaignState = null;
-
 	public static QuestSuicideAttack searchSuicideAttack(long id)
 	{
 		return m_suicide_attack.Find((v) => { return v.id == id; });
@@ -256,7 +251,7 @@ public class QuestDetailsObject : GGeneObjectInterface
 	/// <summary>
 	/// Type 0 of the boss slayers only sets the rates of the others and is not a unit.
 	/// </summary>
-	public static void setupSlayer(boss_slayer_data[] bossSlayers, point_slayer_data[] pointSlayers)
+	private static void setupSlayer(boss_slayer_data[] bossSlayers, point_slayer_data[] pointSlayers)
 	{
 		if (bossSlayers != null)
 		{
@@ -743,7 +738,7 @@ public class QuestDetailsObject : GGeneObjectInterface
 		MenuScene.m_instance.addGGeneObject(obj);
 	}
 
-	public static void setItem(int[] items, int slot, int id)
+	private static void setItem(int[] items, int slot, int id)
 	{
 		items[slot] = id;
 		for (int i = 0; i < items.Length; i++)
@@ -1051,10 +1046,6 @@ public class QuestDetailsObject : GGeneObjectInterface
 		}
 		m_return.draw();
 		m_enDrawer.draw();
-		if (m_campaignState != null && m_campaignState.num > 0)
-		{
-			IRes2DManager.drawText("キャンペーン開催中", qd_questdata.pos.x + 20f, qd_questdata.pos.y + 70f, 0f, Color.yellow, 10f, 10f, TextAnchor.UpperLeft);
-		}
 		if (m_autoSortie != null)
 		{
 			m_autoSortie.AutoSortieButtonDraw();
@@ -1137,11 +1128,9 @@ public class QuestDetailsObject : GGeneObjectInterface
 				return;
 			}
 			LocalSaveData.deleteTicketID();
-			m_campaignState = (get_campaign_state_R)r;
 		}), MenuScene.m_instance.createErrorCall(() =>
 		{
 			LocalSaveData.deleteTicketID();
-			m_campaignState = null;
 		}), dummy, 200);
 	}
 

@@ -720,7 +720,7 @@ class TradeConfirmation : MenuScene.MenuSubScene
 				, 0f, 0f, 1.0f, 1.0f);
 
 			//情報ウィンドウ表示
-			m_detaileObj3.draw(0);
+			m_detaileObj3.draw(); 
 		}
 	}
 

@@ -48,7 +48,6 @@ namespace Game.Tests.MenuLists
             source.DevlopLv1 = 10;
             MenuListsData.Unit(30000101, 10, "11");
             GlobalDatas.m_userdata.m_capital = 5000;
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kaihatsu.bytes", 5, 2);
 
             m_screen.Open(new DevelopMainWindow(false, false));
             m_screen.Tap(227, 33);
@@ -78,7 +77,6 @@ namespace Game.Tests.MenuLists
             MenuListsData.Unit(30000202, 12, "22");
             MenuListsData.Info(30000203);
             MenuListsData.Design(1, 30000202, 10, 30000201, 10, 30000203);
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/sekkei.bytes", 5, 2);
 
             m_screen.Open(new DevelopMainWindow(false, false));
             m_screen.Tap(142, 33);
@@ -105,7 +103,6 @@ namespace Game.Tests.MenuLists
             GlobalDatas.m_userdata.m_units.Add(UnitData.createObject(30000101, 45, 0, "1", 5));
             MenuListsData.Unit(30000301, 1, "2");
             GlobalDatas.m_userdata.m_capital = 1000;
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kyouka_01.bytes", 4, 2);
 
             // the master of the super limit breaks: unit 30000101 takes one 30000301 of level 1 and
             // 300 capital
@@ -146,7 +143,6 @@ namespace Game.Tests.MenuLists
             MenuListsData.Unit(30000101, 1, "1");
             MenuListsData.Unit(30000102, 1, "2");
             GlobalDatas.m_userdata.m_capital = 5000;
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/kyouka_01.bytes", 4, 2);
 
             m_screen.Open(new DevelopMainWindow(false, false));
             NewStrengthenList strengthen = m_screen.Find<DevelopTopWindow>().strengthen;

@@ -26,8 +26,6 @@ namespace Game.Tests.MenuLists
         [Fact]
         public void DrawnCardsAreRevealedOneByOneThenListed()
         {
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/gasha_01.bytes", 14, 2);
-            MenuListsData.Animation(GameResourcesRoot.EFFECT_PATH + "anim/gasha_02.bytes", 14, 2);
             MenuScene.MenuSubScene scene = new GashaResultListScene(MenuScene.m_instance, 0, new List<string> { "5", "6" }, new List<int> { 1, 3 }, 0, 0);
 
             m_screen.Open(scene);

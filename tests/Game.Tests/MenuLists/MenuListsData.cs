@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-
 namespace Game.Tests.MenuLists
 {
     /// <summary>
@@ -81,38 +78,6 @@ namespace Game.Tests.MenuLists
             info.m_unit_lv_2 = levelB;
             info.m_design_unit_id = result;
             DataBaseDesign.m_designInfoList.Add(info);
-        }
-
-        /// <summary>
-        /// A sprite animation where the screens load it (no art ships): the image slots the code
-        /// fills in, and sequences of one blank frame that play once.
-        /// </summary>
-        public static void Animation(string path, int files, int seqs)
-        {
-            string full = GameResourcesRoot.getRootPath() + path;
-            Directory.CreateDirectory(Path.GetDirectoryName(full));
-            using (BinaryWriter w = new BinaryWriter(File.Create(full)))
-            {
-                w.Write((short)files);
-                for (int i = 0; i < files; i++)
-                {
-                    w.Write("tex/blank.png");
-                }
-                w.Write((short)seqs);
-                for (int i = 0; i < seqs; i++)
-                {
-                    w.Write((short)1); w.Write((short)0);
-                    w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP); w.Write((short)1); w.Write((short)0);
-                }
-                w.Write((short)1);
-                w.Write((short)0); w.Write(10f); w.Write(1f);
-                for (int k = 0; k < 16; k++)
-                {
-                    w.Write(k % 5 == 0 ? 1f : 0f);
-                }
-                w.Write((short)1); w.Write((short)0);
-                w.Write((short)0); w.Write((short)0); w.Write((short)0);
-            }
         }
     }
 }

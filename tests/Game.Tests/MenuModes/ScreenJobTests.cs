@@ -32,19 +32,36 @@ namespace Game.Tests.MenuModes
         }
 
         /// <summary>
+        /// What the server got and the caution shown, for a failing assert.
+        /// </summary>
+        private string State()
+        {
+            CautionObject caution = MenuScene.m_instance.m_cautionObject;
+            return string.Join(",", m_screen.m_server.Requests) + (caution == null ? string.Empty : " / " + string.Join("", caution.Text.Select(t => t.str)));
+        }
+
+        /// <summary>
+        /// Waits until MenuScene has no request queued or running (it ignores taps meanwhile).
+        /// </summary>
+        private bool Idle()
+        {
+            return m_screen.RunUntil(() => MenuScene.m_instance.ntObjects.Count == 0);
+        }
+
+        /// <summary>
         /// In the details: start, then the sortie without a helper in the helper select; true when
         /// the battle has opened.
         /// </summary>
         private bool StartWithoutHelper()
         {
-            Assert.True(ModeFrames.Idle(), ModeFrames.State(m_screen.m_server));
+            Assert.True(Idle(), State());
             EngineHost.RunFrames(40);
             Assert.NotNull(m_screen.Find<QuestDetailsObject>());
             m_screen.Tap(360, 200);
             Assert.True(m_screen.RunUntil(() => m_screen.Find<QuestFriendSelect>() != null));
             EngineHost.RunFrames(40);
             m_screen.Tap(623, 420);
-            return ModeFrames.Wait(() => MenuScene.m_instance.getTopScene() is BattleScene);
+            return m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleScene);
         }
 
         [Fact]
@@ -53,10 +70,10 @@ namespace Game.Tests.MenuModes
             stage_info_base_param stage = new stage_info_base_param() { id = "01001", name = "テスト", en = 5, location = 1, level = 3 };
 
             m_screen.Open(new QuestDetailsScene(MenuScene.m_instance, stage, false, 0, true, false, 0, 0, null));
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("get_guest_leader")), ModeFrames.State(m_screen.m_server));
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("get_guest_leader")), State());
             float en = GlobalDatas.m_userdata.LoaclPoint;
 
-            Assert.True(StartWithoutHelper(), ModeFrames.State(m_screen.m_server));
+            Assert.True(StartWithoutHelper(), State());
             Assert.Contains("quest_start", m_screen.m_server.Requests);
             Assert.Equal(en - 5f, GlobalDatas.m_userdata.LoaclPoint, 0);
         }
@@ -66,7 +83,7 @@ namespace Game.Tests.MenuModes
         /// </summary>
         private void SkipNavi()
         {
-            Assert.True(ModeFrames.Idle());
+            Assert.True(Idle());
             for (int i = 0; i < 12; i++)
             {
                 m_screen.Tap(40, 40);
@@ -81,41 +98,53 @@ namespace Game.Tests.MenuModes
             SkipNavi();
             m_screen.Tap(460, 110);
 
-            Assert.True(ModeFrames.Wait(() => MenuScene.m_instance.getTopScene() is TutorialStageCheck), ModeFrames.State(m_screen.m_server));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is TutorialStageCheck), State());
             SkipNavi();
             m_screen.Tap(360, 200);
 
-            Assert.True(ModeFrames.Wait(() => MenuScene.m_instance.getTopScene() is TutorialBattleScene), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Count(r => r == "tutorial_process") >= 3), ModeFrames.State(m_screen.m_server));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is TutorialBattleScene), State());
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Count(r => r == "tutorial_process") >= 3), State());
         }
-        [Theory]
-        [InlineData(typeof(MissionListScene), "get_g_challenge")]
-        [InlineData(typeof(ChallengeListScene), "get_g_challenge")]
-        [InlineData(typeof(FriendNewList), "get_friend_info_list")]
-        [InlineData(typeof(PerformanceWindow2), "get_performance_list")]
-        [InlineData(typeof(LoginBonusScene), "login_bonus")]
-        public void ScreenLoadsItsListWhenOpened(Type screen, string request)
+        public static readonly TheoryData<Func<MenuScene.MenuSubScene>, string> ListScreens = new TheoryData<Func<MenuScene.MenuSubScene>, string>
         {
-            object[] args = screen.GetConstructors()[0].GetParameters().Select(p => p.ParameterType == typeof(MenuScene) ? MenuScene.m_instance : p.DefaultValue).ToArray();
+            { () => new MissionListScene(MenuScene.m_instance), "get_g_challenge" },
+            { () => new ChallengeListScene(MenuScene.m_instance), "get_g_challenge" },
+            { () => new FriendNewList(), "get_friend_info_list" },
+            { () => new PerformanceWindow2(), "get_performance_list" },
+            { () => new LoginBonusScene(MenuScene.m_instance), "login_bonus" },
+        };
 
-            m_screen.Open((MenuScene.MenuSubScene)Activator.CreateInstance(screen, args));
+        [Theory]
+        [MemberData(nameof(ListScreens))]
+        public void ScreenLoadsItsListWhenOpened(Func<MenuScene.MenuSubScene> create, string request)
+        {
+            MenuScene.MenuSubScene screen = create();
 
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains(request)), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Idle());
+            m_screen.Open(screen);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains(request)), State());
+            Assert.True(Idle());
             Assert.Null(MenuScene.m_instance.m_cautionObject);
-            Assert.IsType(screen, MenuScene.m_instance.getTopScene());
+            Assert.Same(screen, MenuScene.m_instance.getTopScene());
         }
 
-        [Theory]
-        [InlineData(typeof(HomebaseListScene), typeof(HomebasePopUP))]
-        [InlineData(typeof(UserinfScene), typeof(UserWinPopup))]
-        public void ScreenShowsItsWindow(Type screen, Type window)
+        public static readonly TheoryData<Func<MenuScene.MenuSubScene>, Type> WindowScreens = new TheoryData<Func<MenuScene.MenuSubScene>, Type>
         {
-            m_screen.Open((MenuScene.MenuSubScene)Activator.CreateInstance(screen));
+            { () => new HomebaseListScene(), typeof(HomebasePopUP) },
+            { () => new UserinfScene(), typeof(UserWinPopup) },
+        };
+
+        [Theory]
+        [MemberData(nameof(WindowScreens))]
+        public void ScreenShowsItsWindow(Func<MenuScene.MenuSubScene> create, Type window)
+        {
+            MenuScene.MenuSubScene screen = create();
+
+            m_screen.Open(screen);
             EngineHost.RunFrames(10);
 
             Assert.IsType(window, m_screen.Find<GGeneObjectInterface>());
-            Assert.IsType(screen, MenuScene.m_instance.getTopScene());
+            Assert.Same(screen, MenuScene.m_instance.getTopScene());
         }
 
         /// <summary>
@@ -127,8 +156,8 @@ namespace Game.Tests.MenuModes
         public void NewTradeOpensTheItemSelectOnlyWithRequestsLeft(int requestsLeft, bool opens)
         {
             m_screen.Open(new NewTradeListScene(true));
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("get_trade_state_list")), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Idle());
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("get_trade_state_list")), State());
+            Assert.True(Idle());
             TradeCommonData.m_tradeSendNumMax = (byte)requestsLeft;
             EngineHost.RunFrames(40);
             m_screen.Tap(655, 160);
@@ -144,9 +173,9 @@ namespace Game.Tests.MenuModes
             stage_info_base_param stage = new stage_info_base_param() { id = "99001", name = "レイドボス", en = 10, location = 2, level = 20, end_time = "013000" };
 
             m_screen.Open(new RaidBossDetailsScene(MenuScene.m_instance, stage, new stage_save_data(), "77", false, false));
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("get_raid_boss_detail")), ModeFrames.State(m_screen.m_server));
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("get_raid_boss_detail")), State());
 
-            Assert.True(StartWithoutHelper(), ModeFrames.State(m_screen.m_server));
+            Assert.True(StartWithoutHelper(), State());
             Assert.Contains("raid_boss_start", m_screen.m_server.Requests);
         }
 
@@ -159,8 +188,8 @@ namespace Game.Tests.MenuModes
 
             m_screen.Open(new ResultScene2(MenuScene.m_instance, param));
 
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("quest_end")), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Idle());
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("quest_end")), State());
+            Assert.True(Idle());
             Assert.Null(MenuScene.m_instance.m_cautionObject);
             Assert.IsType<ResultScene2>(MenuScene.m_instance.getTopScene());
         }
@@ -171,13 +200,13 @@ namespace Game.Tests.MenuModes
             LocalSaveData.m_tutorialGcoroEnd = 2;
 
             m_screen.Open(new ColiseumScene(MenuScene.m_instance, true, false));
-            Assert.True(ModeFrames.Wait(() => m_screen.Find<NewColiseumMain>() != null), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Idle());
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<NewColiseumMain>() != null), State());
+            Assert.True(Idle());
             EngineHost.RunFrames(60);
             m_screen.Tap(360, 336);
 
-            Assert.True(ModeFrames.Wait(() => m_screen.Find<ColiseumOpponent>() != null), ModeFrames.State(m_screen.m_server));
-            Assert.True(ModeFrames.Wait(() => m_screen.m_server.Requests.Contains("search_matchup_user")), ModeFrames.State(m_screen.m_server));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumOpponent>() != null), State());
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("search_matchup_user")), State());
         }
     }
 }

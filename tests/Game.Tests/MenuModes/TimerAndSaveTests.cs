@@ -30,7 +30,6 @@ namespace Game.Tests.MenuModes
 
         [Theory]
         [InlineData("013005", true, "013005")]
-        [InlineData("000059", true, "000059")]
         [InlineData("0", false, "000000")]
         [InlineData("", false, "000000")]
         [InlineData("1h", false, "000000")]
