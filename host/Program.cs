@@ -18,6 +18,9 @@ namespace Host
     ///                    once no request is running
     ///   until NAME [N]   run frames until the V2 screen on top is of class NAME (at most N frames
     ///                    besides those the requests take)
+    ///   page TEXT        the open web page sends the message TEXT to the game, once no request
+    ///                    is running
+    /// Each web page that opens is printed ("page: URL").
     /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
     /// after the steps), --script FILE, --fast (frames do not wait for the clock).
     /// </summary>
@@ -49,6 +52,7 @@ namespace Host
             {
                 Console.WriteLine("server " + server.BaseUrl + ", data folder " + data);
                 Start(data, server.BaseUrl);
+                NativeWebView.Opened = url => Console.WriteLine("page: " + url);
                 foreach (string line in steps)
                 {
                     if (!Step(line.Trim()))
@@ -165,6 +169,17 @@ namespace Host
                     }
                     press(arg);
                     return run(1);
+                case "page":
+                    if (!settle())
+                    {
+                        return false;
+                    }
+                    NativeWebView view = (NativeWebView)UnityEngine.Object.FindObjectOfType(typeof(NativeWebView));
+                    if (view == null || !view.SendFromPage(arg))
+                    {
+                        Console.WriteLine("page: no page open");
+                    }
+                    return run(2);
                 case "until":
                     string[] u = arg.Split(' ');
                     int max = u.Length > 1 ? int.Parse(u[1]) : 3000;
