@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// ローカル通知の登録。端末の通知は作り直していないので、登録も削除も何もしない。
+/// ローカル通知の登録。端末のローカル通知（LocalNotification）に登録・削除する。
 /// </summary>
 public class PushManager
 {
@@ -20,6 +20,7 @@ public class PushManager
 	/// </summary>
 	public static void pushLocal(string message, DateTime time)
 	{
+		LocalNotification.Schedule(message, time);
 	}
 
 	/// <summary>
@@ -27,5 +28,6 @@ public class PushManager
 	/// </summary>
 	public static void deletePushObjects()
 	{
+		LocalNotification.CancelAll();
 	}
 }

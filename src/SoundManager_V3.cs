@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// V3のサウンド管理。SEとBGMは番号で指定する(SEの番号は SoundCall_V3.CallSE と同じ)。
-/// 音を鳴らす装置は作り直していないので、鳴らす処理は何もしない。
+/// 音はV2と同じ IResSceneManager.m_soundManager で鳴らすので、オプションの音量とミュートがそのまま効く。
 /// </summary>
 public class SoundManager_V3 : SingletonMonoBehaviour<SoundManager_V3>
 {
@@ -29,13 +29,25 @@ public class SoundManager_V3 : SingletonMonoBehaviour<SoundManager_V3>
 
 	public void PlaySE(int se)
 	{
+		if (IResSceneManager.m_soundManager != null)
+		{
+			IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(se), 0);
+		}
 	}
 
 	public void PlayBGM(int bgm)
 	{
+		if (IResSceneManager.m_soundManager != null)
+		{
+			IResSceneManager.m_soundManager.playBGM(GameParameter.createBGMPath(bgm));
+		}
 	}
 
 	public void StopBGM()
 	{
+		if (IResSceneManager.m_soundManager != null)
+		{
+			IResSceneManager.m_soundManager.stopBGM();
+		}
 	}
 }

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset, AssetBundle): there are no
 // assets. Resources.Load finds only what the host put there (EngineHost.AddResource: blank
 // stand-ins for assets that a caller cannot do without), else null; the typed Load gives a blank
-// placeholder for the drawing assets that callers use at once (Sprite, Texture) and null for the
-// rest. An asset bundle cannot be read here: it loads as a bundle with no assets.
+// placeholder for the assets that callers use at once (Sprite, Texture, AudioClip) and null for
+// the rest. An asset bundle cannot be read here: it loads as a bundle with no assets.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,6 +21,7 @@ namespace UnityEngine
         {
             T found = Load(path) as T;
             if ((object)found != null) return found;
+            if (typeof(T) == typeof(AudioClip)) return (T)(Object)new AudioClip { name = path };
             Texture2D tex = new Texture2D(1, 1);
             tex.name = path;
             if (typeof(T) == typeof(Sprite)) return (T)(Object)Sprite.Create(tex, new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
