@@ -18,7 +18,8 @@ namespace Host
     ///                    once no request is running
     ///   until NAME [N]   run frames until the V2 screen on top is of class NAME (at most N frames
     ///                    besides those the requests take)
-    /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
+    /// Options: --data DIR (data folder), --port N (server port, 0 free), --answers DIR (the
+    /// server's answers, default the sample stubs/GameServer/answers), --frames N (frames run
     /// after the steps), --script FILE, --fast (frames do not wait for the clock).
     /// </summary>
     public class Program
@@ -27,6 +28,7 @@ namespace Host
         {
             string data = Path.Combine(Path.GetTempPath(), "game-host");
             int port = 0;
+            string answers = Path.Combine(AppContext.BaseDirectory, "answers");
             int frames = 600;
             bool fast = false;
             List<string> steps = new List<string>();
@@ -36,6 +38,7 @@ namespace Host
                 {
                     case "--data": data = args[++i]; break;
                     case "--port": port = int.Parse(args[++i]); break;
+                    case "--answers": answers = args[++i]; break;
                     case "--frames": frames = int.Parse(args[++i]); break;
                     case "--script": steps.AddRange(File.ReadAllLines(args[++i])); break;
                     case "--fast": fast = true; break;
@@ -47,6 +50,7 @@ namespace Host
             EngineHost.RealTime = !fast;
             using (GameServer.StandInServer server = GameServer.StandInServer.Start(port))
             {
+                server.AnswersFolder = answers;
                 Console.WriteLine("server " + server.BaseUrl + ", data folder " + data);
                 Start(data, server.BaseUrl);
                 foreach (string line in steps)

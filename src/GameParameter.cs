@@ -258,8 +258,8 @@ public class GameParameter
     }
 
     /// <summary>
-    /// The server's time text: digits "yyyyMMddHHmmss" (or without the seconds), or any text
-    /// DateTime reads. An empty or unreadable text gives the present time.
+    /// The server's time text: digits "yyyyMMddHHmmss" (or without the seconds), "yyMMddHHmm" (as
+    /// get_time and the presents give it), or any text DateTime reads. An empty or unreadable text gives the present time.
     /// </summary>
     public static DateTime createTime(string time)
     {
@@ -268,7 +268,7 @@ public class GameParameter
         {
             return DateTime.Now;
         }
-        if (DateTime.TryParseExact(time, new string[] { "yyyyMMddHHmmss", "yyyyMMddHHmm" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out ret))
+        if (DateTime.TryParseExact(time, new string[] { "yyyyMMddHHmmss", "yyyyMMddHHmm", "yyMMddHHmm" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out ret))
         {
             return ret;
         }

@@ -296,7 +296,7 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
             if (r == null) { return; }
             data_version_check_R ret = (data_version_check_R)r;
             // The stored version only moves forward, as in NetworkThread.createMasterVersionThread.
-            if (Convert.ToInt32(LocalSaveData.master_version) < Convert.ToInt32(ret.latest_version))
+            if (int.Parse(LocalSaveData.master_version) < int.Parse(ret.latest_version))
             {
                 LocalSaveData.master_version = ret.latest_version;
             }

@@ -565,10 +565,10 @@ internal class NetworkThread
             // LocalSaveData.master_version still holds the old value.
             load(ret.latest_version);
 
-            // Both strings are read as int (an empty answer, decoded as null, reads as 0). The
-            // stored version only moves forward: local "12" with latest "15" stores "15", while
-            // latest "10" keeps "12".
-            if (Convert.ToInt32(LocalSaveData.master_version) < Convert.ToInt32(ret.latest_version))
+            // Both strings must parse as int, or int.Parse throws FormatException. The stored
+            // version only moves forward: local "12" with latest "15" stores "15", while latest
+            // "10" keeps "12".
+            if (int.Parse(LocalSaveData.master_version) < int.Parse(ret.latest_version))
             {
                 LocalSaveData.master_version = ret.latest_version;
             }

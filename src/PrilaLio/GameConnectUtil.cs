@@ -22,11 +22,13 @@ namespace PrilaLio
 		}
 
 		// 読み出し元の確認
-		// A field past size (or past the buffer) reads as 0: an answer shorter than its layout
-		// leaves the fields it lacks at zero.
-		private static bool canRead( byte[] pDat, int off, int size, int len )
+		// A field past size (or past the buffer) throws, so an answer shorter than its layout
+		// is not decoded.
+		private static void checkRead( byte[] pDat, int off, int size, int len )
 		{
-			return off >= 0 && len <= Math.Min( size, pDat.Length ) - off;
+			if( off < 0 || len > Math.Min( size, pDat.Length ) - off ) {
+				throw new IndexOutOfRangeException();
+			}
 		}
 
 		public static int e_byte2byte( byte[] pDat, int off, int size, byte val )
@@ -65,19 +67,19 @@ namespace PrilaLio
 
 		public static byte d_byte2byte( byte[] pDat, int off, int size )
 		{
-			if( !canRead( pDat, off, size, 1 ) ) { return 0; }
+			checkRead( pDat, off, size, 1 );
 			return pDat[off];
 		}
 
 		public static short d_byte2short( byte[] pDat, int off, int size )
 		{
-			if( !canRead( pDat, off, size, 2 ) ) { return 0; }
+			checkRead( pDat, off, size, 2 );
 			return (short)( pDat[off] | ( pDat[off + 1] << 8 ) );
 		}
 
 		public static int d_byte2int( byte[] pDat, int off, int size )
 		{
-			if( !canRead( pDat, off, size, 4 ) ) { return 0; }
+			checkRead( pDat, off, size, 4 );
 			return pDat[off] | ( pDat[off + 1] << 8 ) | ( pDat[off + 2] << 16 ) | ( pDat[off + 3] << 24 );
 		}
 

@@ -1,6 +1,7 @@
-// Stand-in for the game's server (not part of the game): the console entry point.
-// Usage: GameServer PORT [RESULT_CODE]
+// Stand-in for the game's server: the console entry point.
+// Usage: GameServer PORT [RESULT_CODE] [--answers DIR] (default: answers/ beside the program)
 using System;
+using System.IO;
 using System.Threading;
 
 namespace GameServer
@@ -12,13 +13,21 @@ namespace GameServer
             int port;
             if (args.Length < 1 || !int.TryParse(args[0], out port))
             {
-                Console.Error.WriteLine("usage: GameServer PORT [RESULT_CODE]");
+                Console.Error.WriteLine("usage: GameServer PORT [RESULT_CODE] [--answers DIR]");
                 return 2;
             }
             StandInServer server = StandInServer.Start(port);
-            if (args.Length > 1)
+            server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
+            for (int i = 1; i < args.Length; i++)
             {
-                server.ResultCode = int.Parse(args[1]);
+                if (args[i] == "--answers")
+                {
+                    server.AnswersFolder = args[++i];
+                }
+                else
+                {
+                    server.ResultCode = int.Parse(args[i]);
+                }
             }
             Console.WriteLine("game server stand-in listening on " + server.BaseUrl);
             Thread.Sleep(Timeout.Infinite);

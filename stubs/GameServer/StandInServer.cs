@@ -1,9 +1,11 @@
-// Stand-in for the game's server (not part of the game): a small HTTP server on 127.0.0.1.
-// Every POST is answered alike: the client's packet framing (result code, message, fields),
-// encrypted with the client's GameConnectEncrypt and GameConnectDef's key, as its GssProtocolBase
-// reads it. The path names the protocol; when the client's response class for it starts with a
-// success byte, that byte is 1. Every other field is sent as zero bytes, so it reads as zero or
-// empty on the client (counts 0, string lengths 0).
+// Stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers each POST in
+// the client's packet framing (result code, message, fields), encrypted with the client's
+// GameConnectEncrypt and GameConnectDef's key, as its GssProtocolBase reads it. The path names the
+// protocol P. When AnswersFolder holds P.json, the fields are that file's values (keys: the field
+// names of GameConnectProt.P_R), written in the order the client's decoder reads them; a field the
+// file leaves out is zero or empty. Without the file the success byte, if P_R leads with one, is 1
+// and every other field is sent as zero bytes (counts 0, string lengths 0). It keeps no state and
+// applies no rule of the game.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +13,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.Json;
 using System.Threading;
 using PrilaLio;
 
@@ -34,6 +38,11 @@ namespace GameServer
         /// </summary>
         public int ResultCode { get; set; }
         public string Message { get; set; }
+
+        /// <summary>
+        /// Folder of the answers: P.json gives the fields of protocol P's answer (null: none).
+        /// </summary>
+        public string AnswersFolder { get; set; }
 
         /// <summary>
         /// Protocol names (the last path segment) of the requests received, in order.
@@ -102,7 +111,10 @@ namespace GameServer
                 {
                     m_requests.Add(protocol);
                 }
-                byte[] packet = Packet(ResultCode, Message, protocol);
+                string file = AnswersFolder == null ? null : Path.Combine(AnswersFolder, protocol + ".json");
+                byte[] packet = (ResultCode == 0 && file != null && File.Exists(file))
+                    ? Packet(protocol, File.ReadAllText(file))
+                    : Packet(ResultCode, Message, protocol);
                 byte[] body = new GameConnectEncrypt(GameConnectDef.Base_3DES_key, GameConnectDef.Base_3DES_iv).encode(packet, 0, packet.Length);
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = body.Length;
@@ -134,6 +146,109 @@ namespace GameServer
                 GameConnectUtil.e_byte2byte(packet, off, packet.Length, 1);
             }
             return packet;
+        }
+
+        // Result code 0 and the message, then the fields of protocol's response class from json:
+        // a byte 1, a short 2 and an int 4 bytes little-endian, a string its UTF-8 byte length (4
+        // bytes) and the bytes, a long its decimal text as a string (those in IntLongs as an int),
+        // an array its entries (its count is a field of its own; left out, the length the client's
+        // constructor makes); success is 1 unless given.
+        private static byte[] Packet(string protocol, string json)
+        {
+            Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
+            using (JsonDocument doc = JsonDocument.Parse(json))
+            using (MemoryStream stream = new MemoryStream())
+            using (BinaryWriter w = new BinaryWriter(stream))
+            {
+                w.Write(0);
+                WriteString(w, string.Empty);
+                if (response != null)
+                {
+                    WriteObject(w, Activator.CreateInstance(response), doc.RootElement, true);
+                }
+                w.Flush();
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Fields of entry classes that are declared long and that the client's decoder reads as a
+        /// 4-byte int.
+        /// </summary>
+        private static readonly string[] IntLongs =
+        {
+            "battle_base_param.unit_id", "battle_base_param.character_id",
+            "matchup_force_info.unit_id_array", "matchup_force_info.character_id_array",
+        };
+
+        // The fields of made (an object as the client's constructor makes it), base class first,
+        // each class's in declaration order; GssProtocolBase's own fields are not sent.
+        private static void WriteObject(BinaryWriter w, object made, JsonElement json, bool top)
+        {
+            List<Type> types = new List<Type>();
+            for (Type t = made.GetType(); t != null && t != typeof(PrilaLio.GameConnect.GssProtocolBase) && t != typeof(object); t = t.BaseType)
+            {
+                types.Insert(0, t);
+            }
+            foreach (Type t in types)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).OrderBy(f => f.MetadataToken))
+                {
+                    JsonElement value = default(JsonElement);
+                    bool given = json.ValueKind == JsonValueKind.Object && json.TryGetProperty(f.Name, out value);
+                    if (top && !given && f.Name == "success" && f.FieldType == typeof(byte))
+                    {
+                        w.Write((byte)1);
+                        continue;
+                    }
+                    bool intLong = IntLongs.Contains(t.Name + "." + f.Name);
+                    WriteValue(w, f.FieldType, f.GetValue(made), given ? value : (JsonElement?)null, intLong);
+                }
+            }
+        }
+
+        private static void WriteValue(BinaryWriter w, Type type, object made, JsonElement? json, bool intLong)
+        {
+            bool given = json.HasValue && json.Value.ValueKind != JsonValueKind.Null;
+            if (type.IsArray)
+            {
+                Array array = made as Array;
+                int count = given ? json.Value.GetArrayLength() : array != null ? array.Length : 0;
+                Type item = type.GetElementType();
+                for (int i = 0; i < count; i++)
+                {
+                    object entry = (array != null && i < array.Length) ? array.GetValue(i) : null;
+                    JsonElement? value = (given && i < json.Value.GetArrayLength()) ? json.Value[i] : (JsonElement?)null;
+                    WriteValue(w, item, entry, value, intLong);
+                }
+            }
+            else if (type == typeof(string) || (type == typeof(long) && !intLong))
+            {
+                WriteString(w, !given ? string.Empty : json.Value.ValueKind == JsonValueKind.String ? json.Value.GetString() : json.Value.GetRawText());
+            }
+            else if (type == typeof(byte) || type == typeof(sbyte) || type == typeof(bool))
+            {
+                w.Write(given ? (byte)json.Value.GetInt32() : (byte)0);
+            }
+            else if (type == typeof(short) || type == typeof(ushort))
+            {
+                w.Write(given ? (short)json.Value.GetInt32() : (short)0);
+            }
+            else if (type == typeof(int) || type == typeof(uint) || type == typeof(long))
+            {
+                w.Write(given ? (int)json.Value.GetInt64() : 0);
+            }
+            else
+            {
+                WriteObject(w, made ?? Activator.CreateInstance(type), given ? json.Value : default(JsonElement), false);
+            }
+        }
+
+        private static void WriteString(BinaryWriter w, string value)
+        {
+            byte[] b = Encoding.UTF8.GetBytes(value ?? string.Empty);
+            w.Write(b.Length);
+            w.Write(b);
         }
 
         // Bytes enough for every field of the response as the client makes it, 8 a value (the
