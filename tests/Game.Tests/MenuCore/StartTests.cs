@@ -13,7 +13,15 @@ namespace Game.Tests.MenuCore
     public class StartTests : IDisposable
     {
         private readonly string m_url = PrilaLio.GameConnectDef.Base_URL;
-        private readonly StandInServer m_server = StandInServer.Start(0);
+        private readonly StandInServer m_server = StartServer();
+
+        /// <summary>The server stand-in on the sample answers, as the host's start has it.</summary>
+        private static StandInServer StartServer()
+        {
+            StandInServer server = StandInServer.Start(0);
+            server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
+            return server;
+        }
 
         public void Dispose()
         {
@@ -46,6 +54,10 @@ namespace Game.Tests.MenuCore
             Assert.Equal("MainWindow", Host.Program.TopScreen());
             Assert.Contains(account, m_server.Requests);
             Assert.True(MenuScene.m_instance.on_menu);
+            // The sample's master data and save data: the units the user owns name master units.
+            Assert.Equal("000001", LocalSaveData.master_version);
+            Assert.Equal(3, GlobalDatas.m_userdata.m_units.Count);
+            Assert.All(GlobalDatas.m_userdata.m_units, u => Assert.NotEqual("ダミー", DataBaseUnit.searchIDInfo(u.id).Name));
             Assert.DoesNotContain("Exception: ", log.ToString());
         }
 

@@ -57,14 +57,14 @@ namespace Game.Tests.Protocol
         }
 
         [Fact]
-        public void FieldsPastTheEndReadAsZeroAndCannotBeWritten()
+        public void FieldsPastTheEndCannotBeReadOrWritten()
         {
             byte[] pDat = new byte[] { 1, 2, 3, 4, 5, 6 };
             int size = 5;
 
-            Assert.Equal(0, GameConnectUtil.d_byte2int(pDat, 2, size));
-            Assert.Equal(0, GameConnectUtil.d_byte2short(pDat, 4, size));
-            Assert.Equal(0, GameConnectUtil.d_byte2byte(pDat, 5, size));
+            Assert.Throws<IndexOutOfRangeException>(() => GameConnectUtil.d_byte2int(pDat, 2, size));
+            Assert.Throws<IndexOutOfRangeException>(() => GameConnectUtil.d_byte2short(pDat, 4, size));
+            Assert.Throws<IndexOutOfRangeException>(() => GameConnectUtil.d_byte2byte(pDat, 5, size));
             Assert.Equal(0x0201, GameConnectUtil.d_byte2short(pDat, 0, size));
             Assert.Throws<IndexOutOfRangeException>(() => GameConnectUtil.e_int2byte(pDat, 2, size, 7));
             Assert.Throws<IndexOutOfRangeException>(() => GameConnectUtil.e_string2byte(pDat, 0, size, "ab"));
