@@ -21,7 +21,8 @@ namespace Host
     ///   page TEXT        the open web page sends the message TEXT to the game, once no request
     ///                    is running
     /// Each web page that opens is printed ("page: URL").
-    /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
+    /// Options: --data DIR (data folder), --port N (server port, 0 free), --answers DIR (the
+    /// server's answers, default the sample stubs/GameServer/answers), --frames N (frames run
     /// after the steps), --script FILE, --fast (frames do not wait for the clock).
     /// </summary>
     public class Program
@@ -30,6 +31,7 @@ namespace Host
         {
             string data = Path.Combine(Path.GetTempPath(), "game-host");
             int port = 0;
+            string answers = Path.Combine(AppContext.BaseDirectory, "answers");
             int frames = 600;
             bool fast = false;
             List<string> steps = new List<string>();
@@ -39,6 +41,7 @@ namespace Host
                 {
                     case "--data": data = args[++i]; break;
                     case "--port": port = int.Parse(args[++i]); break;
+                    case "--answers": answers = args[++i]; break;
                     case "--frames": frames = int.Parse(args[++i]); break;
                     case "--script": steps.AddRange(File.ReadAllLines(args[++i])); break;
                     case "--fast": fast = true; break;
@@ -50,6 +53,7 @@ namespace Host
             EngineHost.RealTime = !fast;
             using (GameServer.StandInServer server = GameServer.StandInServer.Start(port))
             {
+                server.AnswersFolder = answers;
                 Console.WriteLine("server " + server.BaseUrl + ", data folder " + data);
                 Start(data, server.BaseUrl);
                 NativeWebView.Opened = url => Console.WriteLine("page: " + url);
