@@ -45,7 +45,7 @@ namespace Game.Tests.Device
         {
             Assert.Contains("/wv/gasha/", m_view.Url);
 
-            Send("animation,gashaDirection,type,1,chara,0,newtype,0,unit,30000001,30000002,level,1,1,limitBreak,0,0");
+            Send("animation,gashaDirection,type,1,chara,0,newtype,0,unit,30000100,40000100,level,1,1,limitBreak,0,0");
 
             Assert.False(m_view.Visible);
             List<WebviewAnimInterface> direction = MenuScreen.Field<List<WebviewAnimInterface>>(MenuScene.m_instance.getTopScene(), "m_animetion");
@@ -53,7 +53,7 @@ namespace Game.Tests.Device
             Assert.False(direction[0].isEnd());
             // The first card shows first; the second waits for it.
             System.Collections.IList waiting = MenuScreen.Field<System.Collections.IList>(direction[0], "m_card");
-            Assert.Equal(30000002, MenuScreen.Field<int>(Assert.Single(waiting.Cast<object>()), "m_id"));
+            Assert.Equal(40000100, MenuScreen.Field<int>(Assert.Single(waiting.Cast<object>()), "m_id"));
 
             direction.Clear();
             EngineHost.RunFrames(3);
