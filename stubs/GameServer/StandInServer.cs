@@ -186,7 +186,7 @@ namespace GameServer
         private static void WriteObject(BinaryWriter w, object made, JsonElement json, bool top)
         {
             List<Type> types = new List<Type>();
-            for (Type t = made.GetType(); t != null && t != typeof(PrilaLio.GameConnect.GssProtocolBase) && t != typeof(object); t = t.BaseType)
+            for (Type t = made.GetType(); t != typeof(PrilaLio.GameConnect.GssProtocolBase); t = t.BaseType)
             {
                 types.Insert(0, t);
             }
@@ -218,7 +218,7 @@ namespace GameServer
                 for (int i = 0; i < count; i++)
                 {
                     object entry = (array != null && i < array.Length) ? array.GetValue(i) : null;
-                    JsonElement? value = (given && i < json.Value.GetArrayLength()) ? json.Value[i] : (JsonElement?)null;
+                    JsonElement? value = given ? json.Value[i] : (JsonElement?)null;
                     WriteValue(w, item, entry, value, intLong);
                 }
             }
@@ -226,15 +226,15 @@ namespace GameServer
             {
                 WriteString(w, !given ? string.Empty : json.Value.ValueKind == JsonValueKind.String ? json.Value.GetString() : json.Value.GetRawText());
             }
-            else if (type == typeof(byte) || type == typeof(sbyte) || type == typeof(bool))
+            else if (type == typeof(byte))
             {
                 w.Write(given ? (byte)json.Value.GetInt32() : (byte)0);
             }
-            else if (type == typeof(short) || type == typeof(ushort))
+            else if (type == typeof(short))
             {
                 w.Write(given ? (short)json.Value.GetInt32() : (short)0);
             }
-            else if (type == typeof(int) || type == typeof(uint) || type == typeof(long))
+            else if (type == typeof(int) || type == typeof(long))
             {
                 w.Write(given ? (int)json.Value.GetInt64() : 0);
             }
