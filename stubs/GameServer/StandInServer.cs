@@ -151,8 +151,8 @@ namespace GameServer
         // Result code 0 and the message, then the fields of protocol's response class from json:
         // a byte 1, a short 2 and an int 4 bytes little-endian, a string its UTF-8 byte length (4
         // bytes) and the bytes, a long its decimal text as a string (those in IntLongs as an int),
-        // an array its entries (its count is a field of its own; left out, the length the client's
-        // constructor makes); success is 1 unless given.
+        // an array its entries (its count is a field of its own), at least as many as the client's
+        // constructor makes; success is 1 unless given.
         private static byte[] Packet(string protocol, string json)
         {
             Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
@@ -213,12 +213,12 @@ namespace GameServer
             if (type.IsArray)
             {
                 Array array = made as Array;
-                int count = given ? json.Value.GetArrayLength() : array != null ? array.Length : 0;
+                int count = Math.Max(given ? json.Value.GetArrayLength() : 0, array != null ? array.Length : 0);
                 Type item = type.GetElementType();
                 for (int i = 0; i < count; i++)
                 {
                     object entry = (array != null && i < array.Length) ? array.GetValue(i) : null;
-                    JsonElement? value = given ? json.Value[i] : (JsonElement?)null;
+                    JsonElement? value = (given && i < json.Value.GetArrayLength()) ? json.Value[i] : (JsonElement?)null;
                     WriteValue(w, item, entry, value, intLong);
                 }
             }
