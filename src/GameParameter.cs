@@ -259,7 +259,8 @@ public class GameParameter
 
     /// <summary>
     /// The server's time text: digits "yyyyMMddHHmmss" (or without the seconds), "yyMMddHHmm" (as
-    /// get_time and the presents give it), or any text DateTime reads. An empty or unreadable text gives the present time.
+    /// get_time and the presents give it), or any text DateTime reads. An empty or unreadable
+    /// text gives the present time.
     /// </summary>
     public static DateTime createTime(string time)
     {
