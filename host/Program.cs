@@ -14,8 +14,10 @@ namespace Host
     ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left), once no
     ///                    request is running
     ///   type TEXT        the text of the next keyboard the game opens
-    ///   press T.Method   a button of a V3 screen: calls the public method Method of the live T,
-    ///                    once no request is running
+    ///   drag X1 Y1 X2 Y2 a touch down at (X1, Y1) that moves to (X2, Y2), 8 a frame, and is let go
+    ///   back             the device's back key
+    ///   press T.Method [ARG]  a button of a V3 screen: calls the public method Method of the live
+    ///                    T (with the string ARG when it takes one), once no request is running
     ///   until NAME [N]   run frames until the V2 screen on top is of class NAME (at most N frames
     ///                    besides those the requests take)
     /// Options: --data DIR (data folder), --port N (server port, 0 free), --frames N (frames run
@@ -125,14 +127,25 @@ namespace Host
         /// </summary>
         private static bool settle()
         {
-            for (int i = 0; i < 36000 && MenuScene.m_instance != null && MenuScene.m_instance.ntObjects.Count > 0; i++)
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (busy() && clock.ElapsedMilliseconds < 60000)
             {
                 if (!run(1))
                 {
                     return false;
                 }
+                // A dummy request answers after some real time.
+                System.Threading.Thread.Sleep(1);
             }
             return true;
+        }
+
+        /// <summary>Whether a request of the V2 menu or of the V3 screens (NetworkManager_V3) is running.</summary>
+        private static bool busy()
+        {
+            NetworkManager_V3 v3 = (NetworkManager_V3)UnityEngine.Object.FindObjectOfType(typeof(NetworkManager_V3));
+            return (MenuScene.m_instance != null && MenuScene.m_instance.ntObjects.Count > 0)
+                || (v3 != null && !v3.isError && v3.networkThreadObjectList.Count > 0);
         }
 
         public static bool Step(string line)
@@ -154,6 +167,24 @@ namespace Host
                         return false;
                     }
                     EngineHost.Tap(float.Parse(xy[0]), IResSceneManager.WINDOW_HEIGHT - float.Parse(xy[1]));
+                    return run(2);
+                case "drag":
+                    string[] d = arg.Split(' ');
+                    if (!settle())
+                    {
+                        return false;
+                    }
+                    // A steady pull of 8 points a frame (no fling).
+                    float[] v = Array.ConvertAll(d, float.Parse);
+                    int steps = Math.Max(2, (int)Math.Ceiling(Math.Sqrt((v[2] - v[0]) * (v[2] - v[0]) + (v[3] - v[1]) * (v[3] - v[1])) / 8));
+                    EngineHost.Drag(v[0], IResSceneManager.WINDOW_HEIGHT - v[1], v[2], IResSceneManager.WINDOW_HEIGHT - v[3], steps);
+                    return run(steps + 3);
+                case "back":
+                    if (!settle())
+                    {
+                        return false;
+                    }
+                    EngineHost.BackKey();
                     return run(2);
                 case "type":
                     EngineHost.SetKeyboardText(arg);
@@ -184,6 +215,8 @@ namespace Host
         /// <summary>What a UI button's click does: the handler method of the screen's script.</summary>
         private static void press(string target)
         {
+            string[] p = target.Split(new char[] { ' ' }, 2);
+            target = p[0];
             int dot = target.LastIndexOf('.');
             Type type = typeof(MenuScene).Assembly.GetType(target.Substring(0, dot));
             UnityEngine.Object obj = type != null ? UnityEngine.Object.FindObjectOfType(type) : null;
@@ -194,7 +227,7 @@ namespace Host
             }
             try
             {
-                type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance).Invoke(obj, null);
+                type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance).Invoke(obj, p.Length > 1 ? new object[] { p[1] } : null);
             }
             catch (TargetInvocationException e)
             {

@@ -140,6 +140,11 @@ public class GGeneObjectManager
                 }
 
                 list[i].endFunc();
+                // endFunc may clear the list (as in removeCheck).
+                if (i > list.Count - 1)
+                {
+                    break;
+                }
                 list.RemoveAt(i);
                 m_code.RemoveAt(i);
                 i--;

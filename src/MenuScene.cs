@@ -113,6 +113,7 @@ public partial class MenuScene
     /// <summary>Stack changes asked for during a frame; they are made at the start of the next.</summary>
     private List<Action> m_sceneRequests = new List<Action>();
     private bool m_flick;
+    private bool m_menuEnding;
     private bool m_resetAllMaster = true;
     private NetworkThreadObject m_connectObject;
     private NowLoading m_loading = new NowLoading();
@@ -206,12 +207,27 @@ public partial class MenuScene
         scene.exit();
     }
 
-    private void applySceneRequests()
+    /// <summary>
+    /// Makes the stack changes asked for; false while the menu window and the corner menu
+    /// (g_menu) still slide out, which they do before the screens change.
+    /// </summary>
+    private bool applySceneRequests()
     {
         if (m_sceneRequests.Count == 0)
         {
-            return;
+            return true;
         }
+        if (g_menu != null && !g_menu.isEndModeEnd())
+        {
+            if (!m_menuEnding)
+            {
+                m_menuEnding = true;
+                g_menu.setup_endMode();
+            }
+            g_menu.main(new IResInput());
+            return false;
+        }
+        m_menuEnding = false;
         m_flick = false;
         m_endAnimeCallback = null;
         List<Action> requests = new List<Action>(m_sceneRequests);
@@ -220,6 +236,7 @@ public partial class MenuScene
         {
             request();
         }
+        return true;
     }
 
     //------------------------------------------------------------------
@@ -227,7 +244,11 @@ public partial class MenuScene
     //------------------------------------------------------------------
     public void main(IResInput input)
     {
-        applySceneRequests();
+        if (!applySceneRequests())
+        {
+            return;
+        }
+        bool flicked = m_flick;
 
         IResInput noInput = new IResInput();
         bool connecting = updateConnect();
@@ -283,23 +304,41 @@ public partial class MenuScene
             }
         }
 
+        // A flick of the corner button (or the back key it takes) and setFlickFlag(true) send
+        // the screen's top object back: it closes, and the one under it goes on with the choice.
+        if (isFlickMenu())
+        {
+            m_ggeneObjManager.backFunc(code);
+        }
+
         if (top.isDrawTips())
         {
             Tips.main(input);
         }
 
-        if (m_endAnimeCallback != null)
+        bool endAnime = m_endAnimeCallback != null;
+        if (endAnime)
         {
             if (m_endAnimeCallback())
             {
                 m_endAnimeCallback = null;
             }
+        }
+        else
+        {
+            top.main(m_ggeneObjManager.isActive(code) ? input : noInput);
+            m_ggeneObjManager.main(input, code);
+            m_ggeneObjManager.removeCheck(false, code);
+        }
+        // The flick lasts the frame after it was given.
+        if (flicked)
+        {
+            m_flick = false;
+        }
+        if (endAnime)
+        {
             return;
         }
-
-        top.main(m_ggeneObjManager.isActive(code) ? input : noInput);
-        m_ggeneObjManager.main(input, code);
-        m_ggeneObjManager.removeCheck(false, code);
 
         if (m_guidance != null)
         {

@@ -8,8 +8,8 @@ using UnityEngine;
 /// <summary>
 /// One queued request: connectSetup builds the request, connectSuccess and connectError take
 /// the outcome. The queues (MenuScene, NetworkManager_V3) call start once and then update each
-/// frame until it returns true; the callbacks run inside that update call. The request itself
-/// is sent on a worker thread.
+/// frame until it returns true; the callbacks run inside that update call. The request is built
+/// (connectSetup) and sent on a worker thread.
 /// </summary>
 public class NetworkThreadObject
 {
@@ -91,8 +91,10 @@ public class NetworkThreadObject
     }
 
     /// <summary>
-    /// Builds the request and sends it. A setup that returns null sends nothing and answers
-    /// success with a null response.
+    /// Builds the request and sends it, both on a worker thread: a setup may wait there for a
+    /// callback that the main thread runs (IResSceneManager.m_callBack). The call waits a moment
+    /// for the setup, so that one which needs nothing else is done at once. A setup that returns
+    /// null sends nothing and answers success with a null response.
     /// </summary>
     public void start()
     {
@@ -103,37 +105,36 @@ public class NetworkThreadObject
         m_errorMessage = string.Empty;
         m_url = string.Empty;
         m_isSkip = false;
-
-        GssProtocolBase send;
-        try
-        {
-            send = (m_setup != null) ? m_setup() : null;
-        }
-        catch (Exception e)
-        {
-            // A request that cannot be built fails like one that cannot be read.
-            Debug.LogError(e);
-            m_isDummyRun = false;
-            m_code = (int)GameConnectError.FAILED_ERR;
-            m_done = true;
-            return;
-        }
         m_isDummyRun = m_dummy;
-        if (m_dummy)
-        {
-            m_code = m_dummycode;
-            m_dummyEnd = DateTime.Now.AddMilliseconds(m_dummytime);
-            return;
-        }
-        if (send == null)
-        {
-            m_done = true;
-            return;
-        }
+        m_dummyEnd = DateTime.Now.AddMilliseconds(m_dummytime);
 
-        m_url = send.getURL();
+        ManualResetEvent setupDone = new ManualResetEvent(false);
         Thread thread = new Thread(() =>
         {
+            GssProtocolBase send;
+            try
+            {
+                send = (m_setup != null) ? m_setup() : null;
+            }
+            catch (Exception e)
+            {
+                // A request that cannot be built fails like one that cannot be read.
+                Debug.LogError(e);
+                m_isDummyRun = false;
+                m_code = (int)GameConnectError.FAILED_ERR;
+                m_done = true;
+                setupDone.Set();
+                return;
+            }
+            if (m_dummy || send == null)
+            {
+                m_code = m_dummy ? m_dummycode : 0;
+                m_done = true;
+                setupDone.Set();
+                return;
+            }
+            m_url = send.getURL();
+            setupDone.Set();
             string msg;
             GssProtocolBase r = send.connect(m_bytesize, m_timeOut, out msg);
             m_result = r;
@@ -143,6 +144,7 @@ public class NetworkThreadObject
         });
         thread.IsBackground = true;
         thread.Start();
+        setupDone.WaitOne(20);
     }
 
     /// <summary>
@@ -155,7 +157,7 @@ public class NetworkThreadObject
         {
             return true;
         }
-        if (m_isDummyRun ? DateTime.Now < m_dummyEnd : !m_done)
+        if (!m_done || (m_isDummyRun && DateTime.Now < m_dummyEnd))
         {
             return false;
         }

@@ -79,6 +79,17 @@ namespace UnityEngine
         /// <summary>A tap at (x, y) screen pixels from the bottom left: down on the next frame, up on the one after.</summary>
         public static void Tap(float x, float y) { Input.Tap(x, y); }
 
+        /// <summary>A touch down at (x1, y1) that moves to (x2, y2) over the given frames and is let go there.</summary>
+        public static void Drag(float x1, float y1, float x2, float y2, int frames)
+        {
+            Vector2[] path = new Vector2[frames + 1];
+            for (int i = 0; i <= frames; i++) path[i] = new Vector2(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames);
+            Input.Drag(path);
+        }
+
+        /// <summary>The device's back key (Escape), pressed on the next frame.</summary>
+        public static void BackKey() { Input.BackKey(); }
+
         /// <summary>The text the user types into the next TouchScreenKeyboard that opens.</summary>
         public static void SetKeyboardText(string text) { TouchScreenKeyboard.s_hostText = text; }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Input, Touch, TouchPhase, KeyCode,
-// TouchScreenKeyboard): the taps come from the host (EngineHost.Tap), as one touch and as mouse
-// button 0, as on a phone. Positions are screen pixels from the bottom left.
+// TouchScreenKeyboard): the taps and drags come from the host (EngineHost.Tap, Drag), as one
+// touch and as mouse button 0, as on a phone, and so does the back key (EngineHost.BackKey). Positions are screen pixels from the bottom left.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,28 +33,53 @@ namespace UnityEngine
 
     public static class Input
     {
-        static Queue<Vector2> s_taps = new Queue<Vector2>();
+        static Queue<Vector2[]> s_touches = new Queue<Vector2[]>();
+        static Vector2[] s_path;
+        static int s_step;
         static bool s_down;
+        static bool s_held;
         static bool s_up;
+        static bool s_escape;
+        static bool s_escapeNext;
         static Vector2 s_pos;
         internal static EventType s_mouseEvent = EventType.Repaint;
         static bool s_multiTouchEnabled = true;
 
-        internal static void Tap(float x, float y) { s_taps.Enqueue(new Vector2(x, y)); }
+        internal static void Tap(float x, float y) { s_touches.Enqueue(new Vector2[] { new Vector2(x, y) }); }
 
-        /// <summary>A frame that follows a press lets it go; else the next tap presses.</summary>
+        /// <summary>A touch that goes down at the first point, moves one point a frame and is let go at the last.</summary>
+        internal static void Drag(Vector2[] path) { s_touches.Enqueue(path); }
+
+        internal static void BackKey() { s_escapeNext = true; }
+
+        /// <summary>A held touch moves on or is let go; else the next touch presses.</summary>
         internal static void BeginFrame()
         {
-            s_up = s_down;
-            s_down = !s_up && s_taps.Count > 0;
-            if (s_down) s_pos = s_taps.Dequeue();
-            s_mouseEvent = s_down ? EventType.MouseDown : s_up ? EventType.MouseUp : EventType.Repaint;
+            s_escape = s_escapeNext;
+            s_escapeNext = false;
+            s_down = s_up = false;
+            if (s_path != null)
+            {
+                s_step++;
+                if (s_step < s_path.Length) s_pos = s_path[s_step];
+                else { s_path = null; s_up = true; }
+            }
+            else if (s_touches.Count > 0)
+            {
+                s_path = s_touches.Dequeue();
+                s_step = 0;
+                s_pos = s_path[0];
+                s_down = true;
+            }
+            s_held = s_path != null;
+            s_mouseEvent = s_down ? EventType.MouseDown : s_up ? EventType.MouseUp : s_held ? EventType.MouseDrag : EventType.Repaint;
         }
 
         internal static void Reset()
         {
-            s_taps = new Queue<Vector2>();
-            s_down = s_up = false;
+            s_touches = new Queue<Vector2[]>();
+            s_path = null;
+            s_down = s_held = s_up = s_escape = s_escapeNext = false;
             s_pos = Vector2.zero;
             s_mouseEvent = EventType.Repaint;
             s_multiTouchEnabled = true;
@@ -62,21 +87,21 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return new Vector3(s_pos.x, s_pos.y, 0f); } }
 
-        public static bool GetMouseButton(int button) { return button == 0 && s_down; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
 
-        /// <summary>One touch on the frame the host presses it and on the frame it is let go.</summary>
-        public static int touchCount { get { return s_down || s_up ? 1 : 0; } }
+        /// <summary>One touch from the frame the host presses it to the frame it is let go.</summary>
+        public static int touchCount { get { return s_held || s_up ? 1 : 0; } }
 
         public static Touch GetTouch(int index)
         {
             if (index != 0 || touchCount == 0) throw new System.ArgumentException("Index out of bounds.");
             Touch t = new Touch();
             t.m_Position = s_pos;
-            t.m_Phase = s_down ? TouchPhase.Began : TouchPhase.Ended;
+            t.m_Phase = s_down ? TouchPhase.Began : s_held ? TouchPhase.Moved : TouchPhase.Ended;
             return t;
         }
 
@@ -86,10 +111,10 @@ namespace UnityEngine
             set { s_multiTouchEnabled = value; }
         }
 
-        /// <summary>The host presses no keys.</summary>
-        public static bool GetKey(KeyCode key) { return false; }
+        /// <summary>The host presses no keys but the back key (Escape), for one frame.</summary>
+        public static bool GetKey(KeyCode key) { return key == KeyCode.Escape && s_escape; }
 
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && s_escape; }
     }
 
     public enum TouchScreenKeyboardType
