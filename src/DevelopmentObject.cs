@@ -152,6 +152,9 @@ public class DevelopmentObject
 		inoutTrans = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, GameParameter.move_speed, Developobj, 0, new float[]{0,36}, new Vector3[]{Vector3.zero, new Vector3(740,0,0)});
 
 		m_step = STEP.SELECTMAIN;
+		// The sources are the cards with development targets (DevlopId1-3 of the master tables),
+		// which the develop master data fills: it is loaded as the recipe list loads it.
+		MenuScene.m_instance.connectStart(RecipesListObject.createObject(MenuScene.m_instance, 2).createLoadMasterDataDevelopThread(NetworkSetting.IS_DUMMY_CONNECT_DEVELOP));
 	}
 
 	public virtual void main(IResInput input)

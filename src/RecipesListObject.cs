@@ -634,7 +634,7 @@ public class RecipesListObject
         }
         return false;
     }
-    private NetworkThreadObject createLoadMasterDataDevelopThread(bool dummy = true)
+    internal NetworkThreadObject createLoadMasterDataDevelopThread(bool dummy = true)
 	{
 		return new NetworkThreadObject(() => {
 			PrilaLio.GameConnectProt.get_all_master_develop_Q p = new PrilaLio.GameConnectProt.get_all_master_develop_Q();

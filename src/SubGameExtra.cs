@@ -168,7 +168,7 @@ class EntrySuccess : MenuScene.MenuSubScene
             m_sprite_touch.Update();
             if (m_sprite_touch.isEnd()) 
             {
-                m_manager.clearAddScene(new MenuScene.MenuSubScene[] { new InformationScene(m_manager, true) });
+                m_manager.clearAddScene(new MenuScene.MenuSubScene[] { new UserInvitation(m_manager) });
             }
             return;
         }
@@ -369,6 +369,10 @@ class GameTitle : MenuScene.MenuSubScene
     {
         IResSceneManager.m_soundManager.init(true, LocalSaveData.m_soundCpkManager.getCpkMountList());
         LocalSaveData.load_file();
+        // The terminal's fixed id, and the account the keychain holds for the auto-login (dni 6).
+        LocalSaveData.term_id = DeviceMemory.getIDFV();
+        m_tempAccount = iOSKeychainPlugin.getKeychainItem("ggene.user.id");
+        m_tempPassword = iOSKeychainPlugin.getKeychainItem("ggene.user.password");
         if (IResSceneManager.m_soundManager != null)
         {
             if (LocalSaveData.mute == 0)

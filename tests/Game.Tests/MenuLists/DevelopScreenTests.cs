@@ -44,8 +44,6 @@ namespace Game.Tests.MenuLists
             DataBaseUnit.UnitInfo target = MenuListsData.Info(30000102);
             target.Disposal = 600;
             DataBaseUnit.UnitInfo source = MenuListsData.Info(30000101);
-            source.DevlopId1 = 30000102;
-            source.DevlopLv1 = 10;
             MenuListsData.Unit(30000101, 10, "11");
             GlobalDatas.m_userdata.m_capital = 5000;
 
@@ -53,6 +51,9 @@ namespace Game.Tests.MenuLists
             m_screen.Tap(227, 33);
             DevelopTopWindow top = m_screen.Find<DevelopTopWindow>();
             Assert.NotNull(top.developmentobj);
+            // over the develop master data that the tab has loaded
+            source.DevlopId1 = 30000102;
+            source.DevlopLv1 = 10;
 
             // What the recipe list hands over: the source unit, its target and "1" for a unit.
             DevelopTopWindow.Parameters = new List<string> { "11", "30000102", "1" };
