@@ -28,6 +28,8 @@ namespace Game.Tests.MenuModes
             m_screen.Dispose();
             LocalSaveData.m_tutorialGcoroEnd = 0;
             TradeCommonData.init();
+            // the bonus that the login bonus screen fetched stays pending: the main menu would show it
+            LoginBonusObject.LoginBounsObject2.bonus = null;
             MenuListsData.Reset();
         }
 
