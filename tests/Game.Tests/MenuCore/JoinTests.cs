@@ -103,11 +103,11 @@ namespace Game.Tests.MenuCore
         [Fact]
         public void DevelopmentTabListsTheSourcesOfTheDevelopMasterAndDevelopsOne()
         {
-            // the sample's develop master: 30000200 develops into 30000100 from Lv 5
+            // the sample's develop master: 30000200 develops into 30000100 from Lv 10
             m_screen.m_server.AnswersFolder = Answers;
             MenuListsData.Info(30000100);
             MenuListsData.Unit(30000300, 8, "21");
-            MenuListsData.Unit(30000200, 8, "22");
+            MenuListsData.Unit(30000200, 12, "22");
             GlobalDatas.m_userdata.m_capital = 5000;
 
             m_screen.Open(new DevelopMainWindow(false, false));
