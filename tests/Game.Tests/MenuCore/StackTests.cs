@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
 using Game.Tests.MenuLists;
 using UnityEngine;
 using Xunit;
@@ -66,6 +68,26 @@ namespace Game.Tests.MenuCore
 
             Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
             Assert.Null(m_screen.Find<DetaileTest3_ID>());
+        }
+
+        /// <summary>
+        /// "Next quest" on a result screen: GameStateCheck's login check waits in its setup for a
+        /// callback of the main thread; the frames go on and the quest list's screen follows.
+        /// </summary>
+        [Fact]
+        public void LoginCheckOfNextQuestLetsTheFramesRun()
+        {
+            MenuScene.MenuSubScene next = new MenuScene.MenuSubScene();
+            m_screen.m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
+            Task run = Task.Run(() =>
+            {
+                m_screen.Open(new GameStateCheck(MenuScene.m_instance, false, true, false, () => new MenuScene.MenuSubScene[] { next }));
+                m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == next);
+            });
+
+            Assert.True(run.Wait(30000));
+            Assert.Same(next, MenuScene.m_instance.getTopScene());
+            Assert.Contains("user_login_check", m_screen.m_server.Requests);
         }
     }
 }
