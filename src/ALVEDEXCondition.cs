@@ -76,12 +76,12 @@ public class ALVEDEXCondition
             }
         }
 
-        public override void main(IResInput input)
+        public override void _main(IResInput input)
         {
             m_caution.main(input);
         }
 
-        public override void draw()
+        public override void _draw()
         {
             m_caution.draw();
         }

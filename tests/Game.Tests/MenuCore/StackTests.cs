@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading.Tasks;
 using Game.Tests.MenuLists;
 using UnityEngine;
@@ -88,6 +89,37 @@ namespace Game.Tests.MenuCore
             Assert.True(run.Wait(30000));
             Assert.Same(next, MenuScene.m_instance.getTopScene());
             Assert.Contains("user_login_check", m_screen.m_server.Requests);
+        }
+
+        /// <summary>
+        /// Buying GP: the age check answers "no" (nothing is bought) and "yes" (the store is
+        /// asked, answers unpaid, and no GP are sent for).
+        /// </summary>
+        [Fact]
+        public void AgeCheckTakesTheAnswerAndTheStoreAnswersUnpaid()
+        {
+            m_screen.m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
+            PointWindow2 shop = new PointWindow2(MenuScene.m_instance);
+            m_screen.Open(shop);
+            EngineHost.RunFrames(60);
+
+            m_screen.Tap(195, 155);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ALVEDEXCondition.PaymentCheck>() != null));
+            EngineHost.RunFrames(30);
+            m_screen.Tap(449, 323);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ALVEDEXCondition.PaymentCheck>() == null));
+            Assert.DoesNotContain("is_accounting", m_screen.m_server.Requests);
+
+            m_screen.Tap(195, 155);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ALVEDEXCondition.PaymentCheck>() != null));
+            EngineHost.RunFrames(30);
+            m_screen.Tap(265, 323);
+            // the store's purchase (mode 4), answered unpaid: back to the choice (mode 3)
+            PropertyInfo mode = typeof(PointWindow2).GetProperty("m_mode", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(m_screen.RunUntil(() => (int)mode.GetValue(shop) == 4));
+            Assert.True(m_screen.RunUntil(() => (int)mode.GetValue(shop) == 3));
+            Assert.Contains("is_accounting", m_screen.m_server.Requests);
+            Assert.DoesNotContain("money", m_screen.m_server.Requests);
         }
     }
 }
