@@ -25,6 +25,8 @@ namespace Game.Tests.MenuCore
         public void Dispose()
         {
             m_screen.Dispose();
+            // the masters that the answers loaded
+            DataBaseManager.reset();
             MenuListsData.Reset();
         }
 
