@@ -120,13 +120,19 @@ namespace GameServer
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
             }
-            catch (ObjectDisposedException)
+            catch (Exception) when (!m_listener.IsListening)
             {
                 // Dispose closed the listener while this answer was being written.
             }
             finally
             {
-                context.Response.Close();
+                try
+                {
+                    context.Response.Close();
+                }
+                catch (Exception) when (!m_listener.IsListening)
+                {
+                }
             }
         }
 
