@@ -53,10 +53,11 @@ namespace Host
 
         /// <summary>
         /// The V2 frame loop of the first scene: IResSceneManager with its font manager, and the
-        /// materials IResSpriteManager loads from Resources, blank ones (no art ships).
+        /// materials IResSpriteManager loads from Resources, blank ones, and blank animations.
         /// </summary>
         public static void BuildV2()
         {
+            BlankAnimations.Add();
             foreach (string m in new[] { "NormalMaterial", "ReverseMaterial", "NoDepthMaterial", "AddMaterial", "TextNormal", "TextReverse", "TextNoDepth" })
             {
                 EngineHost.AddResource("FrameWork/" + m, new Material((Material)null));

@@ -60,11 +60,9 @@ public class SpriteAnimeObject
 
     public void LoadFromFile(string path)
     {
-        // A path missing from the archive leaves any earlier player in place; without one it loads
-        // the blank animation (no art ships).
+        // A path missing from the archive leaves any earlier player in place.
         if (!FileLoader.isFileInArchive(path))
         {
-            if (m_player == null) LoadFromBuffer(SpriteAnimetion.BLANK_FILE);
             return;
         }
         

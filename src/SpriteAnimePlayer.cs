@@ -103,9 +103,6 @@ public class SpriteAnimePlayer
 				m_tex[i] = IResTextureManager.getTextureInfo( tex_path );
 				m_anim.setUnityTextureHandle( i ,tex_path);
 			}
-		} else {
-			// 読めなかったときは何も読み込んでいない状態にする
-			m_anim = null;
 		}
 	}
 
@@ -130,9 +127,6 @@ public class SpriteAnimePlayer
 				m_tex[i] = IResTextureManager.getTextureInfo( tex_path );
 				m_anim.setUnityTextureHandle( i ,tex_path);
 			}
-		} else {
-			// 読めなかったときは何も読み込んでいない状態にする
-			m_anim = null;
 		}
 	}
 	

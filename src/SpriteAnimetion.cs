@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -181,31 +180,6 @@ public class SpriteAnimetion
 
 	//読み込んだアニメーションファイル
 	static Dictionary<string, byte[]> m_fileCache = new Dictionary<string, byte[]>();
-
-	/// <summary>
-	/// アーカイブに無いアニメーションファイルの代わりに読む空のファイル（絵は同梱されない）。何も描かない：
-	/// 名前の無い画像枠21個（スクリプトが0～20番を直に差し替える）と、空のセルを長さ0で出すシーケンス128個
-	/// （スクリプトが選ぶ番号は99まで。選んだ番号から前後へ移るのも番号どおり）
-	/// </summary>
-	public static readonly byte[] BLANK_FILE = createBlankFile();
-
-	static byte[] createBlankFile() {
-		MemoryStream ms = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(ms);
-		w.Write((short)21);			//画像（名前の長さ0）
-		w.Write(new byte[21]);
-		w.Write((short)128);		//シーケンス：フレーム0番の1つ、ループ種別・回数・ジャンプ先0
-		for (int i = 0; i < 128; i++) {
-			w.Write((short)1);
-			w.Write(new byte[7]);
-		}
-		w.Write((short)1);			//フレーム：セル0番、長さ・アルファ・行列0
-		w.Write(new byte[2 + 4 * 18]);
-		w.Write((short)1);			//セル：スプライト0個
-		w.Write((short)0);
-		w.Write(new byte[6]);		//スプライト・矩形・ユーザーデータ0個
-		return ms.ToArray();
-	}
 
 	/// <summary>
 	/// アーカイブのアニメーションファイルを読む（一度読んだものは覚えておく）。無ければnull

@@ -36,6 +36,10 @@ namespace UnityEngine
     {
         byte[] m_bytes = new byte[0];
 
+        public TextAsset() { }
+
+        public TextAsset(byte[] bytes) { m_bytes = bytes; }
+
         public byte[] bytes { get { return m_bytes; } }
     }
 
