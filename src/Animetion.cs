@@ -9,7 +9,7 @@ using static SpriteAnimetion;
 ///  画像ファイル（名前）、シーケンス（フレーム数・フレーム番号・ループ種別byte・ループ回数・ジャンプ先）、
 ///  フレーム（セル番号・長さfloat・アルファfloat・行列float×16 行優先）、
 ///  セル（スプライト数・スプライト番号・親番号）、
-///  スプライト（矩形番号・位置x,y・角度・拡縮x,y（float）・原点x,y（short）・反転byte・色r,g,b,a（float））、
+///  スプライト（矩形番号・位置x,y（short）・角度・拡縮x,y（float）・原点x,y（short）・反転byte・色r,g,b,a（float））、
 ///  矩形（画像番号・左・上・右・下）、ユーザーデータ（シーケンス番号・時刻float・文字列）の順に並ぶ
 /// </summary>
 public class Animetion
@@ -87,8 +87,8 @@ public class Animetion
 				for (int i = 0; i < h.m_sprtPtr.Length; i++) {
 					OSpriteInfo s = new OSpriteInfo();
 					s.m_rectIdx = r.ReadInt16();
-					s.m_posX = r.ReadSingle();
-					s.m_posY = r.ReadSingle();
+					s.m_posX = r.ReadInt16();
+					s.m_posY = r.ReadInt16();
 					s.m_angle = r.ReadSingle();
 					s.m_scaleX = r.ReadSingle();
 					s.m_scaleY = r.ReadSingle();

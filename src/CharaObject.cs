@@ -46,7 +46,7 @@ public class CharaObject
     }
 
     /// <summary>A character of the master id that belongs to no one.</summary>
-    public static CharaObject createObjectNoSave(long id, short level, int level_cap = 0)
+    public static CharaObject createObjectNoSave(long id, short level = 1, int level_cap = 0)
     {
         CharaObject obj = new CharaObject();
         obj.setID(id);

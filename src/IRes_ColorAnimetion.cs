@@ -189,7 +189,7 @@ public class IRes_ColorAnimetion : IRes_Animetion
         // Both lists are rebuilt only from the "frames" and "data" strings, and each colour needs
         // four comma-separated values.
         int count = int.Parse(data.getData(offset + "count"));
-        play_mode = int.Parse(data.getData(offset + "mode"));
+        int _mode = int.Parse(data.getData(offset + "mode"));
         string str = data.getData(offset + "frames");
         string[] temp = str.Split(',');
         for (int i = 0; i < temp.Length; i++)

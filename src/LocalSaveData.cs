@@ -221,11 +221,11 @@ class LocalSaveData
     {
         get
         {
-            return (byte)(IResSceneManager.isFade ? 1 : 0);
+            return IResSceneManager.isFade;
         }
         set
         {
-            IResSceneManager.isFade = value != 0;
+            IResSceneManager.isFade = value;
         }
     }
 

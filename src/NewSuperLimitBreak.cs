@@ -857,7 +857,7 @@ public class NewSuperLimitBreak {
 				MSObject unitinfo = MSObject.createObjectNoSave(id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT);
 				return (unitinfo.getRarity() >= 5);
         	case TAG.CHAR:
-				CharaObject charinfo = CharaObject.createObjectNoSave(id, 1);
+				CharaObject charinfo = CharaObject.createObjectNoSave(id);
 				return (charinfo.getRarity() >= 5);
         	case TAG.WS:
 				WSObject wsinfo = WSObject.createObjectNoSave(id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT);

@@ -41,7 +41,7 @@ public class OptionWeapon : WeaponInterface, IFireLineBeam, IOptionWeapon
 			float rot = m_anim.m_dir.z;
 			float sin = Mathf.Sin(rot), cos = Mathf.Cos(rot);
 			var q = m_anim.m_player.getSeqInfoNow(0);
-			float x = q.m_posX, y = q.m_posY;
+			short x = q.m_posX, y = q.m_posY;
 			return new Vector2(p.x+pos.m_posX+(x*cos-y*sin), p.y+pos.m_posY+(x*sin+y*cos));
 		} 
 	}

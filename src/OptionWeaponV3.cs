@@ -169,8 +169,8 @@ public class OptionWeaponV3 : WeaponInterfaceV3, IFireLineBeam, IOptionWeapon
 			float cos = Mathf.Cos(rote);
 			
 			SpriteAnimetion.OSpriteInfo aoffset = m_anim.m_player.getSeqInfoNow(0);
-			float x = aoffset.m_posX;
-			float y = aoffset.m_posY;
+			short x = aoffset.m_posX;
+			short y = aoffset.m_posY;
 			return new Vector2(
 				unitPos.x + offset.m_posX + x*cos - y*sin,
 				unitPos.y + offset.m_posY + x*sin + y*cos

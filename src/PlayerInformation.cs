@@ -74,8 +74,8 @@ public class PlayerInformation
         inf.colosseum_win = d.colosseum_win;
         inf.background_id = d.background_id;
         inf.operator_id = d.operator_id;
-        inf.unit_appli_item_ids = System.Array.ConvertAll(d.unit_appli_item_ids, v => (long)v);
-        inf.character_appli_item_ids = System.Array.ConvertAll(d.character_appli_item_ids, v => (long)v);
+        inf.unit_appli_item_ids = d.unit_appli_item_ids;
+        inf.character_appli_item_ids = d.character_appli_item_ids;
         inf.option_part_appli_item_ids = d.option_part_appli_item_ids;
         inf.unit_levels = d.unit_levels;
         inf.character_levels = d.character_levels;

@@ -10,6 +10,14 @@ class SpecialWordDataBase
 {
     public List<string> word = new List<string>();
 
+    /// <summary>
+    /// 特殊ワードの番号（getWordに渡すindex）
+    /// </summary>
+    public static class WORD_ID
+    {
+        public const int EFFECT_1 = 0;
+    }
+
     #region インスタンス
     private static SpecialWordDataBase m_instance = null;
     #endregion インスタンス

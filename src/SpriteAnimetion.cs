@@ -131,8 +131,8 @@ public class SpriteAnimetion
 	public class OSpriteInfo
 	{
 		public short m_rectIdx = -1;
-		public float m_posX;
-		public float m_posY;
+		public short m_posX;
+		public short m_posY;
 		public float m_angle;
 		public float m_scaleX = 1f;
 		public float m_scaleY = 1f;

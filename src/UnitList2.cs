@@ -506,7 +506,7 @@ public class UnitList2 {
 				if (m_startWork == (int)CALL.TRADE) {
 					// Trade excludes rarity 6 and up, units with disposal 0, and names holding the
 					// special word after the first character.
-					if (m_unitList [i].getRarity () >= 6 || m_unitList [i].getDisposal () == 0 || m_unitList [i].getName ().IndexOf (SpecialWordDataBase.getWord(0)) > 0) {
+					if (m_unitList [i].getRarity () >= 6 || m_unitList [i].getDisposal () == 0 || m_unitList [i].getName ().IndexOf (SpecialWordDataBase.getWord(SpecialWordDataBase.WORD_ID.EFFECT_1)) > 0) {
 						c.setDim (true);
 					}
 					if (GameParameter.isSuperLimitBreak(m_unitList [i].getRarity(), m_unitList [i].getLevelcap())) {

@@ -462,8 +462,8 @@ namespace PrilaLio
 			public int colosseum_win;
 			public short background_id;
 			public int operator_id;
-			public int[] unit_appli_item_ids;
-			public int[] character_appli_item_ids;
+			public long[] unit_appli_item_ids;
+			public long[] character_appli_item_ids;
 			public int[] option_part_appli_item_ids;
 			public byte[] unit_levels;
 			public byte[] character_levels;
@@ -476,10 +476,10 @@ namespace PrilaLio
 			public string nick_name;
 			public byte wakaba_mark;
 			public void make_unit_appli_item_ids(int count) {
-				unit_appli_item_ids = new int[count];
+				unit_appli_item_ids = new long[count];
 			}
 			public void make_character_appli_item_ids(int count) {
-				character_appli_item_ids = new int[count];
+				character_appli_item_ids = new long[count];
 			}
 			public void make_option_part_appli_item_ids(int count) {
 				option_part_appli_item_ids = new int[count];
