@@ -1807,7 +1807,7 @@ public abstract class BattleUnit {
 		}
 	}
 
-	public virtual bool isDrawActHp() {
+	public bool isDrawActHp() {
 		if(m_machine.m_ability1.isActHp(this)){
 			return true;
 		}

@@ -1686,7 +1686,7 @@ public class BattleUnitV3 : BattleUnit2
 						0, 0, 1, 1);
 		}
 	}
-	public override bool isDrawActHp()
+	public bool isDrawActHp()
 	{
 		if (MachineV3.m_ability1.isActHp(this))
 		{

@@ -22,10 +22,12 @@ public class MachineParameter
     public CharaObject m_chara_sub2;
     public CharaObject m_chara_sub3;
     public OpObject m_part;
-    public OpObject m_ability1;
-    public OpObject m_ability2;
-    public OpObject m_ability3;
-    public OpObject m_ability4;
+    /// <summary>The unit's abilities 1 to 3 as parts; they follow m_unit.</summary>
+    public OpObject m_ability1 { get { return getAbility(0); } }
+    public OpObject m_ability2 { get { return getAbility(1); } }
+    public OpObject m_ability3 { get { return getAbility(2); } }
+    /// <summary>A part given in battle; none at first.</summary>
+    public OpObject m_ability4 = OpObject.createObjectNoSave(0);
     public bool m_isShip;
 
     public CharacterSubSkill main_sub_skill;
@@ -37,6 +39,8 @@ public class MachineParameter
     protected int m_forceOffset = -1;
     protected int m_forceIndex = -1;
     private UserData m_user;
+    private MSObject m_abilityUnit;
+    private OpObject[] m_abilities;
 
     public MachineParameter()
     {
@@ -94,7 +98,6 @@ public class MachineParameter
         obj.m_chara_sub2 = new CharaObject(user.searchItemIDCharaSaveData(sub2_item_id));
         obj.m_chara_sub3 = new CharaObject(user.searchItemIDCharaSaveData(sub3_item_id));
         obj.m_part = new OpObject(user.searchItemIDOpSaveData(op_item_id));
-        obj.setAbilities();
         return obj;
     }
 
@@ -121,7 +124,6 @@ public class MachineParameter
         obj.m_chara_sub2 = CharaObject.createObjectNoSave(Math.Max(0, sub_chara2), 1, chara_level_cap);
         obj.m_chara_sub3 = CharaObject.createObjectNoSave(Math.Max(0, sub_chara3), 1, chara_level_cap);
         obj.m_part = OpObject.createObjectNoSave(op_id, 10);
-        obj.setAbilities();
         obj.updateSkills();
         return obj;
     }
@@ -137,17 +139,22 @@ public class MachineParameter
         obj.m_chara_sub2 = CharaObject.createObjectNoSave(0, 0, 0);
         obj.m_chara_sub3 = CharaObject.createObjectNoSave(0, 0, 0);
         obj.m_part = OpObject.createObject("0");
-        obj.setAbilities();
         obj.updateSkills();
         return obj;
     }
 
-    private void setAbilities()
+    private OpObject getAbility(int index)
     {
-        m_ability1 = OpObject.createObjectNoSave(m_unit.getAbility(0));
-        m_ability2 = OpObject.createObjectNoSave(m_unit.getAbility(1));
-        m_ability3 = OpObject.createObjectNoSave(m_unit.getAbility(2));
-        m_ability4 = OpObject.createObjectNoSave(0);
+        if (m_abilities == null || m_abilityUnit != m_unit)
+        {
+            m_abilityUnit = m_unit;
+            m_abilities = new OpObject[3];
+            for (int i = 0; i < m_abilities.Length; i++)
+            {
+                m_abilities[i] = OpObject.createObjectNoSave(m_unit.getAbility(i));
+            }
+        }
+        return m_abilities[index];
     }
 
     private void updateSkills()
@@ -220,7 +227,7 @@ public class MachineParameter
     }
 
     /// <summary>相性 of the unit, or of the option part when it changes it.</summary>
-    public virtual byte getRightness()
+    public byte getRightness()
     {
         return BattleMath.getRightnessUnitAndOp(m_unit, m_part);
     }
@@ -324,18 +331,18 @@ public class MachineParameter
         return (byte)Mathf.Clamp(m_unit.getSubNum() + num, 0, 3);
     }
 
-    public virtual short getBattleType()
+    public short getBattleType()
     {
         return m_unit.getWeaponType();
     }
 
     /// <summary>Power of the unit's weapon with its pilot; in battle the skills count too.</summary>
-    public virtual short getPower(BattleUnit unit = null)
+    public short getPower(BattleUnit unit = null)
     {
         return getPower(unit, 0, m_unit.getWeaponType());
     }
 
-    public virtual short getPower(BattleUnit unit, byte element, short type)
+    public short getPower(BattleUnit unit, byte element, short type)
     {
         int power = m_unit.getWeaponPower() + m_chara.getPower(type) + getAddCharaPower(type) + getAddUnit_Power(unit, element);
         if (unit != null)
@@ -349,7 +356,7 @@ public class MachineParameter
         return (short)Math.Max(1, power);
     }
 
-    public virtual short getDefence(BattleUnit unit = null)
+    public short getDefence(BattleUnit unit = null)
     {
         int defence = m_unit.getDefence() + m_chara.getDefence() + getAddChara_Defence() + getAddUnit_Defense(unit);
         if (unit != null)
@@ -363,12 +370,12 @@ public class MachineParameter
         return (short)Math.Max(1, defence);
     }
 
-    public virtual short getHit(BattleUnit unit = null)
+    public short getHit(BattleUnit unit = null)
     {
         return (short)Math.Max(1, m_unit.getWeaponHit() + getAddUnit_Hit(unit));
     }
 
-    public virtual short getAbs(BattleUnit unit = null)
+    public short getAbs(BattleUnit unit = null)
     {
         int abs = m_unit.getAbs() + m_chara.getAbs() + getAddUnit_Response(unit) + getAddChara_Response();
         if (unit != null)
@@ -383,13 +390,13 @@ public class MachineParameter
     }
 
     /// <summary>Move speed: the speed category with the parts' bonus, at least 1, times 0.125.</summary>
-    public virtual float getSpeed(BattleUnit unit = null)
+    public float getSpeed(BattleUnit unit = null)
     {
         return 0.125f * Math.Max(1, m_unit.getSpeedCategory() + getAddUnit_Speed(unit));
     }
 
     /// <summary>Awakening of the pilot with the parts' bonus, 0 to 200.</summary>
-    public virtual short getWake(BattleUnit unit = null)
+    public short getWake(BattleUnit unit = null)
     {
         int wake = m_chara.getArousal() + getAddChara_Wake();
         if (unit != null)
@@ -399,7 +406,7 @@ public class MachineParameter
         return (short)Mathf.Clamp(wake, 0, 200);
     }
 
-    public virtual long getHP()
+    public long getHP()
     {
         return m_unit.getHp() + getAddUnit_Hp();
     }

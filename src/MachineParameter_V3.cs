@@ -849,7 +849,7 @@ public class MachineParameter_V3 : MachineParameter
     /// ユニットとオプションの相性値の取得
     /// </summary>
     /// <returns></returns>
-    public override byte getRightness()
+    public new byte getRightness()
     {
         if(m_IsAceUnit) {
             return BattleMathV3.getRightnessUnitAndOp((UnitObject)m_unitAce, m_part);
@@ -1045,7 +1045,7 @@ public class MachineParameter_V3 : MachineParameter
     }
 
     // 攻撃力
-    public override short getPower(BattleUnit unit = null)
+    public new short getPower(BattleUnit unit = null)
     {
         if (m_IsAceUnit) {
             // Ace power uses the ace mech's weapon power plus bonuses, with a floor at 1.
@@ -1068,7 +1068,7 @@ public class MachineParameter_V3 : MachineParameter
         }
     }
 
-    public override short getPower(BattleUnit unit, byte element, short type)
+    public new short getPower(BattleUnit unit, byte element, short type)
     {
         if (unit == null)
         {
@@ -1125,7 +1125,7 @@ public class MachineParameter_V3 : MachineParameter
         // Ace HP is the ace base HP plus the multiplicative bonus from the option part.
         return m_unitAce.getHp() + getAddUnit_Hp();  
     }
-    public override long getHP()
+    public long getHP()
     {
         if ( m_maxHp > 0 ) {
             return m_maxHp;
@@ -1161,7 +1161,7 @@ public class MachineParameter_V3 : MachineParameter
     }
 
     //マシン防御力
-    public override short getDefence(BattleUnit unit = null)
+    public new short getDefence(BattleUnit unit = null)
     {
         // Ace defence adds skill defence even when unit is null.
         if (m_IsAceUnit || m_IsAceUnit) {
@@ -1234,7 +1234,7 @@ public class MachineParameter_V3 : MachineParameter
     }
 
     // 命中率ダメージ増減割合
-    public override short getHit(BattleUnit unit = null)
+    public new short getHit(BattleUnit unit = null)
     {
         if (m_IsAceUnit) {
             // Hit has a floor at 1 whether or not a battle unit is given.
@@ -1250,7 +1250,7 @@ public class MachineParameter_V3 : MachineParameter
     }
 
     // 反応
-    public override short getAbs(BattleUnit unit = null)
+    public new short getAbs(BattleUnit unit = null)
     {
         if (unit == null)
         {
@@ -1285,7 +1285,7 @@ public class MachineParameter_V3 : MachineParameter
         return MOVE_SPEED_COEFFICIENT * IRes.Math.Common.MAX(1, m_unitAce.getSpeed() + getAddUnit_Speed(unit) + getAbilitySpeed());
     }
 
-    public override float getSpeed(BattleUnit unit = null)
+    public new float getSpeed(BattleUnit unit = null)
     {
         // The speed category is at least 1 after adding bonuses, then scaled. For example, 8 plus
         // 0 gives 1.0.
@@ -1298,7 +1298,7 @@ public class MachineParameter_V3 : MachineParameter
     }
 
     // 覚醒回避率
-    public override short getWake(BattleUnit unit = null)
+    public new short getWake(BattleUnit unit = null)
     {
         if (unit == null)
         {
@@ -1327,7 +1327,7 @@ public class MachineParameter_V3 : MachineParameter
         return m_unitAce.getWeaponType(index);
     }
 
-    public override short getBattleType()
+    public new short getBattleType()
     {
         return m_unit.getWeaponType();
     }
