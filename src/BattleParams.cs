@@ -13,7 +13,7 @@ public static class BattleParams
 	public const float CRILTICAL_RATE = 1.3f;
 
 	// 格闘の踏み込みフレーム数 (-T/2からT/2まで)
-	public const int CLOSE_ANIM_TIME = 8;
+	public const int CLOSE_ANIM_TIME = 10;
 
 	// 通常攻撃の射程距離
 	public static readonly float[] AttackRange = new float[] {

@@ -2533,7 +2533,10 @@ public class PresentsListPopup : GGeneObjectInterface
                                       0,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_lv,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_exp,
-                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap
+                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap,
+                                      m_is_illust: false,
+                                      m_roop_enable: true,
+                                      m_usingItemButtonMute: true
                                   );
         }
         else if (m_presentObjList[(int)m_tag][m_listSelectNoNow].getType() == (byte)PresentsType.UNIT)
@@ -2593,7 +2596,10 @@ public class PresentsListPopup : GGeneObjectInterface
                                       0,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_lv,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_exp,
-                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap
+                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap,
+                                      m_is_illust: false,
+                                      m_roop_enable: true,
+                                      m_usingItemButtonMute: true
                                   );
         }
         else if (m_presentObjList[(int)m_tag][m_listSelectNoNow].getType() == (byte)PresentsType.SHIP)
@@ -2653,7 +2659,10 @@ public class PresentsListPopup : GGeneObjectInterface
                                       0,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_lv,
                                       m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_exp,
-                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap
+                                      m_presentObjList[(int)m_tag][m_listSelectNoNow].m_presentData.m_level_cap,
+                                      m_is_illust: false,
+                                      m_roop_enable: true,
+                                      m_usingItemButtonMute: true
                                      );
         }
         else if (m_presentObjList[(int)m_tag][m_listSelectNoNow].getType() == (byte)PresentsType.OP)
