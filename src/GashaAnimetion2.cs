@@ -1,5 +1,5 @@
 /// <summary>
-/// Draw reveal of one mission card. The card has no unit art, so the animation plays as loaded;
+/// Draw reveal of one mission card. The card shows no unit, so the animation plays as loaded;
 /// rank 3 and above gets the grander effect file, as the result list marks those ranks.
 /// </summary>
 public class GashaAnimetion2 : GashaAnimetion

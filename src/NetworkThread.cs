@@ -565,7 +565,7 @@ internal class NetworkThread
             // LocalSaveData.master_version still holds the old value.
             load(ret.latest_version);
 
-            // Both strings are read as int (an empty answer, decoded as null, reads as 0). The
+            // Both strings are read as int (Convert.ToInt32 reads a null string as 0). The
             // stored version only moves forward: local "12" with latest "15" stores "15", while
             // latest "10" keeps "12".
             if (Convert.ToInt32(LocalSaveData.master_version) < Convert.ToInt32(ret.latest_version))
