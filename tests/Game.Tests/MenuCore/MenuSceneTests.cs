@@ -8,6 +8,12 @@ namespace Game.Tests.MenuCore
     /// </summary>
     public class MenuSceneTests
     {
+        /// <summary>MenuScene loads its FrameWork animations from Resources, where the host puts them.</summary>
+        public MenuSceneTests()
+        {
+            Host.BlankAnimations.Add();
+        }
+
         private class Probe : MenuScene.MenuSubScene
         {
             private readonly string m_name;
