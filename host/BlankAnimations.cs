@@ -22,7 +22,8 @@ namespace Host
         {
             "effect/anim/gasha_01.bytes", "effect/anim/gasha_02.bytes", "effect/anim/kaihatsu.bytes",
             "effect/anim/sekkei.bytes", "effect/anim/kyouka_01.bytes", "menu/data/anim/touch.bytes",
-            "menu/data/anim/list2.bytes",
+            "menu/data/anim/list2.bytes", "menu/data/anim/lv_num2.bytes", "menu/data/anim/shop2.bytes",
+            "menu/data/anim/shopsele.bytes",
         };
 
         public static void Add()
