@@ -120,9 +120,9 @@ namespace GameServer
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
             }
-            catch (Exception) when (!m_listener.IsListening)
+            catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException || e is HttpListenerException)
             {
-                // Dispose closed the listener while this answer was being written.
+                // Dispose closed the listener (or the client went away) while this answer was being written.
             }
             finally
             {
@@ -130,7 +130,7 @@ namespace GameServer
                 {
                     context.Response.Close();
                 }
-                catch (Exception) when (!m_listener.IsListening)
+                catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException || e is HttpListenerException)
                 {
                 }
             }
