@@ -29,7 +29,12 @@ namespace Host
             });
             Register<AreaSelectSceneManager_V3>("AreaSelectScene_V3");
             Register<QuestSelectSceneManager_V3>("QuestSelectScene_V3");
-            Register<QuestInformationSceneManager_V3>("QuestInformationScene_V3", "QuestInformationSceneManager");
+            EngineHost.RegisterScene("QuestInformationScene_V3", () =>
+            {
+                // the quest's information holds the party screen (its serialized editSceneManager)
+                QuestInformationSceneManager_V3 manager = new GameObject("QuestInformationSceneManager").AddComponent<QuestInformationSceneManager_V3>();
+                Set(manager, "editSceneManager", new GameObject("EditSceneManager_V3").AddComponent<EditSceneManager_V3>());
+            });
             Register<QuestStartManager_V3>("QuestStartScene_V3");
             Register<LoginBonusSceneManager_V3>("LoginBonusScene_V3");
             Register<ModeSelectSceneManager_V3>("ModeSelectScene_V3");
@@ -40,7 +45,7 @@ namespace Host
             Register<JunkSceneManager_V3>("JunkScene_V3", "JunkSceneManager");
             Register<ReStrengthenSceneManager_V3>("ReStrengthenScene_V3", "ReStrengthenSceneManager");
             Register<ResultManager_V3>("ResultScene_V3");
-            Register<BattleSceneV3>("BattleScene_V3");
+            EngineHost.RegisterScene("BattleScene_V3", BuildBattleV3);
             Register<Battle_main>("Version3_Battle_main");
             Register<ProtocolTest_V3>("ProtocolTest");
         }
@@ -73,6 +78,15 @@ namespace Host
             font.SetActive(true);
         }
 
+        /// <summary>
+        /// The V3 battle's scene: the battle is an IRes screen, run by the scene's own V2 frame loop.
+        /// </summary>
+        public static void BuildBattleV3()
+        {
+            BuildV2();
+            new GameObject("BattleScene_V3").AddComponent<BattleSceneV3>();
+        }
+
         private static void BuildFirst()
         {
             BuildV2();
@@ -80,9 +94,25 @@ namespace Host
             new GameObject("NetworkManager_V3").AddComponent<NetworkManager_V3>();
             new GameObject("SoundManager_V3").AddComponent<SoundManager_V3>();
 
+            // The connection doors of the V3 screens; they keep themselves across loads.
+            GameObject doors = new GameObject("ConnectCanvas_V3");
+            doors.SetActive(false);
+            ConnectCanvas_V3 canvas = doors.AddComponent<ConnectCanvas_V3>();
+            Fill(canvas, 1);
+            Field<Animator>(canvas, "knob").gameObject.AddComponent<Image>();
+            Set(canvas, "doorImages", new RawImage[] { new GameObject("LeftDoorImage").AddComponent<RawImage>(), new GameObject("RightDoorImage").AddComponent<RawImage>() });
+            doors.SetActive(true);
+
+            // The debug panel keeps itself across loads, so it is a root of its own.
+            GameObject debug = new GameObject("Debug_V3");
+            debug.SetActive(false);
+            Fill(debug.AddComponent<Debug_V3>(), 1);
+
             GameObject title = new GameObject(FIRST);
             title.SetActive(false);
             TitleSceneManager_V3 manager = title.AddComponent<TitleSceneManager_V3>();
+            Set(manager, "debug", debug.GetComponent<Debug_V3>());
+            debug.SetActive(true);
             Fill(manager, 2);
             AddButton(Field(manager, "versionButtonPanelObj"), "Version3Button");
             AddButton(Field(manager, "versionButtonPanelObj"), "Version2Button");
@@ -128,7 +158,17 @@ namespace Host
 
         private static GameObject Field(Component component, string name)
         {
-            return (GameObject)component.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(component);
+            return Field<GameObject>(component, name);
+        }
+
+        private static T Field<T>(Component component, string name)
+        {
+            return (T)component.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(component);
+        }
+
+        private static void Set(Component component, string name, object value)
+        {
+            component.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
         }
 
         private static void AddButton(GameObject parent, string name)

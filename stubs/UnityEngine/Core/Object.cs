@@ -65,14 +65,21 @@ namespace UnityEngine
         /// <summary>Unity's old name for Destroy.</summary>
         public static void DestroyObject(Object obj) { Destroy(obj); }
 
-        /// <summary>Keeps the root of the object alive through scene loads.</summary>
+        /// <summary>
+        /// Keeps a root object (with its children) alive through scene loads; as in Unity, an
+        /// object that has a parent is not kept, and a warning says so.
+        /// </summary>
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
             Component c = target as Component;
             if ((object)c != null) go = c.gameObject;
-            if ((object)go != null) go.transform.root.gameObject.m_dontDestroyOnLoad = true;
-            else if ((object)target != null) PlayerLoop.KeepAsset(target);
+            if ((object)go == null)
+            {
+                if ((object)target != null) PlayerLoop.KeepAsset(target);
+            }
+            else if ((object)go.transform.parent == null) go.m_dontDestroyOnLoad = true;
+            else Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
         }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }

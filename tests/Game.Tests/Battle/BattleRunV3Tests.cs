@@ -15,7 +15,7 @@ namespace Game.Tests.Battle
         public BattleRunV3Tests()
         {
             BattleTestData.Setup();
-            EngineHost.RegisterScene("BattleScene_V3", () => new GameObject("BattleScene_V3").AddComponent<BattleSceneV3>());
+            EngineHost.RegisterScene("BattleScene_V3", Host.Scenes.BuildBattleV3);
             EngineHost.RegisterScene("ResultScene_V3", () => new GameObject("ResultScene_V3"));
         }
 
