@@ -785,7 +785,7 @@ public class BattleSceneV3Main : BattleScene
 	}
 
 	/// <summary>
-	/// 結果をBattleData_V3に書いてリザルト画面へ移る.
+	/// 結果をBattleData_V3に書いてサーバーへ送り(v3_scenario_end)、答えが来たらリザルト画面へ移る.
 	/// </summary>
 	public override void nextScene()
 	{
@@ -816,7 +816,11 @@ public class BattleSceneV3Main : BattleScene
 			data.drop_trophy_pos_id_num = (byte)m_dropTrophyPosId.Count;
 		}
 		m_manager.clearAddScene();
-		SceneManager.LoadScene("ResultScene_V3");
+		NetworkManager_V3 net = NetworkManager_V3.Instance;
+		net.networkThreadObjectList.Add(net.createGetTicketThread(NetworkSetting.IS_DUMMY_CONNECT_QUEST));
+		net.networkThreadObjectList.Add(net.createScenarioEndThread(NetworkSetting.IS_DUMMY_CONNECT_QUEST));
+		net.networkThreadObjectList.Add(net.createCallBackThread(() => { SceneManager.LoadScene("ResultScene_V3"); }));
+		net.StartConnet();
 	}
 
 	public override void draw()

@@ -587,7 +587,14 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
             obj.appli_scenario_id = (ScenarioData_V3.selectedInfo != null) ? ScenarioData_V3.selectedInfo.id : string.Empty;
             return obj;
         },
-        createSuccessCall((GssProtocolBase r) => { }),
+        createSuccessCall((GssProtocolBase r) =>
+        {
+            if (r == null) { return; }
+            // the battle's missions (Command_mission) read them from BattleData_V3
+            v3_get_scenario_command_data_R ret = (v3_get_scenario_command_data_R)r;
+            BattleData_V3.Instance.scenario_command_num = (byte)ret.num;
+            BattleData_V3.Instance.scenario_command_data = ret.scenario_command_data;
+        }),
         createErrorCall(() => { }), dummy);
     }
 
@@ -607,18 +614,73 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
     }
 
     /// <summary>
-    /// 武装アニメーションマスター
+    /// 武装アニメーションマスター (the ace units of the sortie squads; the battle reads the
+    /// answer from BattleData_V3)
     /// </summary>
     public NetworkThreadObject createGetMasterWeaponAnimThread(bool dummy)
     {
         return new NetworkThreadObject(() =>
         {
+            List<string> ids = new List<string>();
+            for (int i = 0; i < GlobalDatas_V3.m_userdata.m_sortie_flag.Count; i++)
+            {
+                if (GlobalDatas_V3.m_userdata.m_sortie_flag[i])
+                {
+                    ids.Add(GlobalDatas_V3.m_userdata.searchForceIndexAceUnitSaveData((byte)i).id.ToString());
+                }
+            }
             v3_get_master_weapon_animation_Q obj = new v3_get_master_weapon_animation_Q();
-            obj.num = 0;
-            obj.make_id_array(0);
+            obj.num = ids.Count;
+            obj.id_array = ids.ToArray();
             return obj;
         },
-        createSuccessCall((GssProtocolBase r) => { }),
+        createSuccessCall((GssProtocolBase r) =>
+        {
+            if (r == null) { return; }
+            BattleData_V3.Instance.weapon_animation = ((v3_get_master_weapon_animation_R)r).special_weapon_master;
+        }),
+        createErrorCall(() => { }), dummy);
+    }
+
+    /// <summary>
+    /// シナリオ終了: the battle's result that BattleSceneV3Main.nextScene wrote into BattleData_V3
+    /// (clear 0 for a lost battle); the rewards are kept for the result screen.
+    /// </summary>
+    public NetworkThreadObject createScenarioEndThread(bool dummy)
+    {
+        return new NetworkThreadObject(() =>
+        {
+            BattleData_V3 data = BattleData_V3.Instance;
+            v3_scenario_end_Q obj = new v3_scenario_end_Q();
+            obj.user_id = LocalSaveData.getUserID();
+            obj.ticket_id = GetTicketID();
+            obj.clear = data.clear;
+            obj.scenario_id = data.scenario_id;
+            obj.lost_item_num = data.lost_item_num;
+            obj.lost_item_id = data.lost_item_id;
+            if (data.item_id != null)
+            {
+                obj.item_id = data.item_id;
+            }
+            obj.force = GlobalDatas_V3.m_userdata.createForceItemID(GlobalDatas_V3.m_userdata.m_sortie_flag).force;
+            obj.force_num = (byte)obj.force.Length;
+            obj.time = data.time;
+            obj.break_num = data.break_num;
+            obj.break_time = data.break_time;
+            obj.damage = data.damage;
+            obj.damage_num = data.damage_num;
+            obj.os_type = DeviceMemory.getTermType();
+            obj.command_id_array_num = data.command_id_array_num;
+            obj.command_id_array = data.command_id_array;
+            obj.drop_trophy_pos_id_num = data.drop_trophy_pos_id_num;
+            obj.drop_trophy_pos_id = data.drop_trophy_pos_id;
+            return obj;
+        },
+        createSuccessCall((GssProtocolBase r) =>
+        {
+            DeleteTicketID();
+            ResultManager_V3.scenarioEndResult = (v3_scenario_end_R)r;
+        }),
         createErrorCall(() => { }), dummy);
     }
 

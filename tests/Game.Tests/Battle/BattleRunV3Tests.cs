@@ -9,11 +9,16 @@ namespace Game.Tests.Battle
     /// A V3 battle started by loading "BattleScene_V3" after the quest flow filled BattleData_V3,
     /// run in the frame loop until it writes the outcome into BattleData_V3 and moves to
     /// "ResultScene_V3": cleared (1) when the ally is the stronger, not cleared (0) otherwise.
+    /// The outcome goes to the server (v3_scenario_end) before the result screen loads.
     /// </summary>
     public class BattleRunV3Tests : IDisposable
     {
+        private readonly string m_url = PrilaLio.GameConnectDef.Base_URL;
+        private readonly GameServer.StandInServer m_server = GameServer.StandInServer.Start(0);
+
         public BattleRunV3Tests()
         {
+            PrilaLio.GameConnectDef.Base_URL = m_server.BaseUrl;
             BattleTestData.Setup();
             EngineHost.RegisterScene("BattleScene_V3", Host.Scenes.BuildBattleV3);
             EngineHost.RegisterScene("ResultScene_V3", () => new GameObject("ResultScene_V3"));
@@ -22,7 +27,14 @@ namespace Game.Tests.Battle
         public void Dispose()
         {
             ScenarioData_V3.selectedInfo = null;
+            // the switches of NetworkSetting are static: back to the unconnected state
+            GameObject setting = new GameObject("NetworkSetting");
+            setting.SetActive(false);
+            setting.AddComponent<NetworkSetting>().isConnect = false;
+            setting.SetActive(true);
             BattleTestData.Teardown();
+            PrilaLio.GameConnectDef.Base_URL = m_url;
+            m_server.Dispose();
         }
 
         private static v3_battle_base_param placement(string camp, string posId, long unitId, byte x, byte y)
@@ -47,6 +59,8 @@ namespace Game.Tests.Battle
             info.id = "1";
             info.location = 2;
             ScenarioData_V3.selectedInfo = new ScenarioInfoBaseParam_V3(info);
+            new GameObject("NetworkSetting").AddComponent<NetworkSetting>();
+            new GameObject("NetworkManager_V3").AddComponent<NetworkManager_V3>();
             BattleData_V3 data = new GameObject("BattleData_V3").AddComponent<BattleData_V3>();
             data.scenario_command_data = new v3_scenario_command_data[0];
             data.battle_base_params = new v3_battle_base_param[] {
@@ -62,6 +76,11 @@ namespace Game.Tests.Battle
             for (int frame = 0; frame < 60 * 150 && EngineHost.SceneName != "ResultScene_V3"; frame++)
             {
                 EngineHost.RunFrames(1);
+                if (NetworkManager_V3.Instance.networkThreadObjectList.Count > 0)
+                {
+                    // the battle's end goes to the server
+                    System.Threading.Thread.Sleep(1);
+                }
                 if (declineContinue && BattleScene.getUnitManager().m_playerUnits[0].m_nowHP == 0)
                 {
                     // the continue screen: "no", then "yes" to leave the battle
@@ -89,6 +108,7 @@ namespace Game.Tests.Battle
 
             Assert.Equal(1, data.clear);
             Assert.Equal(1, data.break_num);
+            Assert.Contains("v3_scenario_end", m_server.Requests);
         }
 
         [Fact]
@@ -97,6 +117,7 @@ namespace Game.Tests.Battle
             BattleData_V3 data = run(BattleTestData.WEAK_UNIT, BattleTestData.STRONG_UNIT, true);
 
             Assert.Equal(0, data.clear);
+            Assert.Contains("v3_scenario_end", m_server.Requests);
         }
     }
 }
