@@ -305,6 +305,8 @@ public class HomeSceneManager_V3 : MonoBehaviour {
 			var data = (PrilaLio.GameConnectProt.v3_get_tutorial_end_R)r;
 			// Update reads this value to decide whether the tutorial object is created.
 			GlobalDatas_V3.m_userdata.m_tutorialFlg = data.flag;
+			// the login bonus goes next, right behind this request
+			NetworkManager_V3.Instance.networkThreadObjectList.Insert(1, NetworkManager_V3.Instance.createLoginBonusThread(dummy));
 		}),
 		SingletonMonoBehaviour<NetworkManager_V3>.Instance.createErrorCall( 
 			()=>{} ),false);

@@ -1032,6 +1032,33 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
     }
 
     /// <summary>
+    /// ログインボーナス (with the ticket the home asked for first); the login bonus screen reads
+    /// LoginBonusData_V3
+    /// </summary>
+    public NetworkThreadObject createLoginBonusThread(bool dummy)
+    {
+        return new NetworkThreadObject(() =>
+        {
+            v3_login_bonus_Q obj = new v3_login_bonus_Q();
+            obj.user_id = LocalSaveData.getUserID();
+            obj.ticket_id = GetTicketID();
+            return obj;
+        },
+        createSuccessCall((GssProtocolBase r) =>
+        {
+            DeleteTicketID();
+            if (r == null) { return; }
+            v3_login_bonus_R ret = (v3_login_bonus_R)r;
+            LoginBonusData_V3.flag = ret.flag == 1;
+            LoginBonusData_V3.continuation_num = ret.continuation_num;
+            LoginBonusData_V3.c_num = ret.c_num;
+            LoginBonusData_V3.c_app_id_array = ret.c_app_id_array;
+            LoginBonusData_V3.c_app_num_array = ret.c_app_num_array;
+        }),
+        createErrorCall(() => { }), dummy);
+    }
+
+    /// <summary>
     /// チュートリアル進行状況取得
     /// </summary>
     public NetworkThreadObject createGetTutorialProcessThread(bool dummy)
