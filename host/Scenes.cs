@@ -43,7 +43,12 @@ namespace Host
             Register<DevelopmentSceneManager_V3>("DevelopmentScene_V3", "DevelopmentSceneManager");
             Register<EditSceneManager_V3>("EditScene_V3", "EditSceneManager_V3");
             Register<JunkSceneManager_V3>("JunkScene_V3", "JunkSceneManager");
-            Register<ReStrengthenSceneManager_V3>("ReStrengthenScene_V3", "ReStrengthenSceneManager");
+            EngineHost.RegisterScene("ReStrengthenScene_V3", () =>
+            {
+                // the exchange's data (DataHolder) that the scene's scripts look up
+                new GameObject("ReStrengthenSceneManager").AddComponent<ReStrengthenSceneManager_V3>();
+                new GameObject("DataHolder").AddComponent<DataHolder>();
+            });
             Register<ResultManager_V3>("ResultScene_V3");
             EngineHost.RegisterScene("BattleScene_V3", BuildBattleV3);
             Register<Battle_main>("Version3_Battle_main");
