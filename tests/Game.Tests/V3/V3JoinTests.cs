@@ -22,6 +22,8 @@ namespace Game.Tests.V3
             m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
             EngineHost.Reset();
             EngineHost.Log = null;
+            // a new install: the master data is loaded afresh (another test may have changed it)
+            DataBaseManager.reset();
         }
 
         public void Dispose()
@@ -35,6 +37,7 @@ namespace Game.Tests.V3
             setting.AddComponent<NetworkSetting>().isConnect = false;
             setting.SetActive(true);
             EngineHost.Reset();
+            DataBaseManager.reset();
             EngineHost.Log = Console.Out;
             PrilaLio.GameConnectDef.Base_URL = m_url;
             m_server.Dispose();
