@@ -14,8 +14,8 @@ namespace Host
     ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left), once no
     ///                    request is running
     ///   type TEXT        the text of the next keyboard the game opens
-    ///   press T.Method [ARG]  a button of a V3 screen: calls the public method Method of the
-    ///                    live T (with ARG, e.g. a scene name), once no request is running
+    ///   press T.Method   a button of a V3 screen: calls the public method Method of the live T,
+    ///                    once no request is running
     ///   until NAME [N]   run frames until the V2 screen on top is of class NAME (at most N frames
     ///                    besides those the requests take)
     /// Options: --data DIR (data folder), --port N (server port, 0 free), --answers DIR (the
@@ -167,8 +167,7 @@ namespace Host
                     {
                         return false;
                     }
-                    string[] p = arg.Split(new char[] { ' ' }, 2);
-                    press(p[0], p.Length > 1 ? p[1] : null);
+                    press(arg);
                     return run(1);
                 case "until":
                     string[] u = arg.Split(' ');
@@ -187,7 +186,7 @@ namespace Host
         }
 
         /// <summary>What a UI button's click does: the handler method of the screen's script.</summary>
-        private static void press(string target, string value)
+        private static void press(string target)
         {
             int dot = target.LastIndexOf('.');
             Type type = typeof(MenuScene).Assembly.GetType(target.Substring(0, dot));
@@ -199,8 +198,7 @@ namespace Host
             }
             try
             {
-                MethodInfo method = type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance);
-                method.Invoke(obj, value == null ? null : new object[] { Convert.ChangeType(value, method.GetParameters()[0].ParameterType) });
+                type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance).Invoke(obj, null);
             }
             catch (TargetInvocationException e)
             {
