@@ -151,8 +151,8 @@ namespace GameServer
         // Result code 0 and the message, then the fields of protocol's response class from json:
         // a byte 1, a short 2 and an int 4 bytes little-endian, a string its UTF-8 byte length (4
         // bytes) and the bytes, a long its decimal text as a string (those in IntLongs as an int),
-        // an array its entries (its count is a field of its own; left out, the length the client's
-        // constructor makes); success is 1 unless given.
+        // an array its entries (its count is a field of its own), at least as many as the client's
+        // constructor makes; success is 1 unless given.
         private static byte[] Packet(string protocol, string json)
         {
             Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
@@ -186,7 +186,7 @@ namespace GameServer
         private static void WriteObject(BinaryWriter w, object made, JsonElement json, bool top)
         {
             List<Type> types = new List<Type>();
-            for (Type t = made.GetType(); t != null && t != typeof(PrilaLio.GameConnect.GssProtocolBase) && t != typeof(object); t = t.BaseType)
+            for (Type t = made.GetType(); t != typeof(PrilaLio.GameConnect.GssProtocolBase); t = t.BaseType)
             {
                 types.Insert(0, t);
             }
@@ -213,7 +213,7 @@ namespace GameServer
             if (type.IsArray)
             {
                 Array array = made as Array;
-                int count = given ? json.Value.GetArrayLength() : array != null ? array.Length : 0;
+                int count = Math.Max(given ? json.Value.GetArrayLength() : 0, array != null ? array.Length : 0);
                 Type item = type.GetElementType();
                 for (int i = 0; i < count; i++)
                 {
@@ -226,15 +226,15 @@ namespace GameServer
             {
                 WriteString(w, !given ? string.Empty : json.Value.ValueKind == JsonValueKind.String ? json.Value.GetString() : json.Value.GetRawText());
             }
-            else if (type == typeof(byte) || type == typeof(sbyte) || type == typeof(bool))
+            else if (type == typeof(byte))
             {
                 w.Write(given ? (byte)json.Value.GetInt32() : (byte)0);
             }
-            else if (type == typeof(short) || type == typeof(ushort))
+            else if (type == typeof(short))
             {
                 w.Write(given ? (short)json.Value.GetInt32() : (short)0);
             }
-            else if (type == typeof(int) || type == typeof(uint) || type == typeof(long))
+            else if (type == typeof(int) || type == typeof(long))
             {
                 w.Write(given ? (int)json.Value.GetInt64() : 0);
             }
