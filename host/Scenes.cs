@@ -9,7 +9,7 @@ namespace Host
     /// The scenes the code loads, each built as the object its root holds: the scene's manager
     /// script. The first scene (FIRST) holds the V2 frame loop (IResSceneManager with its
     /// font manager), the title (TitleSceneManager_V3) and the singletons they look up. The title
-    /// gets the objects its serialized fields name, blank ones (no art), with the buttons it finds
+    /// gets the objects its serialized fields name, blank ones, with the buttons it finds
     /// by name.
     /// </summary>
     public static class Scenes
@@ -63,7 +63,7 @@ namespace Host
 
         /// <summary>
         /// The V2 frame loop of the first scene: IResSceneManager with its font manager, and the
-        /// materials IResSpriteManager loads from Resources, blank ones (no art ships).
+        /// materials IResSpriteManager loads from Resources, blank ones.
         /// </summary>
         public static void BuildV2()
         {
