@@ -55,7 +55,10 @@ namespace Game.Tests.V3
             }
 
             Host.Program.Step("press TitleSceneManager_V3.Version3Button");
-            Host.Program.Step("wait 300");
+            for (int i = 0; i < 3000 && EngineHost.SceneName != "HomeScene_V3"; i++)
+            {
+                Host.Program.Step("wait 1");
+            }
             Assert.Equal("HomeScene_V3", EngineHost.SceneName);
             Assert.Null(IResSceneManager.m_instance);
             int sent = m_server.Requests.Length;
