@@ -94,5 +94,24 @@ namespace Game.Tests.MenuCore
             Assert.Equal(1, screen.mains);
             Assert.NotNull(menu.m_cautionObject);
         }
+
+        /// <summary>
+        /// After matchup_start the coliseum's confirmation clears every object as it ends; the
+        /// screen change goes on and the battle is on top.
+        /// </summary>
+        [Fact]
+        public void ScreenChangeGoesOnWhenAnObjectClearsTheListAsItEnds()
+        {
+            MenuScene menu = new MenuScene();
+            menu.clearAddScene(new MenuScene.MenuSubScene());
+            frames(menu, 2);
+            menu.addGGeneObject(new ColiseumConform(menu, null) { cleanallobj = true });
+            MenuScene.MenuSubScene battle = new MenuScene.MenuSubScene();
+
+            menu.clearAddScene(battle);
+            frames(menu, 1);
+
+            Assert.Same(battle, menu.getTopScene());
+        }
     }
 }

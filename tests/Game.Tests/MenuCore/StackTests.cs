@@ -123,5 +123,20 @@ namespace Game.Tests.MenuCore
             Assert.Contains("is_accounting", m_screen.m_server.Requests);
             Assert.DoesNotContain("money", m_screen.m_server.Requests);
         }
+
+        [Fact]
+        public void BackKeyLeavesTheList()
+        {
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuScene.MenuSubScene under = new MenuScene.MenuSubScene();
+            m_screen.Open(under);
+            MenuScene.m_instance.addSubScene(new ListSence(MenuScene.m_instance));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ForceListObject_overlap>() != null));
+            EngineHost.RunFrames(60);
+
+            EngineHost.BackKey();
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == under));
+        }
     }
 }
