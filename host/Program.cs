@@ -10,7 +10,7 @@ namespace Host
     /// The start: starts the game server stand-in, points the game at it and at the data folder,
     /// builds the first scene and runs frames, feeding the steps it is given (README "Start").
     /// Steps, from the command line (';' between) or a script file (one a line, '#' comments):
-    ///   wait N           run N frames once no request is running
+    ///   wait N           run N frames with no request running
     ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left), once no
     ///                    request is running
     ///   type TEXT        the text of the next keyboard the game opens
@@ -163,7 +163,15 @@ namespace Host
             switch (w[0])
             {
                 case "wait":
-                    return settle() && run(int.Parse(arg));
+                    // Frames while a request runs do not count.
+                    for (int i = int.Parse(arg); i > 0; i--)
+                    {
+                        if (!settle() || !run(1))
+                        {
+                            return false;
+                        }
+                    }
+                    return true;
                 case "tap":
                     string[] xy = arg.Split(' ');
                     if (!settle())
