@@ -78,7 +78,7 @@ namespace Game.Tests.MenuCore
         /// callback of the main thread; the frames go on and the quest list's screen follows.
         /// </summary>
         [Fact]
-        public void LoginCheckOfNextQuestLetsTheFramesRun()
+        public async Task LoginCheckOfNextQuestLetsTheFramesRun()
         {
             MenuScene.MenuSubScene next = new MenuScene.MenuSubScene();
             m_screen.m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
@@ -88,7 +88,7 @@ namespace Game.Tests.MenuCore
                 m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == next);
             });
 
-            Assert.True(run.Wait(30000));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(30000)));
             Assert.Same(next, MenuScene.m_instance.getTopScene());
             Assert.Contains("user_login_check", m_screen.m_server.Requests);
         }
