@@ -553,13 +553,16 @@ public partial class MenuScene
         return m_cautionObject != null;
     }
 
-    /// <summary>Set when a screen moves on through a popup, so that the lists under it close.</summary>
+    /// <summary>
+    /// Set when a popup hands on a choice (a detail view's decide): the next frame closes the
+    /// screen's top object, as a flick of the corner button does.
+    /// </summary>
     public void setFlickFlag(bool flag)
     {
         m_flick = flag;
     }
 
-    /// <summary>True after setFlickFlag(true) until the screens change, or when the corner button was flicked.</summary>
+    /// <summary>True in the frame after setFlickFlag(true), or when the corner button was flicked (or the back key pressed).</summary>
     public bool isFlickMenu()
     {
         return m_flick || (on_menu && g_menu != null && g_menu.isFlick());
