@@ -163,12 +163,24 @@ namespace Host
             switch (w[0])
             {
                 case "wait":
-                    // Frames while a request runs do not count.
-                    for (int i = int.Parse(arg); i > 0; i--)
+                    // Frames while a request runs do not count (for at most a minute).
+                    System.Diagnostics.Stopwatch busyTime = new System.Diagnostics.Stopwatch();
+                    for (int i = int.Parse(arg); i > 0; )
                     {
-                        if (!settle() || !run(1))
+                        bool running = busy() && busyTime.ElapsedMilliseconds < 60000;
+                        if (!run(1))
                         {
                             return false;
+                        }
+                        if (running)
+                        {
+                            busyTime.Start();
+                            System.Threading.Thread.Sleep(1);
+                        }
+                        else
+                        {
+                            busyTime.Stop();
+                            i--;
                         }
                     }
                     return true;
