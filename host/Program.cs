@@ -10,7 +10,7 @@ namespace Host
     /// The start: starts the game server stand-in, points the game at it and at the data folder,
     /// builds the first scene and runs frames, feeding the steps it is given (README "Start").
     /// Steps, from the command line (';' between) or a script file (one a line, '#' comments):
-    ///   wait N           run N frames once no request is running
+    ///   wait N           run N frames with no request running
     ///   tap X Y          a tap at (X, Y) of the 720x480 game screen (origin top left), once no
     ///                    request is running
     ///   type TEXT        the text of the next keyboard the game opens
@@ -167,7 +167,27 @@ namespace Host
             switch (w[0])
             {
                 case "wait":
-                    return settle() && run(int.Parse(arg));
+                    // Frames while a request runs do not count (for at most a minute).
+                    System.Diagnostics.Stopwatch busyTime = new System.Diagnostics.Stopwatch();
+                    for (int i = int.Parse(arg); i > 0; )
+                    {
+                        bool running = busy() && busyTime.ElapsedMilliseconds < 60000;
+                        if (!run(1))
+                        {
+                            return false;
+                        }
+                        if (running)
+                        {
+                            busyTime.Start();
+                            System.Threading.Thread.Sleep(1);
+                        }
+                        else
+                        {
+                            busyTime.Stop();
+                            i--;
+                        }
+                    }
+                    return true;
                 case "tap":
                     string[] xy = arg.Split(' ');
                     if (!settle())

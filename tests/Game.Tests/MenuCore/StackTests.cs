@@ -78,7 +78,7 @@ namespace Game.Tests.MenuCore
         /// callback of the main thread; the frames go on and the quest list's screen follows.
         /// </summary>
         [Fact]
-        public void LoginCheckOfNextQuestLetsTheFramesRun()
+        public async Task LoginCheckOfNextQuestLetsTheFramesRun()
         {
             MenuScene.MenuSubScene next = new MenuScene.MenuSubScene();
             m_screen.m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
@@ -88,7 +88,7 @@ namespace Game.Tests.MenuCore
                 m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == next);
             });
 
-            Assert.True(run.Wait(30000));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(30000)));
             Assert.Same(next, MenuScene.m_instance.getTopScene());
             Assert.Contains("user_login_check", m_screen.m_server.Requests);
         }
@@ -122,6 +122,21 @@ namespace Game.Tests.MenuCore
             Assert.True(m_screen.RunUntil(() => (int)mode.GetValue(shop) == 3));
             Assert.Contains("is_accounting", m_screen.m_server.Requests);
             Assert.DoesNotContain("money", m_screen.m_server.Requests);
+        }
+
+        [Fact]
+        public void BackKeyLeavesTheList()
+        {
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuScene.MenuSubScene under = new MenuScene.MenuSubScene();
+            m_screen.Open(under);
+            MenuScene.m_instance.addSubScene(new ListSence(MenuScene.m_instance));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ForceListObject_overlap>() != null));
+            EngineHost.RunFrames(60);
+
+            EngineHost.BackKey();
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == under));
         }
     }
 }
