@@ -43,6 +43,19 @@ namespace Host
             Register<BattleSceneV3>("BattleScene_V3");
             Register<Battle_main>("Version3_Battle_main");
             Register<ProtocolTest_V3>("ProtocolTest");
+            RegisterEventPrefabs();
+        }
+
+        /// <summary>
+        /// The prefabs of the event screens that the quest result opens (random, progressive and
+        /// building events), each a root holding the screen's script that the manager looks up.
+        /// </summary>
+        private static void RegisterEventPrefabs()
+        {
+            EngineHost.AddPrefab("Prefabs/Random/RandomEventScene", typeof(RandomEventScene));
+            EngineHost.AddPrefab("Prefabs/Random/RandomEventInfoScene", typeof(RandomEventInfoScene));
+            EngineHost.AddPrefab("Prefabs/Progressive/ProgressiveEventScene", typeof(ProgressiveEventScene));
+            EngineHost.AddPrefab("Prefabs/Building/BuildingEventScene", typeof(ALVEDEX.Scene.Building.BuildingEventScene));
         }
 
         /// <summary>The scene's root: its manager, named as the code finds it (root), else after the scene.</summary>

@@ -84,6 +84,8 @@ public class ColiseumConform : GGeneObjectInterface
 	private bool gcm_over_validity_flag;
 	
 	private bool m_connect;
+	// Set when the opponent's force viewer closed with "対戦する".
+	private bool m_viewerBattle;
 	public bool cleanallobj;
 	
 	public delegate void CallBack();
@@ -391,6 +393,8 @@ public class ColiseumConform : GGeneObjectInterface
 					0L,
 					0
 				);
+				// "対戦する" in the viewer starts the battle as the battle button does.
+				obj.set_gcCallback( ( battle ) => { m_viewerBattle = battle; } );
 				MenuScene.m_instance.addGGeneObject( obj );
 			}
 			return;
@@ -466,7 +470,8 @@ public class ColiseumConform : GGeneObjectInterface
 
 		// An automatic sortie running on the selected squad blocks the battle before any state
 		// changes.
-		if ( gc_c_battle_button.isTouchUp( input ) && !this.waitanime ) {
+		if ( ( gc_c_battle_button.isTouchUp( input ) || m_viewerBattle ) && !this.waitanime ) {
+			m_viewerBattle = false;
 			
 			AutoSortieManager manager = AutoSortieManager.GetInstance ();
 			if (manager.IsForceAutoSortieRunning ((byte)LocalSaveData.m_selectForceOffset)) {

@@ -3,14 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// A unit (MS): the master entry (DataBaseUnit) with the user's save data (UnitData) when it has
-/// one. The stats grow by 2% of the master value with each level above 1.
+/// one. The stats are the master values; the weapon power grows with the level as the ace
+/// unit's does (AceMSObject.getWeaponPower).
 /// </summary>
 public class MSObject : UnitObject
 {
     /// <summary>Type of UserData.forceLeaderCheck for a unit.</summary>
     public const int CHECK_MS = 0;
-    /// <summary>Percent of a master stat added with each level.</summary>
-    protected const int LEVEL_GROWTH = 2;
     /// <summary>Experience of one level per level (level 3 needs 300).</summary>
     protected const int EXP_PER_LEVEL = 100;
 
@@ -67,11 +66,24 @@ public class MSObject : UnitObject
         return obj;
     }
 
-    /// <summary>Stat of the master value at the present level.</summary>
+    /// <summary>Percent of a master stat added with each level (the ships' growth).</summary>
+    protected const int LEVEL_GROWTH = 2;
+
+    /// <summary>Stat of the master value at the present level (the ships' growth).</summary>
     protected int grow(int value)
     {
         int level = Math.Max(1, (int)getLevel());
         return value + value * (level - 1) * LEVEL_GROWTH / 100;
+    }
+
+    /// <summary>
+    /// Weapon power added by the level: 3 on each even level and 2 on each odd level from 2
+    /// upward, as for an ace unit (level 1 adds 0, level 5 adds 10).
+    /// </summary>
+    protected int levelPower()
+    {
+        int level = Math.Max(1, (int)getLevel());
+        return level / 2 * 3 + (level - 1) / 2 * 2;
     }
 
     /// <summary>キャラデータのリンク切る用: keeps the values and drops the save data.</summary>
@@ -181,7 +193,7 @@ public class MSObject : UnitObject
         {
             return m_overwrite.m_hp;
         }
-        return grow(m_info.HP);
+        return m_info.HP;
     }
 
     public virtual byte getLasting()
@@ -215,7 +227,7 @@ public class MSObject : UnitObject
 
     public virtual short getWeaponHit()
     {
-        return (short)grow(m_info.WeaponHit);
+        return m_info.WeaponHit;
     }
 
     public virtual short getWeaponPower()
@@ -224,7 +236,7 @@ public class MSObject : UnitObject
         {
             return m_overwrite.m_power;
         }
-        return (short)grow(m_info.WeaponPower);
+        return (short)(m_info.WeaponPower + levelPower());
     }
 
     public virtual short getWeaponCategory()
@@ -253,7 +265,7 @@ public class MSObject : UnitObject
         {
             return m_overwrite.m_response;
         }
-        return (short)grow(m_info.Abs);
+        return m_info.Abs;
     }
 
     public virtual short getDefence()
@@ -262,7 +274,7 @@ public class MSObject : UnitObject
         {
             return m_overwrite.m_defense;
         }
-        return (short)grow(m_info.Defense);
+        return m_info.Defense;
     }
 
     public virtual byte getSpeedCategory()
@@ -280,10 +292,10 @@ public class MSObject : UnitObject
         return m_info.Disposal;
     }
 
-    /// <summary>The capital a sale brings: the price and a tenth of it for each level above 1.</summary>
+    /// <summary>The capital a sale brings: the master's sale price (disposal_price).</summary>
     public int getDisposalCapital()
     {
-        return getDisposal() + getDisposal() * (Math.Max(1, (int)getLevel()) - 1) / 10;
+        return getDisposal();
     }
 
     /// <summary>The ability of page index (0 to 4) of the master.</summary>

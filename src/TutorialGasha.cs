@@ -1,19 +1,16 @@
-using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// Gasha step of the tutorial. The tutorial gasha is drawn on the server when this step is
-/// reported (step 2), so the page address of the gasha page is not opened here. A tap moves on to
-/// the next home step.
+/// Gasha step of the tutorial (step 2): the gasha page at url, as the gasha menu shows it. The
+/// page draws and plays its draw through the page messages (animation,gashaDirection,...); when
+/// it closes (closeWebView, with a parameter the save data is read again) the tutorial goes on to
+/// the next home step. Where no web view shows the page, a tap goes on.
 /// </summary>
-class TutorialGasha : MenuScene.MenuSubScene
+class TutorialGasha : WebMenu
 {
-	private MenuScene m_manager;
-	private SpriteAnimeObject m_touchAnim = new SpriteAnimeObject();
-	private bool m_connectEnd;
-
 	public TutorialGasha(MenuScene manager, string url)
+		: base(false, manager, url)
 	{
-		m_manager = manager;
 	}
 
 	public override bool isDrawGuide()
@@ -22,45 +19,35 @@ class TutorialGasha : MenuScene.MenuSubScene
 	}
 
 	/// <summary>
-	/// The save data is read again after the step, so the unit the gasha gave is in the lists.
+	/// The step is reported first; the page's own requests (the stage masters and the ticket
+	/// that its address carries) follow.
 	/// </summary>
 	public override NetworkThreadObject[] startConnect()
 	{
-		return new NetworkThreadObject[] {
+		List<NetworkThreadObject> connects = new List<NetworkThreadObject> {
 			LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_TITLE),
 			TutorialMenuScene.createNextTutorialThread(m_manager, 2, NetworkSetting.IS_DUMMY_CONNECT_TITLE),
-			NetworkThread.createLoadSaveDataThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_TITLE),
-			new NetworkThreadObject(() => null, m_manager.createSuccessCall((r) => { m_connectEnd = true; }), m_manager.createErrorCall(() => { }), true, 0),
 		};
+		connects.AddRange(base.startConnect());
+		return connects.ToArray();
 	}
 
-	public override void init()
+	public override NetworkThreadObject[] returnConnect()
 	{
-		MenuScene.m_instance.on_menu = false;
-		m_touchAnim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/touch.bytes");
-		m_touchAnim.m_pos.Set(360, 400, 0);
-		m_touchAnim.Update();
+		return null;
 	}
 
+	/// <summary>
+	/// The page closing (state 5), or a tap where no web view exists, leaves the page; the next
+	/// home step then takes the place of the menu that the page would return to.
+	/// </summary>
 	public override void main(IResInput input)
 	{
-		if (!m_connectEnd)
-		{
-			return;
-		}
-		m_touchAnim.Update();
-		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_UP)
+		bool noView = !WebViewMnagaer.isWebview() && input.m_state == IResInput.InputTouchState.INPUT_STATE_UP;
+		base.main(input);
+		if (dni == 5 || noView)
 		{
 			m_manager.clearAddScene(new MenuScene.MenuSubScene[] { new TutorialTopWindow02(m_manager, 0) });
-		}
-	}
-
-	public override void draw()
-	{
-		IRes2DManager.drawSprite(GameResourcesRoot.TEXTURE_PATH + "bg/bg_gasha.png", 0, 0, 720, 480, 10, IRes.Math.Matrix44.createTranslate(0, 0, 0), 0.5f, 0.5f, 0.5f, 1, 0, 0, 1, 1);
-		if (m_connectEnd)
-		{
-			m_touchAnim.Draw();
 		}
 	}
 }

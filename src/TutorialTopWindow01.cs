@@ -68,7 +68,7 @@ class TutorialTopWindow01 : MenuScene.MenuSubScene
             string char_0 = searchChara(40013402);
             if (char_0 == "-1")
             {
-                GlobalDatas.m_userdata.m_force[0][0].CharNumber = searchChara(40013401);
+                char_0 = GlobalDatas.m_userdata.m_force[0][0].CharNumber = searchChara(40013401);
                 if (char_0 == "-1")
                 {
                     return false;

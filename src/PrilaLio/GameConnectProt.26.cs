@@ -4180,15 +4180,15 @@ public partial class GameConnectProt : MonoBehaviour {
 				r.discoverer_damage = GameConnectUtil.mekeString( pDat, off,got_size );
 				off+=got_size;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_user_id(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_user_id(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				r.mvp_user_id[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_name(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_name(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4196,27 +4196,27 @@ public partial class GameConnectProt : MonoBehaviour {
 					off+=got_size;
 				}
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_unit_id(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_unit_id(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				r.mvp_unit_id[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_unit_level(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_unit_level(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				r.mvp_unit_level[i] = GameConnectUtil.d_byte2short( pDat,off,size );
 				off+=2;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_battle_num(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_battle_num(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				r.mvp_battle_num[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_damage(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.mvp_num );
+			r.make_mvp_damage(r.mvp_num);
+			for( int i=0 ; i<r.mvp_num ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4224,15 +4224,15 @@ public partial class GameConnectProt : MonoBehaviour {
 					off+=got_size;
 				}
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_user_id(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_user_id(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				r.participation_user_id[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_name(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_name(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4240,27 +4240,27 @@ public partial class GameConnectProt : MonoBehaviour {
 					off+=got_size;
 				}
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_unit_id(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_unit_id(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				r.participation_unit_id[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_unit_level(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_unit_level(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				r.participation_unit_level[i] = GameConnectUtil.d_byte2short( pDat,off,size );
 				off+=2;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_battle_num(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_battle_num(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				r.participation_battle_num[i] = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_damage(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			checkRemain( pDat, off, r.participation_num );
+			r.make_participation_damage(r.participation_num);
+			for( int i=0 ; i<r.participation_num ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4268,9 +4268,8 @@ public partial class GameConnectProt : MonoBehaviour {
 					off+=got_size;
 				}
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_discoverer_cord(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			// One reward each, in the slot that the constructor makes.
+			for( int i=0 ; i<1 ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4306,9 +4305,7 @@ public partial class GameConnectProt : MonoBehaviour {
 				r.discoverer_cord[i].level_cap = GameConnectUtil.d_byte2byte( pDat,off,size );
 				off++;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_participation_cord(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			for( int i=0 ; i<1 ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {
@@ -4344,9 +4341,7 @@ public partial class GameConnectProt : MonoBehaviour {
 				r.participation_cord[i].level_cap = GameConnectUtil.d_byte2byte( pDat,off,size );
 				off++;
 			}
-			checkRemain( pDat, off, r.discoverer_battle_num );
-			r.make_mvp_cord(r.discoverer_battle_num);
-			for( int i=0 ; i<r.discoverer_battle_num ; i++ ) {
+			for( int i=0 ; i<1 ; i++ ) {
 				got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 				off+=4;
 				if ( got_size > 0 ) {

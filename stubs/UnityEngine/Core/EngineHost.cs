@@ -34,6 +34,21 @@ namespace UnityEngine
         /// there (e.g. a blank Material where the code loads one and uses it as it is).</summary>
         public static void AddResource(string path, Object asset) { Resources.s_assets[path] = asset; }
 
+        /// <summary>A prefab at path for Resources.Load: a root object outside the scene that holds the
+        /// given scripts, asleep; Instantiate makes the live copy, whose scripts then wake.</summary>
+        public static GameObject AddPrefab(string path, params Type[] scripts)
+        {
+            GameObject root = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
+            foreach (Type type in scripts)
+            {
+                Component c = (Component)Activator.CreateInstance(type, true);
+                c.m_gameObject = root;
+                root.m_components.Add(c);
+            }
+            Resources.s_assets[path] = root;
+            return root;
+        }
+
         /// <summary>The scene of that name is made by build; the order of registering gives the build index.</summary>
         public static void RegisterScene(string name, Action build)
         {
