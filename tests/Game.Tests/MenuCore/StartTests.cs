@@ -56,7 +56,7 @@ namespace Game.Tests.MenuCore
             Assert.True(MenuScene.m_instance.on_menu);
             // The sample's master data and save data: the units the user owns name master units.
             Assert.Equal("000001", LocalSaveData.master_version);
-            Assert.Equal(3, GlobalDatas.m_userdata.m_units.Count);
+            Assert.Equal(6, GlobalDatas.m_userdata.m_units.Count);
             Assert.All(GlobalDatas.m_userdata.m_units, u => Assert.NotEqual("ダミー", DataBaseUnit.searchIDInfo(u.id).Name));
             Assert.DoesNotContain("Exception: ", log.ToString());
         }

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using Game.Tests.MenuLists;
+using UnityEngine;
+using Xunit;
+using static PrilaLio.GameConnectProt;
+
+namespace Game.Tests.Joins
+{
+    /// <summary>
+    /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
+    /// result, the tutorial battle, the event screen after an event quest and the unit rules,
+    /// against the server stand-in on the sample answers.
+    /// </summary>
+    public class JoinJobTests : IDisposable
+    {
+        private readonly MenuScreen m_screen;
+
+        public JoinJobTests()
+        {
+            MenuListsData.Reset();
+            m_screen = new MenuScreen();
+            m_screen.m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
+        }
+
+        public void Dispose()
+        {
+            m_screen.Dispose();
+            LocalSaveData.m_tutorialGcoroEnd = 0;
+            LocalSaveData.Gcoliseum_Notice = 1;
+            GMenu_MainMenu.eventInfo = null;
+            MenuListsData.Reset();
+        }
+
+        [Fact]
+        public void TheOpponentsForceViewerStartsTheColiseumBattle()
+        {
+            // the coliseum's own requests answer as the sample does, the player's data stays this
+            // test's: a ticket and a force within its ship's capacity
+            m_screen.m_server.AnswersFolder = null;
+            string answers = Path.Combine(AppContext.BaseDirectory, "answers");
+            string folder = Path.Combine(Path.GetTempPath(), "joins-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string p in new[] { "search_matchup_user", "get_matchup_force", "get_g_alert" })
+            {
+                File.Copy(Path.Combine(answers, p + ".json"), Path.Combine(folder, p + ".json"));
+            }
+            File.WriteAllText(Path.Combine(folder, "load_save_data.json"),
+                "{\"save_data\": [{\"player_data\": [{\"player_id\": 12345, \"colosseum_ticket\": 3}], \"ship_num\": 1," +
+                " \"battle_ship_save_array\": [{\"user_item_id\": \"2001\", \"battle_ship_id\": 20000100, \"battle_ship_level\": 1}]," +
+                " \"force_data\": [{\"ship_user_item_id\": \"2001\", \"force_id\": \"F1\"}, {\"force_index\": 1}, {\"force_index\": 2}]}]}");
+            m_screen.m_server.AnswersFolder = folder;
+            MenuListsData.Ship(20000100, "2001", 40, 6);
+            DataBaseWarShip.searchIDInfo(20000100).Rarity = 1;
+            LocalSaveData.m_tutorialGcoroEnd = 2;
+            // no notice of the challenges on entry
+            LocalSaveData.Gcoliseum_Notice = 0;
+            try
+            {
+                m_screen.Open(new ColiseumScene(MenuScene.m_instance, true, false));
+                Assert.True(m_screen.RunUntil(() => m_screen.Find<NewColiseumMain>() != null));
+                EngineHost.RunFrames(60);
+                m_screen.Tap(360, 336);
+                Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumOpponent>() != null));
+                EngineHost.RunFrames(60);
+                // the first opponent's row, then its force in the confirmation
+                m_screen.Tap(300, 160);
+                Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumConform>() != null));
+                EngineHost.RunFrames(60);
+                m_screen.Tap(660, 395);
+                Assert.True(m_screen.RunUntil(() => m_screen.Find<ForceViewer>() != null));
+                EngineHost.RunFrames(60);
+                m_screen.Tap(440, 410);
+
+                Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleColiseumScene), string.Join(",", m_screen.m_server.Requests));
+                Assert.Contains("matchup_start", m_screen.m_server.Requests);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void TheRaidResultReadsItsListsByTheirCounts()
+        {
+            ResultScene2.NextParam param = new ResultScene2.NextParam();
+            param.m_win = 1;
+            param.m_info = new stage_info_base_param() { id = "99001", name = "レイドボス", location = 2 };
+            RaidBossResultScene2 result = new RaidBossResultScene2(MenuScene.m_instance, param);
+
+            m_screen.Open(result);
+
+            Assert.True(m_screen.RunUntil(() => MenuScreen.Field<raid_boss_end_R>(result, "m_raid_boss_end_info") != null));
+            raid_boss_end_R end = MenuScreen.Field<raid_boss_end_R>(result, "m_raid_boss_end_info");
+            // the sample: 2 MVPs and 2 others, 4 units broken by the discoverer, one reward a slot
+            Assert.Equal(2, end.mvp_name.Length);
+            Assert.Equal("フレンドA", end.participation_name[1]);
+            Assert.Equal(30000300L, end.discoverer_cord[0].card_id);
+            Assert.Equal(13, end.update_unit_array[0].unit_level);
+            Assert.Equal(3000, end.capital);
+        }
+
+        [Fact]
+        public void TheTutorialBattlePlacesTheForceAndTheEnemies()
+        {
+            MenuListsData.Unit(30000125, 1, "1101");
+            GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1101";
+            // the skill master holds entry 0 (no skill)
+            CharacterSkill none = new CharacterSkill();
+            CharacterSkill.m_skillList.Add(none);
+            try
+            {
+                TutorialBattleScene battle = new TutorialBattleScene(MenuScene.m_instance);
+
+                m_screen.Open(battle);
+                EngineHost.RunFrames(10);
+
+                UnitManager units = MenuScreen.Field<UnitManager>(battle, "m_unitManager");
+                Assert.Single(units.m_playerUnits);
+                Assert.Equal(3, units.m_enemyUnits.Count);
+            }
+            finally
+            {
+                CharacterSkill.m_skillList.Remove(none);
+            }
+        }
+
+        [Fact]
+        public void AProgressiveEventQuestsResultOpensTheEventScreen()
+        {
+            Host.Scenes.Register();
+            // the events of the day, as the main menu takes them from get_campaign_state
+            GMenu_MainMenu.eventInfo = new GameEventObject(new get_campaign_state_R());
+            ResultScene2.NextParam param = new ResultScene2.NextParam();
+            param.m_win = 1;
+            param.m_info = new stage_info_base_param() { id = "88001", name = "国家事業", location = 1 };
+            m_screen.Open(new ResultScene2(MenuScene.m_instance, param));
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("quest_end")));
+            m_screen.Settle();
+            // taps pass the result's stages (points, rewards) up to its buttons
+            for (int i = 0; i < 6; i++)
+            {
+                EngineHost.RunFrames(60);
+                m_screen.Tap(360, 240);
+            }
+            EngineHost.RunFrames(120);
+
+            // "next quest"
+            m_screen.Tap(428, 425);
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is ProgressiveManagerScene));
+            Assert.True(m_screen.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(ProgressiveEventScene)) != null, 2000));
+        }
+
+        [Fact]
+        public void AUnitsWeaponPowerGrowsWithItsLevelAndItSellsForItsMasterPrice()
+        {
+            DataBaseUnit.UnitInfo info = MenuListsData.Info(30000100);
+            info.m_weaponPower = 300;
+            info.m_disposal = 500;
+
+            MSObject unit = MenuListsData.Unit(30000100, 5, "1001");
+
+            // 3 on each even level and 2 on each odd level above 1: levels 2 to 5 add 10
+            Assert.Equal(310, unit.getWeaponPower());
+            Assert.Equal(500, unit.getDisposalCapital());
+        }
+    }
+}
