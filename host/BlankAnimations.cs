@@ -10,7 +10,9 @@ namespace Host
     /// explosion and rampage effects, the unit that stands in for one without art, the crash
     /// effect of the sample's units), and those of Resources. A blank animation draws nothing:
     /// 21 unnamed images (scripts set images 0 to 20 directly) and 128 sequences of one empty
-    /// frame of length 0 (scripts choose sequences up to 99).
+    /// frame of length 0 (scripts choose sequences up to 99). The gasha's direction times its steps
+    /// by the clock of its animation (a frame number reached, a sequence that ends), so its file
+    /// holds the same frame with a length of 60 frames, played once.
     /// </summary>
     public static class BlankAnimations
     {
@@ -47,9 +49,14 @@ namespace Host
                 "container05_a", "container06_a" },
         };
 
+        /// <summary>The files of DATA_FILES whose blank frame lasts TIMED_LENGTH frames.</summary>
+        private static readonly string[] TIMED = { "effect/anim/gasha2" };
+        private const float TIMED_LENGTH = 60f;
+
         public static void Add()
         {
-            byte[] blank = Create();
+            byte[] blank = Create(0f);
+            byte[] timed = Create(TIMED_LENGTH);
             foreach (string name in RESOURCES)
             {
                 EngineHost.AddResource(name, new TextAsset(blank));
@@ -60,26 +67,31 @@ namespace Host
                 Directory.CreateDirectory(dir);
                 for (int i = 1; i < folder.Length; i++)
                 {
-                    File.WriteAllBytes(dir + folder[i] + ".bytes", blank);
+                    bool isTimed = System.Array.IndexOf(TIMED, folder[0] + folder[i]) >= 0;
+                    File.WriteAllBytes(dir + folder[i] + ".bytes", isTimed ? timed : blank);
                 }
             }
         }
 
         /// <summary>The file as Animetion.LoadFromBuffer reads it.</summary>
-        private static byte[] Create()
+        private static byte[] Create(float length)
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
             w.Write((short)21);         // images, names of length 0
             w.Write(new byte[21]);
-            w.Write((short)128);        // sequences: frame 0 alone, loop kind, count and jump 0
+            w.Write((short)128);        // sequences: frame 0 alone, played once (count and jump 0)
             for (int i = 0; i < 128; i++)
             {
                 w.Write((short)1);
-                w.Write(new byte[7]);
+                w.Write((short)0);
+                w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP);
+                w.Write(new byte[4]);
             }
-            w.Write((short)1);          // frame: cell 0, length, alpha and matrix 0
-            w.Write(new byte[2 + 4 * 18]);
+            w.Write((short)1);          // frame: cell 0, the length, alpha and matrix 0
+            w.Write((short)0);
+            w.Write(length);
+            w.Write(new byte[4 * 17]);
             w.Write((short)1);          // cell: no sprites
             w.Write((short)0);
             w.Write(new byte[6]);       // no sprites, rectangles or user data

@@ -55,7 +55,15 @@ namespace Game.Tests.Device
             System.Collections.IList waiting = MenuScreen.Field<System.Collections.IList>(direction[0], "m_card");
             Assert.Equal(40000100, MenuScreen.Field<int>(Assert.Single(waiting.Cast<object>()), "m_id"));
 
-            direction.Clear();
+            // The player pulls the ticket up to the right: the direction plays to the first card,
+            // and a tap a card ends it; the page shows again.
+            EngineHost.RunFrames(90);
+            EngineHost.Drag(100, 480 - 420, 600, 480 - 80, 75);
+            EngineHost.RunFrames(600);
+            m_screen.Tap(360, 240);
+            EngineHost.RunFrames(300);
+            m_screen.Tap(360, 240);
+            Assert.True(m_screen.RunUntil(() => direction.Count == 0));
             EngineHost.RunFrames(3);
             Assert.True(m_view.Visible);
             Send("closeWebView");
