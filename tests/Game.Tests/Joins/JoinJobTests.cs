@@ -10,7 +10,7 @@ namespace Game.Tests.Joins
 {
     /// <summary>
     /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
-    /// result, the tutorial battle, the event screen after an event quest and the unit rules,
+    /// result, the tutorial battle and development, the event screen after an event quest and the unit rules,
     /// against the server stand-in on the sample answers.
     /// </summary>
     public class JoinJobTests : IDisposable
@@ -30,6 +30,7 @@ namespace Game.Tests.Joins
             LocalSaveData.m_tutorialGcoroEnd = 0;
             LocalSaveData.Gcoliseum_Notice = 1;
             GMenu_MainMenu.eventInfo = null;
+            LocalSaveData.master_version = "000000";
             MenuListsData.Reset();
         }
 
@@ -125,6 +126,25 @@ namespace Game.Tests.Joins
             {
                 CharacterSkill.m_skillList.Remove(none);
             }
+        }
+
+        [Fact]
+        public void TheDevelopmentTutorialOffersItsUnitsTargetFromTheUnitMasters()
+        {
+            // the unit masters as the master data load takes them from the sample answers, under
+            // the tutorial's development screen
+            LocalSaveData.master_version = "000001";
+            MenuScene.m_instance.connectStart(NetworkThread.createloadMasterUnitThread(MenuScene.m_instance, false));
+            m_screen.Open(new DevelopMainWindow(true));
+            NewTutorialDevelopmentObject development = NewTutorialDevelopmentObject.CreateObj();
+            // the source that the tutorial's list gives back
+            development.selectedMS = MSObject.createObjectNoSave(30016601, 10, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0);
+
+            development.set_developer();
+
+            // the first target at level 10, the second (level 25) not reached yet
+            Assert.Equal(30016603L, development.m_se_dev_objs[0].getID());
+            Assert.Equal(0L, development.m_se_dev_objs[1].getID());
         }
 
         [Fact]
