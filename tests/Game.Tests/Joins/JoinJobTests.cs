@@ -10,7 +10,7 @@ namespace Game.Tests.Joins
 {
     /// <summary>
     /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
-    /// result, the tutorial battle and development, the event screen after an event quest and the unit rules,
+    /// result, the tutorial battle and development, the route to an event quest and its event screen and the unit rules,
     /// against the server stand-in on the sample answers.
     /// </summary>
     public class JoinJobTests : IDisposable
@@ -31,6 +31,7 @@ namespace Game.Tests.Joins
             LocalSaveData.Gcoliseum_Notice = 1;
             GMenu_MainMenu.eventInfo = null;
             LocalSaveData.master_version = "000000";
+            LoginBonusObject.connect_time = default(DateTime);
             MenuListsData.Reset();
         }
 
@@ -145,6 +146,42 @@ namespace Game.Tests.Joins
             // the first target at level 10, the second (level 25) not reached yet
             Assert.Equal(30016603L, development.m_se_dev_objs[0].getID());
             Assert.Equal(0L, development.m_se_dev_objs[1].getID());
+        }
+
+        [Fact]
+        public void TheCornerMenusEventsRowLeadsThroughTheRandomEventsPageToItsQuest()
+        {
+            // the main menu takes the day's events from get_campaign_state (the day's bonus taken)
+            LoginBonusObject.connect_time = DateTime.Now;
+            m_screen.Open(new MainWindow(MenuScene.m_instance, false, false));
+            EngineHost.RunFrames(120);
+            m_screen.Tap(675, 45);
+            EngineHost.RunFrames(60);
+            EngineHost.Drag(400, 480 - 330, 400, 480 - 230, 13);
+            EngineHost.RunFrames(60);
+            // the events row
+            m_screen.Tap(358, 260);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is WebMenu));
+            m_screen.Settle();
+            NativeWebView view = (NativeWebView)UnityEngine.Object.FindObjectOfType(typeof(NativeWebView));
+            Assert.Contains("/event/random/", view.Url);
+            Assert.EndsWith("&event_id=1", view.Url);
+
+            // the page's quest of the event
+            Assert.True(view.SendFromPage("transScene,randamQuest,event_id,1,stage_id,5001,is_friend_excavation,0,friend_id,0,gaining_excavation_num,0"));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is QuestDetailsScene));
+            m_screen.Settle();
+            EngineHost.RunFrames(40);
+            m_screen.Tap(360, 200);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<QuestFriendSelect>() != null));
+            EngineHost.RunFrames(40);
+            // no helper
+            m_screen.Tap(623, 420);
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleScene));
+            BattleScene.NextParam battle = MenuScreen.Field<BattleScene.NextParam>(MenuScene.m_instance.getTopScene(), "m_paramTemp");
+            Assert.Equal("5001", battle.m_stage.id);
+            Assert.Equal(1, battle.m_eventId);
         }
 
         [Fact]
