@@ -10,7 +10,7 @@ namespace Game.Tests.Joins
 {
     /// <summary>
     /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
-    /// result, the tutorial battle and development, the route to an event quest and its event screen and the unit rules,
+    /// result, the tutorial battle and development, the routes to an event quest and its event screen and to a raid boss and the unit rules,
     /// against the server stand-in on the sample answers.
     /// </summary>
     public class JoinJobTests : IDisposable
@@ -182,6 +182,22 @@ namespace Game.Tests.Joins
             BattleScene.NextParam battle = MenuScreen.Field<BattleScene.NextParam>(MenuScene.m_instance.getTopScene(), "m_paramTemp");
             Assert.Equal("5001", battle.m_stage.id);
             Assert.Equal(1, battle.m_eventId);
+        }
+
+        [Fact]
+        public void TheQuestListsRaidBossSeriesOpensTheBossOfItsStage()
+        {
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+            EngineHost.RunFrames(120);
+            // the fourth series, 99: the raid bosses found (stage 99001, its state 2)
+            m_screen.Tap(370, 35);
+            EngineHost.RunFrames(120);
+            m_screen.Tap(480, 115);
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is RaidBossDetailsScene));
+            Assert.Contains("raid_boss_check", m_screen.m_server.Requests);
+            // no boss in the check's answer: the stage's own
+            Assert.Equal("RB001", MenuScreen.Field<string>(MenuScene.m_instance.getTopScene(), "m_raid_boss_id"));
         }
 
         [Fact]
