@@ -10,8 +10,9 @@ namespace Game.Tests.Joins
 {
     /// <summary>
     /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
-    /// result, the tutorial battle and development, the routes to an event quest and its event screen and to a raid boss and the unit rules,
-    /// against the server stand-in on the sample answers.
+    /// result, the tutorial battle and development, the routes to an event quest and to a raid
+    /// boss, the event screen after an event quest and the unit rules, against the server
+    /// stand-in on the sample answers.
     /// </summary>
     public class JoinJobTests : IDisposable
     {
