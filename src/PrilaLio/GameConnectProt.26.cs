@@ -3527,9 +3527,7 @@ public partial class GameConnectProt : MonoBehaviour {
 				}
 				r.raid_boss_sortie_data_array[i].force_index = GameConnectUtil.d_byte2byte( pDat,off,size );
 				off++;
-				checkRemain( pDat, off, r.raid_boss_sortie_data_array[i].skip_battle_num );
-				r.raid_boss_sortie_data_array[i].make_force_data(r.raid_boss_sortie_data_array[i].skip_battle_num);
-				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].skip_battle_num ; j++ ) {
+				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].force_data.Length ; j++ ) {
 					for( int k=0 ; k<r.raid_boss_sortie_data_array[i].force_data[j].unit_user_item_ids.Length ; k++ ) {
 						got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 						off+=4;
@@ -3599,9 +3597,7 @@ public partial class GameConnectProt : MonoBehaviour {
 						off+=got_size;
 					}
 				}
-				checkRemain( pDat, off, r.raid_boss_sortie_data_array[i].skip_battle_num );
-				r.raid_boss_sortie_data_array[i].make_option_part_appli_item_ids(r.raid_boss_sortie_data_array[i].skip_battle_num);
-				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].skip_battle_num ; j++ ) {
+				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].option_part_appli_item_ids.Length ; j++ ) {
 					got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 					off+=4;
 					if ( got_size > 0 ) {
@@ -4766,9 +4762,7 @@ public partial class GameConnectProt : MonoBehaviour {
 				}
 				r.raid_boss_sortie_data_array[i].force_index = GameConnectUtil.d_byte2byte( pDat,off,size );
 				off++;
-				checkRemain( pDat, off, r.raid_boss_sortie_data_array[i].skip_battle_num );
-				r.raid_boss_sortie_data_array[i].make_force_data(r.raid_boss_sortie_data_array[i].skip_battle_num);
-				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].skip_battle_num ; j++ ) {
+				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].force_data.Length ; j++ ) {
 					for( int k=0 ; k<r.raid_boss_sortie_data_array[i].force_data[j].unit_user_item_ids.Length ; k++ ) {
 						got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 						off+=4;
@@ -4838,9 +4832,7 @@ public partial class GameConnectProt : MonoBehaviour {
 						off+=got_size;
 					}
 				}
-				checkRemain( pDat, off, r.raid_boss_sortie_data_array[i].skip_battle_num );
-				r.raid_boss_sortie_data_array[i].make_option_part_appli_item_ids(r.raid_boss_sortie_data_array[i].skip_battle_num);
-				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].skip_battle_num ; j++ ) {
+				for( int j=0 ; j<r.raid_boss_sortie_data_array[i].option_part_appli_item_ids.Length ; j++ ) {
 					got_size = GameConnectUtil.d_byte2int( pDat,off,size );
 					off+=4;
 					if ( got_size > 0 ) {

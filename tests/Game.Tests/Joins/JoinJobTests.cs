@@ -33,6 +33,8 @@ namespace Game.Tests.Joins
             GMenu_MainMenu.eventInfo = null;
             LocalSaveData.master_version = "000000";
             LoginBonusObject.connect_time = default(DateTime);
+            typeof(AutoSortieManager).GetField("m_autoSortieDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(AutoSortieManager.GetInstance(), new raid_boss_sortie_data[0]);
             MenuListsData.Reset();
         }
 
@@ -199,6 +201,21 @@ namespace Game.Tests.Joins
             Assert.Contains("raid_boss_check", m_screen.m_server.Requests);
             // no boss in the check's answer: the stage's own
             Assert.Equal("RB001", MenuScreen.Field<string>(MenuScene.m_instance.getTopScene(), "m_raid_boss_id"));
+        }
+
+        [Fact]
+        public void TheRaidBossDetailsReadTheSortieDataOfOneForceAndSixOptionParts()
+        {
+            m_screen.Open(new RaidBossDetailsScene(MenuScene.m_instance, "99001", "RB001", false, true));
+            Assert.Contains("get_raid_boss_sortie_data", m_screen.m_server.Requests);
+
+            // the sample: three battles to skip, the force of its one slot, an option part a unit
+            raid_boss_sortie_data sortie = AutoSortieManager.GetInstance().GetData("99001");
+            Assert.Equal(3, sortie.skip_battle_num);
+            Assert.Equal("F1", Assert.Single(sortie.force_data).force_id);
+            Assert.Equal(6, sortie.option_part_appli_item_ids.Length);
+            Assert.Equal("10000100", sortie.option_part_appli_item_ids[0]);
+            Assert.Equal("30", sortie.max_boss_level);
         }
 
         [Fact]
