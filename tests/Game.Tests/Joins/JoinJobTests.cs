@@ -10,8 +10,9 @@ namespace Game.Tests.Joins
 {
     /// <summary>
     /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
-    /// result, the tutorial battle, the event screen after an event quest and the unit rules,
-    /// against the server stand-in on the sample answers.
+    /// result, the tutorial battle and development, the routes to an event quest and to a raid
+    /// boss, the event screen after an event quest and the unit rules, against the server
+    /// stand-in on the sample answers.
     /// </summary>
     public class JoinJobTests : IDisposable
     {
@@ -30,6 +31,10 @@ namespace Game.Tests.Joins
             LocalSaveData.m_tutorialGcoroEnd = 0;
             LocalSaveData.Gcoliseum_Notice = 1;
             GMenu_MainMenu.eventInfo = null;
+            LocalSaveData.master_version = "000000";
+            LoginBonusObject.connect_time = default(DateTime);
+            typeof(AutoSortieManager).GetField("m_autoSortieDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(AutoSortieManager.GetInstance(), new raid_boss_sortie_data[0]);
             MenuListsData.Reset();
         }
 
@@ -125,6 +130,92 @@ namespace Game.Tests.Joins
             {
                 CharacterSkill.m_skillList.Remove(none);
             }
+        }
+
+        [Fact]
+        public void TheDevelopmentTutorialOffersItsUnitsTargetFromTheUnitMasters()
+        {
+            // the unit masters as the master data load takes them from the sample answers, under
+            // the tutorial's development screen
+            LocalSaveData.master_version = "000001";
+            MenuScene.m_instance.connectStart(NetworkThread.createloadMasterUnitThread(MenuScene.m_instance, false));
+            m_screen.Open(new DevelopMainWindow(true));
+            NewTutorialDevelopmentObject development = NewTutorialDevelopmentObject.CreateObj();
+            // the source that the tutorial's list gives back
+            development.selectedMS = MSObject.createObjectNoSave(30016601, 10, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0);
+
+            development.set_developer();
+
+            // the first target at level 10, the second (level 25) not reached yet
+            Assert.Equal(30016603L, development.m_se_dev_objs[0].getID());
+            Assert.Equal(0L, development.m_se_dev_objs[1].getID());
+        }
+
+        [Fact]
+        public void TheCornerMenusEventsRowLeadsThroughTheRandomEventsPageToItsQuest()
+        {
+            // the main menu takes the day's events from get_campaign_state (the day's bonus taken)
+            LoginBonusObject.connect_time = DateTime.Now;
+            m_screen.Open(new MainWindow(MenuScene.m_instance, false, false));
+            EngineHost.RunFrames(120);
+            m_screen.Tap(675, 45);
+            EngineHost.RunFrames(60);
+            EngineHost.Drag(400, 480 - 330, 400, 480 - 230, 13);
+            EngineHost.RunFrames(60);
+            // the events row
+            m_screen.Tap(358, 260);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is WebMenu));
+            m_screen.Settle();
+            NativeWebView view = (NativeWebView)UnityEngine.Object.FindObjectOfType(typeof(NativeWebView));
+            Assert.Contains("/event/random/", view.Url);
+            Assert.EndsWith("&event_id=1", view.Url);
+
+            // the page's quest of the event
+            Assert.True(view.SendFromPage("transScene,randamQuest,event_id,1,stage_id,5001,is_friend_excavation,0,friend_id,0,gaining_excavation_num,0"));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is QuestDetailsScene));
+            m_screen.Settle();
+            EngineHost.RunFrames(40);
+            m_screen.Tap(360, 200);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<QuestFriendSelect>() != null));
+            EngineHost.RunFrames(40);
+            // no helper
+            m_screen.Tap(623, 420);
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleScene));
+            BattleScene.NextParam battle = MenuScreen.Field<BattleScene.NextParam>(MenuScene.m_instance.getTopScene(), "m_paramTemp");
+            Assert.Equal("5001", battle.m_stage.id);
+            Assert.Equal(1, battle.m_eventId);
+        }
+
+        [Fact]
+        public void TheQuestListsRaidBossSeriesOpensTheBossOfItsStage()
+        {
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+            EngineHost.RunFrames(120);
+            // the fourth series, 99: the raid bosses found (stage 99001, its state 2)
+            m_screen.Tap(370, 35);
+            EngineHost.RunFrames(120);
+            m_screen.Tap(480, 115);
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is RaidBossDetailsScene));
+            Assert.Contains("raid_boss_check", m_screen.m_server.Requests);
+            // no boss in the check's answer: the stage's own
+            Assert.Equal("RB001", MenuScreen.Field<string>(MenuScene.m_instance.getTopScene(), "m_raid_boss_id"));
+        }
+
+        [Fact]
+        public void TheRaidBossDetailsReadTheSortieDataOfOneForceAndSixOptionParts()
+        {
+            m_screen.Open(new RaidBossDetailsScene(MenuScene.m_instance, "99001", "RB001", false, true));
+            Assert.Contains("get_raid_boss_sortie_data", m_screen.m_server.Requests);
+
+            // the sample: three battles to skip, the force of its one slot, an option part a unit
+            raid_boss_sortie_data sortie = AutoSortieManager.GetInstance().GetData("99001");
+            Assert.Equal(3, sortie.skip_battle_num);
+            Assert.Equal("F1", Assert.Single(sortie.force_data).force_id);
+            Assert.Equal(6, sortie.option_part_appli_item_ids.Length);
+            Assert.Equal("10000100", sortie.option_part_appli_item_ids[0]);
+            Assert.Equal("30", sortie.max_boss_level);
         }
 
         [Fact]
