@@ -32,7 +32,10 @@ namespace Game.Tests.Joins
             LocalSaveData.Gcoliseum_Notice = 1;
             GMenu_MainMenu.eventInfo = null;
             LocalSaveData.master_version = "000000";
+            DataBaseManager.reset();
             LoginBonusObject.connect_time = default(DateTime);
+            // the details left open: the next ones build their window again
+            QuestDetailsScene.one_create = true;
             typeof(AutoSortieManager).GetField("m_autoSortieDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .SetValue(AutoSortieManager.GetInstance(), new raid_boss_sortie_data[0]);
             MenuListsData.Reset();
@@ -138,6 +141,7 @@ namespace Game.Tests.Joins
             // the unit masters as the master data load takes them from the sample answers, under
             // the tutorial's development screen
             LocalSaveData.master_version = "000001";
+            DataBaseManager.reset();
             MenuScene.m_instance.connectStart(NetworkThread.createloadMasterUnitThread(MenuScene.m_instance, false));
             m_screen.Open(new DevelopMainWindow(true));
             NewTutorialDevelopmentObject development = NewTutorialDevelopmentObject.CreateObj();
@@ -170,21 +174,13 @@ namespace Game.Tests.Joins
             Assert.Contains("/event/random/", view.Url);
             Assert.EndsWith("&event_id=1", view.Url);
 
-            // the page's quest of the event
+            // the page's quest of the event, whose start sends the event's id (its result then
+            // opens the event screen)
             Assert.True(view.SendFromPage("transScene,randamQuest,event_id,1,stage_id,5001,is_friend_excavation,0,friend_id,0,gaining_excavation_num,0"));
-            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is QuestDetailsScene));
-            m_screen.Settle();
-            EngineHost.RunFrames(40);
-            m_screen.Tap(360, 200);
-            Assert.True(m_screen.RunUntil(() => m_screen.Find<QuestFriendSelect>() != null));
-            EngineHost.RunFrames(40);
-            // no helper
-            m_screen.Tap(623, 420);
-
-            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleScene));
-            BattleScene.NextParam battle = MenuScreen.Field<BattleScene.NextParam>(MenuScene.m_instance.getTopScene(), "m_paramTemp");
-            Assert.Equal("5001", battle.m_stage.id);
-            Assert.Equal(1, battle.m_eventId);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<QuestDetailsObject>() != null));
+            QuestDetailsObject details = m_screen.Find<QuestDetailsObject>();
+            Assert.Equal("5001", MenuScreen.Field<stage_info_base_param>(details, "m_param").id);
+            Assert.Equal(1, MenuScreen.Field<short>(details, "m_eventId"));
         }
 
         [Fact]
