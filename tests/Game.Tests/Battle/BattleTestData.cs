@@ -37,6 +37,8 @@ namespace Game.Tests.Battle
             File.WriteAllText(Path.Combine(db, "attack_param2.bytes"),
                 "id,type,time,pos,length,speed,fire,bullet,hit,se,hit_num,back\n" +
                 MELEE_ATTACK + ",1,20,1,40,0,0,0,0,0,1,0\n", Encoding.UTF8);
+            // an earlier run may have read the sample's attack table: read this one
+            FileLoader.clear();
             // the skill master always holds entry 0 (no skill)
             if (CharacterSkill.m_skillList.Count == 0)
             {
@@ -53,6 +55,7 @@ namespace Game.Tests.Battle
         {
             DataBaseUnit.m_unitInfoList.RemoveAll(v => v.ID == WEAK_UNIT || v.ID == STRONG_UNIT);
             File.Delete(Path.Combine(GameResourcesRoot.getRootPath(), GameResourcesRoot.DATA_BASE_PATH, "attack_param2.bytes"));
+            FileLoader.clear();
             if (s_addedSkill != null)
             {
                 CharacterSkill.m_skillList.Remove(s_addedSkill);
