@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PrilaLio.GameConnect;
 using static PrilaLio.GameConnectProt;
@@ -28,7 +29,7 @@ public class MainWindow : MenuScene.MenuSubScene
     {
         bool load = m_loadPerformanceFlag;
         m_loadPerformanceFlag = false;
-        System.Collections.Generic.List<NetworkThreadObject> list = new System.Collections.Generic.List<NetworkThreadObject>
+        List<NetworkThreadObject> list = new List<NetworkThreadObject>
         {
             GMenu_MainWindow.createTimeThread(NetworkSetting.IS_DUMMY_CONNECT_TITLE),
             load ? NetworkThread.createLoadUserInfoThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_TITLE) : null,
