@@ -11,7 +11,6 @@ public class CharaObject
 {
     /// <summary>Type of UserData.forceLeaderCheck for a character.</summary>
     public const int CHECK_CHARA = 1;
-    protected const int EXP_PER_LEVEL = 100;
 
     public long m_id;
     public int m_exp;
@@ -111,9 +110,10 @@ public class CharaObject
         return (short)((m_save != null ? m_save.level : m_level) + add_level);
     }
 
+    /// <summary>The exp of the next level, by the units' table (MSObject.nextExp).</summary>
     public int getNextExp()
     {
-        return Math.Max(1, (int)getLevel()) * EXP_PER_LEVEL;
+        return MSObject.nextExp(getLevel());
     }
 
     public int getNowExp()
@@ -121,13 +121,18 @@ public class CharaObject
         return m_save != null ? m_save.exp : m_exp;
     }
 
+    /// <summary>Adds the exp gained: the level rises by the table up to the level cap (MSObject.gainExp).</summary>
     public int setNowExp(int exp)
     {
+        short level = (short)(getLevel() - add_level);
+        exp = MSObject.gainExp(ref level, getNowExp() + exp, GameParameter.getLimitLevel(getRarity(), getLevelcap()));
         if (m_save != null)
         {
+            m_save.level = level;
             m_save.exp = exp;
             return exp;
         }
+        m_level = level;
         return m_exp = exp;
     }
 

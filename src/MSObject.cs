@@ -10,8 +10,6 @@ public class MSObject : UnitObject
 {
     /// <summary>Type of UserData.forceLeaderCheck for a unit.</summary>
     public const int CHECK_MS = 0;
-    /// <summary>Experience of one level per level (level 3 needs 300).</summary>
-    protected const int EXP_PER_LEVEL = 100;
 
     public long m_id;
     public int m_exp;
@@ -162,9 +160,32 @@ public class MSObject : UnitObject
         return m_level = level;
     }
 
+    /// <summary>The exp of the next level: its entry of UnitObjectCommon.EmpiricalValue.</summary>
     public int getNextExp()
     {
-        return Math.Max(1, (int)getLevel()) * EXP_PER_LEVEL;
+        return nextExp(getLevel());
+    }
+
+    /// <summary>The entry of level + 1 of UnitObjectCommon.EmpiricalValue, 0 past its end.</summary>
+    public static int nextExp(int level)
+    {
+        int index = Math.Max(1, level) + 1;
+        return index < UnitObjectCommon.EmpiricalValue.Length ? UnitObjectCommon.EmpiricalValue[index] : 0;
+    }
+
+    /// <summary>
+    /// Level and exp in the level after gaining exp at level: the level rises while the exp
+    /// reaches the next level's entry, up to limit (a level 12 card with 500 that gains 100 is
+    /// of level 13 with 65).
+    /// </summary>
+    public static int gainExp(ref short level, int exp, int limit)
+    {
+        while (level < limit && nextExp(level) > 0 && exp >= nextExp(level))
+        {
+            exp -= nextExp(level);
+            level++;
+        }
+        return exp;
     }
 
     public int setNextExp(int exp)
@@ -177,8 +198,19 @@ public class MSObject : UnitObject
         return m_save != null ? m_save.exp : m_exp;
     }
 
+    /// <summary>Adds the exp gained: the level rises up to the level cap, and the exp left in the level is returned.</summary>
+    protected int levelUp(int exp)
+    {
+        short level = (short)(getLevel() - m_add_level);
+        exp = gainExp(ref level, getNowExp() + exp, GameParameter.getLimitLevel(getRarity(), getLevelcap()));
+        setLevel(level);
+        return exp;
+    }
+
+    /// <summary>Adds the exp gained (levelUp).</summary>
     public virtual int setNowExp(int exp)
     {
+        exp = levelUp(exp);
         if (m_save != null)
         {
             m_save.exp = exp;

@@ -700,11 +700,11 @@ public class MachineParameter
         }
         if (m_unit.getID() != 0)
         {
-            m_unit.setNowExp(m_unit.getNowExp() + (int)((exp + (int)(unitAdd * exp)) * unitRate));
+            m_unit.setNowExp((int)((exp + (int)(unitAdd * exp)) * unitRate));
         }
         if (m_chara.getSaveData() != null)
         {
-            m_chara.setNowExp(m_chara.getNowExp() + (int)((exp + (int)(charaAdd * exp)) * charaRate));
+            m_chara.setNowExp((int)((exp + (int)(charaAdd * exp)) * charaRate));
         }
     }
 

@@ -96,6 +96,7 @@ public class WSObject : MSObject
 
     public override int setNowExp(int exp)
     {
+        exp = levelUp(exp);
         if (m_save != null)
         {
             m_save.exp = exp;
