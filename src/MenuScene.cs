@@ -165,6 +165,18 @@ public partial class MenuScene
                 m_connectScene = top;
                 connectStart(top.returnConnect());
             }
+            else if (top == null)
+            {
+                // A screen opened alone (clearAddScene) closed itself: unless another is put on
+                // in the meantime, the main menu comes back.
+                m_sceneRequests.Add(() =>
+                {
+                    if (m_scenes.Count == 0)
+                    {
+                        pushScenes(new MenuSubScene[] { new MainWindow(this) });
+                    }
+                });
+            }
         });
     }
 
