@@ -158,6 +158,17 @@ public class ForceEidt : GGeneObjectInterface
 			_returnAnimeStartFunc();
 			return;
 		}
+		// A force that breaks a rule is not saved: the checker's message shows and the editor stays.
+		if (ForceBrigade.ErrorChecker.isError(m_offset))
+		{
+			string text = ForceBrigade.ErrorChecker.getErrorString(m_offset);
+			if (ForceBrigade.ErrorChecker.isNoMSError(m_offset))
+			{
+				text += ForceBrigade.ErrorChecker.getNoMSErrorString();
+			}
+			CautionObjectOk.createAddObject(delegate() { }, GameParameter.T(text.TrimEnd('\n'), 1f, Color.white));
+			return;
+		}
 		m_connect = true;
 		MenuScene.m_instance.connectStart(new NetworkThreadObject[]
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Game.Tests.MenuLists;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,7 @@ namespace Game.Tests.MenuModes
         {
             m_screen.Dispose();
             MenuListsData.Reset();
+            DataBaseChara.m_charaInfoList.Clear();
         }
 
         /// <summary>
@@ -56,6 +58,69 @@ namespace Game.Tests.MenuModes
             Assert.Equal(140, strengthen.m_exp);
             Assert.Equal(2, GlobalDatas.m_userdata.m_units[0].level);
             Assert.Equal(90, GlobalDatas.m_userdata.m_units[0].exp);
+        }
+
+        /// <summary>
+        /// The corner menu's box opens the presents alone (clearAddScene); when it closes, the
+        /// main menu comes back and its corner menu opens the list.
+        /// </summary>
+        [Fact]
+        public void PresentsBoxClosesBackToTheMainMenu()
+        {
+            // the box asks the server's time first
+            string folder = Path.Combine(Path.GetTempPath(), "v2rules-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "answers", "get_time.json"), Path.Combine(folder, "get_time.json"));
+            m_screen.m_server.AnswersFolder = folder;
+            m_screen.Open(new MainWindow(MenuScene.m_instance));
+            EngineHost.RunFrames(120);
+            m_screen.Tap(675, 45);
+            EngineHost.RunFrames(60);
+            m_screen.Tap(195, 261);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is PresentsListScene));
+            m_screen.Settle();
+            EngineHost.RunFrames(120);
+
+            EngineHost.BackKey();
+
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is MainWindow));
+            m_screen.Settle();
+            EngineHost.RunFrames(60);
+            m_screen.Tap(675, 45);
+            EngineHost.RunFrames(60);
+            m_screen.Tap(195, 184);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is ListSence));
+        }
+
+        /// <summary>
+        /// Deciding a force with a pilot but no unit shows the checker's message and saves nothing.
+        /// </summary>
+        [Fact]
+        public void ForceWithAPilotButNoUnitIsNotSaved()
+        {
+            MenuListsData.Ship(20000101, "10", 30, 2);
+            MenuListsData.Unit(30000101, 1, "1");
+            DataBaseChara.m_charaInfoList.Add(new DataBaseChara.CharaInfo { ID = 40000100, Cost = 1 });
+            GlobalDatas.m_userdata.m_chars.Add(CharData.createObject(40000100, 1, 0, "31"));
+            GlobalDatas.m_userdata.m_force[0][ForceInfo.SHIP_INDEX].UnitNumber = "10";
+            GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
+
+            m_screen.Open(new DevelopMainWindow(false, false));
+            m_screen.Tap(712, 415);
+            ForceEidt editor = m_screen.Find<ForceEidt>();
+            Assert.True(m_screen.RunUntil(() => editor._isInOutAnimetionEnd()));
+            // the pilot of the second slot, from the list (its first tile takes the pilot off)
+            m_screen.Tap(460, 100);
+            EngineHost.RunFrames(60);
+            m_screen.Tap(170, 137);
+            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_force[0][1].CharNumber == "31" && editor._isInOutAnimetionEnd()));
+            m_screen.Tap(640, 425);
+
+            CautionObjectOk caution = m_screen.Find<CautionObjectOk>();
+            Assert.NotNull(caution);
+            Assert.Equal(ForceBrigade.ErrorChecker.getNoMSErrorString(), MenuScreen.Field<IResFontSystem.IResStringData[]>(caution, "m_text")[0].str);
+            Assert.DoesNotContain("save_force", m_screen.m_server.Requests);
+            Assert.Same(editor, m_screen.Find<ForceEidt>());
         }
     }
 }
