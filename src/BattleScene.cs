@@ -327,8 +327,12 @@ public class BattleScene : MenuScene.MenuSubScene {
 	public const byte ATTACK_SPECIAL_BEAM = 6;
 	public const byte ATTACK_SPECIAL = 7;
 
-	//進行状態(GAME_MODE_*)
-	protected byte state;
+	//進行状態(GAME_MODE_*): the screen's dni, which the coliseum's result and its tutorial read
+	protected byte state
+	{
+		get { return (byte)dni; }
+		set { dni = value; }
+	}
 	public bool stop;
 	protected bool m_spStop;
 	protected bool m_isSpTimeStop = true;

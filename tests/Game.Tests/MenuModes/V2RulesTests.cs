@@ -124,3 +124,50 @@ namespace Game.Tests.MenuModes
         }
     }
 }
+
+namespace Game.Tests.MenuModes
+{
+    /// <summary>
+    /// A coliseum battle run in the V2 frame loop, the player's strong unit against the opponent's
+    /// weak one, until it hands its result to the result screen.
+    /// </summary>
+    public class V2ColiseumResultTests : IDisposable
+    {
+        public V2ColiseumResultTests()
+        {
+            Game.Tests.Battle.BattleTestData.Setup();
+        }
+
+        public void Dispose()
+        {
+            Game.Tests.Battle.BattleTestData.Teardown();
+            MenuListsData.Reset();
+        }
+
+        [Fact]
+        public void WonColiseumBattleIsHandedOverAsAWin()
+        {
+            MenuListsData.Reset();
+            GlobalDatas.m_userdata.m_units.Add(UnitData.createObject((int)Game.Tests.Battle.BattleTestData.STRONG_UNIT, 12, 0, "1"));
+            GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
+            LocalSaveData.m_selectForceOffset = 0;
+            ColiseumOpponent.OpponentUserInfo opponent = new ColiseumOpponent.OpponentUserInfo();
+            opponent.unit_appli_item_ids = new long[] { Game.Tests.Battle.BattleTestData.WEAK_UNIT, 0, 0, 0, 0, 0 };
+            opponent.unit_levels = new byte[] { 1, 0, 0, 0, 0, 0 };
+            opponent.character_appli_item_ids = new long[6];
+            opponent.character_levels = new byte[6];
+            opponent.option_part_appli_item_ids = new int[6];
+
+            MenuScene.m_instance.clearAddScene(new BattleColiseumScene(MenuScene.m_instance, opponent));
+            EngineHost.RunFrames(30);
+            EngineHost.Tap(360, 240);
+            for (int frame = 0; frame < 60 * 150 && !(MenuScene.m_instance.getTopScene() is ColiseumResultScene); frame++)
+            {
+                EngineHost.RunFrames(1);
+            }
+
+            Assert.IsType<ColiseumResultScene>(MenuScene.m_instance.getTopScene());
+            Assert.NotEqual(0, MenuScreen.Field<NewColiseumResult.NextParam>(MenuScene.m_instance.getTopScene(), "param").m_win);
+        }
+    }
+}
