@@ -118,7 +118,8 @@ public class ALVEDEXCondition
 
         public void main(IResInput input)
         {
-            if (input.isBackKey() || (input.m_state == IResInput.InputTouchState.INPUT_STATE_UP && input.getTouchPos().x < 180f))
+            // The corner menu (G_Menu) takes the back key before this panel's input and flicks.
+            if (input.isBackKey() || MenuScene.m_instance.isFlickMenu() || (input.m_state == IResInput.InputTouchState.INPUT_STATE_UP && input.getTouchPos().x < 180f))
             {
                 end = true;
                 return;

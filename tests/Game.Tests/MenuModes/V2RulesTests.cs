@@ -93,6 +93,32 @@ namespace Game.Tests.MenuModes
         }
 
         /// <summary>
+        /// The corner menu's terms row (at the bottom of its rows) opens the terms panel; the back
+        /// key closes it.
+        /// </summary>
+        [Fact]
+        public void BackKeyClosesTheTermsPanel()
+        {
+            m_screen.Open(new MainWindow(MenuScene.m_instance));
+            EngineHost.RunFrames(120);
+            m_screen.Tap(675, 45);
+            EngineHost.RunFrames(90);
+            for (int i = 0; i < 3; i++)
+            {
+                EngineHost.Drag(120, 480 - 330, 120, 480 - 230, 13);
+                EngineHost.RunFrames(60);
+            }
+            m_screen.Tap(195, 315);
+            object menu = MenuScreen.Field<GMenu_MainMenu>(MenuScene.m_instance.g_menu, "gm_mainMenu");
+            Assert.NotNull(MenuScreen.Field<ALVEDEXCondition.ALVEDEXConditionAgeDraw>(menu, "m_cond"));
+
+            EngineHost.BackKey();
+            EngineHost.RunFrames(5);
+
+            Assert.Null(MenuScreen.Field<ALVEDEXCondition.ALVEDEXConditionAgeDraw>(menu, "m_cond"));
+        }
+
+        /// <summary>
         /// Deciding a force with a pilot but no unit shows the checker's message and saves nothing.
         /// </summary>
         [Fact]
