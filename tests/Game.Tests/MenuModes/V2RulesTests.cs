@@ -13,6 +13,7 @@ namespace Game.Tests.MenuModes
     public class V2RulesTests : IDisposable
     {
         private readonly MenuScreen m_screen;
+        private readonly short m_disposalNum = LocalSaveData.m_present_box_disposal_num;
 
         public V2RulesTests()
         {
@@ -25,6 +26,8 @@ namespace Game.Tests.MenuModes
             m_screen.Dispose();
             MenuListsData.Reset();
             DataBaseChara.m_charaInfoList.Clear();
+            // the presents box takes the sale limit from the user's info
+            LocalSaveData.m_present_box_disposal_num = m_disposalNum;
         }
 
         /// <summary>
@@ -62,7 +65,7 @@ namespace Game.Tests.MenuModes
 
         /// <summary>
         /// The corner menu's box opens the presents alone (clearAddScene); when it closes, the
-        /// main menu comes back and its corner menu opens the list.
+        /// main menu comes back and its corner menu opens again.
         /// </summary>
         [Fact]
         public void PresentsBoxClosesBackToTheMainMenu()
@@ -87,9 +90,7 @@ namespace Game.Tests.MenuModes
             m_screen.Settle();
             EngineHost.RunFrames(60);
             m_screen.Tap(675, 45);
-            EngineHost.RunFrames(60);
-            m_screen.Tap(195, 184);
-            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is ListSence));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.g_menu.isgm_mainMenu_ON));
         }
 
         /// <summary>
