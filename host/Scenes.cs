@@ -119,7 +119,8 @@ namespace Host
             ConnectCanvas_V3 canvas = doors.AddComponent<ConnectCanvas_V3>();
             Fill(canvas, 1);
             Field<Animator>(canvas, "knob").gameObject.AddComponent<Image>();
-            Set(canvas, "doorImages", new RawImage[] { new GameObject("LeftDoorImage").AddComponent<RawImage>(), new GameObject("RightDoorImage").AddComponent<RawImage>() });
+            // SetDoorImage gives index 1 the left door's texture and index 0 the right one's.
+            Set(canvas, "doorImages", new RawImage[] { DoorImage(canvas, "rightDoor", "RightDoorImage"), DoorImage(canvas, "leftDoor", "LeftDoorImage") });
             doors.SetActive(true);
 
             // The debug panel keeps itself across loads, so it is a root of its own.
@@ -173,6 +174,14 @@ namespace Host
                     }
                 }
             }
+        }
+
+        /// <summary>A door's image, a child of the door in the canvas, as the prefab holds it.</summary>
+        private static RawImage DoorImage(ConnectCanvas_V3 canvas, string door, string name)
+        {
+            GameObject image = new GameObject(name);
+            image.transform.SetParent(Field<ConnectDoor_V3>(canvas, door).transform);
+            return image.AddComponent<RawImage>();
         }
 
         private static GameObject Field(Component component, string name)

@@ -10,7 +10,8 @@ using static PrilaLio.GameConnectProt;
 /// 通信管理 (V3)
 /// The V3 screens add NetworkThreadObjects to networkThreadObjectList and call StartConnet; Update
 /// runs them one at a time in list order. A finished request leaves the list; after an error the
-/// request stays at the head, isError is set and the error popup offers to send it again.
+/// request stays at the head, isError is set and the error popup offers to send it again. When
+/// the list has run out the connection doors (ConnectCanvas_V3) are cleared.
 /// The create*Thread factories build the requests of the V3 screens and put what comes back
 /// where the screens read it.
 /// </summary>
@@ -94,6 +95,12 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
             if (networkThreadObjectList.Count == 0)
             {
                 m_connect = false;
+                // 通信終了: the doors the screen closed open again (ClearConnect keeps them shut
+                // while a screen has set IsLock).
+                if (ConnectCanvas_V3.Instance != null)
+                {
+                    ConnectCanvas_V3.Instance.ClearConnect();
+                }
                 return;
             }
             // A factory that has nothing to send returns null; its slot is passed over.
