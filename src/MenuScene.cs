@@ -36,6 +36,11 @@ public partial class MenuScene
         {
         }
 
+        /// <summary>The tutorial's main-menu screens pass the manager and a unit id; the base keeps neither.</summary>
+        public MenuSubScene(MenuScene manager, int unit_id)
+        {
+        }
+
         public virtual void init() { }
         public virtual void main(IResInput input) { }
         public virtual void fiexdMain() { }

@@ -17,6 +17,7 @@ class TutorialTopWindow01 : MenuScene.MenuSubScene
     private GMenu_MainWindow_T window;
 
     public TutorialTopWindow01(MenuScene manager, int unit_id)
+        : base(manager, unit_id)
     {
     }
 
@@ -534,6 +535,7 @@ class TutorialTopWindow02 : MenuScene.MenuSubScene
     private GMenu_MainWindow_T window;
 
     public TutorialTopWindow02(MenuScene manager, int unit_id)
+        : base(manager, unit_id)
     {
         // The finger is placed over the force button.
         m_finger = new FingerAnimObject(220, 420, -45.0f);

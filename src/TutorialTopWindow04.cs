@@ -13,6 +13,7 @@ class TutorialTopWindow04 : MenuScene.MenuSubScene
     private GMenu_MainWindow_T window;
 
     public TutorialTopWindow04(MenuScene manager, int unit_id)
+        : base(manager, unit_id)
     {
         // The finger is placed over the develop button.
         m_finger = new FingerAnimObject(500, 420, -45.0f);
