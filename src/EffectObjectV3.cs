@@ -6,7 +6,7 @@ using UnityEngine;
 /**
 *	エフェクト表示オブジェクト.
 */
-class EffectObjectV3 : ObjectBase
+class EffectObjectV3 : BattleObject
 {
     //位置.
 	protected IRes.Math.Vector2 pos = null;

@@ -1,6 +1,8 @@
 using IRes;
 using UnityEngine;
 using System.Collections.Generic;
+// ObjectManagerに入れるもの (ObjectManager.add takes a BattleObject)
+using ObjectBase = BattleObject;
 
 /// <summary>
 /// 弾丸先行型の閃光弾丸クラスです。

@@ -1,6 +1,0 @@
-/// <summary>
-/// ObjectManagerに入れるV3のエフェクト.
-/// </summary>
-public interface ObjectBase : BattleObject
-{
-}
