@@ -938,11 +938,11 @@ public class JunkStatus_V3 : MonoBehaviour
                 data_senser.user_item_id = junk_temp.user_item_id;
                 if (SingletonMonoBehaviour<PageListPageManager>.Instance.currentType == PageListTab.TABTYPE.ACEMS)
                 {
-                    data_senser.item_type = (short)GameEnum.ACE_TYPE.type_unit;
+                    data_senser.item_type = (int)HomeAceCardListPage_V3.ACETYPE.ACEMS;
                 }
                 else
                 {
-                    data_senser.item_type = (short)GameEnum.ACE_TYPE.type_chara;
+                    data_senser.item_type = (int)HomeAceCardListPage_V3.ACETYPE.ACECHARACTOR;
                 }
                 return data_senser;
             },
