@@ -52,7 +52,7 @@ public abstract class BattleUnit {
 		public byte m_index;
 		public short m_id;
 		public bool m_priorty;
-		protected  MSObject m_transform;
+		protected  UnitObject m_transform;
 	//ステータス
 	//プロパティ
 			public  bool IsTransformed { get

@@ -14,9 +14,9 @@ public class MachineParameter
     public const int SUB_INDEX = 7;
     public const int SHIP_SUB_INDEX = 13;
 
-    public MSObject m_unit;
+    public UnitObject m_unit;
     /// <summary>The unit before a transformation in battle.</summary>
-    public MSObject m_baseUnit;
+    public UnitObject m_baseUnit;
     public CharaObject m_chara;
     public CharaObject m_chara_sub1;
     public CharaObject m_chara_sub2;
@@ -39,7 +39,7 @@ public class MachineParameter
     protected int m_forceOffset = -1;
     protected int m_forceIndex = -1;
     private UserData m_user;
-    private MSObject m_abilityUnit;
+    private UnitObject m_abilityUnit;
     private OpObject[] m_abilities;
 
     public MachineParameter()
@@ -312,7 +312,7 @@ public class MachineParameter
         {
             return 0;
         }
-        return (byte)Mathf.Clamp(m_unit.getDeployment() + getAddShip_Deployment(), 0, 6);
+        return (byte)Mathf.Clamp(m_unit.getShipDeployment() + getAddShip_Deployment(), 0, 6);
     }
 
     public int getLeaderNum()
@@ -727,7 +727,7 @@ public class MachineParameter
 
     public PrilaLio.GameConnectProt.unit_save_data getSeverMsSaveData()
     {
-        UnitData save = m_unit.getSaveData();
+        UnitData save = ((MSObject)m_unit).getSaveData();
         return save != null ? save.getServerData() : null;
     }
 

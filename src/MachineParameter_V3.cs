@@ -795,7 +795,7 @@ public class MachineParameter_V3 : MachineParameter
 
         if (!skill.CanChangeRange()) { return; }
 
-        m_unit.characterSkill = skill;
+        ((MSObject)m_unit).characterSkill = skill;
     }
 
     public void noLink()
