@@ -281,13 +281,19 @@ public class GameParameter
     }
 
     /// <summary>
-    /// Adjusts a server time text to this device's clock for the screens' remaining-time
-    /// counters. The text keeps its layout; with the device clock taken as the server's, it is
-    /// handed back as it came.
+    /// A server time text in the layout that the missions' and challenges' screens slice: the
+    /// server puts colons between the fields ("2020:12:31:23:59" for a validity or end time,
+    /// "04:03:00:00" days, hours, minutes and seconds for a limit), the screens read the digits
+    /// alone ("202012312359", "04030000"). The device clock is taken as the server's, so the
+    /// values stay as they came.
     /// </summary>
     public static string time_adjustment(string time)
     {
-        return time;
+        if (string.IsNullOrEmpty(time))
+        {
+            return time;
+        }
+        return new string(Array.FindAll(time.ToCharArray(), char.IsDigit));
     }
 
     //----------------------------------------------------------------
