@@ -134,6 +134,8 @@ namespace Game.Tests.MenuCore
         public void ForceEditorSavesAChangedForce()
         {
             MenuListsData.Unit(30000101, 1, "11");
+            MenuListsData.Ship(20000101, "10", 30, 2);
+            GlobalDatas.m_userdata.m_force[0][ForceInfo.SHIP_INDEX].UnitNumber = "10";
             m_screen.Open(new ForceBrigade(MenuScene.m_instance, false, 0, false, 0, true));
             EngineHost.RunFrames(60);
             // the first slot's list; the unit after the box that empties the slot
