@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using GameServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.V3
@@ -10,7 +11,9 @@ namespace Game.Tests.V3
     /// The joins between the two modes and of the V3 home, on the server stand-in with the sample
     /// answers: the title's V3 button leaves the V2 frame loop behind with the first scene, and
     /// the home's way back reloads the first scene, whose title goes on to the V2 main menu or
-    /// shop; the home's tutorial-end request brings the login bonus.
+    /// shop; the home's tutorial-end request brings the login bonus. A screen reached from the home
+    /// closes the connection doors, runs its requests, and once they have run out the doors open
+    /// again, so its own scene change loads the next scene.
     /// </summary>
     public class V3JoinTests : IDisposable
     {
@@ -48,18 +51,7 @@ namespace Game.Tests.V3
         [InlineData("HomeSceneManager_V3.OnClickShopButton", "ShopWindow2")]
         public void V3HomeStopsTheV2LoopAndItsButtonsLeadBackToV2(string button, string screen)
         {
-            Host.Program.Start(Path.Combine(Path.GetTempPath(), "v3join-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "register.txt")))
-            {
-                Assert.True(Host.Program.Step(line.Trim()), line);
-            }
-
-            Host.Program.Step("press TitleSceneManager_V3.Version3Button");
-            for (int i = 0; i < 3000 && EngineHost.SceneName != "HomeScene_V3"; i++)
-            {
-                Host.Program.Step("wait 1");
-            }
-            Assert.Equal("HomeScene_V3", EngineHost.SceneName);
+            StartToTheV3Home();
             Assert.Null(IResSceneManager.m_instance);
             int sent = m_server.Requests.Length;
             Host.Program.Step("wait 300");
@@ -97,6 +89,42 @@ namespace Game.Tests.V3
             Assert.Equal(3, LoginBonusData_V3.continuation_num);
             Assert.Equal(new[] { "80000101" }, LoginBonusData_V3.c_app_id_array);
             Assert.Equal(new[] { 2 }, LoginBonusData_V3.c_app_num_array);
+        }
+
+        [Fact]
+        public void DoorsOpenAfterAScreensRequestsAndItsSceneChangeLoads()
+        {
+            StartToTheV3Home();
+
+            int sent = m_server.Requests.Length;
+            Host.Program.Step("press HomeSceneManager_V3.MoveSceneTo OptionScene_V3");
+            Assert.Equal("OptionScene_V3", EngineHost.SceneName);
+            Assert.True(ConnectCanvas_V3.Instance.IsConnecting);
+            Host.Program.Step("wait 10");
+            Assert.True(m_server.Requests.Length > sent);
+            Assert.False(ConnectCanvas_V3.Instance.IsConnecting);
+            // the door images went with the canvas, not with the first scene
+            RawImage[] images = (RawImage[])typeof(ConnectCanvas_V3).GetField("doorImages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ConnectCanvas_V3.Instance);
+            Assert.All(images, image => Assert.True(image != null));
+
+            Host.Program.Step("press OptionSceneManager_V3.MoveSceneTo ListScene_V3");
+            Assert.Equal("ListScene_V3", EngineHost.SceneName);
+        }
+
+        /// <summary>The README's start by registration, then the title's Version3 button, to the V3 home.</summary>
+        private void StartToTheV3Home()
+        {
+            Host.Program.Start(Path.Combine(Path.GetTempPath(), "v3join-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "register.txt")))
+            {
+                Assert.True(Host.Program.Step(line.Trim()), line);
+            }
+            Host.Program.Step("press TitleSceneManager_V3.Version3Button");
+            for (int i = 0; i < 3000 && EngineHost.SceneName != "HomeScene_V3"; i++)
+            {
+                Host.Program.Step("wait 1");
+            }
+            Assert.Equal("HomeScene_V3", EngineHost.SceneName);
         }
     }
 }
