@@ -151,15 +151,8 @@ public class DetaileTest3_ID : GGeneObjectInterface
 
     private WSObject beforeObjWS;
 
-    //イラストの表示か
-    private bool m_is_illust;
-
-    //前後の項目へ送れるか
-    private bool m_roop_enable;
-
-    //アイテム使用のボタンを鳴らさないか
-    private bool m_usingItemButtonMute;
-
+    // m_is_illust (イラストの表示か), m_roop_enable (前後の項目へ送れるか) and m_usingItemButtonMute
+    // (アイテム使用のボタンを鳴らさないか) are taken from the presents list; this view has none of them.
     public DetaileTest3_ID(UnityEngine.Vector3 _pos, DetaileObject3.START _start, DetaileObject3.DATATYPE _type, string _value, DetaileObject3.UP_BUTTON _b1, DetaileObject3.CENTER_BUTTON _b2, DetaileObject3.Callback _c1 = null, DetaileObject3.Callback _c2 = null, DetaileObject3.Callback _c3 = null, byte _strengthen = 0, short _lv = 1, int _exp = 0, byte _level_cap = 0, bool _super_limit_break = false, bool _close = true, bool _show_lv_max = true, bool m_is_illust = false, bool m_roop_enable = false, bool m_usingItemButtonMute = false)
     {
         pos = _pos;
@@ -178,9 +171,6 @@ public class DetaileTest3_ID : GGeneObjectInterface
         super_limit_break = _super_limit_break;
         m_show_lv_max = _show_lv_max;
         close = _close;
-        this.m_is_illust = m_is_illust;
-        this.m_roop_enable = m_roop_enable;
-        this.m_usingItemButtonMute = m_usingItemButtonMute;
         // The object is built in the constructor so the setBeforeObj methods can be called before
         // _init; _init only builds one when this is still null.
         obj = DetaileObject3.createObject(pos, start, type, value, b1, b2, c1, c2, c3, strengthen, lv, exp, level_cap, super_limit_break, m_show_lv_max);

@@ -651,7 +651,7 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
 
     /// <summary>
     /// シナリオ終了: the battle's result that BattleSceneV3Main.nextScene wrote into BattleData_V3
-    /// (clear 0 for a lost battle); the rewards are kept for the result screen.
+    /// (clear 0 for a lost battle).
     /// </summary>
     public NetworkThreadObject createScenarioEndThread(bool dummy)
     {
@@ -686,7 +686,6 @@ public class NetworkManager_V3 : SingletonMonoBehaviour<NetworkManager_V3>
         createSuccessCall((GssProtocolBase r) =>
         {
             DeleteTicketID();
-            ResultManager_V3.scenarioEndResult = (v3_scenario_end_R)r;
         }),
         createErrorCall(() => { }), dummy);
     }

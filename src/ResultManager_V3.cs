@@ -29,11 +29,6 @@ public class ResultManager_V3 : MonoBehaviour
 	[SerializeField]
 	private InformationPanel_V3 informationPanel;
 
-	/// <summary>
-	/// 戦闘の終わりに送ったv3_scenario_endの答え(初回クリア報酬、戦利品、指令の報酬)
-	/// </summary>
-	public static v3_scenario_end_R scenarioEndResult;
-
 	private static readonly string[] MISSION_ORDER_ID = new string[] { "①", "②", "③" };
 
 	void Start()
