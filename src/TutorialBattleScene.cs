@@ -43,7 +43,7 @@ class TutorialBattleScene : BattleScene
 	/// <summary>
 	/// One placement of the tutorial map; unit_id 0 takes the unit of the force's slot.
 	/// </summary>
-	private static battle_base_param createPlacement(string camp, string posId, long unitId, byte x, byte y)
+	internal static battle_base_param createPlacement(string camp, string posId, long unitId, byte x, byte y)
 	{
 		battle_base_param p = new battle_base_param();
 		p.camp = camp;

@@ -43,18 +43,11 @@ namespace Game.Tests.Battle
             param.type = BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage;
             param.m_stage = BattleTestData.stage(0);
             param.m_friend = new FriendData_Quest();
-            param.m_battleInfo.Add(new List<battle_base_param> { BattleTestData.placement("30", "1", allyUnit, 12, 20) });
-            param.m_battleInfo.Add(new List<battle_base_param> { BattleTestData.placement("10", "1", enemyUnit, 12, 18) });
+            param.m_battleInfo.Add(new List<battle_base_param> { TutorialBattleScene.createPlacement("30", "1", allyUnit, 12, 20) });
+            param.m_battleInfo.Add(new List<battle_base_param> { TutorialBattleScene.createPlacement("10", "1", enemyUnit, 12, 18) });
 
             WatchedBattle battle = new WatchedBattle(MenuScene.m_instance, param);
-            MenuScene.m_instance.clearAddScene(battle);
-            // the mission briefing waits for a tap before the battle starts
-            EngineHost.RunFrames(30);
-            EngineHost.Tap(360, 240);
-            for (int frame = 0; frame < 60 * 150 && !(MenuScene.m_instance.getTopScene() is ResultScene2); frame++)
-            {
-                EngineHost.RunFrames(1);
-            }
+            BattleTestData.Run(battle, () => MenuScene.m_instance.getTopScene() is ResultScene2);
             Assert.IsType<ResultScene2>(MenuScene.m_instance.getTopScene());
             return battle.m_handedOver;
         }

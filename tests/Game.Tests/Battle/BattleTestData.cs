@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -82,19 +83,19 @@ namespace Game.Tests.Battle
             return info;
         }
 
-        /// <summary>One placement of the battle data (camp 30 allies, camp 10 enemies).</summary>
-        public static battle_base_param placement(string camp, string posId, long unitId, byte x, byte y)
+        /// <summary>
+        /// Puts the battle on MenuScene's stack, taps the mission briefing (it waits for a tap
+        /// before the battle starts) and runs frames until done holds, 150 seconds at most.
+        /// </summary>
+        public static void Run(MenuScene.MenuSubScene battle, Func<bool> done)
         {
-            battle_base_param p = new battle_base_param();
-            p.camp = camp;
-            p.pos_id = posId;
-            p.unit_id = unitId;
-            p.unit_level = 1;
-            p.pos_x = x;
-            p.pos_y = y;
-            p.aggress = 1;
-            p.friendly_appli_pos_id = null;
-            return p;
+            MenuScene.m_instance.clearAddScene(battle);
+            EngineHost.RunFrames(30);
+            EngineHost.Tap(360, 240);
+            for (int frame = 0; frame < 60 * 150 && !done(); frame++)
+            {
+                EngineHost.RunFrames(1);
+            }
         }
 
         public static stage_info_base_param stage(short continues)

@@ -46,48 +46,33 @@ namespace Game.Tests.Joins
         {
             // the coliseum's own requests answer as the sample does, the player's data stays this
             // test's: a ticket and a force within its ship's capacity
-            m_screen.m_server.AnswersFolder = null;
-            string answers = Path.Combine(AppContext.BaseDirectory, "answers");
-            string folder = Path.Combine(Path.GetTempPath(), "joins-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            foreach (string p in new[] { "search_matchup_user", "get_matchup_force", "get_g_alert" })
-            {
-                File.Copy(Path.Combine(answers, p + ".json"), Path.Combine(folder, p + ".json"));
-            }
+            string folder = m_screen.AnswerWithSamples("search_matchup_user", "get_matchup_force", "get_g_alert");
             File.WriteAllText(Path.Combine(folder, "load_save_data.json"),
                 "{\"save_data\": [{\"player_data\": [{\"player_id\": 12345, \"colosseum_ticket\": 3}], \"ship_num\": 1," +
                 " \"battle_ship_save_array\": [{\"user_item_id\": \"2001\", \"battle_ship_id\": 20000100, \"battle_ship_level\": 1}]," +
                 " \"force_data\": [{\"ship_user_item_id\": \"2001\", \"force_id\": \"F1\"}, {\"force_index\": 1}, {\"force_index\": 2}]}]}");
-            m_screen.m_server.AnswersFolder = folder;
             MenuListsData.Ship(20000100, "2001", 40, 6);
             DataBaseWarShip.searchIDInfo(20000100).Rarity = 1;
             LocalSaveData.m_tutorialGcoroEnd = 2;
             // no notice of the challenges on entry
             LocalSaveData.Gcoliseum_Notice = 0;
-            try
-            {
-                m_screen.Open(new ColiseumScene(MenuScene.m_instance, true, false));
-                Assert.True(m_screen.RunUntil(() => m_screen.Find<NewColiseumMain>() != null));
-                EngineHost.RunFrames(60);
-                m_screen.Tap(360, 336);
-                Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumOpponent>() != null));
-                EngineHost.RunFrames(60);
-                // the first opponent's row, then its force in the confirmation
-                m_screen.Tap(300, 160);
-                Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumConform>() != null));
-                EngineHost.RunFrames(60);
-                m_screen.Tap(660, 395);
-                Assert.True(m_screen.RunUntil(() => m_screen.Find<ForceViewer>() != null));
-                EngineHost.RunFrames(60);
-                m_screen.Tap(440, 410);
+            m_screen.Open(new ColiseumScene(MenuScene.m_instance, true, false));
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<NewColiseumMain>() != null));
+            EngineHost.RunFrames(60);
+            m_screen.Tap(360, 336);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumOpponent>() != null));
+            EngineHost.RunFrames(60);
+            // the first opponent's row, then its force in the confirmation
+            m_screen.Tap(300, 160);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ColiseumConform>() != null));
+            EngineHost.RunFrames(60);
+            m_screen.Tap(660, 395);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<ForceViewer>() != null));
+            EngineHost.RunFrames(60);
+            m_screen.Tap(440, 410);
 
-                Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleColiseumScene), string.Join(",", m_screen.m_server.Requests));
-                Assert.Contains("matchup_start", m_screen.m_server.Requests);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is BattleColiseumScene), string.Join(",", m_screen.m_server.Requests));
+            Assert.Contains("matchup_start", m_screen.m_server.Requests);
         }
 
         [Fact]

@@ -48,21 +48,15 @@ namespace Game.Tests.Joins
             param.m_battleIndex = 1;
             param.m_stage = BattleTestData.stage(0);
             param.m_friend = new FriendData_Quest();
-            param.m_battleInfo.Add(new List<battle_base_param> { BattleTestData.placement("30", "1", BattleTestData.STRONG_UNIT, 12, 20) });
-            battle_base_param boss = BattleTestData.placement("10", "11", BattleTestData.WEAK_UNIT, 12, 18);
+            param.m_battleInfo.Add(new List<battle_base_param> { TutorialBattleScene.createPlacement("30", "1", BattleTestData.STRONG_UNIT, 12, 20) });
+            battle_base_param boss = TutorialBattleScene.createPlacement("10", "11", BattleTestData.WEAK_UNIT, 12, 18);
             boss.raid_boss_flag = 1;
             param.m_battleInfo.Add(new List<battle_base_param> { boss });
             // the start reply's HP and stats of the boss (raid_boss_start: hp, parameter_master)
             param.m_raidbossInfo.Add(new QuestInfoObject.baseInfo { m_level = 1, m_hp_now = 20000, m_hp_max = 20000, m_state = new OverwriteState { m_hp = 20000, m_power = 60, m_defense = 40, m_response = 20 } });
 
             WatchedRaid battle = new WatchedRaid(MenuScene.m_instance, param);
-            MenuScene.m_instance.clearAddScene(battle);
-            EngineHost.RunFrames(30);
-            EngineHost.Tap(360, 240);
-            for (int frame = 0; frame < 60 * 150 && battle.m_handedOver == null; frame++)
-            {
-                EngineHost.RunFrames(1);
-            }
+            BattleTestData.Run(battle, () => battle.m_handedOver != null);
 
             Assert.NotNull(battle.m_handedOver);
             Assert.Equal(1, battle.m_handedOver.m_requestRaidBoss.raid_boss_num);

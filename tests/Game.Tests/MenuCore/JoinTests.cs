@@ -46,10 +46,7 @@ namespace Game.Tests.MenuCore
         public void MainMenuShowsTheDaysLoginBonusBeforeTheMenuWindow()
         {
             // the sample's bonus alone (the user's data it reloads stays empty)
-            string folder = Path.Combine(Path.GetTempPath(), "joins-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(Answers, "login_bonus.json"), Path.Combine(folder, "login_bonus.json"));
-            m_screen.m_server.AnswersFolder = folder;
+            m_screen.AnswerWithSamples("login_bonus");
             m_screen.Open(new MainWindow(MenuScene.m_instance));
             string[] requests = m_screen.m_server.Requests;
             Assert.Equal(new[] { "ticket", "login_bonus", "load_save_data" }, requests.Skip(requests.Length - 3));
@@ -64,7 +61,6 @@ namespace Game.Tests.MenuCore
             m_screen.Tap(360, 240);
             Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.on_menu));
             Assert.Null(LoginBonusObject.LoginBounsObject2.bonus);
-            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -124,9 +120,7 @@ namespace Game.Tests.MenuCore
 
             m_screen.Tap(525, 140);
             Assert.Equal(DevelopmentObject.STEP.READY, development.m_step);
-            m_screen.Tap(530, 390);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
+            m_screen.RunAndConfirm();
             Assert.True(Requested("develop_unit"));
         }
 

@@ -61,13 +61,7 @@ namespace Game.Tests.MenuCore
             MenuListsData.Unit(30000101, 1, "1");
             MenuListsData.Unit(30000102, 1, "2");
 
-            m_screen.Open(new DevelopMainWindow(false, false));
-            NewStrengthenList strengthen = m_screen.Find<DevelopTopWindow>().strengthen;
-            m_screen.Tap(121, 228);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(67, 137);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(535, 395);
+            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
 
             Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
             Assert.Null(m_screen.Find<DetaileTest3_ID>());

@@ -27,17 +27,6 @@ namespace Game.Tests.MenuLists
             MenuListsData.Reset();
         }
 
-        /// <summary>
-        /// The tab's run button (the same place on every tab), then yes in the dialog once it has
-        /// slid in.
-        /// </summary>
-        private void RunAndConfirm()
-        {
-            m_screen.Tap(530, 390);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
-        }
-
         [Fact]
         public void DevelopmentSendsTheRequestAndReplacesTheSource()
         {
@@ -60,7 +49,7 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(2);
             Assert.Equal(DevelopmentObject.STEP.READY, top.developmentobj.m_step);
 
-            RunAndConfirm();
+            m_screen.RunAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => top.developmentobj.m_step == DevelopmentObject.STEP.SHOWANIM));
             Assert.Contains("develop_unit", m_screen.m_server.Requests);
@@ -87,7 +76,7 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(2);
             Assert.Equal(NewDesignObject.STEP.READY, top.designobject.m_step);
 
-            RunAndConfirm();
+            m_screen.RunAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => top.designobject.m_step == NewDesignObject.STEP.SHOWANIM));
             Assert.Contains("design_unit", m_screen.m_server.Requests);
@@ -126,7 +115,7 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(2);
             Assert.Equal(NewSuperLimitBreak.STEP.CONFORM, top.superlimitbreak.m_step);
 
-            RunAndConfirm();
+            m_screen.RunAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => top.superlimitbreak.m_step == NewSuperLimitBreak.STEP.SHOWANIM));
             Assert.Contains("super_limit_break", m_screen.m_server.Requests);
@@ -136,22 +125,19 @@ namespace Game.Tests.MenuLists
 
         /// <summary>
         /// The strengthening tab: the base card picked in the list (decide, then close the
-        /// card), the recommended materials, strengthen and yes.
+        /// card), the recommended materials, strengthen and yes. A level 1 unit with 100 exp
+        /// strengthened with one level 1 unit of its series (140 exp): 240 passes level 2's 150,
+        /// so it is of level 2 with 90.
         /// </summary>
         [Fact]
         public void StrengtheningSendsTheRequestAndUsesUpTheMaterial()
         {
             MenuListsData.Unit(30000101, 1, "1");
             MenuListsData.Unit(30000102, 1, "2");
+            GlobalDatas.m_userdata.m_units[0].exp = 100;
             GlobalDatas.m_userdata.m_capital = 5000;
 
-            m_screen.Open(new DevelopMainWindow(false, false));
-            NewStrengthenList strengthen = m_screen.Find<DevelopTopWindow>().strengthen;
-            m_screen.Tap(121, 228);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(67, 137);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(535, 395);
+            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
             EngineHost.RunFrames(5);
             m_screen.Tap(597, 53);
             Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
@@ -165,6 +151,9 @@ namespace Game.Tests.MenuLists
             Assert.Contains("strengthening_unit", m_screen.m_server.Requests);
             Assert.Equal(new[] { "1" }, GlobalDatas.m_userdata.m_units.Select(u => u.item_id));
             Assert.True(GlobalDatas.m_userdata.m_capital < 5000);
+            Assert.Equal(140, strengthen.m_exp);
+            Assert.Equal(2, GlobalDatas.m_userdata.m_units[0].level);
+            Assert.Equal(90, GlobalDatas.m_userdata.m_units[0].exp);
         }
     }
 }

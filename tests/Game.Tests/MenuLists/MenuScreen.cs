@@ -54,6 +54,49 @@ namespace Game.Tests.MenuLists
         }
 
         /// <summary>
+        /// Has the server answer these protocols alone as the samples do, from a folder that goes
+        /// with the screen; returns the folder.
+        /// </summary>
+        public string AnswerWithSamples(params string[] protocols)
+        {
+            string folder = Path.Combine(m_dir, "answers");
+            Directory.CreateDirectory(folder);
+            foreach (string protocol in protocols)
+            {
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "answers", protocol + ".json"), Path.Combine(folder, protocol + ".json"));
+            }
+            m_server.AnswersFolder = folder;
+            return folder;
+        }
+
+        /// <summary>
+        /// The development menu's strengthening tab with its base card picked in the list: the
+        /// list, the first card's detail and decide in it.
+        /// </summary>
+        public NewStrengthenList PickStrengtheningBase()
+        {
+            Open(new DevelopMainWindow(false, false));
+            NewStrengthenList strengthen = Find<DevelopTopWindow>().strengthen;
+            Tap(121, 228);
+            EngineHost.RunFrames(20);
+            Tap(67, 137);
+            EngineHost.RunFrames(20);
+            Tap(535, 395);
+            return strengthen;
+        }
+
+        /// <summary>
+        /// A development tab's run button (the same place on every tab), then yes in the dialog
+        /// once it has slid in.
+        /// </summary>
+        public void RunAndConfirm()
+        {
+            Tap(530, 390);
+            EngineHost.RunFrames(30);
+            Tap(365, 323);
+        }
+
+        /// <summary>
         /// Runs frames until no request is running (the answers come on another thread) and
         /// closes an error dialog left by one with a tap, as a player would.
         /// </summary>

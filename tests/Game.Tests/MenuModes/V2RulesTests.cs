@@ -7,8 +7,9 @@ using Xunit;
 namespace Game.Tests.MenuModes
 {
     /// <summary>
-    /// The V2 rules that the menu's jobs rest on: growth by the exp table, the way back from a
-    /// screen that pops itself, the force checks, the coliseum result and the terms panel.
+    /// The V2 rules that the menu's jobs rest on: the way back from a screen that pops itself,
+    /// the force checks, the coliseum result and the terms panel (growth by the exp table is
+    /// asserted in DevelopScreenTests' strengthening).
     /// </summary>
     public class V2RulesTests : IDisposable
     {
@@ -31,39 +32,6 @@ namespace Game.Tests.MenuModes
         }
 
         /// <summary>
-        /// A level 1 unit with 100 exp strengthened with one level 1 unit of its series (140 exp):
-        /// 240 passes level 2's 150, so it is of level 2 with 90.
-        /// </summary>
-        [Fact]
-        public void StrengtheningAddsTheExpAndRaisesTheLevelByTheTable()
-        {
-            MenuListsData.Unit(30000101, 1, "1");
-            MenuListsData.Unit(30000102, 1, "2");
-            GlobalDatas.m_userdata.m_units[0].exp = 100;
-            GlobalDatas.m_userdata.m_capital = 5000;
-
-            m_screen.Open(new DevelopMainWindow(false, false));
-            NewStrengthenList strengthen = m_screen.Find<DevelopTopWindow>().strengthen;
-            m_screen.Tap(121, 228);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(67, 137);
-            EngineHost.RunFrames(20);
-            m_screen.Tap(535, 395);
-            EngineHost.RunFrames(5);
-            m_screen.Tap(597, 53);
-            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
-            m_screen.Tap(650, 225);
-            m_screen.Tap(360, 385);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
-
-            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.SHOWANIM));
-            Assert.Equal(140, strengthen.m_exp);
-            Assert.Equal(2, GlobalDatas.m_userdata.m_units[0].level);
-            Assert.Equal(90, GlobalDatas.m_userdata.m_units[0].exp);
-        }
-
-        /// <summary>
         /// The corner menu's box opens the presents alone (clearAddScene); when it closes, the
         /// main menu comes back and its corner menu opens again.
         /// </summary>
@@ -71,10 +39,7 @@ namespace Game.Tests.MenuModes
         public void PresentsBoxClosesBackToTheMainMenu()
         {
             // the box asks the server's time first
-            string folder = Path.Combine(Path.GetTempPath(), "v2rules-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "answers", "get_time.json"), Path.Combine(folder, "get_time.json"));
-            m_screen.m_server.AnswersFolder = folder;
+            m_screen.AnswerWithSamples("get_time");
             m_screen.Open(new MainWindow(MenuScene.m_instance));
             EngineHost.RunFrames(120);
             m_screen.Tap(675, 45);
@@ -185,13 +150,7 @@ namespace Game.Tests.MenuModes
             opponent.character_levels = new byte[6];
             opponent.option_part_appli_item_ids = new int[6];
 
-            MenuScene.m_instance.clearAddScene(new BattleColiseumScene(MenuScene.m_instance, opponent));
-            EngineHost.RunFrames(30);
-            EngineHost.Tap(360, 240);
-            for (int frame = 0; frame < 60 * 150 && !(MenuScene.m_instance.getTopScene() is ColiseumResultScene); frame++)
-            {
-                EngineHost.RunFrames(1);
-            }
+            Game.Tests.Battle.BattleTestData.Run(new BattleColiseumScene(MenuScene.m_instance, opponent), () => MenuScene.m_instance.getTopScene() is ColiseumResultScene);
 
             Assert.IsType<ColiseumResultScene>(MenuScene.m_instance.getTopScene());
             Assert.NotEqual(0, MenuScreen.Field<NewColiseumResult.NextParam>(MenuScene.m_instance.getTopScene(), "param").m_win);
