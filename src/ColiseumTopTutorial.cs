@@ -1020,7 +1020,7 @@ public class ChallengeListTutorial: ChallengeListObject
 			// Before the base countdown animation runs, a time at or below zero is forced to one
 			// second. For example, -00:00:05 has hours, minutes and seconds all at or below zero,
 			// so it becomes 00:00:01.
-			if( m_time.Hours <= 0 && m_time.Minutes <= 0 && m_time.Seconds <= 0 ){
+			if( m_time.Days <= 0 && m_time.Hours <= 0 && m_time.Minutes <= 0 && m_time.Seconds <= 0 ){
 				m_time	= new System.TimeSpan( 0, 0, 1 );
 			}
 			base.limitTimeChangeAnim();

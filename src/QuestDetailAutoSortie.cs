@@ -32,9 +32,10 @@ public class QuestDetailAutoSortie
 		m_autoSortieRestTime -= System.DateTime.Now - m_nowTime;
 		m_nowTime = System.DateTime.Now;
 
-		// Days are ignored, and TimeSpan components share the span's sign, so a negative remainder
-		// also counts as elapsed.
-		return m_autoSortieRestTime.Hours <= 0
+		// TimeSpan components share the span's sign, so a negative remainder also counts as
+		// elapsed.
+		return m_autoSortieRestTime.Days <= 0
+			&& m_autoSortieRestTime.Hours <= 0
 			&& m_autoSortieRestTime.Minutes <= 0
 			&& m_autoSortieRestTime.Seconds <= 0;
 	}

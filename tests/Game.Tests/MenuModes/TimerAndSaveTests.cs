@@ -59,6 +59,19 @@ namespace Game.Tests.MenuModes
             Assert.Equal(TimeSpan.Zero, timer.GetTimeSpan());
         }
 
+        /// <summary>
+        /// A limit past a day: with a whole day left, the time is not up.
+        /// </summary>
+        [Fact]
+        public void TimeLimitOfMoreThanADayIsNotUpWhileADayIsLeft()
+        {
+            CountTimer timer = new CountTimer("240001");
+            timer.Update();
+
+            Assert.False(timer.IsTimeUp());
+            Assert.Equal(1, timer.GetTimeSpan().Days);
+        }
+
         [Fact]
         public void LastOpenedStageIsKeptAcrossRuns()
         {

@@ -97,7 +97,7 @@ namespace ALVEDEX.Scene.Common.Timer
 
             // Negative or zero parts count as expired; the remaining time is clamped to zero so
             // readers never see a negative value.
-            if (m_time.Hours <= 0 && m_time.Minutes <= 0 && m_time.Seconds <= 0)
+            if (m_time.Days <= 0 && m_time.Hours <= 0 && m_time.Minutes <= 0 && m_time.Seconds <= 0)
             {
                 m_time = new TimeSpan(0, 0, 0);
                 m_isTimeUp = true;
