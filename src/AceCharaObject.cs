@@ -325,7 +325,7 @@ public class AceCharaObject
 			return 0;
 
         // Base stat plus saved bonus; the sum is narrowed to short.
-        return (short)(m_info.Short_power + m_save.short_power);
+        return (short)(m_info.Short_power + (m_save != null ? m_save.short_power : 0));
 	}
 
 	public short getMiddlePower()
@@ -333,7 +333,7 @@ public class AceCharaObject
 		if (m_id == 0)
 			return 0;
 
-        return (short)(m_info.Middle_power + m_save.middle_power);
+        return (short)(m_info.Middle_power + (m_save != null ? m_save.middle_power : 0));
 	}
 
 	public short getLongPower()
@@ -341,7 +341,7 @@ public class AceCharaObject
 		if (m_id == 0)
 			return 0;
 
-        return (short)(m_info.Long_power + m_save.long_power);
+        return (short)(m_info.Long_power + (m_save != null ? m_save.long_power : 0));
 	}
 
 	/// <summary>武器の威力</summary>
@@ -382,7 +382,7 @@ public class AceCharaObject
 		if (m_id == 0)
 			return 0;
 
-		return (short)(m_info.Response + m_save.response);
+		return (short)(m_info.Response + (m_save != null ? m_save.response : 0));
 	}
 
 	/// <summary>
@@ -393,7 +393,7 @@ public class AceCharaObject
 		if (m_id == 0)
 			return 0;
 
-		return (short)(m_info.Response + m_save.response);
+		return (short)(m_info.Response + (m_save != null ? m_save.response : 0));
 	}
 
 	/// <summary>
@@ -405,7 +405,7 @@ public class AceCharaObject
 		if (m_id == 0)
 			return 0;
 
-		return (short)(m_info.Defense + m_save.defense);
+		return (short)(m_info.Defense + (m_save != null ? m_save.defense : 0));
 	}
 
 	/// <summary>

@@ -446,17 +446,17 @@ public class AceMSObject : UnitObject
 
 	public Int16 getShortPower()
 	{
-		return ( (Int16)( m_info.Short_power + m_save.short_power ) );
+		return ( (Int16)( m_info.Short_power + ( ( m_save != null ) ? m_save.short_power : 0 ) ) );
 	}
 
 	public Int16 getMiddlePower()
 	{
-		return ( (Int16)( m_info.Middle_power + m_save.middle_power ) );
+		return ( (Int16)( m_info.Middle_power + ( ( m_save != null ) ? m_save.middle_power : 0 ) ) );
 	}
 
 	public Int16 getLongPower()
 	{
-		return ( (Int16)( m_info.Long_power + m_save.long_power ) );
+		return ( (Int16)( m_info.Long_power + ( ( m_save != null ) ? m_save.long_power : 0 ) ) );
 	}
 
 	public Int16 getWeaponHit( Int32 index )
@@ -556,18 +556,18 @@ public class AceMSObject : UnitObject
 
 	public Int16 getAbs()
 	{
-		return ( (Int16)( m_info.Response + m_save.response ) );
+		return ( (Int16)( m_info.Response + ( ( m_save != null ) ? m_save.response : 0 ) ) );
 	}
 
 	public Int16 getReaction()
 	{
-		return ( (Int16)( m_info.Response + m_save.response ) );
+		return ( (Int16)( m_info.Response + ( ( m_save != null ) ? m_save.response : 0 ) ) );
 	}
 
 	public Int16 getDefence()
 	{
 
-		return ( (Int16)( m_info.Defense + m_save.defense ) );
+		return ( (Int16)( m_info.Defense + ( ( m_save != null ) ? m_save.defense : 0 ) ) );
 	}
 
 	public Byte getSpeed()
