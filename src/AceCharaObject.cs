@@ -158,8 +158,8 @@ public class AceCharaObject
 			return;
 
 		// Takes level and cap before dropping the save link, since both getters read the save
-		// while it exists.
-		m_level = getLevel();
+		// while it exists. The level is stored without add_level, which getLevel applies on top.
+		m_level = m_save.level;
 
 		m_level_cap = getLevelcap();
 

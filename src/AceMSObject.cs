@@ -72,6 +72,9 @@ public class AceMSObject : UnitObject
 		AceUnitData save_data = GlobalDatas_V3.m_userdata.searchForceIndexAceUnitSaveData( offset );
 		data.setID( (save_data != null ) ? save_data.id : 0 );
 		data.m_save = save_data;
+		if( data.m_save == null ) {
+			return data;
+		}
 		initWeaponAndAbility( data, save_data.item_id );
 
 		return data;
@@ -210,8 +213,8 @@ public class AceMSObject : UnitObject
 			return;
 		}
 		// Level and cap must be read before m_save is cleared, because getLevel prefers the saved
-		// level. The value stored here already includes m_add_level.
-		m_level = getLevel();
+		// level. The value stored here excludes m_add_level, which getLevel applies on top.
+		m_level = m_save.level;
 		m_level_cap = getLevelcap();
 		m_save = null;
 	}
