@@ -79,6 +79,7 @@ public class All_Char_control : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		beam_dat = new Beam_manager[144];
 		// Arrays are sized by unit_count, which is 25.
 		shot_dat = new Shot_state[unit_count];
 		ch_distination = new Vector2[unit_count];
