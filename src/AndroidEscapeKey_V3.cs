@@ -13,13 +13,18 @@ public class AndroidEscapeKey_V3 : MonoBehaviour {
 
 	void Start()
 	{
-		// Static stack outlives scenes, so each new scene's instance empties it on start.
-		m_SendEventStack.Clear ();
 		controlFlg = true;
+	}
+
+	void OnDestroy()
+	{
+		// Static stack outlives scenes, so each scene's instance empties it when destroyed.
+		m_SendEventStack.Clear ();
 	}
 
 	//リセット用
 	public void Init() {
+		m_SendEventStack.Clear ();
 		Start();
 	}
 	
