@@ -128,7 +128,7 @@ class AreaCloseWeaponObject : AttackObjectBase
             if (list[i] == m_target)
             {
                 // The chosen target skips the direction and range tests. If it is missing from the
-                // list, it is appended below, so it always gets a hit roll.
+                // list, it is appended below while it still has HP, so it gets a hit roll.
                 flag = true;
                 continue;
             }
@@ -153,7 +153,7 @@ class AreaCloseWeaponObject : AttackObjectBase
         }
 
         //ターゲット登録
-        if (flag == false)
+        if (flag == false && m_target.m_nowHP != 0)
         {
             list.Add(m_target);
         }
