@@ -126,9 +126,8 @@ class AreaCloseWeaponObjectV3 : AttackObjectBase {
                 }
             }
         }
-        // Adds the target if it was never met in the list. This can add a dead target, since only
-        // the list scan filters zero HP.
-        if (!flag) {
+        // Adds the target if it was never met in the list, unless it is at zero HP.
+        if (!flag && this.m_target.m_nowHP != 0L) {
             list.Add(this.m_target);
         }
         list.ForEach(delegate(BattleUnit targ) {
