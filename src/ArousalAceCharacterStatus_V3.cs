@@ -50,7 +50,7 @@ public class ArousalAceCharacterStatus_V3 : MonoBehaviour {
 		this.avoid.text   = beforeObj.getReaction().ToString();
 		
 		if( string.IsNullOrEmpty( afterAppID ) == false ){
-			AceCharaObject afterObj = beforeObj;
+			AceCharaObject afterObj = AceCharaObject.createObject( itemID );
 			// long.Parse throws on a non-numeric afterAppID.
 			afterObj.setID( long.Parse( afterAppID ) );
 			
