@@ -142,7 +142,7 @@ public class ArousalAceUnitStatus_V3 : MonoBehaviour
 
 		if (!string.IsNullOrEmpty (afterAppID)) {
 						
-			AceMSObject afterObj = beforeObj;
+			AceMSObject afterObj = AceMSObject.createObject (itemID);
 			// long.Parse throws on non-numeric text, so afterAppID must be a plain integer string
 			// when it is not empty.
 			afterObj.setID (long.Parse (afterAppID));
