@@ -80,6 +80,9 @@ public class ArousalMaterialCheck : SingletonMonoBehaviour<ArousalMaterialCheck>
 		List<ListIconData_V3> listIcons = new List<ListIconData_V3>();
 
 		// The keys are copied first so the loop walks a fixed snapshot of the selection.
+		if(PageListTab.Instance == null){
+			return listIcons;
+		}
 		List<string> keys = new List<string>(PageListTab.Instance.toggleSelectedDic.Keys);
 		foreach(string key in keys){
 			// As a side effect, every selected icon is marked OnSelect.
