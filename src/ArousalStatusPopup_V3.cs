@@ -84,7 +84,10 @@ public class ArousalStatusPopup_V3 : MonoBehaviour
 		// parent from being hidden.
 		iTween.MoveTo(gameObject, iTween.Hash("x", DisappearPosX , "isLocal", true , "time", disappearSpeed, "oncomplete", "destroyGameObject"));
 
-		PageListPageManager.Instance.haveFrontImage = false;
+		if (PageListPageManager.Instance != null)
+		{
+			PageListPageManager.Instance.haveFrontImage = false;
+		}
 	}
 
 	//ポップアップ退場後に非アクティブ化
