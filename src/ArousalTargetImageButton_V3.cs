@@ -796,9 +796,18 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
         bool isResetTarget = true;
         sceneManager.CurrentStep = ArousalSceneManager_V3.STEP.STEP_TAP_RECIPEOPEN_MATERIAL;
 
-        // The lists are cleared here without destroying their objects.
+        // Old frames are destroyed and old check results cleared before the lists are rebuilt.
+        foreach (GameObject item in needCore)
+        {
+            Destroy(item);
+        }
+        foreach (GameObject item in needCard)
+        {
+            Destroy(item);
+        }
         needCore.Clear();
         needCard.Clear();
+        checkFlgs.Clear();
 
         arouseData = in_data;
         for (int i = 0; i < arouseData.material_array_num; i++)
