@@ -119,7 +119,7 @@ public class AttackObjectBase : BattleObject
         //縦と横を入れ替えたり
         //引いたりを使って
         //外側にずらしていく
-        Vector3 zz = new Vector3(target.m_pos.x + vec.y*offset, target.m_pos.y + vec.x*offset, 0);
+        Vector3 zz = new Vector3(target.m_pos.x - vec.y*offset, target.m_pos.y + vec.x*offset, 0);
         //新規ベクトル作る
         return Vector3.normal(zz - m_pos);
     }
