@@ -414,25 +414,29 @@ public class AutoSortieCheck : GGeneObjectInterface
     private void connectStart()
     {
         // Order matters. The sortie request reads the ticket id when it is sent, so the ticket
-        // thread must run first. The end step then clears the ticket and saves.
-        m_manager.connectStart(new NetworkThreadObject[3] { LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_QUEST, null, false, string.Empty), createRaidBossAutoSortieStartThread(NetworkSetting.IS_DUMMY_CONNECT_QUEST), createEndCall() });
+        // thread must run first. Its answer queues the end step, which clears the ticket and saves.
+        m_manager.connectStart(new NetworkThreadObject[2] { LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_QUEST, null, false, string.Empty), createRaidBossAutoSortieStartThread(NetworkSetting.IS_DUMMY_CONNECT_QUEST) });
     }
 
     private NetworkThreadObject createRaidBossAutoSortieStartThread(bool isDummyConnect = true)
     {
-        // When success is 1, the sortie list is refreshed and one more end step is queued behind
-        // the current ones.
+        // When success is 1, the sortie list is refreshed and the end step is queued; a dummy
+        // connect answers null and goes to the end step too. Any other answer drops the ticket
+        // and ends in ERROR.
         NetworkThreadObject.connectSuccess success_call = m_manager.createSuccessCall(delegate(PrilaLio.GameConnect.GssProtocolBase r)
         {
             if (r != null)
             {
                 raid_boss_sortie_start_R response = (raid_boss_sortie_start_R)r;
-                if (response.success == 1)
+                if (response.success != 1)
                 {
-                    AutoSortieManager.GetInstance().Update(response.raid_boss_sortie_data_array);
-                    m_manager.addConnectObject(new NetworkThreadObject[1] { createEndCall() });
+                    LocalSaveData.deleteTicketID();
+                    m_connect = ProtocolConnectKind.ERROR;
+                    return;
                 }
+                AutoSortieManager.GetInstance().Update(response.raid_boss_sortie_data_array);
             }
+            m_manager.addConnectObject(new NetworkThreadObject[1] { createEndCall() });
         });
         // The ticket is cleared on failure as well as in the end step, so no ticket stays stored
         // after a sortie attempt.

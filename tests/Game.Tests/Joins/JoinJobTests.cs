@@ -200,6 +200,32 @@ namespace Game.Tests.Joins
         }
 
         [Fact]
+        public void AnAutoSortieOrderTheServerRefusesKeepsTheRecoveryItems()
+        {
+            // the server answers the order with success 0
+            string folder = m_screen.AnswerWithSamples();
+            File.WriteAllText(Path.Combine(folder, "raid_boss_sortie_start.json"), "{\"success\": 0}");
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000102, 5));
+            raid_boss_sortie_data sortie = new raid_boss_sortie_data { en_items_num = 2, end_time = "000100", boss_level = "20", max_boss_level = "30", stage_id = "99001" };
+            bool? ordered = null;
+            AutoSortieCheck check = new AutoSortieCheck(sortie, "RB001", MenuScene.m_instance);
+            check.setEndCallback(isOrder => ordered = isOrder);
+            m_screen.Open(new MenuScene.MenuSubScene());
+            MenuScene.m_instance.addGGeneObject(check);
+            m_screen.Settle();
+            Assert.True(m_screen.RunUntil(() => check._isInOutAnimetionEnd()));
+
+            // its order button
+            m_screen.Tap(585, 373);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("raid_boss_sortie_start")));
+            m_screen.Settle();
+            EngineHost.RunFrames(60);
+
+            Assert.Equal(5, GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102).m_num);
+            Assert.Null(ordered);
+        }
+
+        [Fact]
         public void AProgressiveEventQuestsResultOpensTheEventScreen()
         {
             Host.Scenes.Register();
