@@ -414,6 +414,7 @@ public class AutoSortieOrganization : GGeneObjectInterface
                 if (m_optionTouch.isFlick(input) && 0 < m_subSeets)
                 {
                     m_isOptionMode = false;
+                    if (HasSubSeet()) m_hasSubCharacter[m_subSeets - 1] = true;
                     m_icon.setOpMode();
                 }
                 else if (m_ship.isOp() && m_optionTouch.isLongTouch(input, 20))
