@@ -146,7 +146,7 @@ class BattleCheckerV3 : BattleChecker
                 (BattleScene.getEventManager() as EventManagerV3).setEventObject(ScriptEventObjectV3.createObject(BattleScene.getScriptManager(), "reinforcement_" + (id + 11), BattleScene.getUnitManager(), 900));
             }
         }
-        m_param.add_force_list[id] = true;
+        m_param.add_force_list[id] |= f;
     }
 
     //-----------------
