@@ -160,9 +160,7 @@ public class BattleContinue {
 		touchAnime3.ChangeSeq(33);
 		m_noButton.m_object = new SpriteAnimeObject();
 		m_noButton.setSpriteAnime(touchAnime3, 0, 0, false, false);
-		// Both indexes are 31 although the sequence is 33; this replaces the no button's idle
-		// sprite.
-		m_noButton.noTouchIndex = m_noButton.onTouchIndex = 31;
+		m_noButton.noTouchIndex = m_noButton.onTouchIndex = 33;
 
 		// Buttons are only dimmed here; main re-checks the same conditions before it acts on a
 		// touch.

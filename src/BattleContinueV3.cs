@@ -230,7 +230,7 @@ public class BattleContinueV3 {
       anim.ChangeSeq(33);
       m_noButton.m_object = new SpriteAnimeObject();
       m_noButton.setSpriteAnime(anim, 0, 0, false, false);
-      m_noButton.onTouchIndex = m_noButton.noTouchIndex = 31;
+      m_noButton.onTouchIndex = m_noButton.noTouchIndex = 33;
 
       // Options the player cannot afford are drawn at quarter brightness. The touch checks in main
       // apply the same limits.
@@ -391,8 +391,6 @@ public class BattleContinueV3 {
       // A dialog opened through createObjectForQuit has no manager, so it can only quit.
       if (m_manager != null) {
         m_manager.continueFuncV3(m_addTime, GlobalDatas.m_userdata.m_multi_user_num);
-
-        ContinueBlowShipProc();
 
         {
           // 自船にバリアを展開
