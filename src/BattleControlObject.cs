@@ -60,10 +60,10 @@ public class BattleControlObject {
         this.m_command_mode = LocalSaveData.first_command;
         SpriteAnimeObject spriteAnimeObject = new SpriteAnimeObject();
         spriteAnimeObject.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/control2.bytes");
-        spriteAnimeObject.ChangeSeq((short)(this.m_command_mode + 8));
+        spriteAnimeObject.ChangeSeq((short)(BattleControlObject.change_out[(int)this.m_command_mode] + 8));
         this.m_control_start_Touch.setSpriteAnime(spriteAnimeObject, 0f, 0f, false, false);
-        this.m_control_start_Touch.onTouchIndex = (short)(this.m_command_mode + 8);
-        this.m_control_start_Touch.noTouchIndex = (short)(this.m_command_mode + 8);
+        this.m_control_start_Touch.onTouchIndex = (short)(BattleControlObject.change_out[(int)this.m_command_mode] + 8);
+        this.m_control_start_Touch.noTouchIndex = (short)(BattleControlObject.change_out[(int)this.m_command_mode] + 8);
         this.m_control_start_Touch.Width = 108f;
         this.m_control_start_Touch.Height = 70f;
         this.m_control_start_Touch.Pos.Set(pos.x, pos.y, 0f);
