@@ -31,7 +31,7 @@ public class BattleGameParam
 
     public static bool c_float(string t, out float p)
     {
-        try { p = float.Parse(t); return true; }
+        try { p = float.Parse(t, System.Globalization.CultureInfo.InvariantCulture); return true; }
         catch (Exception) { p = 0.0f; return false; }
     }
 
@@ -185,13 +185,12 @@ public class BattleGameParam
             }
             if(type == LOAD_TYPE.NONE)
             {
-                // Only columns 0..7 are cleared; column 8 keeps its value. Row 0 is cleared too,
-                // which turns its multipliers from 1 into 0.
+                // Every column is reset to neutral: multipliers to 1, additive move speed to 0.
                 for(int ra = 0; ra < 4; ra++)
-                    for(int ty = 0; ty < 8; ty++)
+                    for(int ty = 0; ty < s_atkspd.GetLength(1); ty++)
                     {
-                        s_atkspd[ra, ty] = 0f;
-                        s_shtrng[ra, ty] = 0f;
+                        s_atkspd[ra, ty] = 1f;
+                        s_shtrng[ra, ty] = 1f;
                         s_movspd[ra, ty] = 0f;
                     }
                 return;

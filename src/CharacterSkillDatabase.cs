@@ -92,7 +92,7 @@ public class SkillDatabase
                 else if ( type == typeof(byte) ) { x = byte.Parse(fields[i++]); }
                 else if ( type == typeof(short) ) { x = short.Parse(fields[i++]); }
                 else if ( type == typeof(int) ) { x = int.Parse(fields[i++]); }
-                else if ( type == typeof(float) ) { x = float.Parse(fields[i++]); }
+                else if ( type == typeof(float) ) { x = float.Parse(fields[i++], System.Globalization.CultureInfo.InvariantCulture); }
                 else if ( type == typeof(ParShort) ) { x = ParShort.parse(fields[i++]); }
             }
             // A name with no value after it at the end of the list leaves the field unchanged.

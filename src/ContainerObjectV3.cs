@@ -72,12 +72,12 @@ public class ContainerObjectV3
 			m_setting.s_text[1] = data.getData("CO/GOLD/text");
 			m_setting.s_text[2] = data.getData("CO/HARO/text");
 			m_setting.s_text[3] = data.getData("CO/HARORAINBOW/text");
-			m_setting.s_range[0] = float.Parse(data.getData("CO/SILVER/range"));
-			m_setting.s_range[1] = float.Parse(data.getData("CO/GOLD/range"));
-			m_setting.s_range[2] = float.Parse(data.getData("CO/HARO/range"));
-			m_setting.s_range[3] = float.Parse(data.getData("CO/HARORAINBOW/range"));
-			m_setting.s_touch = float.Parse(data.getData("CO/TOUCH"));
-			m_setting.m_addTime = float.Parse(data.getData("CO/COUNTUP"));
+			m_setting.s_range[0] = float.Parse(data.getData("CO/SILVER/range"), System.Globalization.CultureInfo.InvariantCulture);
+			m_setting.s_range[1] = float.Parse(data.getData("CO/GOLD/range"), System.Globalization.CultureInfo.InvariantCulture);
+			m_setting.s_range[2] = float.Parse(data.getData("CO/HARO/range"), System.Globalization.CultureInfo.InvariantCulture);
+			m_setting.s_range[3] = float.Parse(data.getData("CO/HARORAINBOW/range"), System.Globalization.CultureInfo.InvariantCulture);
+			m_setting.s_touch = float.Parse(data.getData("CO/TOUCH"), System.Globalization.CultureInfo.InvariantCulture);
+			m_setting.m_addTime = float.Parse(data.getData("CO/COUNTUP"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 

@@ -89,7 +89,7 @@ internal class IResKeyToValueReader
         if( t == string.Empty ){
             return (float)0.0f;
         }else{
-            return float.Parse(t);
+            return float.Parse(t, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -109,7 +109,7 @@ internal class IResKeyToValueReader
             string[] p = t.Split(':');
             float[] a = new float[p.Length];
             for( int i = 0 ; i < a.Length ; i ++ ){
-                a[i] = float.Parse(p[i]);
+                a[i] = float.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture);
             }
             return a;
         }

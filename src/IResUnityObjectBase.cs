@@ -81,13 +81,13 @@ namespace IResUnityObjects
 			}
 			string r = data.getData(offset + "rotation");
 			if (r != null) {
-				transform.localEulerAngles = new Vector3(0f, 0f, float.Parse(r));
+				transform.localEulerAngles = new Vector3(0f, 0f, float.Parse(r, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
 		static Vector3 parseVector(string str) {
 			string[] v = str.Split(',');
-			return new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2]));
+			return new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -68,7 +68,7 @@ public class IRes_Animetion : IResUnityObjectBase
     /// </summary>
     override public void loadXml(IResXmlReader.ReadData data , string offset)
     {
-        speed = float.Parse(data.getData(offset + "speed"));
+        speed = float.Parse(data.getData(offset + "speed"), System.Globalization.CultureInfo.InvariantCulture);
         type = (PlayType)int.Parse(data.getData(offset + "PlayType"));
         targetName = data.getData(offset + "TargetName");
     }

@@ -641,7 +641,7 @@ class MessageChecker
 					if (str == "user_id") { user_id = int.Parse(list[0]); list.RemoveAt(0); }
 					else if (str == "nick_name") { nick_name = list[0]; list.RemoveAt(0); }
 					else if (str == "rank_no") { rank_no = int.Parse(list[0]); list.RemoveAt(0); }
-					else if (str == "time") { time = float.Parse(list[0]); list.RemoveAt(0); }
+					else if (str == "time") { time = float.Parse(list[0], System.Globalization.CultureInfo.InvariantCulture); list.RemoveAt(0); }
 					else if (str == "is_friend") { isFriend = byte.Parse(list[0]); list.RemoveAt(0); }
 					else
 					{

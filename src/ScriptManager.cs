@@ -143,7 +143,7 @@ public class ScriptManager
 						// Builds no step. Only the first camera or camera_id in a label sets the
 						// label's camera data. Here target stays -1 and offset is the second
 						// number.
-						CameraEvent ce = new CameraEvent(float.Parse(strs[0]), float.Parse(strs[1]));
+						CameraEvent ce = new CameraEvent(float.Parse(strs[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture));
 						if (camera_info == null)
 						{
 							camera_info = new CameraData();

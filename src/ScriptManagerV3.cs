@@ -867,7 +867,7 @@ public class ScriptManagerV3 : ScriptManager
 					{
 						// The "camera" command adds no event. It only seeds the label's camera
 						// data if that data is still unset.
-						CameraEventV3	ev = new CameraEventV3(float.Parse(strs[0]), float.Parse(strs[1]));
+						CameraEventV3	ev = new CameraEventV3(float.Parse(strs[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture));
 									
 						if( data == null )
 						{

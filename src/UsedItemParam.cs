@@ -27,7 +27,7 @@ class UsedItemParam{
 	public static bool c_int(string t,out int p){try{p=int.Parse(t);return true;}catch(Exception e){p=0;return false;}}
 	public static bool c_short(string t,out short p){try{p=short.Parse(t);return true;}catch(Exception e){p=0;return false;}}
 	public static bool c_byte(string t,out byte p){try{p=byte.Parse(t);return true;}catch(Exception e){p=0;return false;}}
-	public static bool c_float(string t,out float p){try{p=float.Parse(t);return true;}catch(Exception e){p=0;return false;}}
+	public static bool c_float(string t,out float p){try{p=float.Parse(t,System.Globalization.CultureInfo.InvariantCulture);return true;}catch(Exception e){p=0;return false;}}
 	public static List<Database> m_list = new List<Database>();
 	/// <summary>
 	/// When the archive has no used_item.xml, m_list keeps whatever it held before instead of being

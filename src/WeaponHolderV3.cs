@@ -22,7 +22,7 @@ public class WeaponHolderV3 : WeaponHolder
 
 	private static float[] sprit_float(string data)
 	{
-        return System.Array.ConvertAll(data.Split(':'), v => float.Parse(v));
+        return System.Array.ConvertAll(data.Split(':'), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	private static byte[] sprit_byte(string data)

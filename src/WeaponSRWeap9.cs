@@ -470,7 +470,7 @@ public class WeaponHolder
   /// </summary>
   private static int[] sprit_int(string data) => Array.ConvertAll<string, int>(data.Split(':'), (Converter<string, int>) (v => int.Parse(v)));
 
-  private static float[] sprit_float(string data) => Array.ConvertAll<string, float>(data.Split(':'), (Converter<string, float>) (v => float.Parse(v)));
+  private static float[] sprit_float(string data) => Array.ConvertAll<string, float>(data.Split(':'), (Converter<string, float>) (v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
 
   private static byte[] sprit_byte(string data) => Array.ConvertAll<string, byte>(data.Split(':'), (Converter<string, byte>) (v => byte.Parse(v)));
 
