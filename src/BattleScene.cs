@@ -127,6 +127,8 @@ public class BattleScene : MenuScene.MenuSubScene {
 					param.RemoveAt(0);
 					ret.count = byte.Parse(param[0]);
 					param.RemoveAt(0);
+				}else{
+					param.RemoveAt(0);
 				}
 			}
 			return ret;

@@ -92,6 +92,21 @@ namespace Game.Tests.Battle
             Assert.Equal(0f, BattleMath.getUnitToUnitRange(a, b));
         }
 
+        /// <summary>
+        /// The enemy combo of a battle script: a key that no rule reads is passed over and the
+        /// keys after it still count.
+        /// </summary>
+        [Fact]
+        public void AnEnemyComboReadsPastAKeyItDoesNotKnow()
+        {
+            List<string> param = new List<string> { "rate", "50", "time", "30", "skill_id", "7" };
+            BattleScene.EnemySkillCombination combo = null;
+
+            Assert.True(System.Threading.Tasks.Task.Run(() => combo = BattleScene.EnemySkillCombination.createObject(param)).Wait(5000));
+            Assert.Equal(30, combo.time);
+            Assert.Equal(new short[] { 7 }, combo.skill_id);
+        }
+
         [Fact]
         public void EnemyAiTargetsTheNearestLivingUnit()
         {
