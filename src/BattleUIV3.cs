@@ -276,7 +276,7 @@ public class BattleUIV3 : MonoBehaviour {
 		}
 		for( int i=0 ; i<3 ; i++ )
 		{
-			if( canUse[i] )
+			if( !canUse[i] )
 			{
 				for( int j=0 ; j<weaponAnimationDesign[i].Length ; j++ )
 				{
