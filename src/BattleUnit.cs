@@ -1367,7 +1367,7 @@ public abstract class BattleUnit {
 		
 		int index= draw_obj.GetSeqIndex();
         Vector3 pos= draw_obj.m_pos;
-        draw_obj = move_sub_obj;
+        draw_obj = move_sub_obj ?? draw_obj;
         draw_obj.m_pos = pos;
 		skipDrawUnit = false;
 		no_drawUnit = false;
