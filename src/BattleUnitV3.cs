@@ -118,7 +118,7 @@ public class BattleUnitV3 : BattleUnit2
 
 		if (m_transform != null)
 		{
-			m_weapons.Add(new WeaponSet(WeaponHolder.createObjectDummey(this, manager, m_transform.getWeaponEffect())));
+			m_weapons.Add(new WeaponSetV3(WeaponHolderV3.createObjectDummey(this, manager, m_transform.getWeaponEffect())));
 		}
 
 		m_currentWep = m_weapons[0];
