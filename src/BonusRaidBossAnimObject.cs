@@ -74,7 +74,8 @@ internal class BonusRaidBossAnimObject : WebviewAnimInterface
 				m_touchAnim.color.setA((byte)(m_textAnim*m_textAnim*255));
 			}
 			
-			if(m_anim.m_player.m_totalTime >= loop_start){
+			// The player stops once it reaches loop_end, so the jump back is taken on the last frame.
+			if(m_anim.m_player.m_totalTime >= loop_end - 1.0f){
 				m_anim.m_player.RestartSeq();
 				m_anim.m_speed = loop_start;
 				m_anim.setSeFlag(false);
