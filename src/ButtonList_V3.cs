@@ -42,9 +42,9 @@ public class ButtonList_V3 : MonoBehaviour {
 						t => t.color = b ? new Color(1.0f,1.0f,1.0f) : new Color(0.5f,0.5f,0.5f)
 					);
 					images[index].SetActive(b);
-					// Effects exist only for buttons that have an Image, so the count is checked
-					// before indexing.
-					if(effects.Count > index)effects[index].enabled = b;
+					// Effects hold null for buttons without an Image, so the entry is checked
+					// before use.
+					if(effects.Count > index && effects[index] != null)effects[index].enabled = b;
 				}
 			);
 			var sortButton = buttons[i].transform.FindChild("SortButton");
@@ -59,11 +59,10 @@ public class ButtonList_V3 : MonoBehaviour {
 			
 			Image img = buttons[i].gameObject.GetComponent<Image>();
 			
+			effects.Add(img);
 			if(img != null)
 			{
-				effects.Add(img);
-					
-				effects[i].enabled = false;
+				img.enabled = false;
 			}
 		}
 	}
