@@ -613,7 +613,7 @@ public class CharaList2
                     // specially named and super limit broken cards, matching the notice shown in
                     // fonc_trade_main.
                     if (m_charaList[i].getRarity() >= 6 || m_charaList[i].getDisposal() == 0
-                        || m_charaList[i].getName().IndexOf(SpecialWordDataBase.getWord(0)) > 0)
+                        || (SpecialWordDataBase.getWord(0) != string.Empty && m_charaList[i].getName().IndexOf(SpecialWordDataBase.getWord(0)) >= 0))
                     {
                         o.setDim(true);
                     }
@@ -1294,17 +1294,18 @@ public class CharaList2
                 GlobalDatas.m_userdata.m_capital = IRes.Math.Common.CLAMP(999999999, 0, GlobalDatas.m_userdata.m_capital);
                 m_charaList[m_listSelectNoNow].setLock(0);
                 GlobalDatas.m_userdata.lock_release_char(m_charaList[m_listSelectNoNow].getSeverItemID());
+                CharaObject sold = m_charaList[m_listSelectNoNow];
                 for (int i = 0; i < m_charaListBase.Count; i++)
                 {
-                    if (m_charaListBase[i].getSeverItemID() == m_charaListBase[m_listSelectNoNow].getSeverItemID())
+                    if (m_charaListBase[i].getSeverItemID() == sold.getSeverItemID())
                     {
                         m_charaListBase.RemoveAt(i);
                     }
                 }
-                // The save entry is removed before RemoveAt, while m_listSelectNoNow still points
-                // at the sold card.
-                GlobalDatas.m_userdata.m_chars.Remove(m_charaList[m_listSelectNoNow].getSaveData());
-                m_charaList.RemoveAt(m_listSelectNoNow);
+                // The save entry and the list entry are removed through the card captured before
+                // any removal, so shifted indices do not matter.
+                GlobalDatas.m_userdata.m_chars.Remove(sold.getSaveData());
+                m_charaList.Remove(sold);
             }
             this.pageReset();
             SortManager();
@@ -2581,7 +2582,7 @@ public class CharaList2
         if (m_charaList[m_listSelectNoNow].isLock() == true)
         {
             m_charaList[m_listSelectNoNow].setLock(0);
-            GlobalDatas.m_userdata.lock_release_ms(m_charaList[m_listSelectNoNow].getSeverItemID());
+            GlobalDatas.m_userdata.lock_release_char(m_charaList[m_listSelectNoNow].getSeverItemID());
             m_lock_msg = 0;
         }
         else

@@ -505,8 +505,8 @@ public class UnitList2 {
 
 				if (m_startWork == (int)CALL.TRADE) {
 					// Trade excludes rarity 6 and up, units with disposal 0, and names holding the
-					// special word after the first character.
-					if (m_unitList [i].getRarity () >= 6 || m_unitList [i].getDisposal () == 0 || m_unitList [i].getName ().IndexOf (SpecialWordDataBase.getWord(SpecialWordDataBase.WORD_ID.EFFECT_1)) > 0) {
+					// special word.
+					if (m_unitList [i].getRarity () >= 6 || m_unitList [i].getDisposal () == 0 || (SpecialWordDataBase.getWord(SpecialWordDataBase.WORD_ID.EFFECT_1) != string.Empty && m_unitList [i].getName ().IndexOf (SpecialWordDataBase.getWord(SpecialWordDataBase.WORD_ID.EFFECT_1)) >= 0)) {
 						c.setDim (true);
 					}
 					if (GameParameter.isSuperLimitBreak(m_unitList [i].getRarity(), m_unitList [i].getLevelcap())) {
@@ -980,15 +980,16 @@ public class UnitList2 {
 				GlobalDatas.m_userdata.m_capital = Common.CLAMP (999999999, 0, GlobalDatas.m_userdata.m_capital);
 				m_unitList [m_listSelectNoNow].setLock (0);
 				GlobalDatas.m_userdata.lock_release_ms (m_unitList [m_listSelectNoNow].getSeverItemID ());
+				MSObject sold = m_unitList [m_listSelectNoNow];
 				for (int i = 0; i < m_unitListBase.Count; i++) {
-					if (m_unitListBase [i].getSeverItemID () == m_unitList [m_listSelectNoNow].getSeverItemID ()) {
+					if (m_unitListBase [i].getSeverItemID () == sold.getSeverItemID ()) {
 						m_unitListBase.RemoveAt (i);
 					}
 				}
-				// Remove from saved data before the list entry, since the index still points at
-				// this unit.
-				GlobalDatas.m_userdata.m_units.Remove (m_unitList [m_listSelectNoNow].getSaveData ());
-				m_unitList.RemoveAt (m_listSelectNoNow);
+				// The save entry and the list entry are removed through the unit taken before any
+				// removal, so shifted indices do not matter.
+				GlobalDatas.m_userdata.m_units.Remove (sold.getSaveData ());
+				m_unitList.Remove (sold);
 			}
 			pageReset ();
 			SortManager (false);

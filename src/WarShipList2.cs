@@ -570,13 +570,13 @@ public class WarShipList2
 					}
 				}
 				// Trade picker (mode 5): cards of rarity 6 or above, cards with disposal flag 0,
-				// and cards whose name contains special word 0 after its first character are
+				// and cards whose name contains special word 0 are
 				// dimmed. Super limit-broken cards are also dimmed.
 				if(m_startWork == 5)
 				{
 					//スーパー限界突破、フラグ０、オリジナルカードは不可
 					if(m_shipList[i].getRarity() >= 6 || m_shipList[i].getDisposal() == 0 ||
-						m_shipList[i].getName().IndexOf(SpecialWordDataBase.getWord(0)) > 0) {
+						(SpecialWordDataBase.getWord(0) != string.Empty && m_shipList[i].getName().IndexOf(SpecialWordDataBase.getWord(0)) >= 0)) {
 						obj.setDim(true);
 					}
 					if(GameParameter.isSuperLimitBreak(m_shipList[i].getRarity(), m_shipList[i].getLevelcap())) {
@@ -1187,15 +1187,16 @@ public class WarShipList2
 				GlobalDatas.m_userdata.m_capital = IRes.Math.Common.CLAMP(999999999, 0, GlobalDatas.m_userdata.m_capital);
 				m_shipList[m_listSelectNoNow].setLock(0);
 				GlobalDatas.m_userdata.lock_release_ship(m_shipList[m_listSelectNoNow].getSeverItemID());
+				WSObject sold = m_shipList[m_listSelectNoNow];
 				for(int i = 0;i < this.m_shipListBase.Count;i++)
 				{
-					if(m_shipListBase[i].getSeverItemID() == m_shipListBase[m_listSelectNoNow].getSeverItemID())
+					if(m_shipListBase[i].getSeverItemID() == sold.getSeverItemID())
 					{
 						this.m_shipListBase.RemoveAt(i);
 					}
 				}
-				GlobalDatas.m_userdata.m_ships.Remove(m_shipList[m_listSelectNoNow].getSaveData());
-				m_shipList.RemoveAt(m_listSelectNoNow);
+				GlobalDatas.m_userdata.m_ships.Remove(sold.getSaveData());
+				m_shipList.Remove(sold);
 			}
 			//再処理
 			this.pageReset();
@@ -2334,7 +2335,7 @@ public class WarShipList2
 		if(this.m_shipList[m_listSelectNoNow].isLock())
 		{
 			this.m_shipList[m_listSelectNoNow].setLock(0);
-			GlobalDatas.m_userdata.lock_release_ms(m_shipList[m_listSelectNoNow].getSeverItemID());
+			GlobalDatas.m_userdata.lock_release_ship(m_shipList[m_listSelectNoNow].getSeverItemID());
 			m_lock_msg = 0;
 		}
 		else

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -93,6 +95,31 @@ namespace Game.Tests.MenuLists
             Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_units.Count == 1));
             Assert.Contains("disposal_unit", m_screen.m_server.Requests);
             Assert.Equal(1000 + new MSObject(GlobalDatas.m_userdata.m_units[0]).getDisposalCapital(), GlobalDatas.m_userdata.m_capital);
+        }
+
+        /// <summary>
+        /// A unit sold alone from its details: disposal_unit, then that unit alone leaves the list
+        /// and the save.
+        /// </summary>
+        [Fact]
+        public void AUnitSoldAloneLeavesTheListAndTheSave()
+        {
+            MenuListsData.Unit(30000101, 5, "1");
+            MenuListsData.Unit(30000102, 9, "2");
+            MenuListsData.Unit(30000103, 1, "3");
+            LocalSaveData.msListSortNo = 0;
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_unit.json"), "{\"success\": 1}");
+
+            m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
+            UnitList2 list = MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+            // the sale of unit "2", first in the list, confirmed in its details
+            typeof(UnitList2).GetField("m_listSelectNoNow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 0);
+            typeof(UnitList2).GetField("m_mode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 30);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("disposal_unit")));
+            m_screen.Settle();
+
+            Assert.Equal(new[] { "1", "3" }, MenuScreen.Field<List<MSObject>>(list, "m_unitList").Select(u => u.getSeverItemID()));
+            Assert.Equal(new[] { "1", "3" }, GlobalDatas.m_userdata.m_units.Select(u => u.m_item_id).OrderBy(x => x));
         }
     }
 }
