@@ -14,9 +14,9 @@ public class CharacterObjectV3 : CharaObject
 
 	public new long setID(long id)
 	{
-		// An id with ten or more digits counts as an ace id, for example 1234567890 gives log10 ≈
-		// 9.09, plus 1 is 10.09. Ids of 0 or less give NaN or -∞, so they use the normal table.
-		if( System.Math.Log10(id) + 1 > 9)
+		// An id with ten or more digits counts as an ace id, that is any id of at least
+		// 1000000000. Ids of 0 or less use the normal table.
+		if( id >= 1000000000L)
 		{
 			m_aceinfo = DataBaseAceChara.searchIDInfo(id);
 			// A new CharaInfo is filled from the ace data, so fields not copied here keep their
