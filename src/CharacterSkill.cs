@@ -1407,15 +1407,15 @@ public class CharacterSkill
 	}
 
 	/// <summary>
-	/// Looks up the skill by id and applies cooperation to the result of searchSkill itself, not to
-	/// a clone. A missing info becomes an empty ForceInfo with all counts zero, so no cooperation
+	/// Looks up the skill by id and applies cooperation to a clone of the result of searchSkill.
+	/// A missing info becomes an empty ForceInfo with all counts zero, so no cooperation
 	/// threshold is met. A missing owner becomes a new MachineParameter. Leader and captain steps
 	/// run only when chara is given. If searchSkill returns null because the list is empty,
 	/// CooperationSkill receives null.
 	/// </summary>
 	public static CharacterSkill getSkill(short id, CharaObject chara = null, MachineParameter owner = null, bool isShip = false, bool isLeader = false, ForceInfo info = null)
 	{
-		CharacterSkill characterSkill = searchSkill(id);
+		CharacterSkill characterSkill = searchSkill(id)?.clone();
 		if (info == null)
 		{
 			info = new ForceInfo();
