@@ -263,7 +263,7 @@ public class CharacterSubSkill
         if (!support_ids_list[forceOffset].ContainsKey(skill.id)) return skill;
         var n = support_ids_list[forceOffset][skill.id];
         var nextskill = skill;
-        for(int i=0;i<n;i++){ nextskill = skill.nextSkill();}
+        for(int i=0;i<n;i++){ nextskill = nextskill.nextSkill();}
         return nextskill;
     }
 
@@ -277,27 +277,26 @@ public class CharacterSubSkill
             // A unit's own characters are recognised by matching IDs and do not support
             // themselves.
             if ( current.m_chara.getID() != unit.m_chara.getID() ) {
-                // The sub-ability value is used as a list position here, not looked up by id as
-                // searchSkill does.
-                chara_s = c_skillList[unit.m_chara.getSubAbility()];
+                // The sub-ability value is looked up by id through searchSkill.
+                chara_s = searchSkill((short)unit.m_chara.getSubAbility());
                 if (chara_s != null && chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub1.getID() != unit.m_chara_sub1.getID() ) {
-                chara_s = c_skillList[unit.m_chara_sub1.getSubAbility()];
+                chara_s = searchSkill((short)unit.m_chara_sub1.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub2.getID() != unit.m_chara_sub2.getID() ) {
-                chara_s = c_skillList[unit.m_chara_sub2.getSubAbility()];
+                chara_s = searchSkill((short)unit.m_chara_sub2.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub3.getID() != unit.m_chara_sub3.getID() ) {
-                chara_s = c_skillList[unit.m_chara_sub3.getSubAbility()];
+                chara_s = searchSkill((short)unit.m_chara_sub3.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
@@ -305,7 +304,7 @@ public class CharacterSubSkill
         }
         var nextskill = skill;
         for( var i = 0; i < n; i++ ) {
-            nextskill = skill.nextSkill();
+            nextskill = nextskill.nextSkill();
             // This writes before_id into the shared entry held in c_skillList.
             nextskill.before_id = skill.id;
         }
