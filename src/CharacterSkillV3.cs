@@ -111,9 +111,9 @@ public class CharacterSkillV3 : CharacterSkill
 
 			// 002,003,004.エース戦闘時補正増加比例分.
 			if (retval.all_defence_leader_normal > 0)
-				retval.add_defence = Mathf.Max(1, System.Convert.ToInt32(chara.getDefence() * (retval.all_defence_leader_normal * 0.01f)));
+				retval.add_defence = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getDefence() * (retval.all_defence_leader_normal * 0.01f)));
 			if (retval.all_response_leader_normal > 0)
-				retval.add_response = Mathf.Max(1, System.Convert.ToInt32(chara.getResponse() * (retval.all_response_leader_normal * 0.01f)));
+				retval.add_response = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getReaction() * (retval.all_response_leader_normal * 0.01f)));
 			if (retval.all_wake_leader_normal > 0)
 				retval.add_wake = Mathf.Max(1, System.Convert.ToInt32(chara.getArousal() * (retval.all_wake_leader_normal * 0.01f)));
 
