@@ -1036,9 +1036,10 @@ public class ColiseumConform : GGeneObjectInterface
 			m_manager.createSuccessCall(
 				(GssProtocolBase r)
 				=> {
-					// A null response leaves m_connect true. The battle effect branch in _main
-					// then keeps returning until another response arrives.
+					// A null response releases m_connect, so the flow continues with whatever
+					// challenge data was already held.
 					if ( r == null ) {
+						m_connect = false;
 						return;
 					}
 					get_g_alert_R recv = (get_g_alert_R)r;
