@@ -12,9 +12,9 @@ public class ColiseumDefine
 	/// </summary>
 	public static bool setCaution_validityTimeLimit(string time, byte status, System.TimeSpan time_limit, string text)
 	{
-		// An empty time becomes twelve zeros. Month and day 0 make the DateTime constructor throw.
-		// Any string shorter than 12 characters throws as well.
-		if (time == string.Empty) time = "000000000000";
+		// An empty time, or the twelve zeros the mission lists store for one, becomes the earliest
+		// valid date, year 1 January 1 00:00. Any string shorter than 12 characters throws.
+		if (time == string.Empty || time == "000000000000") time = "000101010000";
 		
 		char[] timeC = time.ToCharArray();
 		// Expected layout is yyyyMMddHHmm, e.g. "202401311530" gives 2024-01-31 15:30.
@@ -49,7 +49,7 @@ public class ColiseumDefine
 	/// </summary>
 	public static bool setCaution_validityTimeLimit(string time, string text, bool judgment = false)
 	{
-		if (time == string.Empty) time = "000000000000";
+		if (time == string.Empty || time == "000000000000") time = "000101010000";
 		
 		char[] timeC = time.ToCharArray();
 		string year = "" + timeC[0] + timeC[1] + timeC[2] + timeC[3];
