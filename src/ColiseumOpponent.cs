@@ -628,10 +628,10 @@ public class ColiseumOpponent : GGeneObjectInterface
 		if(isneedremake)
 		{
 			m_list.Clear();
-			for(int i=0;i<tempplayer.matchup_user.Length;i++)
+			for(int i=0;i<tempplayer.matchup_user.Length&&i<matchup_info.Length;i++)
 			{
 				OpponetObject op=OpponetObject.CreateObj(m_manager,new Vector3(0,i*(108+12),0),tempplayer.matchup_user[i]);
-				// If the force request failed, matchup_info is still empty and this index throws.
+				// If the force request failed, matchup_info is still empty and no rows are built.
 				op.m_userinfo.SetLeaderInfo(matchup_info[i]);
 				op.Set_userinf();
 				m_list.Add(op);
