@@ -91,6 +91,7 @@ public class Command_mission
 			return;
 		}
 		
+		commanddata.Clear();
 		for(int i = 0;i < SingletonMonoBehaviour<BattleData_V3>.Instance.scenario_command_data.Length;i++)
 		{
 			commanddata.Add(SingletonMonoBehaviour<BattleData_V3>.Instance.scenario_command_data[i]);
