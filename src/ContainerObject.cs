@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -88,14 +89,14 @@ public class ContainerObject
 			ContainerObject.m_setting.s_text[1] = readData.getData("CO/GOLD/text");
 			ContainerObject.m_setting.s_text[2] = readData.getData("CO/HARO/text");
 			ContainerObject.m_setting.s_text[3] = readData.getData("CO/HARORAINBOW/text");
-			// float.Parse throws on a missing or malformed value and reads it using the current
+			// float.Parse throws on a missing or malformed value and reads it using the invariant
 			// culture.
-			ContainerObject.m_setting.s_range[0] = float.Parse(readData.getData("CO/SILVER/range"));
-			ContainerObject.m_setting.s_range[1] = float.Parse(readData.getData("CO/GOLD/range"));
-			ContainerObject.m_setting.s_range[2] = float.Parse(readData.getData("CO/HARO/range"));
-			ContainerObject.m_setting.s_range[3] = float.Parse(readData.getData("CO/HARORAINBOW/range"));
-			ContainerObject.m_setting.s_touch = float.Parse(readData.getData("CO/TOUCH"));
-			ContainerObject.m_setting.m_addTime = float.Parse(readData.getData("CO/COUNTUP"));
+			ContainerObject.m_setting.s_range[0] = float.Parse(readData.getData("CO/SILVER/range"), CultureInfo.InvariantCulture);
+			ContainerObject.m_setting.s_range[1] = float.Parse(readData.getData("CO/GOLD/range"), CultureInfo.InvariantCulture);
+			ContainerObject.m_setting.s_range[2] = float.Parse(readData.getData("CO/HARO/range"), CultureInfo.InvariantCulture);
+			ContainerObject.m_setting.s_range[3] = float.Parse(readData.getData("CO/HARORAINBOW/range"), CultureInfo.InvariantCulture);
+			ContainerObject.m_setting.s_touch = float.Parse(readData.getData("CO/TOUCH"), CultureInfo.InvariantCulture);
+			ContainerObject.m_setting.m_addTime = float.Parse(readData.getData("CO/COUNTUP"), CultureInfo.InvariantCulture);
 		}
 	}
 
