@@ -93,6 +93,7 @@ public class DamageObject {
             int num2 = BattleScene.getExplosionRate(target.m_machine.m_unit.getWeaponType(), target.m_army);
             // The amount is scaled by a percent. For example, 200 at rate 50 gives 100.
             num = num * (long)num2 / 100L;
+            array = new long[] { array[0] * (long)num2 / 100L, array[1] * (long)num2 / 100L };
         }
         // On a lethal hit, a lucky skill on the target's side cancels the whole hit. Failing that,
         // transformation cancels it. Both are checked before the special-attack immunity.
