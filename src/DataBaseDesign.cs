@@ -267,9 +267,9 @@ class DataBaseDesign
 	{
 		if (m_designInfoList != null)
 		{
-			// Matches on part 1, not id, so only one entry per part 1 is kept. The sort order and
+			// Matches on id, so several entries per part 1 can be kept. The sort order and
 			// m_skipIndexList are not updated here.
-			int index = m_designInfoList.FindIndex(i => i.m_unit_id_1 == info.m_unit_id_1);
+			int index = m_designInfoList.FindIndex(i => i.m_id == info.m_id);
 
 			if (index == -1)
 			{
