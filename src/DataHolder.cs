@@ -59,8 +59,8 @@ public class DataHolder : SingletonMonoBehaviour<DataHolder>
                 return allUnitSaveData[i];
             }
         }
-        // If no id matches, the first card is returned instead of null.
-        return allUnitSaveData[0];
+        // If no id matches, null is returned.
+        return default(PrilaLio.GameConnectProt.v3_unit_save_data_ace);
     }
     //同上でキャラ情報を返す
 
@@ -73,8 +73,8 @@ public class DataHolder : SingletonMonoBehaviour<DataHolder>
                 return allCharaSaveData[i];
             }
         }
-        // If no id matches, the first character is returned, the same as for units.
-        return allCharaSaveData[0];
+        // If no id matches, null is returned, the same as for units.
+        return default(PrilaLio.GameConnectProt.v3_character_save_data_ace);
     }
 
     public bool isUnit
