@@ -394,6 +394,7 @@ public static class DataMapper {
         }
 
         sb.Append('}');
+        UnityEngine.Debug.Log(sb.ToString());
     }
     /// <summary>
     /// Produces a nested text dump. Primitives and strings appear as their ToString, arrays in
@@ -494,7 +495,7 @@ public static class DataMapper {
 
             // Every element is formatted according to the first element's runtime type. An empty
             // collection prints "{  }".
-            if (collection.Count > 0)
+            if (collection.Count > 0 && collection[0] != null)
                 elemType = collection[0].GetType();
 
             sb.Append("{ ");
