@@ -23,9 +23,9 @@ public class DesignAnimObject : WebviewAnimInterface {
         m_touchAnim.Update();
         
         // Textures are loaded before getTextureInfo is called on the same paths below.
-        IResTextureManager.load( GameParameter.createUnitCardPath( arg1 ) );
-        IResTextureManager.load( GameParameter.createUnitCardPath( arg2 ) );
-        IResTextureManager.load( GameParameter.createUnitCardPath( id ) );
+        IResTextureManager.load( type == NewDesignObject.TYPE.SHIP ? GameParameter.createShipCardPath( arg1 ) : GameParameter.createUnitCardPath( arg1 ) );
+        IResTextureManager.load( type == NewDesignObject.TYPE.SHIP ? GameParameter.createShipCardPath( arg2 ) : GameParameter.createUnitCardPath( arg2 ) );
+        IResTextureManager.load( type == NewDesignObject.TYPE.SHIP ? GameParameter.createShipCardPath( id ) : GameParameter.createUnitCardPath( id ) );
         string c = GameParameter.createComaTipPath( id );
         IResTextureManager.load( c );
 
