@@ -465,7 +465,7 @@ public class DesignRecipes
 				//作成
 				for(int j=m_save_base_id_a; j < idListA.Count; j++)
 				{
-					for(int k=m_save_base_id_b; k < idListB.Count; k++)
+					for(int k=(j == m_save_base_id_a ? m_save_base_id_b : 0); k < idListB.Count; k++)
 					{
 						//既に存在するIDの場合、項目追加をしない
 						if(m_idList.Contains(idListA[j].ToString() + idListB[k].ToString())){
@@ -584,7 +584,7 @@ public class DesignRecipes
 				//作成
 				for(int j=m_save_base_id_a; j < idListA.Count; j++)
 				{
-					for(int k=m_save_base_id_b; k < idListB.Count; k++)
+					for(int k=(j == m_save_base_id_a ? m_save_base_id_b : 0); k < idListB.Count; k++)
 					{
 						//既に存在するIDの場合、項目追加をしない
 						if(m_idList.Contains(idListA[j].ToString() + idListB[k].ToString())){
