@@ -535,10 +535,10 @@ public class DesignRecipesLabel
 		
 		bool isClearA = false;
 		bool isClearB = false;
-		for(int i=0; i<GlobalDatas.m_userdata.m_units.Count; i++)
+		for(int i=0; i<GlobalDatas.m_userdata.m_units.Count + GlobalDatas.m_userdata.m_ships.Count; i++)
 		{
-			unit = MSObject.createObject(GlobalDatas.m_userdata.m_units[i].item_id);
-			if(unit.getID() > 0)
+			unit = (i < GlobalDatas.m_userdata.m_units.Count)? MSObject.createObject(GlobalDatas.m_userdata.m_units[i].item_id): null;
+			if(unit != null && unit.getID() > 0)
 			{
 				if(unit.getID() == unit_id_1)
 				{
@@ -562,7 +562,8 @@ public class DesignRecipesLabel
 				}
 			}else
 			{
-				unit = WSObject.createObject(GlobalDatas.m_userdata.m_ships[i].item_id);
+				if(i < GlobalDatas.m_userdata.m_units.Count)continue;
+				unit = WSObject.createObject(GlobalDatas.m_userdata.m_ships[i - GlobalDatas.m_userdata.m_units.Count].item_id);
 				if(unit.getID() == unit_id_1)
 				{
 					if(unit.getLevel() >= info.m_unit_lv_1 && 
