@@ -919,6 +919,49 @@ public class DetaileObject2
 
         ret.setAnimButton();
 
+        if (ret.m_strengthen != 0)
+        {
+            ret.m_lv_anim = new SpriteAnimeObject();
+            ret.m_lv_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
+            ret.m_lv_anim.ChangeSeq(10);
+            ret.m_lv_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_lv_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
+            ret.m_lv_anim.Update();
+
+            ret.m_exp_anim = new SpriteAnimeObject();
+            ret.m_exp_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
+            ret.m_exp_anim.ChangeSeq(11);
+            ret.m_exp_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_exp_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
+            ret.m_exp_anim.Update();
+
+            ret.m_limit_anim = new SpriteAnimeObject();
+            ret.m_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
+            ret.m_limit_anim.ChangeSeq(12);
+            ret.m_limit_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_limit_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
+            ret.m_limit_anim.Update();
+
+            ret.m_st_num_anim = new SpriteAnimeObject();
+            ret.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum.bytes");
+            ret.m_st_num_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_st_num_anim.Update();
+        }
+        else if (ret.m_super_limit_break_check)
+        {
+            ret.m_super_limit_anim = new SpriteAnimeObject();
+            ret.m_super_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
+            ret.m_super_limit_anim.ChangeSeq(18);
+            ret.m_super_limit_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_super_limit_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
+            ret.m_super_limit_anim.Update();
+
+            ret.m_st_num_anim = new SpriteAnimeObject();
+            ret.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum.bytes");
+            ret.m_st_num_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
+            ret.m_st_num_anim.Update();
+        }
+
         return ret;
     }
 
@@ -1076,6 +1119,8 @@ public class DetaileObject2
         // 廃棄ボタン
         if (m_callbacks[1] != null)
         {
+            m_dismantlingbutton.m_active = true;
+            m_buttonAnimObj[3].color = new SpriteAnimetion.Color(128.0F, 128.0F, 128.0F, 255.0F);
             if (m_centerbutton == (int)CENTER_BUTTON.DISPOSAL)
             {
                 m_dismantlingbutton.setSpriteAnime(m_buttonAnimObj[2], 0.0F, 0.0F, false, true);
