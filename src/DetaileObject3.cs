@@ -797,6 +797,44 @@ public class DetaileObject3
 			call3
 		};
         dop.setAnimButton();
+        if (dop.m_strengthen != 0)
+        {
+            dop.m_lv_anim = new SpriteAnimeObject();
+            dop.m_lv_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
+            dop.m_lv_anim.ChangeSeq(10);
+            dop.m_lv_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_lv_anim.m_pos = new Vector3(0f, 0f, 0f);
+            dop.m_lv_anim.Update();
+            dop.m_exp_anim = new SpriteAnimeObject();
+            dop.m_exp_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
+            dop.m_exp_anim.ChangeSeq(11);
+            dop.m_exp_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_exp_anim.m_pos = new Vector3(0f, 0f, 0f);
+            dop.m_exp_anim.Update();
+            dop.m_limit_anim = new SpriteAnimeObject();
+            dop.m_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
+            dop.m_limit_anim.ChangeSeq(12);
+            dop.m_limit_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_limit_anim.m_pos = new Vector3(0f, 0f, 0f);
+            dop.m_limit_anim.Update();
+            dop.m_st_num_anim = new SpriteAnimeObject();
+            dop.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum2.bytes");
+            dop.m_st_num_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_st_num_anim.Update();
+        }
+        else if (dop.m_super_limit_break_check)
+        {
+            dop.m_super_limit_anim = new SpriteAnimeObject();
+            dop.m_super_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
+            dop.m_super_limit_anim.ChangeSeq(18);
+            dop.m_super_limit_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_super_limit_anim.m_pos = new Vector3(0f, 0f, 0f);
+            dop.m_super_limit_anim.Update();
+            dop.m_st_num_anim = new SpriteAnimeObject();
+            dop.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum2.bytes");
+            dop.m_st_num_anim.m_scale = new Vector3(1f, 1f, 1f);
+            dop.m_st_num_anim.Update();
+        }
         return dop;
     }
     /// <summary>
@@ -951,6 +989,7 @@ public class DetaileObject3
         }
         if (this.m_callbacks[1] != null)
         {
+            this.m_button2.m_active = true;
             if (this.m_centerbutton == 0)
             {
                 this.m_button2.noTouchIndex = 30;
@@ -2222,11 +2261,11 @@ public class DetaileObject3
                 IRes2DManager.drawText(stringBuilder9.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 180f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
             }
             int abilityCount = 0;
-            // Warship slots are skipped only for 10000000. Filled slots use 117 px rows starting
+            // Warship slots are skipped for 10000000 or 0. Filled slots use 117 px rows starting
             // 30 px lower than unit rows.
             for (int l = 0; l < 3; l++)
             {
-                if (this.m_warshipobj.getAbility(l) != 10000000)
+                if (this.m_warshipobj.getAbility(l) != 10000000 && this.m_warshipobj.getAbility(l) != 0)
                 {
                     float width = IRes2DManager.getStringSafeSize_Width("アビリティ" + ((l == 0) ? "①" : ((l == 1) ? "②" : "③")), 9f, 238f);
                     IRes2DManager.drawText("アビリティ" + ((l == 0) ? "①" : ((l == 1) ? "②" : "③")), this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 298f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
