@@ -672,9 +672,9 @@ public class DevelopList : MenuScene.MenuSubScene
 					m_develop_animObj.main (m_input);
 				}
 
-				// m_develop_animObj is set in state 30 right before this state, so it is non-null
-				// on entry here.
-				if(!m_develop_animObj.isEnd())
+				// m_develop_animObj is set in state 30 right before this state; it is null again
+				// on later frames while waiting for isProcessEnd.
+				if(m_develop_animObj != null && !m_develop_animObj.isEnd())
 					break;
 				m_develop_animObj =null;
 
@@ -1094,10 +1094,10 @@ public class DevelopList : MenuScene.MenuSubScene
 
 				//受信データ取り出し
 				var recv = (GssProt.develop_unit_R)r;
-				// Any success value other than 1 leaves cpy unchanged, so the screen stays in the
-				// state it was in when the request started.
+				// Any success value other than 1 returns to selection in state 2.
 				if(recv.success != 1)
 					{
+					cpy = 2;
 					return;
 				}
 				// Only the first returned unit is used; it replaces the base unit in state 30.
@@ -1218,6 +1218,7 @@ public class DevelopList : MenuScene.MenuSubScene
 				var recv = (GssProt.develop_ship_R)r;
 				if(recv.success != 1)
 					{
+					cpy = 2;
 					return;
 				}
 
