@@ -65,6 +65,10 @@ public class DevelopManagerScene : MenuScene.MenuSubScene
             // opening the boss details.
             if (string.IsNullOrEmpty(questId))
             {
+                if (m_eventScene == null)
+                {
+                    restart();
+                }
                 m_eventScene.CreateTopPopup();
             }
             else
