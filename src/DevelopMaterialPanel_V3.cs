@@ -130,6 +130,10 @@ public class DevelopMaterialPanel_V3 : TouchStatusPopup_V3
         needMaterial = _needMaterial;           // 設定
         // Cleared so a re-init starts from zero before the branch fills in the owned count.
         possessionMaterial = 0;
+        materialType = 0;
+        transform.FindChild("GrayPanel").gameObject.SetActive(false);
+        transform.FindChild("CardSelectAnime").gameObject.SetActive(false);
+        possessionTextComponent.gameObject.SetActive(true);
         materialListPopup = materialList;       // 設定
 
         string textureUrl = string.Empty;
