@@ -87,6 +87,7 @@ public class DevelopTopWindow : GGeneObjectInterface
     //以下を継承先の_initとして記述している
     public override void _init()
     {
+        Parameters = null;
         if (is_showanime)
         {
             popup = GGenePopObject.createObject(GGenePopObject.SLIDETYPE.RtoL, GGenePopObject.SLIDETYPE.LtoR, 1.5f, null, null, null, null, null);
