@@ -37,9 +37,9 @@ public class DevelopUSEItemStatusPopup_V3 : MonoBehaviour
         this.CallBackDelegate=useDelegate;
         this.iconData = data;
         this.ticketID = in_ticketID;
-        // The item info is looked up by the passed ticket ID, which defaults to empty, and the
-        // icon's current count is kept.
-        DataBaseV3Item.V3ItemInfo iteminfo = DataBaseV3Item.searchIDInfo(in_ticketID);
+        // The item info is looked up by the passed ticket ID, or by the icon's own ID when none is
+        // given, and the icon's current count is kept.
+        DataBaseV3Item.V3ItemInfo iteminfo = DataBaseV3Item.searchIDInfo(string.IsNullOrEmpty(in_ticketID) ? data.ID.ToString() : in_ticketID);
         this.iconData.Renew(iteminfo, this.iconData.ItemCount);
 
     }
