@@ -755,6 +755,7 @@ class DisposalWindow : MenuScene.MenuSubScene
             {
                 if (r == null)
                 {
+                    dni = 99; // 戻る
                     return;
                 }
 
@@ -763,6 +764,7 @@ class DisposalWindow : MenuScene.MenuSubScene
                 if (ret.success != 1)
                 {
                     // 処理失敗
+                    dni = 99; // 戻る
                     return ;
                 }
                 LocalSaveData.deleteTicketID();
@@ -949,6 +951,7 @@ class DisposalWindow : MenuScene.MenuSubScene
             {
                 if (r == null)
                 {
+                    dni = 99; // 戻る
                     return;
                 }
 
@@ -957,6 +960,7 @@ class DisposalWindow : MenuScene.MenuSubScene
                 if (ret.success != 1)
                 {
                     // 処理不能
+                    dni = 99; // 戻る
                     return;
                 }
 

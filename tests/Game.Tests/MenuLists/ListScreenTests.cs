@@ -121,5 +121,28 @@ namespace Game.Tests.MenuLists
             Assert.Equal(new[] { "1", "3" }, MenuScreen.Field<List<MSObject>>(list, "m_unitList").Select(u => u.getSeverItemID()));
             Assert.Equal(new[] { "1", "3" }, GlobalDatas.m_userdata.m_units.Select(u => u.m_item_id).OrderBy(x => x));
         }
+
+        /// <summary>
+        /// The item list's sale, confirmed, and the server refuses it: the sale window goes and
+        /// the list is back, the item still owned.
+        /// </summary>
+        [Fact]
+        public void ARefusedItemSaleGoesBackToTheList()
+        {
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000601, 3));
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_item.json"), "{ \"success\": 0 }");
+
+            ItemList list = new ItemList(MenuScene.m_instance, ItemList.START.START_FADE);
+            m_screen.Open(list);
+            EngineHost.RunFrames(20);
+            m_screen.Tap(660, 200);
+            Assert.IsType<DisposalWindow>(MenuScene.m_instance.getTopScene());
+            EngineHost.RunFrames(30);
+            m_screen.Tap(265, 323);
+
+            Assert.True(m_screen.RunUntil(() => Array.IndexOf(m_screen.m_server.Requests, "disposal_item") >= 0));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == list));
+            Assert.Equal(3, GlobalDatas.m_userdata.m_items[0].m_num);
+        }
     }
 }
