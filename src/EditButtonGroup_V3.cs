@@ -69,8 +69,8 @@ public class EditButtonGroup_V3 : MonoBehaviour {
 			break;
 		}
 
-		// When the cycle wraps back to the first tactic, the parent is not sent the order number.
-		if(num != 3){
+		// Whenever the tactic changes, including the wrap back to the first one, the parent is sent the order number.
+		if(num >= 1 && num <= 3){
 			this.transform.parent.GetComponent<EditMemberController_V3>().SetOderNum(orderNumber);
 		}
 	}
