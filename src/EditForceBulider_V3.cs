@@ -57,7 +57,11 @@ class EditForceBulider_V3
                     return cost - (ms.data.getCost() + chara.data.getCost());
                 }
                 //覚醒待ちMSには指揮官が必要　覚醒待ち以外はMSコスト分引く
-                if (GlobalDatas_V3.m_userdata.m_force[offset][index].CharNumber == "0" && ms.data.getNeedWake() > 0) continue;
+                if (GlobalDatas_V3.m_userdata.m_force[offset][index].CharNumber == "0" && ms.data.getNeedWake() > 0)
+                {
+                    GlobalDatas_V3.m_userdata.m_force[offset][index].UnitNumber = "0";
+                    continue;
+                }
 
                 m_list.m_msList.Remove(ms);
                 return cost - ms.data.getCost();
