@@ -479,8 +479,8 @@ public class EditListScroll_V3 : MonoBehaviour
 		//リストタブの処理
 		ListTabController(name);
 
-		// row and iconObj are filled in by the switch, but nothing later in this method reads
-		// them.
+		// row and iconObj are filled in by the switch. row is not read later in this method, and
+		// iconObj is the prefab handed to SpritCreate.
 		Object iconObj	= new Object();
 		Dictionary<string, object> row = new Dictionary<string, object>();
 		switch (name)
@@ -559,6 +559,11 @@ public class EditListScroll_V3 : MonoBehaviour
 		for(int i = 1; i < 25; i++)
 		{
 			scrollContent.GetChild(i).GetComponent<EditIcon_V3>().getItemID = closeDelegate;
+		}
+		// A later call (isFirst false) reuses the icons the first call made.
+		if( isFirst )
+		{
+			StartCoroutine( SpritCreate( iconObj, iconDatas, itemIDDatas, closeDelegate, name ) );
 		}
 	}
 	/// <summary>
