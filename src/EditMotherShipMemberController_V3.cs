@@ -103,9 +103,8 @@ public class EditMotherShipMemberController_V3 : MonoBehaviour {
 			msOptionalPartsComponent.SetIconItemID("0");
 			for(int i = 0; i < msSubCharComponents.Length; i++) {
 				msSubCharComponents[i].force_offset = offset;
-				// With no captain the seats are numbered from seven past the index instead of
-				// eight.
-				msSubCharComponents[i].force_index = index + 7 + i;
+				// With no captain the seats are still numbered from eight past the index.
+				msSubCharComponents[i].force_index = index + 8 + i;
 				msSubCharComponents[i].SetIconItemID("0");
 				}
 		}
