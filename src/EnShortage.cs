@@ -449,12 +449,16 @@ class EnShortage : MenuScene.MenuSubScene
 			m_manager.createSuccessCall((GssProtocolBase r) => {
 				//サーバーエラー
 				if(r == null){
+					m_connect = 0;
+					m_select_no = LocalSaveData.m_en_select;
 					return;
 				}
 				//データ取得
 				use_item_one_R res = (use_item_one_R)r;
 				if(res.success != 1){
 					//セーブデータ読み込みに失敗しました。
+					m_connect = 0;
+					m_select_no = LocalSaveData.m_en_select;
 					return;
 				}
 				
