@@ -371,7 +371,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 					if (protocol.success != 1) {return;}
 				}),
 			m_manager.createErrorCall(() => //connect_error
-				{ m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;}),
+				{ m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;	applySelect ();}),
 			dummy,200);
 	}
 
@@ -407,13 +407,37 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 					}
 					PrilaLio.GameConnectProt.use_item_one_R protocol = (PrilaLio.GameConnectProt.use_item_one_R)r;
 					//	成功ではない(アイテム使用に失敗したとき)
-					if (protocol.success != 1) {						return;					}
+					if (protocol.success != 1) {						m_connect = 0;	return;					}
 					//回線切断
 					m_manager.addConnectObject(new NetworkThreadObject[]{createEndCall ()});
 				}),
 			m_manager.createErrorCall(() => //connect_error
-				{LocalSaveData.deleteTicketID ();	m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;}),
+				{LocalSaveData.deleteTicketID ();	m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;	applySelect ();}),
 			dummy,200);
+	}
+
+	//選択状態の再設定
+	private void applySelect()
+	{
+		if(m_select_no == 0 && m_item_num == 0){m_select_no = 1;}
+		else if(m_select_no == 1 && m_item_num2 == 0){m_select_no = 0;}
+		if(m_item_num == 0 && m_item_num2 == 0){m_select_no = 2;}
+		if(m_select_no == 0)
+		{
+			m_thumbnail.setDim(false);m_thumbnail.m_button.m_active = false;m_thumbnail2.setDim(true);m_thumbnail2.m_button.m_active = true;
+			energy_sitazi_0.setColor(0.5f,0.5f,0.5f,1f);energy_en_num_0.setColor(0.5f,0.5f,0.5f,1f);energy_en_text_1.setColor(0.5f,0.5f,0.5f,1f);
+			energy_sitazi_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_2.setColor(0.25f,0.25f,0.25f,1f);
+		}
+		else if(m_select_no == 1)
+		{
+			m_thumbnail.setDim(true);m_thumbnail.m_button.m_active = true;m_thumbnail2.setDim(false);m_thumbnail2.m_button.m_active = false;
+			energy_sitazi_1.setColor(0.5f,0.5f,0.5f,1f);energy_en_num_1.setColor(0.5f,0.5f,0.5f,1f);energy_en_text_2.setColor(0.5f,0.5f,0.5f,1f);
+			energy_sitazi_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_1.setColor(0.25f,0.25f,0.25f,1f);
+		}else{
+			m_thumbnail.setDim(true);m_thumbnail.m_button.m_active = true;m_thumbnail2.setDim(true);m_thumbnail2.m_button.m_active = true;
+			energy_sitazi_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_2.setColor(0.25f,0.25f,0.25f,1f);
+			energy_sitazi_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_1.setColor(0.25f,0.25f,0.25f,1f);
+		}
 	}
 	
 	//プレイヤー情報
@@ -442,7 +466,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 					m_manager.addConnectObject(new NetworkThreadObject[]{createEndCall ()});
 				}),
 			m_manager.createErrorCall(() => 	//connect_error
-				{m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;}),
+				{m_connect = 0;	m_select_no = LocalSaveData.m_en_select ;	applySelect ();}),
 			dummy,200);
 	}
 

@@ -80,6 +80,27 @@ namespace Game.Tests.MenuModes
             Assert.Equal(en - 5f, GlobalDatas.m_userdata.LoaclPoint, 0);
         }
 
+        [Fact]
+        public void AnEnRecoveryTheServerRefusesLeavesTheDialogToTryAgain()
+        {
+            stage_info_base_param stage = new stage_info_base_param() { id = "01001", name = "テスト", en = 50, location = 1, level = 3 };
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000101, 1));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "use_item_one.json"), "{\"success\":0}");
+
+            m_screen.Open(new QuestDetailsScene(MenuScene.m_instance, stage, false, 0, true, false, 0, 0, null));
+            Assert.True(Idle(), State());
+            EngineHost.RunFrames(40);
+            m_screen.Tap(360, 200);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<EnShortage2>() != null), State());
+            EngineHost.RunFrames(40);
+            for (int tries = 1; tries <= 2; tries++)
+            {
+                m_screen.Tap(585, 373);
+                Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Count(r => r == "use_item_one") == tries), State());
+                Assert.True(Idle(), State());
+            }
+        }
+
         /// <summary>
         /// Taps an empty corner until the navigator has said everything.
         /// </summary>
