@@ -273,12 +273,16 @@ public class EnShortagePopup : PopupBase
 		{
 			if (_result == null)
 			{
+				SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
+				m_connect = 5;
 				return;
 			}
 
 			var result_protocol = (PrilaLio.GameConnectProt.use_item_one_R)_result;
 			if (result_protocol.success != 1)
 			{
+				SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
+				m_connect = 5;
 				return;
 			}
 
