@@ -54,6 +54,10 @@ public class FinFunnelWeapon : WeaponInterface
 
             for (int t = 0; t < m_data.param.option_param[1]; t++)
             {
+                if (targets.Count == 0)
+                {
+                    break;
+                }
                 index = t;
                 // Once there are more drones than targets, or the targets are used up with overlap
                 // off, a target is picked at random. An empty list here would leave no valid
