@@ -897,7 +897,7 @@ public class FirendListWindows : GGeneObjectInterface
 			// Re-reads received requests before accept or reject. It goes on only when a position
 			// i holds the same user in both the on-screen row and the fresh reply. Otherwise the
 			// ticket is dropped and the operation ends.
-			for (int i = 0; i < get_friend_info_list_R.num; i++)
+			for (int i = 0; i < get_friend_info_list_R.num && i < this.m_list.Count; i++)
 			{
 				if (this.m_list[i].m_friendData.user_id == get_friend_info_list_R.friend_info_array[i].user_id)
 				{
