@@ -363,6 +363,7 @@ internal class FlickObject2
 		m_not_draw = false;
 		m_bannerAnimObj.Clear();
 		m_bannerAnimObj_temp.Clear();
+		m_sphereAnimObj.Clear();
 		for (int i = 0; i < 3; i++)
 		{
 			BannerAnim bannerAnim = new BannerAnim();
@@ -508,7 +509,7 @@ internal class FlickObject2
 			SpriteAnimeObject sp = new SpriteAnimeObject();
 			sp.LoadFromFile(m_path);
 			sp.ChangeSeq(GetSphereIndex(i));
-			sp.m_pos.Set(m_pos.x + sphere_posX[m_group_num, i], m_pos.y + 60f, 0f);
+			sp.m_pos.Set(m_pos.x + sphere_posX[num, i], m_pos.y + 60f, 0f);
 			m_sphereAnimObj.Add(sp);
 		}
 		m_slideAnimObjL = new SpriteAnimeObject();
@@ -848,7 +849,7 @@ internal class FlickObject2
 		IRes2DManager.clearDepth(baseX + anime_half_x_size + half_touch_x_size, m_pos.y - anime_half_y_size - 20f + half_touch_y_size, baseX + anime_half_x_size + m_sizeX * 3 + half_touch_x_size, m_pos.y - anime_half_y_size + m_sizeY + 20f + half_touch_y_size, (!bf) ? (-500) : 500);
 		for (int i = 0; i < m_sphereAnimObj.Count; i++)
 		{
-			m_sphereAnimObj[i].m_pos.Set(baseX + sphere_posX[m_group_num, i], m_pos.y + 75f, 0f);
+			m_sphereAnimObj[i].m_pos.Set(baseX + sphere_posX[m_sphereAnimObj.Count, i], m_pos.y + 75f, 0f);
 			m_sphereAnimObj[i].Update();
 			m_sphereAnimObj[i].Draw();
 		}
