@@ -406,7 +406,9 @@ class FriendSelect : MenuScene.MenuSubScene
           get_guest_leader_R tmp = (get_guest_leader_R)r;
           if (tmp.success != 1) return;
 
-          // Guests are appended unsorted after the friends, and their positions are not set here.
+          // Guests are appended unsorted after the friends; positions are set after the loop.
+          if (m_friendList == null) m_friendList = new List<FriendData_Quest>();
+          m_friendList.RemoveAll(f => f.m_guest == 1);
           for (int i = 0; i < tmp.guest_id.Length; i++)
           {
             if (tmp.guest_id[i] == 0) continue;
@@ -427,6 +429,8 @@ class FriendSelect : MenuScene.MenuSubScene
 
             m_friendList.Add(tmpdat);
           }
+          for (int i = 0; i < m_friendList.Count; i++)
+            m_friendList[i].m_pos = new Vector2(10 + (i % 2) * (320 - 10), 55 + (i / 2) * 180);
         }),
       //【ERROR CALLBACK】
       MenuScene.m_instance.createErrorCall(
