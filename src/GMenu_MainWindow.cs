@@ -839,7 +839,7 @@ public class GMenu_MainWindow
 					string[] array = text.Split(new char[]
 					{
 						','
-					});
+					}, 3);
 					// Each add has its own try, so a failure here skips only this list's entry for
 					// the line. The name and text adds still run.
 					try
