@@ -330,15 +330,16 @@ public class G_Menu
 				{
 					// In long mode, lifting the finger without a flick just leaves the mode, and
 					// returns early this frame.
-					if(input.m_state == IResInput.InputTouchState.INPUT_STATE_UP)
-					{
-						longMode = false;
-						return;
-					}
-					else if(isFlickFunc(input))
+					if(isFlickFunc(input))
 					{
 						gm_normal = false;
 						gm_touchFlag = true;
+						longMode = false;
+					}
+					else if(input.m_state == IResInput.InputTouchState.INPUT_STATE_UP)
+					{
+						longMode = false;
+						return;
 					}
 				}
 				else if(gm_touchState.isTouchUp(input) == true)
@@ -349,6 +350,9 @@ public class G_Menu
 				else if(gm_touchState.isLongTouch(input,20.0f) == true)
 				{//長押しで起動
 					longMode = true;
+					flickMode = true;
+					touchTime = 0;
+					touchPos = input.getTouchPos();
 				}
 				if(gm_mainMenu == null)
 				{
