@@ -8,6 +8,11 @@ public class GameObjectCreater
     /// </summary>
     public static GameObject m_gameObject = new GameObject();
 
+	static GameObjectCreater()
+	{
+		GameObject.DontDestroyOnLoad(m_gameObject);
+	}
+
 	public static GameObject createObject()
 	{
 		return GameObject.Instantiate(m_gameObject);
