@@ -48,9 +48,9 @@ public class GroupDragAnimation_V3 : MonoBehaviour, IDragHandler, IEndDragHandle
 
 		dragValue += eventData.delta.x;
 
-		// Each full 100 px of drag counts as one step. FloorToInt rounds down, so any leftward
-		// drag gives at least -1: -30 gives -1, while +30 gives 0 and +250 gives 2.
-		value = Mathf.FloorToInt(dragValue / 100);
+		// Each full 100 px of drag counts as one step. The cast truncates toward zero, so both
+		// directions need 100 px: -30 and +30 give 0, while +250 gives 2.
+		value = (int)(dragValue / 100);
 
 	}
 
