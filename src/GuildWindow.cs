@@ -382,6 +382,8 @@ class LoadSaveDataScene : MenuScene.MenuSubScene
                     {
                         //問題なくオフライン処理
                         next = true;
+                        nowLoading_flag = false;
+                        isError = false;
                         return;
                     }
                     //サーバーから来たデータをセーブデータに入れる
