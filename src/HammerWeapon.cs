@@ -65,7 +65,7 @@ public class HammerWeapon : WeaponInterface {
             for (int i = 0; i < m_checks.Count; i++) {
                 // A slot whose hammer object is still in flight is not drawn in hand; finished
                 // checks are pruned as the scan goes.
-                if (m_checks[i].index == n && !m_checks[i].b.isEnd()) {
+                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].b.isEnd()) {
                     flag = true;
                     break;
                 } else if (m_checks[i].b.isEnd()) {
@@ -100,7 +100,7 @@ public class HammerWeapon : WeaponInterface {
         for (int n = 0; n < m_drawObject.Count; n++) {
             bool flag = false;
             for (int i = 0; i < m_checks.Count; i++) {
-                if (m_checks[i].index == n && !m_checks[i].b.isEnd()) {
+                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].b.isEnd()) {
                     flag = true;
                     break;
                 } else if (m_checks[i].b.isEnd()) {
