@@ -48,8 +48,7 @@ public abstract class IFilterContent
   {
     if (this.m_filter_params == null)
       return;
-    // Drops the array, so later gets return 0 and sets do nothing until a subclass allocates it
-    // again.
-    this.m_filter_params = null;
+    // Clears every slot to 0 and keeps the array, so later gets and sets still work.
+    System.Array.Clear(this.m_filter_params, 0, this.m_filter_params.Length);
   }
 }
