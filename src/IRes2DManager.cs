@@ -1066,6 +1066,8 @@ public class IRes2DManager {
 
 		//何も作成してない場合は処理しない
 		if( fontList.Count <= 0 ) {
+			setDepthReverse(reverse);
+			clearDepth(rect.xMin,rect.yMin,rect.xMax,rect.yMax,100f);
 			return;
 		}
 		//描画行列
@@ -1104,6 +1106,8 @@ public class IRes2DManager {
 		
 		//何も作成してない場合は処理しない
 		if( fontList.Count <= 0 ) {
+			setDepthReverse(reverse);
+			clearDepth(rect.xMin,rect.yMin,rect.xMax,rect.yMax,100f);
 			return;
 		}
 
@@ -1138,6 +1142,8 @@ public class IRes2DManager {
 		
 		//何も作成してない場合は処理しない
 		if( list.Count <= 0 ) {
+			setDepthReverse(reverse);
+			clearDepth(rect.xMin,rect.yMin,rect.xMax,rect.yMax,100f);
 			return;
 		}
 		//描画行列
