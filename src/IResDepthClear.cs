@@ -34,7 +34,7 @@ public class IResDepthClear : IResUnityObjectBase
     {
         string str = string.Empty;
         str += "// デプスクリア描画 " + gameObject.name + " の変数定義\n";
-        str += "public IRes_AddSprite " + gameObject.name + " = new IRes_AddSprite( " + init_code() + ");\n\n";
+        str += "public IRes_DepthClear " + gameObject.name + " = new IRes_DepthClear( " + init_code() + ");\n\n";
         return str;
     }
 
@@ -42,7 +42,7 @@ public class IResDepthClear : IResUnityObjectBase
     {
         string str = string.Empty;
         str += "// Sprite描画 " + gameObject.name + " の初期化\n";
-        str += gameObject.name + " = new IRes_Sprite(" + init_code() +" ;\n\n";
+        str += gameObject.name + " = new IRes_DepthClear(" + init_code() +");\n\n";
         return str;
 
     }
