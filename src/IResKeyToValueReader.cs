@@ -100,9 +100,9 @@ internal class IResKeyToValueReader
     public static object func_float_array(string t)
     {
         if( t == string.Empty ){
-            // An empty field returns a boxed int 0 rather than an empty array, so a caller casting
-            // the result to float[] will fail on a missing key.
-            return (int)0;
+            // An empty field returns an empty array, so a caller casting the result to float[]
+            // gets no values on a missing key.
+            return new float[0];
         }else{
             // Array values are colon-separated inside one comma field, e.g. "1.5:2:0.25" gives
             // {1.5f, 2f, 0.25f}.
@@ -122,8 +122,8 @@ internal class IResKeyToValueReader
     public static object func_byte_array(string t)
     {
         if( t == string.Empty ){
-            // As with the float array, empty input gives a boxed int 0, not a byte array.
-            return (int)0;
+            // As with the float array, empty input gives an empty array.
+            return new byte[0];
         }else{
             string[] p = t.Split(':');
             byte[] a = new byte[p.Length];
