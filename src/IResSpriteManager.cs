@@ -350,9 +350,9 @@ class IResSpriteManager
         }
         int indexCount = m_drawBuffer.m_indexsCount[pos];
         List<int> list = m_drawBuffer.m_indexs[pos];
-        // Padding grows by 64 at a time, so a single call with more than 64 indices than the free
-        // room runs past the end of the list.
-        if (index.Length + indexCount >= list.Count)
+        // Padding grows by 64 at a time, repeated until the list has room for every index in
+        // this call.
+        while (index.Length + indexCount >= list.Count)
         {
             for (int i = 0; i < 64; ++i)
             {
@@ -434,7 +434,7 @@ class IResSpriteManager
         color.b = 2.0f;
             // Runs that have no indices are skipped. Indices that fall outside the vertex array
             // are also skipped.
-            for( int k = 0; k < m_drawBuffer.m_indexs[i].Count && j <= len; k++)
+            for( int k = 0; k < m_drawBuffer.m_indexs[i].Count && j < len; k++)
             {
                 int _index = m_drawBuffer.m_indexs[i][k];
                 if( num <= _index)
