@@ -412,7 +412,7 @@ public class IResTextureManager
 	public static void createTextureAndWritingTexture(
             string name, string path, 
             int width, int height, int offsetx, int offsety ){
-		load(path);
+		getTextureInfo(path);
         //Texture が存在しないのなら処理を終了する
 		Texture2D basetex = (Texture2D)getTexture (path);
 		if(basetex == null ) {
