@@ -403,7 +403,7 @@ public class IResUnityFontObject {
 		return createFontSpliteList ( -1,x, y, z , size ,sx, sy , out width, out height, anchor, false , default(Rect ) , ifss );
 	}
 	private List<FontSplite> createFontSpliteList(int? num , IResFontSystem.IResStringData[] data, float x, float y, float z, float size, out float width, out float height , TextAnchor anchor ) {
-		return createFontSpliteList ( -1,x, y, z , size ,1f, 1f , out width, out height, anchor, false , default(Rect ) , data );
+		return createFontSpliteList ( num ?? -1,x, y, z , size ,1f, 1f , out width, out height, anchor, false , default(Rect ) , data );
 	}
 	private List<FontSplite> createFontSpliteList( string text, float x, float y, float z, Color color, float size ,float sx, float sy , out float width, out float height, Rect rect ) {
 		var ifss = IResFontSystem.IResStringData.createObject (text, 1f, color);
