@@ -91,9 +91,15 @@ public class IResWindowFrame {
 			if(drawScrollBerHeight){
 				float x = m_pos.x;
 				m_bartouch_y = new IRes_UnityTouchState(new Vector3(x+m_width,m_pos.y,0),new Vector3(1,1,1),0,new Vector2(10,(m_height+(drawScrollBerWidth ?10: 0))/2),-1,new Vector2[]{new Vector2(0,0),new Vector2(0,m_height+(drawScrollBerWidth ?10: 0)),new Vector2(20,m_height+(drawScrollBerWidth ?10: 0)),new Vector2(20,0)});
+			}else{
+				m_bartouch_y = null;
+				m_swipe_scroll_y = false;
 			}
 			if(drawScrollBerWidth){
 				m_bartouch_x = new IRes_UnityTouchState(new Vector3(m_pos.x,m_pos.y+m_height,0),new Vector3(1,1,1),0,new Vector2((m_width+(drawScrollBerHeight ?10: 0))/2,10),-1,new Vector2[]{new Vector2(0,0),new Vector2(0,20),new Vector2(m_width+(drawScrollBerHeight ?10: 0),20),new Vector2(m_width+(drawScrollBerHeight ?10: 0),0)});
+			}else{
+				m_bartouch_x = null;
+				m_swipe_scroll_x = false;
 			}
 			m_re_width = m_width;
 			m_re_drawbar_width = drawScrollBerWidth;
