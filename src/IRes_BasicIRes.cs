@@ -541,11 +541,14 @@ public class IRes_UnityTouchState : IRes_Object
 		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_TOUCH)
 		{
 			long_touch = true;
+			isTouchUp(input);
 		}
 		else if (input.m_state != IResInput.InputTouchState.INPUT_STATE_MOVE)
 		{
+			bool released = long_touch && long_touch_time > time && isTouchUp(input);
 			long_touch = false;
 			long_touch_time = 0;
+			return released;
 		}
 		if (long_touch)
 		{
