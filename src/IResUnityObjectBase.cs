@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -62,9 +63,9 @@ namespace IResUnityObjects
 		public void addBaseXml(XmlTextWriter w) {
 			Vector3 p = transform.localPosition;
 			Vector3 s = transform.localScale;
-			w.WriteElementString("position", p.x + "," + p.y + "," + p.z);
-			w.WriteElementString("scale", s.x + "," + s.y + "," + s.z);
-			w.WriteElementString("rotation", transform.localEulerAngles.z.ToString());
+			w.WriteElementString("position", p.x.ToString(CultureInfo.InvariantCulture) + "," + p.y.ToString(CultureInfo.InvariantCulture) + "," + p.z.ToString(CultureInfo.InvariantCulture));
+			w.WriteElementString("scale", s.x.ToString(CultureInfo.InvariantCulture) + "," + s.y.ToString(CultureInfo.InvariantCulture) + "," + s.z.ToString(CultureInfo.InvariantCulture));
+			w.WriteElementString("rotation", transform.localEulerAngles.z.ToString(CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
@@ -81,13 +82,13 @@ namespace IResUnityObjects
 			}
 			string r = data.getData(offset + "rotation");
 			if (r != null) {
-				transform.localEulerAngles = new Vector3(0f, 0f, float.Parse(r, System.Globalization.CultureInfo.InvariantCulture));
+				transform.localEulerAngles = new Vector3(0f, 0f, float.Parse(r, CultureInfo.InvariantCulture));
 			}
 		}
 
 		static Vector3 parseVector(string str) {
 			string[] v = str.Split(',');
-			return new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
+			return new Vector3(float.Parse(v[0], CultureInfo.InvariantCulture), float.Parse(v[1], CultureInfo.InvariantCulture), float.Parse(v[2], CultureInfo.InvariantCulture));
 		}
 	}
 }

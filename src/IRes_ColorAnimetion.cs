@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using IResUnityObjects;
@@ -160,21 +161,21 @@ public class IRes_ColorAnimetion : IRes_Animetion
         w.WriteElementString("mode", play_mode.ToString());
 
         string str = string.Empty;
-        str += frame[0].ToString() ;
+        str += frame[0].ToString(CultureInfo.InvariantCulture) ;
         for (int i = 1; i < frame.Count; i++)
         {
-            str += "," + frame[i].ToString();
+            str += "," + frame[i].ToString(CultureInfo.InvariantCulture);
         }
         w.WriteElementString("frames", str);
 
         str = string.Empty;
         // Format: each key is "r,g,b,a", and keys are joined with "/".
-        str += list[0].r + "," + list[0].g + "," + list[0].b + "," + list[0].a + string.Empty;
+        str += list[0].r.ToString(CultureInfo.InvariantCulture) + "," + list[0].g.ToString(CultureInfo.InvariantCulture) + "," + list[0].b.ToString(CultureInfo.InvariantCulture) + "," + list[0].a.ToString(CultureInfo.InvariantCulture) + string.Empty;
         for (int i = 1; i < frame.Count; i++)
         {
             // キーフレーム
             str += "/";
-            str += list[i].r + "," + list[i].g + "," + list[i].b + "," + list[i].a + string.Empty;
+            str += list[i].r.ToString(CultureInfo.InvariantCulture) + "," + list[i].g.ToString(CultureInfo.InvariantCulture) + "," + list[i].b.ToString(CultureInfo.InvariantCulture) + "," + list[i].a.ToString(CultureInfo.InvariantCulture) + string.Empty;
         }
         w.WriteElementString("data", str);
         w.WriteEndElement();
@@ -194,7 +195,7 @@ public class IRes_ColorAnimetion : IRes_Animetion
         string[] temp = str.Split(',');
         for (int i = 0; i < temp.Length; i++)
         {
-            frame.Add(float.Parse(temp[i]));
+            frame.Add(float.Parse(temp[i], CultureInfo.InvariantCulture));
         }
 
         str = data.getData(offset + "data");
@@ -203,10 +204,10 @@ public class IRes_ColorAnimetion : IRes_Animetion
         {
             string[] array = temp[i].Split(',');
             list.Add(new Color(
-                float.Parse(array[0]),
-                float.Parse(array[1]),
-                float.Parse(array[2]),
-                float.Parse(array[3])));
+                float.Parse(array[0], CultureInfo.InvariantCulture),
+                float.Parse(array[1], CultureInfo.InvariantCulture),
+                float.Parse(array[2], CultureInfo.InvariantCulture),
+                float.Parse(array[3], CultureInfo.InvariantCulture)));
 
         }
     }
