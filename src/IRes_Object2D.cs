@@ -120,13 +120,13 @@ public class IRes_AddSprite : IRes_Sprite
     {
     }
     /// <summary>
-    /// Additive blending is switched off for this draw and the previous value is put back
+    /// Additive blending is switched on for this draw and the previous value is put back
     /// afterwards.
     /// </summary>
     public override void draw()
     {
         bool add = IRes2DManager.getAddEnable();
-        IRes2DManager.setAddEnable(false);
+        IRes2DManager.setAddEnable(true);
         base.draw();
         IRes2DManager.setAddEnable(add);
     }
