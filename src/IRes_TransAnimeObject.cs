@@ -158,10 +158,11 @@ public class IRes_TransAnimeObject : IRes_AnimeBaseObject
     public void FirstUpdate()
     {
         // With speed 0 the pose for the current time is applied without moving time forward. speed
-        // is then set back to 1 whatever it was before.
+        // is then set back to the value it had before.
+        var prevSpeed = speed;
         speed = 0;
         update();
-        speed = 1;
+        speed = prevSpeed;
     }
     public void SetMode(int targetMode)
     {
