@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 using System.Xml;
 using UnityEngine;
@@ -161,20 +162,20 @@ public class IRes_TranslateAnimetion : IRes_Animetion
         string str = string.Empty;
         // Needs at least one key. Frames are joined with ",", and each key's "x,y,z" is joined
         // with "/".
-        str += frame[0].ToString();
+        str += frame[0].ToString(CultureInfo.InvariantCulture);
         for (int i = 1; i < frame.Count; i++)
         {
-            str += "," + frame[i].ToString();
+            str += "," + frame[i].ToString(CultureInfo.InvariantCulture);
         }
         w.WriteElementString("frames", str);
 
         str = string.Empty;
-        str += list[0].x + "," + list[0].y + "," + list[0].z + string.Empty;
+        str += list[0].x.ToString(CultureInfo.InvariantCulture) + "," + list[0].y.ToString(CultureInfo.InvariantCulture) + "," + list[0].z.ToString(CultureInfo.InvariantCulture) + string.Empty;
         for (int i = 1; i < frame.Count; i++)
         {
             // キーフレーム
             str += "/";
-            str += list[i].x + "," + list[i].y + "," + list[i].z + string.Empty;
+            str += list[i].x.ToString(CultureInfo.InvariantCulture) + "," + list[i].y.ToString(CultureInfo.InvariantCulture) + "," + list[i].z.ToString(CultureInfo.InvariantCulture) + string.Empty;
         }
         w.WriteElementString("data", str);
         w.WriteEndElement();
@@ -194,7 +195,7 @@ public class IRes_TranslateAnimetion : IRes_Animetion
         string[] temp = str.Split(',');
         for (int i = 0; i < temp.Length; i++)
         {
-            frame.Add(float.Parse(temp[i]));
+            frame.Add(float.Parse(temp[i], CultureInfo.InvariantCulture));
         }
 
         str = data.getData(offset + "data");
@@ -203,9 +204,9 @@ public class IRes_TranslateAnimetion : IRes_Animetion
         {
             string[] value = temp[i].Split(',');
             list.Add(new Vector3(
-                float.Parse(value[0]),
-                float.Parse(value[1]),
-                float.Parse(value[2])));
+                float.Parse(value[0], CultureInfo.InvariantCulture),
+                float.Parse(value[1], CultureInfo.InvariantCulture),
+                float.Parse(value[2], CultureInfo.InvariantCulture)));
         }
     }
 
