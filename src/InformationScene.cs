@@ -204,6 +204,7 @@ internal class InformationScene : MenuScene.MenuSubScene {
                         }
                         );
                 m_next = false;
+                m_wait = true;
             }
 
             return;
