@@ -1406,7 +1406,7 @@ public int ALL_SALE_MAX = 50;
 		}
 		
 		//最初にキャンセルボタンを挿入
-		if(m_startWork == (int)CALL.QUEST || m_startWork == (int)CALL.GC || m_startWork == (int)CALL.SLB)
+		if(m_startWork == (int)CALL.QUEST || m_startWork == (int)CALL.BOSS || m_startWork == (int)CALL.GC || m_startWork == (int)CALL.SLB)
 		{
 			ThumbnailObject to2 = ThumbnailObject.createObject(GameParameter.createUnitThumbnailPath(2,false), false);
 			to2.setImageSize(75, 75);
@@ -1509,15 +1509,15 @@ public int ALL_SALE_MAX = 50;
 			{
 				if(DataBaseItem.searchIDInfo(m_itemList[j].id).TradeFlag == 0)
 				{
-					m_thumbnailObj[j + 1].setDim(true);
-					m_thumbnailObj[j + 1].m_button.m_active = false;
+					m_thumbnailObj[j].setDim(true);
+					m_thumbnailObj[j].m_button.m_active = false;
 				}
 			}		
 			
 		}
 		
 		//最初にキャンセルボタンを挿入
-		if(m_startWork == (int)CALL.QUEST || m_startWork == (int)CALL.GC || m_startWork == (int)CALL.SLB)
+		if(m_startWork == (int)CALL.QUEST || m_startWork == (int)CALL.BOSS || m_startWork == (int)CALL.GC || m_startWork == (int)CALL.SLB)
 		{
 			if(m_itemIdlist.Count > 0 && m_itemIdlist[m_itemIdIndex] == 0)
 			{
