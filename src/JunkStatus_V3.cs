@@ -653,6 +653,11 @@ public class JunkStatus_V3 : MonoBehaviour
                 item.gameObject.SetActive(false);
                 count++;
             }
+
+            for (int i = 0; i < num_star && i < count; i++)
+            {
+                starPanel.GetChild(i).gameObject.SetActive(true);
+            }
         }
     }
 
