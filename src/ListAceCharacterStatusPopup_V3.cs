@@ -200,7 +200,7 @@ public class ListAceCharacterStatusPopup_V3 : StatusPopup_V3
 				}
 				aaa=GlobalDatas_V3.m_userdata.searchItemIDAceCharaSaveData (itemID);
 			}
-			else
+			if (aaa==null)
 			{
 				// When no save data and no leader are found, every skill ID is set to "-1", so
 				// each master lookup below runs with -1. Sections whose name or description comes
