@@ -434,6 +434,7 @@ public class ListButtonView_V3 : MonoBehaviour
 			//ボタンパネルを表示
 			setMainButtonPanelAppear (true);
 			setSubButtonPanelAppear (false);
+			listTabView.SetActive(true);
 			listTabView.SetTabLimit (false);
             limitPanel.SetActive(true);
             limitIcon.SetActive(true);
