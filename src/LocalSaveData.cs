@@ -1463,9 +1463,9 @@ class LocalSaveData
 		user_id = loadBuffer(saveList, SAVE_PARAMS.USER_ID, user_id);
         //セーブ情報からキャッシュのID情報を取得
         m_cashUserID = user_id;
-        loadBuffer(saveList, SAVE_PARAMS.HOME_BASE_ID, homebase_id);
-        loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ID, operator_id);
-        loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ITEMID, operator_itemid);
+        homebase_id = loadBuffer(saveList, SAVE_PARAMS.HOME_BASE_ID, homebase_id);
+        operator_id = loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ID, operator_id);
+        operator_itemid = loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ITEMID, operator_itemid);
         mute = loadBuffer(saveList, SAVE_PARAMS.MUTE, mute);
         bgm_volume = loadBuffer(saveList, SAVE_PARAMS.BGM_VOLUME, bgm_volume);
         se_volume = loadBuffer(saveList, SAVE_PARAMS.SE_VOLUME, se_volume);
@@ -1574,7 +1574,7 @@ class LocalSaveData
         m_gc_missionSort_ud = loadBuffer( saveList, SAVE_PARAMS.GC_MISSION_SORT_UD,   m_gc_missionSort_ud );
         m_gc_missionSort_type = loadBuffer( saveList, SAVE_PARAMS.GC_MISSION_SORT_TYPE, m_gc_missionSort_type );
 
-        loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ID_2, operator_id_2);
+        operator_id_2 = loadBuffer(saveList, SAVE_PARAMS.OPERATOR_ID_2, operator_id_2);
         // A zero operator_id_2 counts as unset and is filled from the byte operator_id, widened to
         // short. For example, operator_id 3 gives operator_id_2 3.
         if (operator_id_2 == 0) {
@@ -1593,7 +1593,12 @@ class LocalSaveData
             return false;
         }
 
-        string str = System.Text.Encoding.Unicode.GetString(FileLoader.loadFile3Des(GameResourcesRoot.SAVE_FILE_PATH4));
+        byte[] list_bytes = FileLoader.loadFile3Des(GameResourcesRoot.SAVE_FILE_PATH4);
+        if (list_bytes == null)
+        {
+            return false;
+        }
+        string str = System.Text.Encoding.Unicode.GetString(list_bytes);
 
         System.Collections.Generic.List<string> saveList = new System.Collections.Generic.List<string>(str.Split(','));
 
@@ -2067,6 +2072,7 @@ class LocalSaveData
         //戦艦一押しアイテム
         for (int i = 0; i < ichioshi_ship_item_id.Length; ++i)
         {
+            if (p + 4 > save_data.Length) break;
             ichioshi_ship_item_id[i] = System.BitConverter.ToInt32(save_data, (int)p);
             if (ichioshi_ship_item_id[i] == -1) ichioshi_ship_item_id[i] = 0;
             p += 4;//SIZE
@@ -2080,7 +2086,7 @@ class LocalSaveData
         }
 
         //オペレータID
-        if (p < save_data.Length)
+        if (p + 4 <= save_data.Length)
         {
             int p42 = System.BitConverter.ToInt32(save_data, (int)p);
             p += 4;//SIZE
@@ -2096,6 +2102,7 @@ class LocalSaveData
 
         for (int i = 0; i < m_quest_useItemId.Length; ++i)
         {
+            if (p + 4 > save_data.Length) break;
             m_quest_useItemId[ i ] = System.BitConverter.ToInt32(save_data, (int)p);
             if (m_quest_useItemId[ i ] == -1) m_quest_useItemId[i] = 0;
             p += 4;//SIZE

@@ -30,6 +30,25 @@ namespace Game.Tests.MenuCore
         }
 
         [Fact]
+        public void TheChosenOperatorAndHomeBaseAreReadBack()
+        {
+            EngineHost.SetDataFolder(Path.Combine(Path.GetTempPath(), "menucore-save"));
+            Directory.CreateDirectory(GameResourcesRoot.getRootPath());
+            LocalSaveData.setHomebase(2);
+            LocalSaveData.setOperator(3);
+            LocalSaveData.save_file();
+
+            LocalSaveData.setHomebase(1);
+            LocalSaveData.setOperator(0);
+            Assert.True(LocalSaveData.load_file());
+
+            Assert.Equal(2, LocalSaveData.getHomebase());
+            Assert.Equal(3, LocalSaveData.getOperator());
+            LocalSaveData.setHomebase(1);
+            LocalSaveData.setOperator(0);
+        }
+
+        [Fact]
         public void ATableFileOfTheDataFolderLoadsRecordByRecord()
         {
             // Record count and size, then the records: id, name (40 bytes), description (90),
