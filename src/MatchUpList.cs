@@ -280,7 +280,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 		IRes2DManager.drawText("チケット:" + GlobalDatas.m_userdata.m_coliseum, 345, 10, 0, Color.white, 11, 11, UnityEngine.TextAnchor.UpperLeft);
 		// Each part is clamped to 0..99, so once the event time has run out the display shows
 		// 0:00:00 instead of negative numbers.
-		IRes2DManager.drawText("残り時間 " + Common.CLAMP(99, 0, m_time.Hours) + ":" + Common.CLAMP(99, 0, m_time.Minutes).ToString("00") + ":" + Common.CLAMP(99, 0, m_time.Seconds).ToString("00"), 710, 10, 0, Color.white, 11, 11, UnityEngine.TextAnchor.UpperRight);						
+		IRes2DManager.drawText("残り時間 " + Common.CLAMP(99, 0, (int)m_time.TotalHours) + ":" + Common.CLAMP(99, 0, m_time.Minutes).ToString("00") + ":" + Common.CLAMP(99, 0, m_time.Seconds).ToString("00"), 710, 10, 0, Color.white, 11, 11, UnityEngine.TextAnchor.UpperRight);						
 		
 		for(int i=0;i<m_list.Count;i++)
 		{
@@ -312,7 +312,7 @@ internal class MatchUpList : MenuScene.MenuSubScene
 				m_caution = null;
 			}, OverStorage.comment_all);
 		}
-		else if(ForceBrigade.ErrorChecker.isCostError(m_forceOffset))
+		else if(ForceBrigade.ErrorChecker.isCostError(LocalSaveData.m_selectForceOffset))
 		{
 			m_caution = CautionObject.createCheckBoxObject("搭載コストがオーバーしています。",
 			                                               string.Empty,

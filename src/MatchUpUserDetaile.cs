@@ -241,7 +241,7 @@ internal class MatchUpUserDetaile : MenuScene.MenuSubScene
         IRes2DManager.drawText("チケット:" + GlobalDatas.m_userdata.m_coliseum, 345, 10, 0, Color.white, 11, 11, TextAnchor.UpperLeft);
         // Each time part is clamped to 0..99, so a negative remaining time shows as 0:00:00 and
         // not as negative numbers.
-        IRes2DManager.drawText("残り時間 " + IRes.Math.Common.CLAMP(99, 0, m_time.Hours) + ":" +
+        IRes2DManager.drawText("残り時間 " + IRes.Math.Common.CLAMP(99, 0, (int)m_time.TotalHours) + ":" +
             string.Format("{0:00}", IRes.Math.Common.CLAMP(99, 0, m_time.Minutes)) + ":" +
             string.Format("{0:00}", IRes.Math.Common.CLAMP(99, 0, m_time.Seconds))
             , 710, 10, 0, Color.white, 11, 11, TextAnchor.UpperRight);
