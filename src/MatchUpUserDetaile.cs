@@ -174,9 +174,9 @@ internal class MatchUpUserDetaile : MenuScene.MenuSubScene
                 return;
             }
 
-            // Checks m_forceOffset, which stays 0 here, while the battle request reads
+            // Checks the same team that the battle request reads,
             // LocalSaveData.m_selectForceOffset.
-            if (ForceBrigade.ErrorChecker.isCostError(m_forceOffset))
+            if (ForceBrigade.ErrorChecker.isCostError(LocalSaveData.m_selectForceOffset))
             {
                 m_caution = CautionObject.createCheckBoxObject("搭載コストがオーバーしています。",
                     "", delegate() { m_caution = null; }, "");
