@@ -97,10 +97,10 @@ public class MenuObjectManager{
 			for( int i = 0; i < startConnects.Length; i++ ){
 				nwos[ i ] = startConnects[ i ];
 			}
-			nwos[ nwos.Length - 1 ] = m_instance.createNetworkObject();
-			// Only one pending object is held; a second addObject before the exchanges finish
-			// replaces the first.
+			// Each pending object is captured by its own final exchange, so a second addObject
+			// before the exchanges finish does not replace the first.
 			waitObject = obj;
+			nwos[ nwos.Length - 1 ] = m_instance.createNetworkObject();
 			MenuScene.m_instance.connectStart( nwos );
 		}
 	}
@@ -111,16 +111,20 @@ public class MenuObjectManager{
 	}
 
 	private NetworkThreadObject createNetworkObject(){
+		MenuObject pending = MenuObjectManager.waitObject;
 		return new NetworkThreadObject (
 			new NetworkThreadObject.connectSetup( delegate () {
 				return null;
 			}
 			),
 			MenuScene.m_instance.createSuccessCall( new NetworkThreadObject.connectSuccess( delegate (GssProtocolBase response) {
-				// The pending object joins the stack here without init being called, unlike the
+				// The pending object is initialised and joins the stack here, as on the
 				// direct path.
-				list.Add( MenuObjectManager.waitObject );
-				MenuObjectManager.waitObject = null;
+				pending.init();
+				list.Add( pending );
+				if( MenuObjectManager.waitObject == pending ){
+					MenuObjectManager.waitObject = null;
+				}
 				return;
 			} )),
 			MenuScene.m_instance.createErrorCall( new MenuScene.addCallback( delegate() {return;} ) ),
