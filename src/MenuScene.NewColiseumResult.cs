@@ -658,14 +658,14 @@ public class NewColiseumResult : GGeneObjectInterface
 
 	/// <summary>
 	/// The retry dialog re-fetches a ticket and the colosseum info. The result report is included
-	/// again only when resultConnect is already true. Choosing no returns to the main window.
+	/// again only when resultConnect is still false. Choosing no returns to the main window.
 	/// </summary>
 	private void error_call()
 	{
         CautionObjectYesNo.createAddObject
         (
             () => {
-                m_manager.connectStart(new NetworkThreadObject[] { LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_COLISENUM, new LocalSaveData.Callback(error_call), false, string.Empty), (!this.resultConnect) ? null : this.createResultThread(NetworkSetting.IS_DUMMY_CONNECT_COLISENUM), createColiseumInfoThread(NetworkSetting.IS_DUMMY_CONNECT_COLISENUM) });
+                m_manager.connectStart(new NetworkThreadObject[] { LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_COLISENUM, new LocalSaveData.Callback(error_call), false, string.Empty), this.resultConnect ? null : this.createResultThread(NetworkSetting.IS_DUMMY_CONNECT_COLISENUM), createColiseumInfoThread(NetworkSetting.IS_DUMMY_CONNECT_COLISENUM) });
             },
             () =>
             {
@@ -679,8 +679,12 @@ public class NewColiseumResult : GGeneObjectInterface
 
 	private void setupinf()
 	{
-		// The result object is the one stored by the result request's success callback. These
-		// fields fill the point and experience labels.
+		// The result object is the one stored by the result request's success callback, or an
+		// empty one when none was stored. These fields fill the point and experience labels.
+		if (this.result == null)
+		{
+			this.result = new PrilaLio.GameConnectProt.matchup_result_R();
+		}
 		self_view.gc_r_winpoint_t.text = this.result.class_point.ToString();
 		self_view.gc_r_winpones_t.text = this.result.class_point_add.ToString();
 		self_view.gc_r_winexppoint_t.text = this.result.base_exp.ToString();
@@ -753,6 +757,7 @@ public class NewColiseumResult : GGeneObjectInterface
 			matchup_result_Q.ticket_id = LocalSaveData.getTicketID();
 			matchup_result_Q.matchup_user_id = this.m_tempParam.m_info.m_id;
 			matchup_result_Q.user_id = LocalSaveData.getUserID();
+			this.m_forceOffset = LocalSaveData.m_selectForceOffset;
 
 			List<MachineParameter> machines = new List<MachineParameter>();
 			for (int i = 0; i < 7; i++)
@@ -809,8 +814,8 @@ public class NewColiseumResult : GGeneObjectInterface
 				matchup_result_Q.force[0].character_user_item_ids[9 + i] = force[7 + i].CharNumber;
 			}
 
-			// user_force_id uses the selected force offset, while the rest of the force uses
-			// m_forceOffset. The two offsets can differ.
+			// user_force_id uses the selected force offset, and the rest of the force uses
+			// m_forceOffset, which is set from it.
 			matchup_result_Q.user_force_id = GlobalDatas.m_userdata.m_force_item_id[LocalSaveData.m_selectForceOffset];
 			matchup_result_Q.item_id = this.m_tempParam.self_used_itemid;
 			matchup_result_Q.time = this.m_tempParam.time;
@@ -963,8 +968,8 @@ public class NewColiseumResult : GGeneObjectInterface
 			return load_save_data_Q;
 		}, manager.createSuccessCall(delegate(PrilaLio.GameConnect.GssProtocolBase r)
 		{
-			// Any exception while applying the save data is swallowed. m_connect then stays true,
-			// and the page waits.
+			// Any exception while applying the save data is logged. m_connect is then cleared,
+			// so the page does not wait.
 			try
 			{
 				if (r == null)
@@ -976,8 +981,10 @@ public class NewColiseumResult : GGeneObjectInterface
 				GlobalDatas.m_userdata.createDataToServer(load_save_data_R.save_data[0]);
 				this.m_connect = false;
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				UnityEngine.Debug.LogException(e);
+				this.m_connect = false;
 			}
 		}), manager.createErrorCall(delegate
 		{

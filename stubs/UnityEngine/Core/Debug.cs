@@ -25,6 +25,6 @@ namespace UnityEngine
 
         public static void LogError(object message) { Write("Error: ", message); }
 
-        internal static void LogException(Exception exception) { Write("Exception: ", exception); }
+        public static void LogException(Exception exception) { Write("Exception: ", exception); }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Game.Tests.MenuLists;
 using UnityEngine;
@@ -99,6 +100,29 @@ namespace Game.Tests.MenuModes
                 Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Count(r => r == "use_item_one") == tries), State());
                 Assert.True(Idle(), State());
             }
+        }
+
+        /// <summary>
+        /// The server refuses the match result (success 0): the page still fills its labels,
+        /// with no points, once its requests are done.
+        /// </summary>
+        [Fact]
+        public void ARefusedResultStillFillsTheResultPage()
+        {
+            LocalSaveData.m_selectForceOffset = 0;
+            NewColiseumResult.NextParam param = new NewColiseumResult.NextParam();
+            param.m_win = 1;
+            param.m_info = new ColiseumOpponent.OpponentUserInfo();
+            string answers = m_screen.AnswerWithSamples();
+            File.WriteAllText(Path.Combine(answers, "matchup_result.json"), "{\"success\": 0}");
+
+            m_screen.Open(new ColiseumResultScene(MenuScene.m_instance, param));
+            NewColiseumResult page = m_screen.Find<NewColiseumResult>();
+            Assert.NotNull(page);
+
+            Assert.True(m_screen.RunUntil(() => MenuScreen.Field<bool>(page, "hassetup") && !page.m_connect));
+            Assert.Contains("matchup_result", m_screen.m_server.Requests);
+            Assert.Equal("0", MenuScreen.Field<NewColiseumResult.selfinfoview>(page, "self_view").gc_r_winpoint_t.text);
         }
 
         /// <summary>
