@@ -73,10 +73,10 @@ public class RaidBossInfomationObject
 				}
 			}
 			
-			// Unlike the loop above, this name is indexed without a length check, so an empty name
-			// for op_id throws here.
+			// As in the loop above, the Length check keeps opName[0] from throwing on an empty
+			// name for op_id.
 			string opName = DataBaseOptionParts.searchIDInfo(op_id).name;
-			if(op_id > 10000000 && op_id < 20000000 && opName[0] != '[')
+			if(op_id > 10000000 && op_id < 20000000 && opName.Length > 0 && opName[0] != '[')
 			{
 				r.m_ability.Add(opName);
 			}
@@ -102,7 +102,7 @@ public class RaidBossInfomationObject
 			}
 			
 			string opName = DataBaseOptionParts.searchIDInfo(op_id).name;
-			if(op_id > 10000000 && op_id < 20000000 && opName[0] != '[')
+			if(op_id > 10000000 && op_id < 20000000 && opName.Length > 0 && opName[0] != '[')
 			{
 				r.m_ability.Add(opName);
 			}
