@@ -187,7 +187,7 @@ public class RaidBoss_ParticipationWindow
 	}
 	
 	/// <summary>
-	/// Sequences 12 to 21 are digits 0 to 9, collected lowest digit first, so 123 draws as 3,2,1 in
+	/// Sequences 12 to 21 are digits 0 to 9, collected lowest digit first, so 123 is stored as 3,2,1 in
 	/// this order; zero gets one explicit "0" because the loop adds nothing for it.
 	/// </summary>
 	public void drawNumbers(int number,float x,float y)
@@ -218,7 +218,7 @@ public class RaidBoss_ParticipationWindow
 		draw_anim(23,x,y);
 		f += 10;
 		
-		for(int i = 0;i < str.Count;i++)
+		for(int i = str.Count - 1;i >= 0;i--)
 		{
 			draw_anim((short)str[i],x+f,y);
 			f+=12;
