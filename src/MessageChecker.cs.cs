@@ -22,7 +22,7 @@ class MessageChecker
 
 		List<string> paramList = new List<string>(message.Split(','));
 
-		for(int j=0; j<paramList.Count; ++j)
+		while (paramList.Count > 0)
 		{
 			string hed = paramList[0];
 			paramList.RemoveAt(0);

@@ -110,7 +110,7 @@ public class MessageChecker_V3 : MonoBehaviour {
 			return null;
 		}
 		List<string> list = new List<string>(message.Split(','));
-		for (int i = 0; i < list.Count; i++) {
+		while (list.Count > 0) {
 			string tag = list[0];
 			list.RemoveAt(0);
 			if (tag == webviewCommandList[0]) {
