@@ -530,7 +530,7 @@ public class MissionCardDestruction : GGeneObjectInterface
 					GlobalDatas.m_userdata.m_coliseum = response_data.gc_ticket;
 					GlobalDatas.m_userdata.m_gpoint = response_data.gcm_g_point;
 					//処理結果データの表示に切り替える。
-					this.setCautionSingle(m_work_point, m_work_point/10, pre_g_value, GlobalDatas.m_userdata.m_coliseum);
+					this.setCautionSingle(m_work_point - pre_point_value, m_work_point/10, pre_g_value, GlobalDatas.m_userdata.m_coliseum);
 				}
 			),
 			MenuScene.m_instance.createErrorCall( delegate(){ LocalSaveData.deleteTicketID(); }),
