@@ -1272,6 +1272,7 @@ public class MissionDetaile : GGeneObjectInterface {
         {
             if (r == null)
             {
+                m_connect = false;
                 return;
             }
             discard_g_mission_R discard_g_mission_R = (discard_g_mission_R)r;
