@@ -122,9 +122,9 @@ public class MissionInfo {
 			// for the thumbnails. Rows without cards use up to 516 wide at x 308.
 			if(param.card_id.Count > 0)
 			{
-				// Three or more cards need the second thumbnail line (slots 3 and 4), so the row
-				// grows to 157. One or two cards fit in 93.
-				if(param.card_id.Count>2)
+				// Three or more cards, or a wide card with any other card, need the second thumbnail
+				// line (slots 3 and 4), so the row grows to 157. Otherwise the row fits in 93.
+				if(param.card_id.Count>2 || (param.card_id.Count>1 && param.card_id.Exists(id => id > 20000000 && id < 30000000)))
 				{
 					param.mission_detaile_info_1.anim.ChangeSeq( (short)(6 + k) );
 					height_size += 157;
