@@ -63,7 +63,7 @@ public class MultiGashaAnimetion : GashaAnimetion {
 		
 		// The previous card's texture is released only after the new one is loaded, and
 		// backup_cardID stays 0 until the first card, so nothing is freed on the first call.
-		if (backup_cardID > 0) {
+		if (backup_cardID > 0 && backup_cardID != id) {
 			IRes2DManager.delegateTextureMaterial (getCordPath (backup_cardID));
 			IResTextureManager.deleteTexture (getCordPath (backup_cardID));
 		}
