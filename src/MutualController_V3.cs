@@ -41,11 +41,14 @@ public class MutualController_V3 : MonoBehaviour {
 	void Update () {
 		if(mutualList.Count>0)	//1つ以上のリストがあれば
 		{
+			m_LoopTime = m_MutualTime_sec * mutualList.Count;
 			float tmpTime = Time.timeSinceLevelLoad % m_LoopTime;
 			int tmpCurke = Mathf.FloorToInt(tmpTime / m_MutualTime_sec);
 			for(int i = 0 ; i < mutualList.Count ; i++)
 			{
-				mutualList[i].SetActive(tmpCurke == i ? true:false);
+				if(mutualList[i] != null){
+					mutualList[i].SetActive(tmpCurke == i ? true:false);
+				}
 			}
 		}
 	}
