@@ -1172,6 +1172,8 @@ internal class NetworkThread
             },
             manager.createSuccessCall(delegate (GssProtocolBase r) {
 
+                if (r == null) { return; }
+
                 v3_load_player_list_ace_R ret = (v3_load_player_list_ace_R)r;
 
                 // Only the first player_save_data entry is applied to the V3 user data.
