@@ -617,6 +617,7 @@ using PrilaLio.GameConnect;
 				connect_setup_alert,
 				m_manager.createSuccessCall( success=>{
 					if( success == null ){
+						m_connect = false;
 						return;
 					}
 					// Any nonzero flag value counts as true. The mission count written here is
