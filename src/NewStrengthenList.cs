@@ -522,7 +522,7 @@ public class NewStrengthenList
 		}
 
 		if (GlobalDatas.m_userdata.m_capital != tempcap) {
-			string capital = GlobalDatas.m_userdata.m_capital.ToString ("C0");
+			string capital = GlobalDatas.m_userdata.m_capital.ToString ("C0", System.Globalization.CultureInfo.InvariantCulture);
 
 			int pos_x = 600;
 			int rp = popup.sprites.Count - 1;
@@ -1001,7 +1001,7 @@ public class NewStrengthenList
 		m_materialcardbutton.m_touchSe = 0;
 
 		//所持capitalの桁ごとのスプライトを作る。
-		string capitalText = GlobalDatas.m_userdata.m_capital.ToString ("C0");
+		string capitalText = GlobalDatas.m_userdata.m_capital.ToString ("C0", System.Globalization.CultureInfo.InvariantCulture);
 
 		int pos_x = 600;
 		for (int i = capitalText.Length - 1; i > 0; i--)
@@ -3539,12 +3539,14 @@ public class NewStrengthenList
 			,MenuScene.m_instance.createSuccessCall((GssProtocolBase r) => {
 				if (r == null)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 				strengthening_unit_R ret = (strengthening_unit_R)r;
 
 				if (ret.success != 1)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 
@@ -3579,6 +3581,7 @@ public class NewStrengthenList
 
 				m_step = STEP.FINAL;
 				m_connect = false;
+				waitanime = false;
 			})
 			, false
 			, 200
@@ -3621,12 +3624,14 @@ public class NewStrengthenList
 			,MenuScene.m_instance.createSuccessCall((GssProtocolBase r) => {
 				if (r == null)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 				strengthening_character_R ret = (strengthening_character_R)r;
 
 				if (ret.success != 1)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 
@@ -3661,6 +3666,7 @@ public class NewStrengthenList
 
 				m_step = STEP.FINAL;
 				m_connect = false;
+				waitanime = false;
 			})
 			, false
 			, 200
@@ -3704,12 +3710,14 @@ public class NewStrengthenList
 			,MenuScene.m_instance.createSuccessCall((GssProtocolBase r) => {
 				if (r == null)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 				strengthening_ship_R ret = (strengthening_ship_R)r;
 
 				if (ret.success != 1)
 				{
+					restoreStrengthenFailed();
 					return;
 				}
 
@@ -3744,12 +3752,42 @@ public class NewStrengthenList
 
 				m_step = STEP.FINAL;
 				m_connect = false;
+				waitanime = false;
 			})
 			, false
 			, 200
 			, 0
 			, true
 		);
+	}
+
+	/// <summary>
+	/// 強化が成立しなかった場合に状態を戻す
+	/// </summary>
+	private void restoreStrengthenFailed()
+	{
+		LocalSaveData.deleteTicketID();
+		switch (m_type)
+		{
+			case TYPE.MS:
+				m_baseCardObj_MS.getSaveData ().level = (byte)(m_baseCardObjBefore_MS.m_level);
+				m_baseCardObj_MS.getSaveData ().levelcap = m_baseCardObjBefore_MS.m_level_cap;
+				m_baseCardObj_MS.getSaveData ().exp = m_baseCardObjBefore_MS.m_exp;
+				break;
+			case TYPE.CHARA:
+				m_baseCardObj_CH.getSaveData ().level = (byte)(m_baseCardObjBefore_CH.m_level);
+				m_baseCardObj_CH.getSaveData ().levelcap = m_baseCardObjBefore_CH.m_level_cap;
+				m_baseCardObj_CH.getSaveData ().exp = m_baseCardObjBefore_CH.m_exp;
+				break;
+			case TYPE.WS:
+				m_baseCardObj_WS.getSaveData ().level = (byte)(m_baseCardObjBefore_WS.m_level);
+				m_baseCardObj_WS.getSaveData ().levelcap = m_baseCardObjBefore_WS.m_level_cap;
+				m_baseCardObj_WS.getSaveData ().exp = m_baseCardObjBefore_WS.m_exp;
+				break;
+		}
+		m_step = STEP.FINAL;
+		m_connect = false;
+		waitanime = false;
 	}
 
 	/// <summary>

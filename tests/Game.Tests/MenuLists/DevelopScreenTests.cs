@@ -155,5 +155,34 @@ namespace Game.Tests.MenuLists
             Assert.Equal(2, GlobalDatas.m_userdata.m_units[0].level);
             Assert.Equal(90, GlobalDatas.m_userdata.m_units[0].exp);
         }
+
+        /// <summary>
+        /// The server refuses the strengthening (success 0): the tab is back at the final step,
+        /// usable, with the base card's exp as it was and the material kept.
+        /// </summary>
+        [Fact]
+        public void ARefusedStrengtheningLeavesTheTabUsable()
+        {
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuListsData.Unit(30000102, 1, "2");
+            GlobalDatas.m_userdata.m_units[0].exp = 100;
+            GlobalDatas.m_userdata.m_capital = 5000;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "strengthening_unit.json"), "{\"success\": 0}");
+
+            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
+            EngineHost.RunFrames(5);
+            m_screen.Tap(597, 53);
+            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
+            m_screen.Tap(650, 225);
+            m_screen.Tap(360, 385);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(365, 323);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("strengthening_unit") && !strengthen.m_connect));
+            Assert.Equal(NewStrengthenList.STEP.FINAL, strengthen.m_step);
+            Assert.False(strengthen.waitanime);
+            Assert.Equal(100, GlobalDatas.m_userdata.m_units[0].exp);
+            Assert.Equal(2, GlobalDatas.m_userdata.m_units.Count);
+        }
     }
 }
