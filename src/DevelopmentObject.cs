@@ -465,7 +465,7 @@ public class DevelopmentObject
 		DE_T_Raea_t.text = target.getRarity().ToString();
 		// The cost is shown grouped ("1,200"); RUN and the request read it back with the commas
 		// removed.
-		DE_Capital_t.text = getDevelopCapital(index).ToString("C0").Remove(0, 1);
+		DE_Capital_t.text = getDevelopCapital(index).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
@@ -475,7 +475,7 @@ public class DevelopmentObject
 	{
 		DE_Capital_Anime = null;
 		m_tempCapital = GlobalDatas.m_userdata.m_capital;
-		string cashe = m_tempCapital.ToString("C0").Remove(0, 1);
+		string cashe = m_tempCapital.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
 		DE_Capital_Anime = new IRes_AnimeObject[cashe.Length];
 		int vec = 600;
 		for (int i = cashe.Length - 1; i >= 0; i--)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class NewSuperLimitBreak {
@@ -634,10 +635,10 @@ public class NewSuperLimitBreak {
     {
 		DE_Capital_Anime = null;
 		m_tempCapital = GlobalDatas.m_userdata.m_capital;
-		// "C0" formats the capital as currency with no decimals. Removing the first character
-		// strips the leading symbol and keeps the group separators, so 1234567 becomes "1,234,567"
+		// The capital is formatted with comma group separators, no symbol and no decimals, so
+		// 1234567 becomes "1,234,567"
 		// (9 characters, 9 sprites).
-		string cashe = m_tempCapital.ToString("C0").Remove(0, 1);
+		string cashe = m_tempCapital.ToString("#,0", CultureInfo.InvariantCulture);
 		DE_Capital_Anime = new IRes_AnimeObject[cashe.Length];
         int vec = 600;
         // Sprites are placed right to left, starting at x=600. A digit steps 13 left and a comma
@@ -759,23 +760,24 @@ public class NewSuperLimitBreak {
 		{
 			m_materialCardId[x].Clear();
 		}
+		int slot = 0;
 		if (info.m_id_list[0] != 0) {
-			m_materialCardId[0] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[0],  info.m_lv_list[0], info.m_num_list[0]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[0],  info.m_lv_list[0], info.m_num_list[0]);
 		}
 		if (info.m_id_list[1] != 0) {
-			m_materialCardId[1] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[1],  info.m_lv_list[1], info.m_num_list[1]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[1],  info.m_lv_list[1], info.m_num_list[1]);
 		}
 		if (info.m_id_list[2] != 0) {
-			m_materialCardId[2] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[2],  info.m_lv_list[2], info.m_num_list[2]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[2],  info.m_lv_list[2], info.m_num_list[2]);
 		}
 		if (info.m_id_list[3] != 0) {
-			m_materialCardId[3] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[3],  info.m_lv_list[3], info.m_num_list[3]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[3],  info.m_lv_list[3], info.m_num_list[3]);
 		}
 		if (info.m_id_list[4] != 0) {
-			m_materialCardId[4] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[4],  info.m_lv_list[4], info.m_num_list[4]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[4],  info.m_lv_list[4], info.m_num_list[4]);
 		}
 		if (info.m_id_list[5] != 0) {
-			m_materialCardId[5] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[5],  info.m_lv_list[5], info.m_num_list[5]);
+			m_materialCardId[slot++] = DataBaseLimitBreak.getMaterialList((int)m_tag, m_mainCardId, info.m_id_list[5],  info.m_lv_list[5], info.m_num_list[5]);
 		}
 
 		for (var i = 0; i < m_materialListObj.Count; i++) {
@@ -783,9 +785,9 @@ public class NewSuperLimitBreak {
 		}
 		// The master ID is sent with the execution request.
 		m_master_id							= info.m_id;			// usesetでマスターIDを使用するので
-		// The cost uses the same symbol-stripped format as the capital display, and is parsed back
+		// The cost uses the same grouped format as the capital display, and is parsed back
 		// later.
-		LB_Captial_t.text                   = info.m_capital.ToString("C0").Remove(0, 1);
+		LB_Captial_t.text                   = info.m_capital.ToString("#,0", CultureInfo.InvariantCulture);
 		
 		//ボタン処理
 		if(m_mainCardId != "0" && isMaterial()){
@@ -1278,12 +1280,16 @@ public class NewSuperLimitBreak {
 		MenuScene.m_instance.createSuccessCall((PrilaLio.GameConnect.GssProtocolBase r) => {
 			if (r == null)
 			{
+				m_connect = false;
+				waitanime = false;
 				return;
 			}
 
 			var result = (PrilaLio.GameConnectProt.super_limit_break_R)r;
 			if (result.success != 1)
 			{
+				m_connect = false;
+				waitanime = false;
 				return;
 			}
 
@@ -1349,6 +1355,7 @@ public class NewSuperLimitBreak {
         }), MenuScene.m_instance.createErrorCall(
 			() => {
 			m_connect = false;
+			waitanime = false;
 			})
             , false, 200, 0, true, string.Empty);
 	}
