@@ -43,6 +43,7 @@ public class NumberObject
 	
 	public SpriteAnimeObject[]	m_objNum		= new SpriteAnimeObject[FIGURE_MAX];
 	public SpriteAnimeObject	m_objSign		= new SpriteAnimeObject();
+	private Vector3				m_basePos;
 	
 	public byte[]				m_num			= new byte[FIGURE_MAX];
 
@@ -72,6 +73,7 @@ public class NumberObject
 		m_objSign = new SpriteAnimeObject();
 		m_objSign.LoadFromFile(path);
 		m_objSign.ChangeSeq((int)NUMMODE.SPACE);
+		m_basePos = m_objNum[0].m_pos;
 
 		SpriteAnimetion.OSeqInfo seqInfo = m_objNum[0].m_player.m_anim.getSeq(0);
 		SpriteAnimetion.OFrameInfo frameInfo = m_objNum[0].m_player.m_anim.getFrame(seqInfo.m_frameIdxList[0]);
@@ -97,7 +99,7 @@ public class NumberObject
 	/// </summary>
 	public void setNumber(short figure, int number, bool sign, byte mode)
 	{
-		if (m_number == number)
+		if (m_number == number && m_figure != 0)
 			return;
 
 		m_sign				= sign;
@@ -138,6 +140,7 @@ public class NumberObject
 		for (int i=0; i<FIGURE_MAX; i++)
 		{
 			m_objNum[i].ChangeSeq(m_num[i]);
+			m_objNum[i].m_pos = m_basePos;
 			// Slot i sits (figure - 1 - i) intervals to the right, so the ones digit is rightmost.
 			// A sign shifts every slot one interval to make room.
 			if (m_sign) m_objNum[i].m_pos.x += (m_figure - i) * m_interval;
@@ -164,15 +167,18 @@ public class NumberObject
 
 	public void setPos(float x, float y, float z)
 	{
+		m_basePos = new Vector3(x, y, z);
 		for (int i=0; i<FIGURE_MAX; i++)
 		{
 			m_objNum[i].ChangeSeq(m_num[i]);
-			m_objNum[i].m_pos = new Vector3(x, y, z);
+			m_objNum[i].m_pos = m_basePos;
 			if (m_sign) m_objNum[i].m_pos.x += (m_figure - i) * m_interval;
 			else		m_objNum[i].m_pos.x += (m_figure - 1 - i) * m_interval;
 			m_objNum[i].Update();
 		}
 
+		m_objSign.m_pos = m_basePos;
+		m_objSign.Update();
 	}
 
 	public void setPosAdd(float x, float y, float z)
@@ -183,6 +189,8 @@ public class NumberObject
 			m_objNum[i].m_pos.y += y;
 			m_objNum[i].m_pos.z += z;
     }
+		m_basePos += new Vector3(x, y, z);
+		m_objSign.m_pos += new Vector3(x, y, z);
 	}
 
 	public void posUpdate()
@@ -204,7 +212,7 @@ public class NumberObject
 		for (int i=0; i<FIGURE_MAX; i++)
 		{
 			m_objNum[i].m_scale	= new Vector3(sx, sy, sz);
-			m_objNum[i].m_pos	= m_objNum[(int)m_figure].m_pos;
+			m_objNum[i].m_pos	= m_basePos;
 
 			if (m_sign) m_objNum[i].m_pos.x += (m_figure - i) * m_interval;
 			else		m_objNum[i].m_pos.x += (m_figure - 1 - i) * m_interval;
