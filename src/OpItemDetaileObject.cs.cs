@@ -46,6 +46,7 @@ class OpItemDetaileObject
     short m_destruction;
 
     int m_type;
+    bool m_blank = false;
     /// <summary>
     /// Disposal value: one part's getDisposal, the sum over opobjlist, or DisaposalPrice times the
     /// item count.
@@ -228,8 +229,8 @@ class OpItemDetaileObject
         opdobj.m_framebutton.Pos = new Vector3(0, 0, -1);
         opdobj.m_framebutton.noTouchIndex = opdobj.m_framebutton.onTouchIndex = 0;
 
-        // With no action button, the cost badge animation is loaded instead. draw uses m_cost_anim
-        // for every option row that has m_opobj, so those rows need buttonType 0.
+        // With no action button, the cost badge animation is loaded instead. draw shows the cost
+        // badge only for option rows that have m_opobj and m_cost_anim.
         if (buttonType == 0)
         {
             opdobj.m_button = null;
@@ -506,7 +507,7 @@ class OpItemDetaileObject
 
         // Rows cleared by update with an id of 0 or less only show the frame, thumbnail and
         // button.
-        if (m_type == -1) return;
+        if (m_blank) return;
 
         float length = 0;
         //アイテム名
@@ -536,15 +537,18 @@ class OpItemDetaileObject
                     IRes2DManager.drawText(m_description, m_pos.x + 110, m_pos.y + 55, 0, new UnityEngine.Color(0, 0, 0), length, 10, UnityEngine.TextAnchor.UpperLeft);
                 }
 
-                // m_cost_anim is only created when buttonType is 0, so any option row built with a
-                // button would throw here.
-                m_cost_anim.drawSetSequenceAndTime(10, 0,
-                    IRes.Math.Matrix44.createTranslate(m_pos.x + 110 + 325, m_pos.y + 47, 0));
+                // m_cost_anim is only created when buttonType is 0, so option rows built with a
+                // button show no cost badge.
+                if (m_cost_anim != null)
+                {
+                    m_cost_anim.drawSetSequenceAndTime(10, 0,
+                        IRes.Math.Matrix44.createTranslate(m_pos.x + 110 + 325, m_pos.y + 47, 0));
 
-                // Draws black text offset by 1 pixel under the white text to give it a drop
-                // shadow.
-                IRes2DManager.drawText(m_opobj.getCost().ToString(), m_pos.x + 110 + 361 + 1, m_pos.y + 81 + 1, 0, new UnityEngine.Color(0, 0, 0), 12, 12, UnityEngine.TextAnchor.MiddleCenter);
-                IRes2DManager.drawText(m_opobj.getCost().ToString(), m_pos.x + 110 + 361, m_pos.y + 81, 0, new UnityEngine.Color(1, 1, 1), 12, 12, UnityEngine.TextAnchor.MiddleCenter);
+                    // Draws black text offset by 1 pixel under the white text to give it a drop
+                    // shadow.
+                    IRes2DManager.drawText(m_opobj.getCost().ToString(), m_pos.x + 110 + 361 + 1, m_pos.y + 81 + 1, 0, new UnityEngine.Color(0, 0, 0), 12, 12, UnityEngine.TextAnchor.MiddleCenter);
+                    IRes2DManager.drawText(m_opobj.getCost().ToString(), m_pos.x + 110 + 361, m_pos.y + 81, 0, new UnityEngine.Color(1, 1, 1), 12, 12, UnityEngine.TextAnchor.MiddleCenter);
+                }
 
             }
             else if (m_description != null)
@@ -586,9 +590,10 @@ class OpItemDetaileObject
         {
             m_thumbnailObj = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath(0), false, 0);
             m_button = null;
-            m_type = -1;
+            m_blank = true;
             return;
         }
+        m_blank = false;
         if (m_type == (int)DetaileType.OP_DETAILE || m_type == (int)DetaileType.OP_LIST)
         {
             OpObject opobj = OpObject.createObject(item_id);
