@@ -1532,7 +1532,7 @@ public class OptionWinObject : GGeneObjectInterface {
         button.button.Height = 45f;
         button.button.m_touchSe = 4;
         button.button.Pos = pos;
-        button.button.noTouchIndex = button.button.onTouchIndex = 17;
+        button.button.noTouchIndex = button.button.onTouchIndex = (short)type;
         button.isInForm = true;
 
         return button;
