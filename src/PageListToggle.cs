@@ -207,7 +207,7 @@ public class PageListToggle : MonoBehaviour {
     /// </summary>
     private void RemoveSelectedDic() {
 		ListIcon_V3 data = transform.parent.GetComponent<ListIcon_V3>();
-			// Removal uses the item_id of the tab's own data type; other tabs remove nothing.
+			// Removal uses the item_id of the tab's own data type, or the unique ID on ace tabs; other tabs remove nothing.
 			switch( PageListPageManager.Instance.currentType ) {
 						case PageListTab.TABTYPE.MS:
 				PageListTab.Instance.toggleSelectedDic.Remove(data.data.IconUnitData.item_id);
@@ -220,6 +220,10 @@ public class PageListToggle : MonoBehaviour {
 							break;
 						case PageListTab.TABTYPE.OP:
 				PageListTab.Instance.toggleSelectedDic.Remove( data.data.iconOpData.item_id );
+							break;
+						case PageListTab.TABTYPE.ACECHARA:
+						case PageListTab.TABTYPE.ACEMS:
+				PageListTab.Instance.toggleSelectedDic.Remove( data.GetUniqueID() );
 							break;
 						default:
 							break;
