@@ -57,6 +57,7 @@ public class PointerUpButton_V3 : MonoBehaviour,IDragHandler ,IEndDragHandler, I
     /// </summary>
     /// <param name="eventData">Event data.</param>
     public void OnBeginDrag(PointerEventData eventData) {
+		drag = true;
 		if(TutorialProcessController_V3.INSTANCE==null){
 	        scrollRect.OnBeginDrag( eventData ); // スクロールにイベント横流し
 		}
