@@ -119,7 +119,7 @@ public class PopupCreater : MonoBehaviour {
 		});
 
 		// ポップアップウィンドウがなくなったら
-		if( m_popups.Count <= 0 ) {
+		if( m_popups.Count <= 0 && m_removePopups.Count <= 0 ) {
 			// The creator hides itself only when no popup is left open.
 			gameObject.SetActive( false );
 		}
