@@ -69,6 +69,7 @@ public class PresentScrollView_V3 : MonoBehaviour
     {
         Debug.Log("Present popup init");
 
+        receiveDataList.Clear();
         setBatchReceiveTitleVaule(true);
         setBatchReceiveTitleActive(false);
         setPresentButtonViewAppear(true);
