@@ -2111,7 +2111,7 @@ public class PresentsListPopup : GGeneObjectInterface
                 }
                 else
                 {
-                    return;
+                    continue;
                 }
 
                 k.m_pos.Set(10, list.Count * 150 + 5);
@@ -3339,6 +3339,8 @@ public class PresentsListPopup : GGeneObjectInterface
                 // Anything but success 1 leaves the entry and the capital as they are.
                 if (res.success != 1)
                 {
+                    m_connect = false;
+                    LocalSaveData.deleteTicketID();
                     return;
                 }
 
@@ -3392,12 +3394,14 @@ public class PresentsListPopup : GGeneObjectInterface
             {
                 if (r == null)
                 {
+                    m_connect = false;
                     return;
                 }
 
                 load_save_data_R res = (load_save_data_R)r;
                 if (res.success == 0)
                 {
+                    m_connect = false;
                     return;
                 }
 
