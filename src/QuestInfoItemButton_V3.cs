@@ -84,11 +84,11 @@ public class QuestInfoItemButton_V3 : MonoBehaviour
 
         //アイテムの状態を変更
         SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE(SingletonMonoBehaviour<SoundManager_V3>.Instance.Confirm_SE);
-        // Empty, null or "0" clears the slot picture. The saved item id is left unchanged in that
-        // case.
+        // Empty, null or "0" clears the slot picture and sets the saved item id to 0.
         if (itemID == string.Empty || itemID == null || itemID == "0")
         {
             targetImage.texture = akiImage;
+            LocalSaveData.m_quest_useItemId[ItemNum] = 0;
         }
         else
         {
