@@ -328,6 +328,7 @@ public class QuestList
 			}
 		}
 
+		mPuestList.m_height = param.Length * 40 + 60.0f;
 		mPuestList.init();
 		return mPuestList;
 	}
@@ -414,6 +415,6 @@ public class QuestList
 			ofs += 60.0f + list[i].getAddOffset();
 		}
 
-		this.frame.m_scroll.y = IRes.Math.Common.CLAMP(frame.WidthMax - frame.Width, 0, ofs);
+		this.frame.m_scroll.y = IRes.Math.Common.CLAMP(frame.HeightMax - frame.Height, 0, ofs);
 	}
 }
