@@ -58,9 +58,9 @@ public class QuestNode_V3 : MonoBehaviour
 
 		//生成されたノードが通常か応用か調べる
 		ScrollRect scroll = null;
-		// Uncleared nodes attach to the normal scroll view and cleared ones to the event scroll
+		// Nodes created inside the normal scroll view attach to it and the rest to the event scroll
 		// view, so a drag on the button scrolls the matching list.
-		if (data.ClearState == 0)
+		if (transform.IsChildOf(GameObject.Find("Canvas/QuestSelect/QuestSelectPanel/QuestSelectScrollView/ScrollViewMask/NormalScrollView").transform))
 		{
 			scroll = GameObject
 				.Find("Canvas/QuestSelect/QuestSelectPanel/QuestSelectScrollView/ScrollViewMask/NormalScrollView")

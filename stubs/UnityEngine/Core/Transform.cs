@@ -122,6 +122,16 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return m_children[index]; }
 
+        /// <summary>True when this is parent or lies anywhere under it.</summary>
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; (object)t != null; t = t.m_parent)
+            {
+                if ((object)t == (object)parent) return true;
+            }
+            return false;
+        }
+
         public int GetSiblingIndex()
         {
             return (object)m_parent == null ? PlayerLoop.RootIndex(this) : m_parent.m_children.IndexOf(this);
