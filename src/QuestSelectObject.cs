@@ -240,7 +240,7 @@ public class QuestSelectObject
             if (stage_id == "63000")
             {
                 int i = int.Parse(stage_id) / 1000;
-                if (i == -1)
+                if (i == -1 || !param.Exists((p) => (int.Parse(p[0].param.id) / 1000) == i))
                 {
                     return;
                 }
@@ -579,7 +579,7 @@ public class QuestSelectObject
         
         foreach (stage_info_base_param pp in _param)
         {
-            stage_save_data save = clearsave.Find((sp) => { return sp.stage_id == pp.id; });
+            stage_save_data save = clearsave.Find((sp) => { return sp != null && sp.stage_id == pp.id; });
             int num = int.Parse(pp.id);
             // Stages from 99000 up are hidden while their save entry has flag 0; a missing save
             // entry keeps them.
