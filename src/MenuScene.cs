@@ -609,12 +609,12 @@ public partial class MenuScene
     public void SetAllStageData(List<stage_info_base_param> list)
     {
         StageData = list;
-        m_resetAllMaster = false;
     }
 
     public void AddStageData(List<stage_info_base_param> list)
     {
         StageData.AddRange(list);
+        m_resetAllMaster = false;
     }
 
     /// <summary>Whether the stage masters are still to be loaded.</summary>

@@ -215,6 +215,8 @@ public class QuestSelectScene : MenuScene.MenuSubScene
         return new NetworkThreadObject(		//通信クラスのオブジェクトを生成して返す
                 () =>
                 {
+                    if ( ! MenuScene.m_instance.GetResetAllMasterFlag () )
+                        return null;
                     get_all_master_event_stage_info_Q retMessage = new get_all_master_event_stage_info_Q();
 
                     retMessage.user_id = LocalSaveData.getUserID();

@@ -608,6 +608,8 @@ internal class WebMenu : MenuScene.MenuSubScene
         return new NetworkThreadObject(
                         new NetworkThreadObject.connectSetup(() =>
                         {
+                            if (!MenuScene.m_instance.GetResetAllMasterFlag())
+                                return (PrilaLio.GameConnect.GssProtocolBase)null;
                             return (PrilaLio.GameConnect.GssProtocolBase)new PrilaLio.GameConnectProt.get_all_master_event_stage_info_Q()
                             {
                                 user_id = LocalSaveData.getUserID()

@@ -185,6 +185,17 @@ namespace Game.Tests.Joins
         }
 
         [Fact]
+        public void TheQuestListEnteredAgainHoldsEachEventStageOnce()
+        {
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+            Assert.Single(MenuScene.m_instance.StageData, s => s.id == "5001");
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+
+            // the masters are loaded once: the second entry does not add the event stages again
+            Assert.Single(MenuScene.m_instance.StageData, s => s.id == "5001");
+        }
+
+        [Fact]
         public void TheRaidBossDetailsReadTheSortieDataOfOneForceAndSixOptionParts()
         {
             m_screen.Open(new RaidBossDetailsScene(MenuScene.m_instance, "99001", "RB001", false, true));
