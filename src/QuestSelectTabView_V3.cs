@@ -33,7 +33,7 @@ public class QuestSelectTabView_V3 : MonoBehaviour {
     float scrollViewAppearX;
 
     /// <summary>
-    /// Never assigned in the shown code, so GetCurrent returns the enum's default value.
+    /// The tab last shown by updateTabView, returned by GetCurrent.
     /// </summary>
     QuestSelectScrollView_V3.QuestType current;
 
@@ -95,6 +95,7 @@ public class QuestSelectTabView_V3 : MonoBehaviour {
 
     public void updateTabView(QuestSelectScrollView_V3.QuestType type)
     {
+        current = type;
         Button _normalTabBtn = transform.FindChild("NormalQuest").GetComponent<Button>();
         Button _eventTabBtn = transform.FindChild("EventQuest").GetComponent<Button>();
 
