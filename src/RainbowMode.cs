@@ -224,6 +224,7 @@ public class RainbowMode
             // to the next ID.
             thumsize = 64;
             thumy    = 0;
+            temp     = null;
 
             if (rainbow[i] > 30000000 && rainbow[i] < 40000000)
             {
@@ -252,6 +253,11 @@ public class RainbowMode
 
             // Five per row with a 70 pixel pitch: count 7 goes to column 2, row 1, giving (140,
             // 100), or (140, 116) for a ship.
+            if (temp == null)
+            {
+                continue;
+            }
+
             temp.m_pos = new Vector2((count % 5) * 70, 30 + thumy+ (count / 5) * 70);
             temp.setImageSize(thumsize, thumsize);
             m_thumbnailObj.Add(temp);
