@@ -5,6 +5,8 @@ public class RecipesListObject_overlap : GGeneObjectInterface
 {
 	public RecipesListObject obj;
 	MenuScene				m;
+	int						list_category;
+	RecipesListObject.CB_BaseCard	list_callback;
 	
 	public RecipesListObject_overlap(
 										MenuScene manager,
@@ -13,6 +15,8 @@ public class RecipesListObject_overlap : GGeneObjectInterface
 									)
 	{
 		m = manager;
+		list_category = category;
+		list_callback = callback;
 		// Category selects the guidance text below: 1 design, 2 development, 3 promotion; any
 		// other value gives an empty string.
 		obj = RecipesListObject.createObject( m,category );
@@ -78,14 +82,14 @@ public class RecipesListObject_overlap : GGeneObjectInterface
 	
 	
 	/// <summary>
-	/// On resume the list is rebuilt with category 1 regardless of the category passed to the
-	/// constructor, and no callback is set on the new object; the guidance text then follows
-	/// category 1.
+	/// On resume the list is rebuilt with the category and callback passed to the
+	/// constructor; the guidance text then follows that category.
 	/// </summary>
 	public override void _restoreAnimeStartFunc()
 	{
 		// 制作リスト
-		obj = RecipesListObject.createObject( m,1 );
+		obj = RecipesListObject.createObject( m,list_category );
+		obj.setCBBaseCard(list_callback);
 
 		base._restoreAnimeStartFunc();
 	}
