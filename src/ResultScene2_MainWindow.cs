@@ -768,7 +768,7 @@ public partial class ResultScene2 : MenuScene.MenuSubScene
 		current_height+=235;
 
 		// フレンド-
-		if (m_param.m_friend.Count > 0) {
+		if (m_param.m_friend != null && m_param.m_friend.Count > 0) {
 			// The helper overlay sits 103 below the top of the force row and slides in from the
 			// left. Its size of 0 means it never triggers a scroll.
 			Re_Friend = new IRes_AnimeObject(new IRes.Math.Vector3(-705, Re_Force.pos.y+103,  0), new IRes.Math.Vector3(1f, 1f, 1f), 0f, "menu/data/anim/result.bytes", new Color(1f, 1f, 1f, 1f), 5, 1f, true);
