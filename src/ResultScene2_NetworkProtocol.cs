@@ -248,11 +248,15 @@ public partial class ResultScene2 : MenuScene.MenuSubScene
 		}, MenuScene.m_instance.createSuccessCall((GssProtocolBase r) => { // success
 																	   
 			if (r == null) {
+				m_friend_request_connect = false;
+				m_caution_obj_flag = false;
 				return;
 			}
 			
 			var r2 = (friend_application_R)r;
 			if (r2.success == 0) {
+				m_friend_request_connect = false;
+				m_caution_obj_flag = false;
 				return;
 			}
 			
@@ -330,10 +334,12 @@ public partial class ResultScene2 : MenuScene.MenuSubScene
 			},
 			MenuScene.m_instance.createSuccessCall((GssProtocolBase r) => { // success
 				if (r == null) {
+					m_loadsavedata_connect = false;
 					return;
 				}
 				var r2 = (load_save_data_R)r;
 				if (r2.success == 0) {
+					m_loadsavedata_connect = false;
 					return;
 				}
 				GlobalDatas.m_userdata.createDataToServer(r2.save_data[0]);

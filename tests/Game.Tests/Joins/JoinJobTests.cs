@@ -264,6 +264,39 @@ namespace Game.Tests.Joins
         }
 
         [Fact]
+        public void AResultsRefusedFriendRequestLeavesTheResultTakingInput()
+        {
+            // the sample answers, but the server refuses the friend request
+            string folder = m_screen.AnswerWithSamples(Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "answers"), "*.json")
+                .Select(f => Path.GetFileNameWithoutExtension(f)).ToArray());
+            File.WriteAllText(Path.Combine(folder, "friend_application.json"), "{\"success\": 0}");
+            ResultScene2.NextParam param = new ResultScene2.NextParam();
+            param.m_win = 1;
+            param.m_info = new stage_info_base_param() { id = "01001", name = "ステージ", location = 1 };
+            // a guest helper, offered as a friend once the result is shown
+            param.m_friend.Add(new ResultObject2.ResultObjectFriend(new FriendData_Quest() { m_friend_id = 777, m_friend_name = "ゲスト", m_guest = 1 }));
+            ResultScene2 result = new ResultScene2(MenuScene.m_instance, param);
+            m_screen.Open(result);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("quest_end")));
+            m_screen.Settle();
+            for (int i = 0; i < 6 && m_screen.Find<CautionObjectOk2>() == null; i++)
+            {
+                EngineHost.RunFrames(60);
+                m_screen.Tap(360, 240);
+            }
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<CautionObjectOk2>() != null));
+            EngineHost.RunFrames(60);
+
+            // yes
+            m_screen.Tap(365, 323);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("friend_application")));
+            m_screen.Settle();
+            Assert.False(MenuScreen.Field<bool>(result, "m_friend_request_connect"));
+            Assert.False(MenuScreen.Field<bool>(result, "m_caution_obj_flag"));
+        }
+
+        [Fact]
         public void AUnitsWeaponPowerGrowsWithItsLevelAndItSellsForItsMasterPrice()
         {
             DataBaseUnit.UnitInfo info = MenuListsData.Info(30000100);
