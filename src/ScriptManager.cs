@@ -21,7 +21,7 @@ public class ScriptManager
 		public bool window_upper = false;
 		public CameraData m_cameraData = null;      // ラベルごとのカメラ位置情報
 		// テキストの方向情報
-		public int m_target_id;
+		public int m_target_id = -1;
 
 		public bool m_cursor = false;
 		public BattleUnit m_targetUnit = null;

@@ -773,7 +773,7 @@ public class ScriptManagerV3 : ScriptManager
 		
 		public string	m_charaName = string.Empty;
 		
-		public int		m_target_id = 0;
+		public int		m_target_id = -1;
 
 		public int		m_corsorTarget = -1;
 		public bool		m_cursor = false;
