@@ -1171,15 +1171,17 @@ public class SecretOperatorList : MenuScene.MenuSubScene
            m_manager.createSuccessCall(
                r =>
                {
-                   // On a null or unsuccessful reply dni stays at 99 and the ticket is kept; only
-                   // a success moves on to the operator request in state 50.
+                   // On a null or unsuccessful reply the screen returns to the details (10) and the
+                   // ticket is kept; only a success moves on to the operator request in state 50.
                    if (r == null)
                    {
+                       dni = 10;
                        return;
                    }
                    PrilaLio.GameConnectProt.save_character_lock_flag_R conection = (PrilaLio.GameConnectProt.save_character_lock_flag_R)r;
                    if (conection.success != 1)
                    {
+                       dni = 10;
                        return;
                    }
                    // The ticket is dropped only after a successful reply, before the next request
@@ -1225,6 +1227,7 @@ public class SecretOperatorList : MenuScene.MenuSubScene
               {
                   if (r == null)
                   {
+                      dni = 10;
                       return;
                   }
                   PrilaLio.GameConnectProt.set_operator_id_R conection = (PrilaLio.GameConnectProt.set_operator_id_R)r;
