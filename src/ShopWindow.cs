@@ -72,8 +72,8 @@ class ShopWindow : MenuScene.MenuSubScene
         exchange.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/shop.bytes");
         exchange.ChangeSeq(11);
         m_buttonObjects[(int)ListTopTable.Exchange].setSpriteAnime(exchange, 0, 0, false, false);
-        // Exchange draws sequence 11, but its touch indexes are 1.
-        m_buttonObjects[(int)ListTopTable.Exchange].noTouchIndex = m_buttonObjects[(int)ListTopTable.Exchange].onTouchIndex = (short)(1);
+        // Exchange draws sequence 11, and its touch indexes are 11.
+        m_buttonObjects[(int)ListTopTable.Exchange].noTouchIndex = m_buttonObjects[(int)ListTopTable.Exchange].onTouchIndex = (short)(11);
 
         SpriteAnimeObject stage = new SpriteAnimeObject();
         stage.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/halo2.bytes");
