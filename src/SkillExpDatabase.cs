@@ -301,15 +301,15 @@ public class SkillExpDatabase
 				object[] args = new object[argLength];
 				if (argLength > 0)
 				{
-					// String.Format receives the formatted condition value at {0}, but raw float
-					// field values for the others, so m_format is applied only to slot 0.
+					// String.Format receives the formatted condition value at {0}, and each other
+					// field value passed through its own m_format.
 					if (d.m_args[0] != null) args[0] = d.m_args[0].m_format(val);
 					else args[0] = 0;
 
 					for (int argIndex = 1; argIndex < argLength; argIndex++)
 					{
 						var field = ZenleVo.PsUtility.GetValueOrDefault(m_dict, d.m_args[argIndex].m_name, null);
-						if (field != null) args[argIndex] = getValue(field.GetValue(skill));
+						if (field != null) args[argIndex] = d.m_args[argIndex].m_format(getValue(field.GetValue(skill)));
 						else args[argIndex] = 0f;
 					}
 				}
