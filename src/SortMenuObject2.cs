@@ -244,7 +244,7 @@ public class SortMenuObject2
                     // The filter callback takes precedence. Menus from the Callback overload leave
                     // it null and use m_callback instead.
                     if( m_filter_callback != null ) {
-                        m_filter_callback( m_index, m_series, m_filter_menu.getFilter() );
+                        m_filter_callback( m_index, m_series, m_filter_menu != null ? m_filter_menu.getFilter() : null );
                     }
                     else {
                         m_callback( m_index, m_series );
@@ -946,7 +946,7 @@ public class SortMenuObject2
             {
                 if(out_menu.m_buttons_to_index[j]==start_index)
                 {
-                    out_menu.m_touch_button_anim2.m_pos.Set(out_menu.m_buttons[j].Pos.x, out_menu.m_buttons[j].Pos.y+30, 0);
+                    out_menu.m_touch_button_anim2.m_pos.Set(70 + 188 * (j % 3), out_menu.m_base_y + 70 * (j / 3) + 30, 0);
                     break;
                 }
             }
