@@ -144,7 +144,7 @@ public class SpAttackInformation : EventManager.EventObjectInterface
         // SetObjects reads sfr_num_temp and sfrCount, so it must run after the loop above.
         spAttackInformation.SetObjects(arrys);
         // Snapshot of starting uses per unit (1 or 2); reset builds the star icons from this and
-        // it is never cleared, so the star count stays fixed even after continueCount.
+        // only continueCount rebuilds it, so the star count stays fixed between continues.
         for (int i = 0; i < spAttackInformation.sfrCount; i++)
         {
             spAttackInformation.attack_count_save.Add(spAttackInformation.AttackCount(spAttackInformation.sfr_num_temp[i], spAttackInformation.sfr_num));
@@ -170,8 +170,8 @@ public class SpAttackInformation : EventManager.EventObjectInterface
     }
 
     /// <summary>
-    /// Rebuilds the unit lists and restores full uses; star_back and attack_count_save are not
-    /// cleared here.
+    /// Rebuilds the unit lists and restores full uses; star_back is not cleared here, and
+    /// attack_count_save is rebuilt to match the new list.
     /// </summary>
     public void continueCount()
     {
@@ -205,6 +205,11 @@ public class SpAttackInformation : EventManager.EventObjectInterface
         
         sfrCount = sfr_num_temp.Count;
         SetObjects(arrys);
+        attack_count_save.Clear();
+        for (int i = 0; i < sfrCount; i++)
+        {
+            attack_count_save.Add(AttackCount(sfr_num_temp[i], sfr_num));
+        }
     }
 
     /// <summary>
