@@ -205,18 +205,20 @@ public class SpriteAnimePlayer
 							m_time = frm.m_duration;
 							m_totalTime = seq.m_totalFrame;
 							
-							// The stop event fires before m_active is cleared. A handler that
+							// The stop event fires after m_active is cleared. A handler that
 							// calls ChangeSeq or RestartSeq will have m_active set back by
-							// RestartSeq and then cleared again by the next line.
+							// RestartSeq and playback continues.
+							m_active = false;
+
 							if( OnStopedEvent != null ) {
 								OnStopedEvent();
 							}
 
-							m_active = false;
 							return;
 						} else {
 							//ループの場合frmを飛ばして先頭に
 							m_frameIdx = 0;
+							m_userDataIdx = m_userDataHead;
 						}
 					} else if( seq.m_loopType == SpriteAnimetion.O_SEQ_LOOPTYPE_JUMP ) {
 						//アニメーションをジャンプさせる
@@ -227,7 +229,7 @@ public class SpriteAnimePlayer
 							m_loopCount = 0; 
 							m_frameIdx = 0;
 							m_seqIdx = seq.m_jumpIdx;
-							m_loopNum = seq.m_loopCount;
+							m_loopNum = m_anim.getSeq( m_seqIdx ).m_loopCount;
 							
 							// Event indices assume the user data entries for one sequence are
 							// stored next to each other. Head stays -1 when the sequence has no
@@ -251,6 +253,7 @@ public class SpriteAnimePlayer
 						} else {
 							//ループの場合frmを飛ばして先頭に
 							m_frameIdx = 0;
+							m_userDataIdx = m_userDataHead;
 						}
 					} else {
 						// Any other loop type repeats forever. Event replay restarts at the head,
