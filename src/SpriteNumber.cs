@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,6 +21,8 @@ public class SpriteNumber : MonoBehaviour
 
     [SerializeField]
     protected bool m_isEnabledImage = false;
+
+    private readonly HashSet<Sprite> m_createdSprites = new HashSet<Sprite>();
 
     /// <summary>
     /// The largest value the images can show is 10^n - 1. For example, 4 images give 9999, and 0
@@ -105,7 +108,13 @@ public class SpriteNumber : MonoBehaviour
                 images[i].gameObject.SetActive(true);
             }
 
+            var oldSprite = images[i].sprite;
+            if (oldSprite != null && m_createdSprites.Remove(oldSprite))
+            {
+                Destroy(oldSprite);
+            }
             images[i].sprite = Sprite.Create(texture, new Rect(ws[val, 0], ws[val, 1], GetWidth(val), m_height), new Vector2(0.5f, 0.5f));
+            m_createdSprites.Add(images[i].sprite);
         }
         return 0;
     }
