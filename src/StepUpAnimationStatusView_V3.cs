@@ -55,6 +55,9 @@ public class StepUpAnimationStatusView_V3 : MonoBehaviour
 	
 	bool fadeIn = false;
 
+	// フェードイン開始時刻 //
+	float fadeStartTime;
+
 	// 初期化 //
 	public void Init ( StepUpConfirmData_V3 data )
 	{
@@ -138,6 +141,7 @@ public class StepUpAnimationStatusView_V3 : MonoBehaviour
 		yield return new WaitForSeconds(waitForAppearTime);
 		
 		// Setting fadeIn here makes Update start driving the alpha only after the wait.
+		fadeStartTime = Time.time;
 		fadeIn = true;
 		
 		iTween.MoveTo
@@ -187,10 +191,9 @@ public class StepUpAnimationStatusView_V3 : MonoBehaviour
 	{
 		if ( fadeIn )
 		{
-			// Time.time counts from game start, not from the fade start, so once
-			// Time.time*appearSpeed reaches 1 the alpha jumps straight to 1; e.g. at Time.time 30
-			// and appearSpeed 0.5 the lerp is already clamped.
-			float alphaVal = Mathf.Lerp(0,1,Time.time*appearSpeed);  
+			// Elapsed time is measured from the fade start, so the alpha rises from 0 to 1
+			// over 1/appearSpeed seconds.
+			float alphaVal = Mathf.Lerp(0,1,(Time.time - fadeStartTime)*appearSpeed);  
 			canvasGroup.alpha = alphaVal;
 		}
 	}
