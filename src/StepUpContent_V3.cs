@@ -414,7 +414,7 @@ public class StepUpContent_V3
 		{
 			if( growthId == 2 ) // スナイパー用
 			{
-				return 930;
+				return 120 + 120 + 230 + 480;
 			}
 			else
 			{
