@@ -624,7 +624,7 @@ public class StepUpCoreView_V3 : MonoBehaviour
 		if (SingletonMonoBehaviour<SoundManager_V3>.Instance != null) {
 			SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE (SingletonMonoBehaviour<SoundManager_V3>.Instance.Confirm_SE);
 		}
-		if (stepUpCoreData [gaugeType] > 0) {
+		if (stepUpCoreData [gaugeType] >= incAndDecRate) {
 			// ゲージをへらす
 			int setDicCore = -1 * incAndDecRate;
 			setGauge (gaugeType, setDicCore);
@@ -683,9 +683,9 @@ public class StepUpCoreView_V3 : MonoBehaviour
 		}
 
 		int setDicMoney = StepUpContent_V3.GetCorePriceOfWakeRank (wakeRank) * incAndDecRate;
-		// Needs at least one owned core, and the pending count must be below MaxCore scaled by the
-		// step size.
-		if (possessionCoreData[gaugeType] > 0 && stepUpCoreData[gaugeType] < MaxCore * incAndDecRate) {
+		// Needs at least one step's worth of owned cores, and the pending count must be below
+		// MaxCore scaled by the step size.
+		if (possessionCoreData[gaugeType] >= incAndDecRate && stepUpCoreData[gaugeType] < MaxCore * incAndDecRate) {
 			// ゲージを増やす
 			int setDicCore = 1 * incAndDecRate;
 			setGauge (gaugeType, setDicCore);
@@ -830,15 +830,15 @@ public class StepUpCoreView_V3 : MonoBehaviour
 			if (i == 1 || i == 7) {
 				continue;
 			}
-			// Cost is the rank price times the step size times the number of cores added to this
+			// Cost is the rank price times the number of cores added to this
 			// slot.
-			int setDicMoney = StepUpContent_V3.GetCorePriceOfWakeRank (wakeRank) * incAndDecRate * addCoreCounter [i];
+			int setDicMoney = StepUpContent_V3.GetCorePriceOfWakeRank (wakeRank) * addCoreCounter [i];
 			if (addCoreCounter [i] > 0) {
 				// 引数分のコアを入れたような見た目を表示する
 				int incCore = addCoreCounter [i];
 				setGauge (i, incCore);
 				// stepUpCoreDataにコアを追加
-				int setCore = addCoreCounter [i] * incAndDecRate;
+				int setCore = addCoreCounter [i];
 				setCoreData (i, setCore);
 				// コアの所持数を調整
 				setPossesionCoreData (i, -setCore);
