@@ -223,13 +223,17 @@ public class StepUpPanel_V3 : MonoBehaviour {
 			if (kvp.Value > 0) {
 				SetStepUpConfirmButtonActive(true);
 
-				informationText = informationPanel.StepUpScene_Confirm_Button_Active;
-				informationPanel.SetText(informationText);
+				if (informationPanel != null) {
+					informationText = informationPanel.StepUpScene_Confirm_Button_Active;
+					informationPanel.SetText(informationText);
+				}
 
 				return;
 			} else {
-				informationText = informationPanel.StepUpScene_Core_Select;
-				informationPanel.SetText(informationText);
+				if (informationPanel != null) {
+					informationText = informationPanel.StepUpScene_Core_Select;
+					informationPanel.SetText(informationText);
+				}
 			}
 		}
 
