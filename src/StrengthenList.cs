@@ -304,6 +304,14 @@ public class StrengthenList : MenuScene.MenuSubScene
             OpObject obj = OpObject.createObject(GlobalDatas.m_userdata.m_ops[i].item_id);
             m_opList.Add(obj);
         }
+        if (m_tag == TAG.OP)
+        {
+            m_pageNumMax = (m_opList.Count + ListViweMax - 1) / ListViweMax;
+            if (m_pageNumMax <= 0)
+            {
+                m_pageNumMax = 1;
+            }
+        }
 
         // This first sort runs before m_sortNo is read from local save data, so it uses the
         // default key. The sort at the second SortManager call below applies the saved one.
