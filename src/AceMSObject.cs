@@ -72,6 +72,9 @@ public class AceMSObject : UnitObject
 		AceUnitData save_data = GlobalDatas_V3.m_userdata.searchForceIndexAceUnitSaveData( offset );
 		data.setID( (save_data != null ) ? save_data.id : 0 );
 		data.m_save = save_data;
+		if( data.m_save == null ) {
+			return data;
+		}
 		initWeaponAndAbility( data, save_data.item_id );
 
 		return data;
@@ -210,8 +213,8 @@ public class AceMSObject : UnitObject
 			return;
 		}
 		// Level and cap must be read before m_save is cleared, because getLevel prefers the saved
-		// level. The value stored here already includes m_add_level.
-		m_level = getLevel();
+		// level. The value stored here excludes m_add_level, which getLevel applies on top.
+		m_level = m_save.level;
 		m_level_cap = getLevelcap();
 		m_save = null;
 	}
@@ -446,17 +449,17 @@ public class AceMSObject : UnitObject
 
 	public Int16 getShortPower()
 	{
-		return ( (Int16)( m_info.Short_power + m_save.short_power ) );
+		return ( (Int16)( m_info.Short_power + ( ( m_save != null ) ? m_save.short_power : 0 ) ) );
 	}
 
 	public Int16 getMiddlePower()
 	{
-		return ( (Int16)( m_info.Middle_power + m_save.middle_power ) );
+		return ( (Int16)( m_info.Middle_power + ( ( m_save != null ) ? m_save.middle_power : 0 ) ) );
 	}
 
 	public Int16 getLongPower()
 	{
-		return ( (Int16)( m_info.Long_power + m_save.long_power ) );
+		return ( (Int16)( m_info.Long_power + ( ( m_save != null ) ? m_save.long_power : 0 ) ) );
 	}
 
 	public Int16 getWeaponHit( Int32 index )
@@ -556,18 +559,18 @@ public class AceMSObject : UnitObject
 
 	public Int16 getAbs()
 	{
-		return ( (Int16)( m_info.Response + m_save.response ) );
+		return ( (Int16)( m_info.Response + ( ( m_save != null ) ? m_save.response : 0 ) ) );
 	}
 
 	public Int16 getReaction()
 	{
-		return ( (Int16)( m_info.Response + m_save.response ) );
+		return ( (Int16)( m_info.Response + ( ( m_save != null ) ? m_save.response : 0 ) ) );
 	}
 
 	public Int16 getDefence()
 	{
 
-		return ( (Int16)( m_info.Defense + m_save.defense ) );
+		return ( (Int16)( m_info.Defense + ( ( m_save != null ) ? m_save.defense : 0 ) ) );
 	}
 
 	public Byte getSpeed()

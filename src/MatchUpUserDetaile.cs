@@ -174,9 +174,9 @@ internal class MatchUpUserDetaile : MenuScene.MenuSubScene
                 return;
             }
 
-            // Checks m_forceOffset, which stays 0 here, while the battle request reads
+            // Checks the same team that the battle request reads,
             // LocalSaveData.m_selectForceOffset.
-            if (ForceBrigade.ErrorChecker.isCostError(m_forceOffset))
+            if (ForceBrigade.ErrorChecker.isCostError(LocalSaveData.m_selectForceOffset))
             {
                 m_caution = CautionObject.createCheckBoxObject("搭載コストがオーバーしています。",
                     "", delegate() { m_caution = null; }, "");
@@ -241,7 +241,7 @@ internal class MatchUpUserDetaile : MenuScene.MenuSubScene
         IRes2DManager.drawText("チケット:" + GlobalDatas.m_userdata.m_coliseum, 345, 10, 0, Color.white, 11, 11, TextAnchor.UpperLeft);
         // Each time part is clamped to 0..99, so a negative remaining time shows as 0:00:00 and
         // not as negative numbers.
-        IRes2DManager.drawText("残り時間 " + IRes.Math.Common.CLAMP(99, 0, m_time.Hours) + ":" +
+        IRes2DManager.drawText("残り時間 " + IRes.Math.Common.CLAMP(99, 0, (int)m_time.TotalHours) + ":" +
             string.Format("{0:00}", IRes.Math.Common.CLAMP(99, 0, m_time.Minutes)) + ":" +
             string.Format("{0:00}", IRes.Math.Common.CLAMP(99, 0, m_time.Seconds))
             , 710, 10, 0, Color.white, 11, 11, TextAnchor.UpperRight);

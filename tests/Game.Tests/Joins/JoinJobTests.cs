@@ -185,6 +185,17 @@ namespace Game.Tests.Joins
         }
 
         [Fact]
+        public void TheQuestListEnteredAgainHoldsEachEventStageOnce()
+        {
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+            Assert.Single(MenuScene.m_instance.StageData, s => s.id == "5001");
+            m_screen.Open(new QuestSelectScene(MenuScene.m_instance));
+
+            // the masters are loaded once: the second entry does not add the event stages again
+            Assert.Single(MenuScene.m_instance.StageData, s => s.id == "5001");
+        }
+
+        [Fact]
         public void TheRaidBossDetailsReadTheSortieDataOfOneForceAndSixOptionParts()
         {
             m_screen.Open(new RaidBossDetailsScene(MenuScene.m_instance, "99001", "RB001", false, true));
@@ -197,6 +208,32 @@ namespace Game.Tests.Joins
             Assert.Equal(6, sortie.option_part_appli_item_ids.Length);
             Assert.Equal("10000100", sortie.option_part_appli_item_ids[0]);
             Assert.Equal("30", sortie.max_boss_level);
+        }
+
+        [Fact]
+        public void AnAutoSortieOrderTheServerRefusesKeepsTheRecoveryItems()
+        {
+            // the server answers the order with success 0
+            string folder = m_screen.AnswerWithSamples();
+            File.WriteAllText(Path.Combine(folder, "raid_boss_sortie_start.json"), "{\"success\": 0}");
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000102, 5));
+            raid_boss_sortie_data sortie = new raid_boss_sortie_data { en_items_num = 2, end_time = "000100", boss_level = "20", max_boss_level = "30", stage_id = "99001" };
+            bool? ordered = null;
+            AutoSortieCheck check = new AutoSortieCheck(sortie, "RB001", MenuScene.m_instance);
+            check.setEndCallback(isOrder => ordered = isOrder);
+            m_screen.Open(new MenuScene.MenuSubScene());
+            MenuScene.m_instance.addGGeneObject(check);
+            m_screen.Settle();
+            Assert.True(m_screen.RunUntil(() => check._isInOutAnimetionEnd()));
+
+            // its order button
+            m_screen.Tap(585, 373);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("raid_boss_sortie_start")));
+            m_screen.Settle();
+            EngineHost.RunFrames(60);
+
+            Assert.Equal(5, GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102).m_num);
+            Assert.Null(ordered);
         }
 
         [Fact]
@@ -224,6 +261,39 @@ namespace Game.Tests.Joins
 
             Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is ProgressiveManagerScene));
             Assert.True(m_screen.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(ProgressiveEventScene)) != null, 2000));
+        }
+
+        [Fact]
+        public void AResultsRefusedFriendRequestLeavesTheResultTakingInput()
+        {
+            // the sample answers, but the server refuses the friend request
+            string folder = m_screen.AnswerWithSamples(Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "answers"), "*.json")
+                .Select(f => Path.GetFileNameWithoutExtension(f)).ToArray());
+            File.WriteAllText(Path.Combine(folder, "friend_application.json"), "{\"success\": 0}");
+            ResultScene2.NextParam param = new ResultScene2.NextParam();
+            param.m_win = 1;
+            param.m_info = new stage_info_base_param() { id = "01001", name = "ステージ", location = 1 };
+            // a guest helper, offered as a friend once the result is shown
+            param.m_friend.Add(new ResultObject2.ResultObjectFriend(new FriendData_Quest() { m_friend_id = 777, m_friend_name = "ゲスト", m_guest = 1 }));
+            ResultScene2 result = new ResultScene2(MenuScene.m_instance, param);
+            m_screen.Open(result);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("quest_end")));
+            m_screen.Settle();
+            for (int i = 0; i < 6 && m_screen.Find<CautionObjectOk2>() == null; i++)
+            {
+                EngineHost.RunFrames(60);
+                m_screen.Tap(360, 240);
+            }
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<CautionObjectOk2>() != null));
+            EngineHost.RunFrames(60);
+
+            // yes
+            m_screen.Tap(365, 323);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("friend_application")));
+            m_screen.Settle();
+            Assert.False(MenuScreen.Field<bool>(result, "m_friend_request_connect"));
+            Assert.False(MenuScreen.Field<bool>(result, "m_caution_obj_flag"));
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -93,6 +95,54 @@ namespace Game.Tests.MenuLists
             Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_units.Count == 1));
             Assert.Contains("disposal_unit", m_screen.m_server.Requests);
             Assert.Equal(1000 + new MSObject(GlobalDatas.m_userdata.m_units[0]).getDisposalCapital(), GlobalDatas.m_userdata.m_capital);
+        }
+
+        /// <summary>
+        /// A unit sold alone from its details: disposal_unit, then that unit alone leaves the list
+        /// and the save.
+        /// </summary>
+        [Fact]
+        public void AUnitSoldAloneLeavesTheListAndTheSave()
+        {
+            MenuListsData.Unit(30000101, 5, "1");
+            MenuListsData.Unit(30000102, 9, "2");
+            MenuListsData.Unit(30000103, 1, "3");
+            LocalSaveData.msListSortNo = 0;
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_unit.json"), "{\"success\": 1}");
+
+            m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
+            UnitList2 list = MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+            // the sale of unit "2", first in the list, confirmed in its details
+            typeof(UnitList2).GetField("m_listSelectNoNow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 0);
+            typeof(UnitList2).GetField("m_mode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 30);
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("disposal_unit")));
+            m_screen.Settle();
+
+            Assert.Equal(new[] { "1", "3" }, MenuScreen.Field<List<MSObject>>(list, "m_unitList").Select(u => u.getSeverItemID()));
+            Assert.Equal(new[] { "1", "3" }, GlobalDatas.m_userdata.m_units.Select(u => u.m_item_id).OrderBy(x => x));
+        }
+
+        /// <summary>
+        /// The item list's sale, confirmed, and the server refuses it: the sale window goes and
+        /// the list is back, the item still owned.
+        /// </summary>
+        [Fact]
+        public void ARefusedItemSaleGoesBackToTheList()
+        {
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000601, 3));
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_item.json"), "{ \"success\": 0 }");
+
+            ItemList list = new ItemList(MenuScene.m_instance, ItemList.START.START_FADE);
+            m_screen.Open(list);
+            EngineHost.RunFrames(20);
+            m_screen.Tap(660, 200);
+            Assert.IsType<DisposalWindow>(MenuScene.m_instance.getTopScene());
+            EngineHost.RunFrames(30);
+            m_screen.Tap(265, 323);
+
+            Assert.True(m_screen.RunUntil(() => Array.IndexOf(m_screen.m_server.Requests, "disposal_item") >= 0));
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == list));
+            Assert.Equal(3, GlobalDatas.m_userdata.m_items[0].m_num);
         }
     }
 }

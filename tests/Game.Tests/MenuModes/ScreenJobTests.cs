@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Game.Tests.MenuLists;
 using UnityEngine;
@@ -78,6 +79,50 @@ namespace Game.Tests.MenuModes
             Assert.True(StartWithoutHelper(), State());
             Assert.Contains("quest_start", m_screen.m_server.Requests);
             Assert.Equal(en - 5f, GlobalDatas.m_userdata.LoaclPoint, 0);
+        }
+
+        [Fact]
+        public void AnEnRecoveryTheServerRefusesLeavesTheDialogToTryAgain()
+        {
+            stage_info_base_param stage = new stage_info_base_param() { id = "01001", name = "テスト", en = 50, location = 1, level = 3 };
+            GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000101, 1));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "use_item_one.json"), "{\"success\":0}");
+
+            m_screen.Open(new QuestDetailsScene(MenuScene.m_instance, stage, false, 0, true, false, 0, 0, null));
+            Assert.True(Idle(), State());
+            EngineHost.RunFrames(40);
+            m_screen.Tap(360, 200);
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<EnShortage2>() != null), State());
+            EngineHost.RunFrames(40);
+            for (int tries = 1; tries <= 2; tries++)
+            {
+                m_screen.Tap(585, 373);
+                Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Count(r => r == "use_item_one") == tries), State());
+                Assert.True(Idle(), State());
+            }
+        }
+
+        /// <summary>
+        /// The server refuses the match result (success 0): the page still fills its labels,
+        /// with no points, once its requests are done.
+        /// </summary>
+        [Fact]
+        public void ARefusedResultStillFillsTheResultPage()
+        {
+            LocalSaveData.m_selectForceOffset = 0;
+            NewColiseumResult.NextParam param = new NewColiseumResult.NextParam();
+            param.m_win = 1;
+            param.m_info = new ColiseumOpponent.OpponentUserInfo();
+            string answers = m_screen.AnswerWithSamples();
+            File.WriteAllText(Path.Combine(answers, "matchup_result.json"), "{\"success\": 0}");
+
+            m_screen.Open(new ColiseumResultScene(MenuScene.m_instance, param));
+            NewColiseumResult page = m_screen.Find<NewColiseumResult>();
+            Assert.NotNull(page);
+
+            Assert.True(m_screen.RunUntil(() => MenuScreen.Field<bool>(page, "hassetup") && !page.m_connect));
+            Assert.Contains("matchup_result", m_screen.m_server.Requests);
+            Assert.Equal("0", MenuScreen.Field<NewColiseumResult.selfinfoview>(page, "self_view").gc_r_winpoint_t.text);
         }
 
         /// <summary>
