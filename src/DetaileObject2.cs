@@ -570,6 +570,17 @@ public class DetaileObject2
 
         ret.setAnimButton();
 
+        createStatusAnime(ret);
+
+        return ret;
+    }
+
+    /// <summary>
+    /// Loads the level, exp and limit sprites of a strengthening panel, or the super limit
+    /// break sprite, with the digits that both use.
+    /// </summary>
+    private static void createStatusAnime(DetaileObject2 ret)
+    {
         if (ret.m_strengthen != 0)
         {
             ret.m_lv_anim = new SpriteAnimeObject();
@@ -612,8 +623,6 @@ public class DetaileObject2
             ret.m_st_num_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
             ret.m_st_num_anim.Update();
         }
-
-        return ret;
     }
 
     // msplayer生成ユニット
@@ -919,48 +928,7 @@ public class DetaileObject2
 
         ret.setAnimButton();
 
-        if (ret.m_strengthen != 0)
-        {
-            ret.m_lv_anim = new SpriteAnimeObject();
-            ret.m_lv_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
-            ret.m_lv_anim.ChangeSeq(10);
-            ret.m_lv_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_lv_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
-            ret.m_lv_anim.Update();
-
-            ret.m_exp_anim = new SpriteAnimeObject();
-            ret.m_exp_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
-            ret.m_exp_anim.ChangeSeq(11);
-            ret.m_exp_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_exp_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
-            ret.m_exp_anim.Update();
-
-            ret.m_limit_anim = new SpriteAnimeObject();
-            ret.m_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
-            ret.m_limit_anim.ChangeSeq(12);
-            ret.m_limit_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_limit_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
-            ret.m_limit_anim.Update();
-
-            ret.m_st_num_anim = new SpriteAnimeObject();
-            ret.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum.bytes");
-            ret.m_st_num_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_st_num_anim.Update();
-        }
-        else if (ret.m_super_limit_break_check)
-        {
-            ret.m_super_limit_anim = new SpriteAnimeObject();
-            ret.m_super_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status.bytes");
-            ret.m_super_limit_anim.ChangeSeq(18);
-            ret.m_super_limit_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_super_limit_anim.m_pos = new UnityEngine.Vector3(0.0F, 0.0F, 0.0F);
-            ret.m_super_limit_anim.Update();
-
-            ret.m_st_num_anim = new SpriteAnimeObject();
-            ret.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum.bytes");
-            ret.m_st_num_anim.m_scale = new UnityEngine.Vector3(1.0F, 1.0F, 1.0F);
-            ret.m_st_num_anim.Update();
-        }
+        createStatusAnime(ret);
 
         return ret;
     }

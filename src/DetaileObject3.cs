@@ -478,6 +478,16 @@ public class DetaileObject3
         // The level, EXP and limit animations exist only when strengthen is nonzero. The super
         // limit animation exists only when strengthen is zero and super_limit_break is set.
         // listDraw uses each one only under the same condition.
+        createStatusAnime(dop);
+        return dop;
+    }
+
+    /// <summary>
+    /// Loads the level, exp and limit sprites of a strengthening panel, or the super limit
+    /// break sprite, with the digits that both use.
+    /// </summary>
+    private static void createStatusAnime(DetaileObject3 dop)
+    {
         if (dop.m_strengthen != 0)
         {
             dop.m_lv_anim = new SpriteAnimeObject();
@@ -516,7 +526,6 @@ public class DetaileObject3
             dop.m_st_num_anim.m_scale = new Vector3(1f, 1f, 1f);
             dop.m_st_num_anim.Update();
         }
-        return dop;
     }
 
     /// <summary>
@@ -797,44 +806,7 @@ public class DetaileObject3
 			call3
 		};
         dop.setAnimButton();
-        if (dop.m_strengthen != 0)
-        {
-            dop.m_lv_anim = new SpriteAnimeObject();
-            dop.m_lv_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
-            dop.m_lv_anim.ChangeSeq(10);
-            dop.m_lv_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_lv_anim.m_pos = new Vector3(0f, 0f, 0f);
-            dop.m_lv_anim.Update();
-            dop.m_exp_anim = new SpriteAnimeObject();
-            dop.m_exp_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
-            dop.m_exp_anim.ChangeSeq(11);
-            dop.m_exp_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_exp_anim.m_pos = new Vector3(0f, 0f, 0f);
-            dop.m_exp_anim.Update();
-            dop.m_limit_anim = new SpriteAnimeObject();
-            dop.m_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
-            dop.m_limit_anim.ChangeSeq(12);
-            dop.m_limit_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_limit_anim.m_pos = new Vector3(0f, 0f, 0f);
-            dop.m_limit_anim.Update();
-            dop.m_st_num_anim = new SpriteAnimeObject();
-            dop.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum2.bytes");
-            dop.m_st_num_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_st_num_anim.Update();
-        }
-        else if (dop.m_super_limit_break_check)
-        {
-            dop.m_super_limit_anim = new SpriteAnimeObject();
-            dop.m_super_limit_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
-            dop.m_super_limit_anim.ChangeSeq(18);
-            dop.m_super_limit_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_super_limit_anim.m_pos = new Vector3(0f, 0f, 0f);
-            dop.m_super_limit_anim.Update();
-            dop.m_st_num_anim = new SpriteAnimeObject();
-            dop.m_st_num_anim.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/statusnum2.bytes");
-            dop.m_st_num_anim.m_scale = new Vector3(1f, 1f, 1f);
-            dop.m_st_num_anim.Update();
-        }
+        createStatusAnime(dop);
         return dop;
     }
     /// <summary>

@@ -120,26 +120,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 		// The saved selection is moved to the other item when the saved one has none left. When
 		// both are zero the selection becomes 2, which _draw and _main treat as the shop state
 		// with no highlighted item.
-		if(m_select_no == 0 && m_item_num == 0){m_select_no = 1;}
-		else if(m_select_no == 1 && m_item_num2 == 0){m_select_no = 0;}
-		if(m_item_num == 0 && m_item_num2 == 0){m_select_no = 2;}
-		//ないときは明るさ半分に
-		if(m_select_no == 0)
-		{
-			m_thumbnail.setDim(false);m_thumbnail.m_button.m_active = false;m_thumbnail2.setDim(true);m_thumbnail2.m_button.m_active = true;
-			energy_sitazi_0.setColor(0.5f,0.5f,0.5f,1f);energy_en_num_0.setColor(0.5f,0.5f,0.5f,1f);energy_en_text_1.setColor(0.5f,0.5f,0.5f,1f);
-			energy_sitazi_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_2.setColor(0.25f,0.25f,0.25f,1f);
-		}
-		else if(m_select_no == 1)
-		{
-			m_thumbnail.setDim(true);m_thumbnail.m_button.m_active = true;m_thumbnail2.setDim(false);m_thumbnail2.m_button.m_active = false;
-			energy_sitazi_1.setColor(0.5f,0.5f,0.5f,1f);energy_en_num_1.setColor(0.5f,0.5f,0.5f,1f);energy_en_text_2.setColor(0.5f,0.5f,0.5f,1f);
-			energy_sitazi_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_1.setColor(0.25f,0.25f,0.25f,1f);
-		}else{
-			m_thumbnail.setDim(true);m_thumbnail.m_button.m_active = true;m_thumbnail2.setDim(true);m_thumbnail2.m_button.m_active = true;
-			energy_sitazi_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_1.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_2.setColor(0.25f,0.25f,0.25f,1f);
-			energy_sitazi_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_num_0.setColor(0.25f,0.25f,0.25f,1f);energy_en_text_1.setColor(0.25f,0.25f,0.25f,1f);
-		}
+		applySelect();
 		// Full-recovery time assumes one EN per 3 minutes from the current local EN. Example: max
 		// 50, current 20 gives (50-20)*3 = 90 minutes from now. It is computed once in _init, so
 		// the displayed time does not move while the dialog stays open.
@@ -422,6 +403,7 @@ public IRes_AnimeObject window_alpha = new IRes_AnimeObject (new IRes.Math.Vecto
 		if(m_select_no == 0 && m_item_num == 0){m_select_no = 1;}
 		else if(m_select_no == 1 && m_item_num2 == 0){m_select_no = 0;}
 		if(m_item_num == 0 && m_item_num2 == 0){m_select_no = 2;}
+		//ないときは明るさ半分に
 		if(m_select_no == 0)
 		{
 			m_thumbnail.setDim(false);m_thumbnail.m_button.m_active = false;m_thumbnail2.setDim(true);m_thumbnail2.m_button.m_active = true;

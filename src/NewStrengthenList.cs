@@ -3572,16 +3572,7 @@ public class NewStrengthenList
 
 			}),
 			MenuScene.m_instance.createErrorCall(() => {
-
-				LocalSaveData.deleteTicketID();
-
-				m_baseCardObj_MS.getSaveData ().level = (byte)(m_baseCardObjBefore_MS.m_level);
-				m_baseCardObj_MS.getSaveData ().levelcap = m_baseCardObjBefore_MS.m_level_cap;
-				m_baseCardObj_MS.getSaveData ().exp = m_baseCardObjBefore_MS.m_exp;
-
-				m_step = STEP.FINAL;
-				m_connect = false;
-				waitanime = false;
+				restoreStrengthenFailed();
 			})
 			, false
 			, 200
@@ -3657,16 +3648,7 @@ public class NewStrengthenList
 
 			}),
 			MenuScene.m_instance.createErrorCall(() => {
-
-				LocalSaveData.deleteTicketID();
-
-				m_baseCardObj_CH.getSaveData ().level = (byte)(m_baseCardObjBefore_CH.m_level);
-				m_baseCardObj_CH.getSaveData ().levelcap = m_baseCardObjBefore_CH.m_level_cap;
-				m_baseCardObj_CH.getSaveData ().exp = m_baseCardObjBefore_CH.m_exp;
-
-				m_step = STEP.FINAL;
-				m_connect = false;
-				waitanime = false;
+				restoreStrengthenFailed();
 			})
 			, false
 			, 200
@@ -3743,16 +3725,7 @@ public class NewStrengthenList
 
 			}),
 			MenuScene.m_instance.createErrorCall(() => {
-
-				LocalSaveData.deleteTicketID();
-
-				m_baseCardObj_WS.getSaveData ().level = (byte)(m_baseCardObjBefore_WS.m_level);
-				m_baseCardObj_WS.getSaveData ().levelcap = m_baseCardObjBefore_WS.m_level_cap;
-				m_baseCardObj_WS.getSaveData ().exp = m_baseCardObjBefore_WS.m_exp;
-
-				m_step = STEP.FINAL;
-				m_connect = false;
-				waitanime = false;
+				restoreStrengthenFailed();
 			})
 			, false
 			, 200

@@ -132,20 +132,9 @@ namespace Game.Tests.MenuLists
         [Fact]
         public void StrengtheningSendsTheRequestAndUsesUpTheMaterial()
         {
-            MenuListsData.Unit(30000101, 1, "1");
-            MenuListsData.Unit(30000102, 1, "2");
-            GlobalDatas.m_userdata.m_units[0].exp = 100;
-            GlobalDatas.m_userdata.m_capital = 5000;
-
-            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
-            EngineHost.RunFrames(5);
-            m_screen.Tap(597, 53);
-            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
-            m_screen.Tap(650, 225);
+            NewStrengthenList strengthen = PickTheFirstUnitAndItsMaterial();
             Assert.Equal(NewStrengthenList.STEP.FINAL, strengthen.m_step);
-            m_screen.Tap(360, 385);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
+            StrengthenAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.SHOWANIM));
             Assert.Contains("strengthening_unit", m_screen.m_server.Requests);
@@ -163,26 +152,44 @@ namespace Game.Tests.MenuLists
         [Fact]
         public void ARefusedStrengtheningLeavesTheTabUsable()
         {
-            MenuListsData.Unit(30000101, 1, "1");
-            MenuListsData.Unit(30000102, 1, "2");
-            GlobalDatas.m_userdata.m_units[0].exp = 100;
-            GlobalDatas.m_userdata.m_capital = 5000;
             System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "strengthening_unit.json"), "{\"success\": 0}");
 
-            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
-            EngineHost.RunFrames(5);
-            m_screen.Tap(597, 53);
-            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
-            m_screen.Tap(650, 225);
-            m_screen.Tap(360, 385);
-            EngineHost.RunFrames(30);
-            m_screen.Tap(365, 323);
+            NewStrengthenList strengthen = PickTheFirstUnitAndItsMaterial();
+            StrengthenAndConfirm();
 
             Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("strengthening_unit") && !strengthen.m_connect));
             Assert.Equal(NewStrengthenList.STEP.FINAL, strengthen.m_step);
             Assert.False(strengthen.waitanime);
             Assert.Equal(100, GlobalDatas.m_userdata.m_units[0].exp);
             Assert.Equal(2, GlobalDatas.m_userdata.m_units.Count);
+        }
+
+        /// <summary>
+        /// A level 1 unit with 100 exp and a level 1 unit of its series, 5000 capital: the first
+        /// picked as the strengthening base (the tab's decide, then close the card) and the
+        /// recommended materials taken.
+        /// </summary>
+        private NewStrengthenList PickTheFirstUnitAndItsMaterial()
+        {
+            MenuListsData.Unit(30000101, 1, "1");
+            MenuListsData.Unit(30000102, 1, "2");
+            GlobalDatas.m_userdata.m_units[0].exp = 100;
+            GlobalDatas.m_userdata.m_capital = 5000;
+
+            NewStrengthenList strengthen = m_screen.PickStrengtheningBase();
+            EngineHost.RunFrames(5);
+            m_screen.Tap(597, 53);
+            Assert.True(m_screen.RunUntil(() => strengthen.m_step == NewStrengthenList.STEP.OBJECTSELECT));
+            m_screen.Tap(650, 225);
+            return strengthen;
+        }
+
+        /// <summary>Strengthen, then yes.</summary>
+        private void StrengthenAndConfirm()
+        {
+            m_screen.Tap(360, 385);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(365, 323);
         }
     }
 }

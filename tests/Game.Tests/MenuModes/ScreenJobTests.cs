@@ -86,7 +86,7 @@ namespace Game.Tests.MenuModes
         {
             stage_info_base_param stage = new stage_info_base_param() { id = "01001", name = "テスト", en = 50, location = 1, level = 3 };
             GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000101, 1));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "use_item_one.json"), "{\"success\":0}");
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "use_item_one.json"), "{\"success\":0}");
 
             m_screen.Open(new QuestDetailsScene(MenuScene.m_instance, stage, false, 0, true, false, 0, 0, null));
             Assert.True(Idle(), State());
