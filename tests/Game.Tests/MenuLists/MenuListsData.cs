@@ -15,6 +15,8 @@ namespace Game.Tests.MenuLists
             DataBaseWarShip.m_warshipInfoList.Clear();
             DataBaseDesign.m_designInfoList.Clear();
             DataBaseLimitBreak.clear();
+            // the tables emptied: their versions go with them, so a login loads them again
+            DataBaseManager.reset();
         }
 
         /// <summary>

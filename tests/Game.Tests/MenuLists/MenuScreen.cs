@@ -167,6 +167,8 @@ namespace Game.Tests.MenuLists
             EngineHost.Reset();
             PrilaLio.GameConnectDef.Base_URL = m_url;
             m_server.Dispose();
+            // a ticket that a refused request kept is of this server alone
+            LocalSaveData.deleteTicketID();
             Directory.Delete(m_dir, true);
         }
     }
