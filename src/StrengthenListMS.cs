@@ -1961,10 +1961,12 @@ using Vector2 = UnityEngine.Vector2;
 					{
 						if( r == null )
 						{
+							restoreStrengthenFailed();
 							return ;
 						}
 						strengthening_unit_R		returnModel		= (strengthening_unit_R)r;
 						if( returnModel.success != 1 ){
+							restoreStrengthenFailed();
 							return ;
 						}
 						
@@ -1992,19 +1994,27 @@ using Vector2 = UnityEngine.Vector2;
 					// エラー時.
 					m_manager.createErrorCall( delegate()
 					{
-						LocalSaveData.deleteTicketID();
-						
-						dni = 2;
-						
-						m_baseCardObj.getSaveData().level		= (byte)m_baseCardObjBefore.m_level;
-						m_baseCardObj.getSaveData().levelcap	= m_baseCardObjBefore.m_level_cap ;
-						m_baseCardObj.getSaveData().exp			= m_baseCardObjBefore.m_exp ;
+						restoreStrengthenFailed();
 					}),
 					false,
 					200, 0,
 					true,
 					String.Empty
 			);
+		}
+		
+		/// <summary>
+		/// 強化が成立しなかった場合に状態を戻す
+		/// </summary>
+		private void restoreStrengthenFailed()
+		{
+			LocalSaveData.deleteTicketID();
+			
+			dni = 2;
+			
+			m_baseCardObj.getSaveData().level		= (byte)m_baseCardObjBefore.m_level;
+			m_baseCardObj.getSaveData().levelcap	= m_baseCardObjBefore.m_level_cap ;
+			m_baseCardObj.getSaveData().exp			= m_baseCardObjBefore.m_exp ;
 		}
 		
 		// キャンペーンを調べる.
