@@ -530,6 +530,7 @@ class GameTitle : MenuScene.MenuSubScene
 			// Without both held credentials, the title falls back to the login/sign-up buttons.
 			if (m_tempAccount != null && m_tempPassword != null) {
 				m_manager.connectStart(new NetworkThreadObject[] { createLoginThread(NetworkSetting.IS_DUMMY_CONNECT_TITLE) });
+				dni = -1; //通信中
 			} else {
 				dni = 1;
 			}
