@@ -579,7 +579,7 @@ public class SuperLimitBreakRecipes
                         }
                         // The target's readiness is counted only on the first material pass.
                         // Otherwise every owned target copy would be counted once per material.
-                        if(i > 0 )
+                        if(obj.m_meetNum.Count > 0 )
                         {
                             continue;
                         }
@@ -607,7 +607,7 @@ public class SuperLimitBreakRecipes
                     obj.m_meetNum.CopyTo( split_num, 0 );
                     for(int i = 0; i < split_num.Length; i++)
                     {
-                        split_num[i]/=limitBreakInfo.m_num_list[i];
+                        split_num[i]/=limitBreakInfo.m_num_list.Where( n => n != 0 ).ElementAt( i );
                     }
                     obj.m_practicable =  split_num.Min();
                 }
@@ -645,7 +645,7 @@ public class SuperLimitBreakRecipes
                                 meetCount++;
                             }
                         }
-                        if(i > 0 )
+                        if(obj.m_meetNum.Count > 0 )
                         {
                             continue;
                         }
@@ -668,7 +668,7 @@ public class SuperLimitBreakRecipes
                     obj.m_meetNum.CopyTo( split_num, 0 );
                     for(int i = 0; i < split_num.Length; i++)
                     {
-                        split_num[i]/=limitBreakInfo.m_num_list[i];
+                        split_num[i]/=limitBreakInfo.m_num_list.Where( n => n != 0 ).ElementAt( i );
                     }
                     obj.m_practicable =  split_num.Min();
                 }
@@ -706,7 +706,7 @@ public class SuperLimitBreakRecipes
                                 meetCount++;
                             }
                         }
-                        if(i > 0 )
+                        if(obj.m_meetNum.Count > 0 )
                         {
                             continue;
                         }
@@ -729,7 +729,7 @@ public class SuperLimitBreakRecipes
                     obj.m_meetNum.CopyTo( split_num, 0 );
                     for(int i = 0; i < split_num.Length; i++)
                     {
-                        split_num[i]/=limitBreakInfo.m_num_list[i];
+                        split_num[i]/=limitBreakInfo.m_num_list.Where( n => n != 0 ).ElementAt( i );
                     }
                     obj.m_practicable =  split_num.Min();
                 }
