@@ -72,6 +72,7 @@ class TensionMaxObjectV3 : EventManager.EventObjectInterface
 			{
 				UnitManagerV3 manager = (UnitManagerV3)m_target.m_manager;
 				manager.setCameraTargetForV3(m_target, true);
+				m_animTime = 60;
 				m_mode = 1;
 			}
 			break;
@@ -87,8 +88,8 @@ class TensionMaxObjectV3 : EventManager.EventObjectInterface
 			}
 			else
 			{
-                // m_animTime is never raised in the code shown, so mode 2 moves to mode 3 on its
-                // first frame unless the screen is touched.
+                // m_animTime is set to 60 in mode 0, so mode 2 counts it down before moving to
+                // mode 3 unless the screen is touched.
                 m_animTime = IRes.Math.Common.MAX(0, m_animTime - 1);
 				if(m_animTime <= 0)
 				{
