@@ -1654,6 +1654,10 @@ class TradeConfirmation : MenuScene.MenuSubScene
 		}
 				if(p.success == 3)
 			    {
+					LocalSaveData.deleteTicketID();
+					m_connect = false;
+					setCautionSingle2("このトレードは既にキャンセルされました。", 0);
+					dni = 30;
 					return;
 				}
 		LocalSaveData.deleteTicketID();
