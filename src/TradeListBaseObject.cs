@@ -226,6 +226,7 @@ internal class TradeListBaseObject
 		// Position is reapplied every frame so moving m_pos, e.g. while scrolling, moves the
 		// panel.
 		this.m_base.Pos = new Vector3(this.m_pos.x, this.m_pos.y, 0f);
+		this.m_comment.Pos = new Vector3(this.m_pos.x + 354f, this.m_pos.y + 46f, 0f);
 		this.m_base.draw();
 		// Black text offset by 2 pixels under the white text gives a drop shadow.
 		IRes2DManager.drawText(this.m_tradeData.m_friendInfo.name, this.m_pos.x + 12f, this.m_pos.y + 62f, 0f, new Color(0f, 0f, 0f), 13f, 13f, TextAnchor.UpperLeft);
