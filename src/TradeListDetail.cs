@@ -1634,6 +1634,10 @@ public class TradeListDetail : GGeneObjectInterface
 			}
 			if(res.success == 3){
 				//もう削除されていた場合は帰る
+				LocalSaveData.deleteTicketID();
+				m_connect = false;
+				updated = true;
+				_returnAnimeStartFunc();
 				return;
 			}
 			LocalSaveData.deleteTicketID();
