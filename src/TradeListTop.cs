@@ -557,7 +557,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 			if(m_list[m_selecteffectNo].m_tradeData.m_state == 3 ||
 				m_list[m_selecteffectNo].m_tradeData.m_state == 4 ||
 				m_list[m_selecteffectNo].m_tradeData.m_state == 5 ||
-				m_list[m_selecteffectNo].m_tradeData.m_state == 6)return;
+				m_list[m_selecteffectNo].m_tradeData.m_state == 6){dni = 2; return;}
 			
 			anum_cobj = new TradeConfirmation(m_manager, m_list[m_selecteffectNo].m_tradeData.m_state, m_list[m_selecteffectNo].m_tradeData.m_controlIndex,
 			"0", m_list[m_selecteffectNo].m_tradeData.m_friendInfo, true);
@@ -1255,7 +1255,7 @@ internal class TradeListTop : MenuScene.MenuSubScene
 			{
 				try
 				{
-					if(r == null){return;}
+					if(r == null){LocalSaveData.deleteTicketID(); m_connect = false; return;}
 					PrilaLio.GameConnectProt.load_save_data_R loadSaveData = (PrilaLio.GameConnectProt.load_save_data_R)r;
 				
 					GlobalDatas.m_userdata.createDataToServer(loadSaveData.save_data[0]);
