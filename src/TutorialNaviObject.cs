@@ -151,8 +151,8 @@ class TutorialNaviObject
         if (!this.m_touch_next)
         {
             this.m_frame_count++;
-            // A touch while text is typing shows the whole text at once. The same touch then also
-            // passes the check below, so it can advance to the next text in the same frame.
+            // A touch while text is typing shows the whole text at once. isTouchUp clears the
+            // button's hit, so the check below does not take the same touch.
             if (this.m_push.isTouchUp(input))
             {
                 this.m_draw_count = this.m_strLength[this.m_text_no];
@@ -169,7 +169,7 @@ class TutorialNaviObject
             }
         }
 
-        // Any touch advances, whether the text has fully typed out or not.
+        // A touch advances once the text has fully typed out.
         if (this.m_push.isTouchUp(input))
         {
             this.m_text_no++;
@@ -225,8 +225,8 @@ class TutorialNaviObject
         }
 
         // Upper flags take over the animation position from setMainPostion, and are indexed by
-        // m_text_no even when it equals the text count.
-        if (this.m_upperflag != null)
+        // m_text_no while it is within the flag list.
+        if (this.m_upperflag != null && this.m_text_no < this.m_upperflag.Count)
         {
             if (this.m_upperflag[this.m_text_no])
             {
