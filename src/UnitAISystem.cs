@@ -203,7 +203,7 @@ public class UnitAISystem
             baseAttribute = 3;
         }
 
-		// Attributes 2 and 5 call farUpdate as well, so middleUpdate is never reached from here.
+		// Attributes 2 and 5 call middleUpdate.
 		// An attribute not listed keeps its previous m_action.
 		switch(baseAttribute){
 		case 1:	// 近接
@@ -212,7 +212,7 @@ public class UnitAISystem
             break;
 		case 2:	// 中距離
 		case 5:	// ハイブリッド(中距離)
-			farUpdate(target);
+			middleUpdate(target);
             break;
         case 0:	// 長射程
 		case 3:	// ハイブリッド(遠距離)
