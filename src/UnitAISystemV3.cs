@@ -117,7 +117,7 @@ public class UnitAISystemV3 : UnitAISystem
 			break;
 		case 2:
 		case 5:
-			farUpdate(target);
+			middleUpdate(target);
 			break;
 		case 0:
 		case 3:
