@@ -290,13 +290,14 @@ public class UnitFilterMenu : FilterMenu
 
         obj.m_base_y = 20;
 
+        int[] status = statusBundle;
         if (!obj.m_suicide_flag)
         {
-            statusBundle.Where(x => x != (int)UnitFilterContent.FILTER_LIST.SUICIDE).ToArray();
+            status = statusBundle.Where(x => x != (int)UnitFilterContent.FILTER_LIST.SUICIDE).ToArray();
         }
 
         // タブのバンドルに登録
-        obj.m_bundle.Add(statusBundle);
+        obj.m_bundle.Add(status);
         obj.m_bundle.Add(abilityBundle);
 
         // One tab per bundle, two in total.
