@@ -1912,6 +1912,6 @@ public class UnitManager
         {
             return 1;
         }
-        return 1;
+        return 0;
     }
 }
