@@ -1173,7 +1173,7 @@ public class UnitManagerV3 : UnitManager {
         }
 
         // The cached index is checked again because m_allUnit can change between calls.
-        if( AceIndex > 0 && m_allUnit[AceIndex].m_id != GetAceUnitmIndexforV3() )
+        if( AceIndex >= 0 && m_allUnit[AceIndex].m_id != GetAceUnitmIndexforV3() )
 		{
 			AceIndex = -1;
 		}
