@@ -1125,18 +1125,18 @@ public class UserData_V3
         result.leader_id = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].UnitNumber;
         result.leader_character_id = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].CharNumber;
         result.leader_option_part = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].OpNumber;
-        // The server array stores the sub-pilots of slots 8–13 at positions 9–14 and those of
-        // slots 14–16 at positions 6–8, so the local and wire orders differ and this mapping must
-        // stay in step with createForceItemID and the loader.
-        result.character_user_item_ids[9] = GlobalDatas_V3.m_userdata.m_force[index][8].CharNumber;
-        result.character_user_item_ids[10] = GlobalDatas_V3.m_userdata.m_force[index][9].CharNumber;
-        result.character_user_item_ids[11] = GlobalDatas_V3.m_userdata.m_force[index][10].CharNumber;
-        result.character_user_item_ids[12] = GlobalDatas_V3.m_userdata.m_force[index][11].CharNumber;
-        result.character_user_item_ids[13] = GlobalDatas_V3.m_userdata.m_force[index][12].CharNumber;
-        result.character_user_item_ids[14] = GlobalDatas_V3.m_userdata.m_force[index][13].CharNumber;
-        result.character_user_item_ids[6] = GlobalDatas_V3.m_userdata.m_force[index][14].CharNumber;
-        result.character_user_item_ids[7] = GlobalDatas_V3.m_userdata.m_force[index][15].CharNumber;
-        result.character_user_item_ids[8] = GlobalDatas_V3.m_userdata.m_force[index][16].CharNumber;
+        // The server array stores the sub-pilots of slots 8–16 at positions 6–14, so the local
+        // and wire orders differ and this mapping must stay in step with createForceItemID and
+        // the loader.
+        result.character_user_item_ids[6] = GlobalDatas_V3.m_userdata.m_force[index][8].CharNumber;
+        result.character_user_item_ids[7] = GlobalDatas_V3.m_userdata.m_force[index][9].CharNumber;
+        result.character_user_item_ids[8] = GlobalDatas_V3.m_userdata.m_force[index][10].CharNumber;
+        result.character_user_item_ids[9] = GlobalDatas_V3.m_userdata.m_force[index][11].CharNumber;
+        result.character_user_item_ids[10] = GlobalDatas_V3.m_userdata.m_force[index][12].CharNumber;
+        result.character_user_item_ids[11] = GlobalDatas_V3.m_userdata.m_force[index][13].CharNumber;
+        result.character_user_item_ids[12] = GlobalDatas_V3.m_userdata.m_force[index][14].CharNumber;
+        result.character_user_item_ids[13] = GlobalDatas_V3.m_userdata.m_force[index][15].CharNumber;
+        result.character_user_item_ids[14] = GlobalDatas_V3.m_userdata.m_force[index][16].CharNumber;
 
         return result;
     }
@@ -1664,9 +1664,9 @@ public class UserData_V3
                 AceUnitData AceUnitsaveData = GlobalDatas_V3.m_userdata.searchItemIDAceUnitSaveData(m_force[o][a].UnitNumber);
                 if (AceUnitsaveData != null && AceUnitsaveData.id == app_id)
                     return true;
-                // The ace pilot lookup is given UnitNumber rather than CharNumber, so it matches
-                // only when a pilot's item id sits in a unit field.
-                AceCharData AceCharsaveData = GlobalDatas_V3.m_userdata.searchItemIDAceCharaSaveData(m_force[o][a].UnitNumber);
+                // The ace pilot lookup is given CharNumber, so it matches a pilot placed in the
+                // slot's pilot field.
+                AceCharData AceCharsaveData = GlobalDatas_V3.m_userdata.searchItemIDAceCharaSaveData(m_force[o][a].CharNumber);
                 if (AceCharsaveData != null && AceCharsaveData.id == app_id)
                     return true;
 
