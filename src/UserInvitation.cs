@@ -295,6 +295,7 @@ internal class UserInvitation : MenuScene.MenuSubScene
                 this.m_caution = CautionObject.createCheckBoxObject("通信に失敗しました。再度通信をしてください。", string.Empty, delegate
                 {
                     this.dni = 0;
+                    this.m_caution = null;
                 }, string.Empty);
             }
         }), dummy, 200, 0, false, string.Empty);
