@@ -414,7 +414,7 @@ class UserWinPopup : GGeneObjectInterface {
             n_homebase = LocalSaveData.getHomebase();
             n_operator = LocalSaveData.getOperator();
         }
-        else {
+        else if (playerinformation != null) {
             // Another player's IDs of 0 fall back to 1. The local user's saved values are used
             // unchanged, and a negative value skips that layer.
             n_homebase = playerinformation.background_id;
@@ -545,8 +545,8 @@ class UserWinPopup : GGeneObjectInterface {
 
     public override NetworkThreadObject[] startConnect()
     {
-        m_connect = true;
         if (isself) return null;
+        m_connect = true;
 
         // The ticket request and the player lookup go out in one batch, ticket first. The local
         // user needs no lookup, so nothing is returned.
