@@ -74,10 +74,10 @@ public class WeaponInterfaceV3 : WeaponInterface
 
 			}
 
-			//リロード状態でなければ
-			if (BattleSceneV3Main.WeaponTriggerStatus[wep_no] != BattleSceneV3Main.WEAPONTRIGGERSTATUS.RELOAD) {
+			//レディ状態でなければ
+			if (BattleSceneV3Main.WeaponTriggerStatus[wep_no] != BattleSceneV3Main.WEAPONTRIGGERSTATUS.READY) {
 
-				// While reloading, time does not advance in manual mode, so the weapon waits for
+				// While ready, time does not advance in manual mode, so the weapon waits for
 				// the trigger instead of firing by itself.
 				m_data.update(UnitV3.getAttackSpeed());
 			}
