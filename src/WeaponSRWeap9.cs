@@ -457,10 +457,10 @@ public class WeaponHolder
     params int[] ids)
   {
     WeaponHolder weaponHolder = new WeaponHolder();
-    ((IEnumerable<int>) ids).ForEach<int>((Action<int, int>) ((v, idx) => unit.createWeapon(v, manager, new WeaponInterface.AddParam()
+    ((IEnumerable<int>) ids).ForEach<int>((Action<int, int>) ((v, idx) => weaponHolder.m_weapons.Add(unit.createWeapon(v, manager, new WeaponInterface.AddParam()
     {
       minLen = (float) (idx * 50)
-    })));
+    }))));
     return weaponHolder;
   }
 
