@@ -399,7 +399,7 @@ internal class WebMenu : MenuScene.MenuSubScene
                                 {
                                     // IndexOf must be above 0, so the shop path counts only when
                                     // something precedes it in the URL.
-                                    flag = this.lastResult.m_returnURL.IndexOf("/wv/shop/index.php?ticket_id=") > 0;
+                                    flag = this.lastResult.m_returnURL != null && this.lastResult.m_returnURL.IndexOf("/wv/shop/index.php?ticket_id=") > 0;
                                     Debug.LogWarning((object)string.Format("★★★★★★★lastResult.m_returnURL.IndexOf: {0}★★★★★★★", (object)flag));
                                 }
                                 Debug.LogWarning((object)string.Format("★★★★★★★goBackVer3: {0}★★★★★★★", (object)flag));
