@@ -125,7 +125,7 @@ namespace ZenleVo.Math {
 			float _by = point.y - a1.y;
 			float _c1 = _bax * _bx + _bay * _by;
 
-			if(!(_c1 >= 0f && _c1 <= 1))
+			if(!(_c1 >= 0f && _c1 <= _bax * _bax + _bay * _bay))
 				return false;
 
 			float _c2 = _bx * _bay - _bax * _by;
