@@ -318,6 +318,9 @@ public class FinFunnelWeaponV3 : WeaponInterfaceV3
 			SpriteAnimetion.OSpriteInfo info = m_unit.getbulletPos ((short)(v - 1));
 			int index = 0;
 			for (int i = 0; i < m_data.param.option_param[1]; i++) {
+				if (targets.Count == 0) {
+					break;
+				}
 				index = i;
 				// Once every living target has been used (or removed), the remaining drones pick a
 				// random target. An empty target list here would make targets[index] fail.
