@@ -71,6 +71,10 @@ internal class pull_down_obj
 			this.m_select.Add(iResTouchButton);
 			i++;
 		}
+		if ((int)this.m_activity >= text.Length)
+		{
+			this.m_activity = 0;
+		}
 		this.m_pullFrame.setWindowSize(90f, 200f, 90f, (float)(80 + 80 * (text.Length - 1)));
 	}
 	public byte isTouchUp(IResInput input)
