@@ -241,13 +241,13 @@ public class ShipFilterMenu : FilterMenu
         obj.m_base_y = 20f;
      
 
+        int[] ary = statusBundle;
         if (!obj.m_suicide_flag)
         {
-            // The filtered array is never assigned anywhere, so statusBundle is added unchanged
-            // and the self-destruct group still appears.
-            int[] ary = statusBundle.Where(x => x != (int)ShipFilterContent.FILTER_LIST.SUICIDE).ToArray();
+            // The self-destruct group is left out of the status tab.
+            ary = statusBundle.Where(x => x != (int)ShipFilterContent.FILTER_LIST.SUICIDE).ToArray();
         }
-        obj.m_bundle.Add(statusBundle);
+        obj.m_bundle.Add(ary);
         obj.m_bundle.Add(abilityBundle);
 
         obj.m_max_tab = obj.m_bundle.Count;
