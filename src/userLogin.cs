@@ -476,7 +476,8 @@ class UserLogin : MenuScene.MenuSubScene
         // Checks run in this order and stop at the first failure, so only one warning is shown. An
         // empty ID fails here because + needs at least one digit. Passing this check is also what
         // lets the request builders call int.Parse on the account.
-        if (!Regex.Match(m_account, @"^[0-9]+$").Success)
+        int parsedID;
+        if (!Regex.Match(m_account, @"^[0-9]+$").Success || !int.TryParse(m_account, out parsedID))
         {
             var list = new[] { GameParameter.T("IDは数字のみで入力してください。", 1.0f, Color.white) };
             CautionObjectOk.createAddObject(() => {
@@ -606,7 +607,7 @@ class UserLogin : MenuScene.MenuSubScene
         {
             IRes2DManager.drawText(m_pass, 200, 220, -1f, Color.black, 12, 12, TextAnchor.MiddleLeft, new Rect(194, 235, 323, 38));
         }
-        IRes2DManager.drawText(m_seq, 200, 330, -1f, Color.black, 12, 12, TextAnchor.MiddleLeft, new Rect(194, 162, 323, 38));
+        IRes2DManager.drawText(m_seq, 200, 330, -1f, Color.black, 12, 12, TextAnchor.MiddleLeft, new Rect(194, 345, 323, 38));
 
 
         if (step == 1)
