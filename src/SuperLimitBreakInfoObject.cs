@@ -226,6 +226,7 @@ public class SuperLimitBreakInfoObject : GGeneObjectInterface
 		//制限解除アイテムのレシピ
 		
 		int	j = 0;
+		int	m = 0;
 		
 		obj.m_slbNum	= num;
 		
@@ -288,16 +289,17 @@ public class SuperLimitBreakInfoObject : GGeneObjectInterface
 					// listMain reads both with the same index when it opens the detail view.
 					obj.m_id_list.Add( slbInfo.m_id_list[i] );
 					
-					// The owned/needed text uses the slot index i, not j, so every copy of one
-					// material shows the same count pair. m_meetNum and m_Num must hold at least
-					// as many entries as there are slots in use.
-					textObj = new IRes_TextObject( new Vector3(   (float)(j*76.5f)+50f, 214f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[i].ToString()+"/"+obj.m_slbNum.m_Num[i].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
+					// The owned/needed text uses the material index m, not j, so every copy of one
+					// material shows the same count pair. m counts only the slots that ask for
+					// some, as m_meetNum and m_Num hold one entry for each of those.
+					textObj = new IRes_TextObject( new Vector3(   (float)(j*76.5f)+50f, 214f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[m].ToString()+"/"+obj.m_slbNum.m_Num[m].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
 					obj.m_textObj.Add( textObj );
 					
 					obj.m_num_anim.Add( new IRes_AnimeObject( new Vector3( (float)(j*76.5f)+50f, 220f, 0f ), new Vector3(1f,1f,1f), 0f, "menu/data/anim/recipe.bytes", new Color(1f,1f,1f,1f), 8, 1f, true ) );
 					
 					j++;
 				}
+				if( slbInfo.m_num_list[i]!=0 ) { ++m; }
 			}
 		}
 		else
@@ -343,12 +345,13 @@ public class SuperLimitBreakInfoObject : GGeneObjectInterface
 					obj.m_thumbnailObjMate.Add( thumb );
 					obj.m_id_list.Add( slbInfo.m_id_list[i] );
 					
-					textObj = new IRes_TextObject( new Vector3(   (float)(j*76.5f)+50f, 214f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[i].ToString()+"/"+obj.m_slbNum.m_Num[i].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
+					textObj = new IRes_TextObject( new Vector3(   (float)(j*76.5f)+50f, 214f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[m].ToString()+"/"+obj.m_slbNum.m_Num[m].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
 					obj.m_textObj.Add( textObj );
 					obj.m_num_anim.Add( new IRes_AnimeObject( new Vector3( (float)(j*76.5f)+50f, 220f, 0f ), new Vector3(1f,1f,1f), 0f, "menu/data/anim/recipe.bytes", new Color(1f,1f,1f,1f), 8, 1f, true ) );
 					
 					j++;
 				}
+				if( slbInfo.m_num_list[i]!=0 ) { ++m; }
 			}
 		}
 		else
@@ -404,13 +407,14 @@ public class SuperLimitBreakInfoObject : GGeneObjectInterface
 					obj.m_thumbnailObjMate.Add( thumb );
 					obj.m_id_list.Add( slbInfo.m_id_list[i] );
 					
-					textObj = new IRes_TextObject( new Vector3(   (float)(j*80.5f)+53.5f, 199f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[i].ToString()+"/"+obj.m_slbNum.m_Num[i].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
+					textObj = new IRes_TextObject( new Vector3(   (float)(j*80.5f)+53.5f, 199f, 0f ), new Vector3( 1f, 1f, 1f), 0f, obj.m_slbNum.m_meetNum[m].ToString()+"/"+obj.m_slbNum.m_Num[m].ToString(), new Color(1f,1f,1f,1f), new Vector2(8f,8f), TextAnchor.UpperCenter );
 					obj.m_textObj.Add( textObj );
 					
 					obj.m_num_anim.Add( new IRes_AnimeObject( new Vector3( (float)(j*80.5f)+53.5f, 205f, 0f ), new Vector3(1f,1f,1f), 0f, "menu/data/anim/recipe.bytes", new Color(1f,1f,1f,1f), 8, 1f, true ) );
 					
 					j++;
 				}
+				if( slbInfo.m_num_list[i]!=0 ) { ++m; }
 			}
 		}
 		
