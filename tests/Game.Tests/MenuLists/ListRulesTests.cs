@@ -110,5 +110,34 @@ namespace Game.Tests.MenuLists
 
             Assert.Equal(error, ForceBrigade.ErrorChecker.isCostError(0));
         }
+
+        /// <summary>
+        /// A super limit break recipe whose first slot asks for none: the target at its cap and
+        /// two of the second slot's material (it asks for two) make one break.
+        /// </summary>
+        [Fact]
+        public void ASuperLimitBreakRecipeLeavesOutASlotThatAsksForNone()
+        {
+            MenuListsData.Info(30000101).Rarity = 5;
+            short ready = (short)(GameParameter.getLimitLevel(5, 0) + GameParameter.getLimitBreakMax(5, 0));
+            GlobalDatas.m_userdata.m_units.Add(UnitData.createObject(30000101, ready, 0, "1", GameParameter.LIMIT_BREAK_MAX));
+            MenuListsData.Unit(30000301, 1, "2");
+            MenuListsData.Unit(30000301, 1, "3");
+            DataBaseLimitBreak.LimitBreakInfo recipe = new DataBaseLimitBreak.LimitBreakInfo();
+            recipe.m_target_id = 30000101;
+            recipe.m_id_list = new List<int> { 30000302, 30000301, 0, 0, 0, 0 };
+            recipe.m_lv_list = new List<byte> { 1, 1, 0, 0, 0, 0 };
+            recipe.m_num_list = new List<byte> { 0, 2, 0, 0, 0, 0 };
+            DataBaseLimitBreak.m_limitBreakInfoListMS.Add(recipe);
+
+            SuperLimitBreakRecipes.SuperLimitBreakNum num = SuperLimitBreakRecipes.SuperLimitBreakNum.createSuperLimitBreakNum(1, 30000101);
+
+            Assert.Equal(new[] { 2 }, num.m_meetNum);
+            Assert.Equal(1, num.m_practicable);
+            Assert.Equal("1", num.m_item_id);
+            // the recipe's entry shows the second slot's counts under its two thumbnails
+            SuperLimitBreakInfoObject entry = SuperLimitBreakInfoObject.createObject(num, 30000101, 1, 0);
+            Assert.Equal(2, entry.m_textObj.Count(t => t.text == "2/2"));
+        }
     }
 }
