@@ -996,6 +996,7 @@ public class UnitList2 {
 			m_mode = 32;
 			break;
 		case 32://売却メッセージ
+			m_mode = 20;
 			setCautionSingleCapital ();
 			break;
 		case 40://ロック結果送信
@@ -2083,8 +2084,12 @@ public class UnitList2 {
 		};
 		CautionObjectOk.createAddObject (()=>{
 			MenuScene.m_instance.m_cautionObject = null;
-			m_dataileObject._returnAnimeStartFunc();
-			object_saleEntry();
+			if (m_dataileObject != null) {
+				m_dataileObject._returnAnimeStartFunc();
+				object_saleEntry();
+			} else {
+				m_mode = (int)CALL.FORCE;
+			}
 		},v00
 		);
 	}
