@@ -1205,6 +1205,7 @@ public class WarShipList2
 			break;
 
 			case 32:
+			m_mode = 20;
 			this.setCautionSingleCapital();
 			break;
 
@@ -2474,6 +2475,11 @@ public class WarShipList2
 		CautionObjectOk.createAddObject(new CautionObjectOk.CallBack(() => {
 			//削除
 			MenuScene.m_instance.m_cautionObject = null;
+			// From mode 32 no detail view is open and mode 31 has removed the card already.
+			if(m_dataileObject == null && m_dataileObject_id == null) {
+				m_mode = 0;
+				return;
+			}
 			//以上のdetails処理を再度受付ける
 			if(m_dataileObject != null) {
 				this.m_dataileObject._returnAnimeStartFunc();
