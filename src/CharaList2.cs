@@ -1313,6 +1313,7 @@ public class CharaList2
         }
         else if (m_mode == 32)
         {
+            m_mode = 20;
             setCautionSingleCapital();
         }
         else if (m_mode == 40)
@@ -2729,6 +2730,12 @@ public class CharaList2
         {
 
             MenuScene.m_instance.m_cautionObject = null;
+            // From mode 32 no detail view is open and mode 31 has removed the card already.
+            if (this.m_dataileObject == null && this.m_dataileObject_id == null)
+            {
+                m_mode = 0;
+                return;
+            }
 
             if (this.m_dataileObject != null)
                 m_dataileObject._returnAnimeStartFunc();
