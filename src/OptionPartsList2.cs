@@ -1682,6 +1682,12 @@ public class OptionPartsList2
         CautionObjectOk.createAddObject(delegate ()
         {
             m_manager.m_cautionObject = null;
+            // From mode 32 no detail view is open and mode 31 has removed the part already.
+            if (m_dataileObject == null)
+            {
+                m_mode = 0;
+                return;
+            }
             m_dataileObject._returnAnimeStartFunc();
 
             object_saleEntry();
