@@ -79,6 +79,27 @@ namespace Game.Tests.MenuCore
             Assert.True(Requested("invitation_code"));
         }
 
+        /// <summary>
+        /// An invitation id the server refuses (error 3300) shows a notice; once it is closed the
+        /// screen takes the player's steps again.
+        /// </summary>
+        [Fact]
+        public void ARefusedInvitationIdLeavesTheScreenToGoOn()
+        {
+            UserInvitation invitation = new UserInvitation(MenuScene.m_instance);
+            m_screen.Open(invitation);
+            NetworkThreadObject request = (NetworkThreadObject)typeof(UserInvitation).GetMethod("createInvitationThread", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(invitation, new object[] { false });
+            request.m_isSkip = true;
+            request.m_error(NetworkThreadObject.ErrorType.ElseError, string.Empty, 3300, string.Empty, request);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(360, 240);
+            EngineHost.RunFrames(30);
+
+            // skip
+            m_screen.Tap(670, 50);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is InformationScene));
+        }
+
         [Fact]
         public void TitleSendsTheTerminalIdAndLogsInWithTheKeychainsAccount()
         {

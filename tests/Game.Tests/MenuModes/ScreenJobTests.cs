@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Game.Tests.MenuLists;
 using UnityEngine;
 using Xunit;
@@ -212,6 +213,39 @@ namespace Game.Tests.MenuModes
 
             Assert.Equal(opens, m_screen.Find<NewTradSelect>() != null);
             Assert.Equal(!opens, m_screen.Find<CautionObjectOk>() != null);
+        }
+
+        /// <summary>
+        /// The player's own user info loads nothing: its window takes input once shown.
+        /// </summary>
+        [Fact]
+        public void TheOwnUserInfoWindowTakesInput()
+        {
+            m_screen.Open(new UserinfScene());
+            EngineHost.RunFrames(10);
+
+            Assert.False(MenuScreen.Field<bool>(m_screen.Find<UserWinPopup>(), "m_connect"));
+        }
+
+        /// <summary>
+        /// Withdrawing a trade that the server reports already cancelled (success 3) frees the
+        /// confirmation screen and the detail window, which closes.
+        /// </summary>
+        [Fact]
+        public void WithdrawingATradeAlreadyCancelledFreesTheScreen()
+        {
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "trade_delete.json"), "{\"success\": 3}");
+            TradeConfirmation screen = new TradeConfirmation(MenuScene.m_instance, 1, 5, "0", new ALVEDEX_FriendInfo(), true);
+            m_screen.Open(screen);
+            typeof(TradeConfirmation).GetMethod("tradeDeleteAccess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+            m_screen.Settle();
+            Assert.False(MenuScreen.Field<bool>(screen, "m_connect"), State());
+
+            TradeListDetail detail = new TradeListDetail(1, 5, "0", new ALVEDEX_FriendInfo(), true);
+            MenuScene.m_instance.addGGeneObject(detail);
+            m_screen.Settle();
+            typeof(TradeListDetail).GetMethod("tradeDeleteAccess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detail, null);
+            Assert.True(m_screen.RunUntil(() => !MenuScreen.Field<bool>(detail, "m_connect") && MenuScreen.Field<bool>(detail, "updated")), State());
         }
 
         [Fact]
