@@ -7,7 +7,8 @@ namespace Game.Tests.Battle
 {
     /// <summary>
     /// The rules under a battle, on units of the small master: hit chance, damage, the melee
-    /// weapon's range, the AI's choice of target and the offer of a continue.
+    /// weapon's range, the AI's choice of target, the V3 ace and manual weapon, and the offer of a
+    /// continue.
     /// </summary>
     public class BattleRulesTests : IDisposable
     {
@@ -125,6 +126,53 @@ namespace Game.Tests.Battle
             Assert.Null(enemy.getTarget());
             enemy.m_ai.updateTarget();
             Assert.Same(far, enemy.getTarget());
+        }
+
+        private static BattleUnitV3 addV3(UnitManagerV3 units, int id, byte army, byte x)
+        {
+            if (BattleData_V3.Instance == null)
+            {
+                new UnityEngine.GameObject("BattleData_V3").AddComponent<BattleData_V3>().battle_base_params = new v3_battle_base_param[0];
+            }
+            units.addUnit(TutorialBattleScene.createPlacement("30", id.ToString(), BattleTestData.WEAK_UNIT, x, 10), army, 0, 0);
+            List<BattleUnit> list = units.getArrys(army);
+            return (BattleUnitV3)list[list.Count - 1];
+        }
+
+        [Fact]
+        public void TheAceIsFoundWhenItJoinsAfterTheFirstLookUp()
+        {
+            UnitManagerV3 units = new UnitManagerV3();
+            units.initialize(new ObjectManager());
+            addV3(units, 1, 0, 10);
+            Assert.Equal(0, units.GetAceUnitAllArrayIndexforV3());
+
+            // the leader's ace (its id the ace's) comes in later
+            BattleUnitV3 ace = addV3(units, 2, 0, 13);
+            ace.m_id = (short)units.GetAceUnitmIndexforV3();
+
+            Assert.Same(ace, units.m_allUnit[units.GetAceUnitAllArrayIndexforV3()]);
+        }
+
+        [Fact]
+        public void AManualWeaponIsReadyAgainAfterItsReload()
+        {
+            UnitManagerV3 units = new UnitManagerV3();
+            ObjectManager objects = new ObjectManager();
+            units.initialize(objects);
+            BattleUnitV3 unit = addV3(units, 1, 0, 10);
+            unit.m_target = addV3(units, 11, 1, 11);
+            BattleSceneV3Main.WeaponTriggerStatus[0] = BattleSceneV3Main.WEAPONTRIGGERSTATUS.TRIGGER_ON;
+
+            // the lunge at frame 20 fires, then the reload runs to the next one
+            for (int frame = 0; frame < 60 && BattleSceneV3Main.WeaponTriggerStatus[0] != BattleSceneV3Main.WEAPONTRIGGERSTATUS.READY; frame++)
+            {
+                ((WeaponInterfaceV3)unit.m_weapon).attack(objects, true, 0);
+            }
+            BattleSceneV3Main.WEAPONTRIGGERSTATUS status = BattleSceneV3Main.WeaponTriggerStatus[0];
+            BattleSceneV3Main.WeaponTriggerStatus[0] = BattleSceneV3Main.WEAPONTRIGGERSTATUS.NONE;
+
+            Assert.Equal(BattleSceneV3Main.WEAPONTRIGGERSTATUS.READY, status);
         }
 
         [Theory]
