@@ -73,6 +73,23 @@ namespace Game.Tests.Device
         }
 
         [Fact]
+        public void PageWithoutReturnUrlOpensTheScreenItAsksFor()
+        {
+            // V3 mode (the title's default); the present box comes with a request, and no return_url
+            bool ver3 = TitleSceneManager_V3.Ver3Mode;
+            TitleSceneManager_V3.Ver3Mode = true;
+            try
+            {
+                Send("transScene,acceptanceBox");
+                Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is PresentsListScene));
+            }
+            finally
+            {
+                TitleSceneManager_V3.Ver3Mode = ver3;
+            }
+        }
+
+        [Fact]
         public void SerialCodeMessageOpensTheWindowThatSendsTheTypedCode()
         {
             Send("transScene,serialcode");

@@ -118,6 +118,28 @@ namespace Game.Tests.MenuCore
         }
 
         [Fact]
+        public void LoginWarnsOfAnIdTooLongForTheRequest()
+        {
+            m_screen.Open(new UserLogin(MenuScene.m_instance));
+            EngineHost.RunFrames(60);
+            // id (eleven digits), password and security key, as host/login.txt types them
+            string[] texts = { "12345678901", "pass1234", "seed1234" };
+            float[] fields = { 151, 224, 334 };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                EngineHost.SetKeyboardText(texts[i]);
+                m_screen.Tap(350, fields[i]);
+                EngineHost.RunFrames(10);
+            }
+            m_screen.Tap(360, 398);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<CautionObjectOk>() != null));
+            IResFontSystem.IResStringData[] text = MenuScreen.Field<IResFontSystem.IResStringData[]>(m_screen.Find<CautionObjectOk>(), "m_text");
+            Assert.Equal("IDは数字のみで入力してください。", text[0].str);
+            Assert.DoesNotContain("user_login", m_screen.m_server.Requests);
+        }
+
+        [Fact]
         public void DevelopmentTabListsTheSourcesOfTheDevelopMasterAndDevelopsOne()
         {
             // the sample's develop master: 30000200 develops into 30000100 from Lv 10
