@@ -715,16 +715,16 @@ public class EditSceneManager_V3 : MonoBehaviour
         temp.force[offset].leader_option_part = GlobalDatas_V3.m_userdata.m_force[index][7].OpNumber;
 
         //サブキャラ
-        temp.force[offset].character_user_item_ids[9] = GlobalDatas_V3.m_userdata.m_force[index][8].CharNumber;//0
-        temp.force[offset].character_user_item_ids[10] = GlobalDatas_V3.m_userdata.m_force[index][9].CharNumber;//1
-        temp.force[offset].character_user_item_ids[11] = GlobalDatas_V3.m_userdata.m_force[index][10].CharNumber;//2
-        temp.force[offset].character_user_item_ids[12] = GlobalDatas_V3.m_userdata.m_force[index][11].CharNumber;//3
-        temp.force[offset].character_user_item_ids[13] = GlobalDatas_V3.m_userdata.m_force[index][12].CharNumber;//4
-        temp.force[offset].character_user_item_ids[14] = GlobalDatas_V3.m_userdata.m_force[index][13].CharNumber;//5
+        temp.force[offset].character_user_item_ids[6] = GlobalDatas_V3.m_userdata.m_force[index][8].CharNumber;//0
+        temp.force[offset].character_user_item_ids[7] = GlobalDatas_V3.m_userdata.m_force[index][9].CharNumber;//1
+        temp.force[offset].character_user_item_ids[8] = GlobalDatas_V3.m_userdata.m_force[index][10].CharNumber;//2
+        temp.force[offset].character_user_item_ids[9] = GlobalDatas_V3.m_userdata.m_force[index][11].CharNumber;//3
+        temp.force[offset].character_user_item_ids[10] = GlobalDatas_V3.m_userdata.m_force[index][12].CharNumber;//4
+        temp.force[offset].character_user_item_ids[11] = GlobalDatas_V3.m_userdata.m_force[index][13].CharNumber;//5
 
-        temp.force[offset].character_user_item_ids[6] = GlobalDatas_V3.m_userdata.m_force[index][14].CharNumber;//母艦0
-        temp.force[offset].character_user_item_ids[7] = GlobalDatas_V3.m_userdata.m_force[index][15].CharNumber;//母艦1
-        temp.force[offset].character_user_item_ids[8] = GlobalDatas_V3.m_userdata.m_force[index][16].CharNumber;//母艦2
+        temp.force[offset].character_user_item_ids[12] = GlobalDatas_V3.m_userdata.m_force[index][14].CharNumber;//母艦0
+        temp.force[offset].character_user_item_ids[13] = GlobalDatas_V3.m_userdata.m_force[index][15].CharNumber;//母艦1
+        temp.force[offset].character_user_item_ids[14] = GlobalDatas_V3.m_userdata.m_force[index][16].CharNumber;//母艦2
     }
 
     //=============================================================
