@@ -79,6 +79,27 @@ namespace Game.Tests.MenuCore
             Assert.True(Requested("invitation_code"));
         }
 
+        /// <summary>
+        /// An invitation id the server refuses (error 3300) shows a notice; once it is closed the
+        /// screen takes the player's steps again.
+        /// </summary>
+        [Fact]
+        public void ARefusedInvitationIdLeavesTheScreenToGoOn()
+        {
+            UserInvitation invitation = new UserInvitation(MenuScene.m_instance);
+            m_screen.Open(invitation);
+            NetworkThreadObject request = (NetworkThreadObject)typeof(UserInvitation).GetMethod("createInvitationThread", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(invitation, new object[] { false });
+            request.m_isSkip = true;
+            request.m_error(NetworkThreadObject.ErrorType.ElseError, string.Empty, 3300, string.Empty, request);
+            EngineHost.RunFrames(30);
+            m_screen.Tap(360, 240);
+            EngineHost.RunFrames(30);
+
+            // skip
+            m_screen.Tap(670, 50);
+            Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() is InformationScene));
+        }
+
         [Fact]
         public void TitleSendsTheTerminalIdAndLogsInWithTheKeychainsAccount()
         {
@@ -94,6 +115,28 @@ namespace Game.Tests.MenuCore
             PrilaLio.GameConnectProt.term_id_check_Q q = (PrilaLio.GameConnectProt.term_id_check_Q)MenuScreen.Field<NetworkThreadObject.connectSetup>(check, "m_setup")();
             Assert.NotEmpty(q.term_id);
             Assert.Equal(DeviceMemory.getIDFV(), q.term_id);
+        }
+
+        [Fact]
+        public void LoginWarnsOfAnIdTooLongForTheRequest()
+        {
+            m_screen.Open(new UserLogin(MenuScene.m_instance));
+            EngineHost.RunFrames(60);
+            // id (eleven digits), password and security key, as host/login.txt types them
+            string[] texts = { "12345678901", "pass1234", "seed1234" };
+            float[] fields = { 151, 224, 334 };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                EngineHost.SetKeyboardText(texts[i]);
+                m_screen.Tap(350, fields[i]);
+                EngineHost.RunFrames(10);
+            }
+            m_screen.Tap(360, 398);
+
+            Assert.True(m_screen.RunUntil(() => m_screen.Find<CautionObjectOk>() != null));
+            IResFontSystem.IResStringData[] text = MenuScreen.Field<IResFontSystem.IResStringData[]>(m_screen.Find<CautionObjectOk>(), "m_text");
+            Assert.Equal("IDは数字のみで入力してください。", text[0].str);
+            Assert.DoesNotContain("user_login", m_screen.m_server.Requests);
         }
 
         [Fact]
