@@ -118,7 +118,7 @@ public class ALVEDEXCondition
 
         public void main(IResInput input)
         {
-            // The corner menu (G_Menu) takes the back key before this panel's input and flicks.
+            // A flick of the corner menu (G_Menu) closes the panel as the back key does.
             if (input.isBackKey() || MenuScene.m_instance.isFlickMenu() || (input.m_state == IResInput.InputTouchState.INPUT_STATE_UP && input.getTouchPos().x < 180f))
             {
                 end = true;

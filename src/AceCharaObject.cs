@@ -157,8 +157,8 @@ public class AceCharaObject
 		if (m_save == null)
 			return;
 
-		// Takes level and cap before dropping the save link, since both getters read the save
-		// while it exists. The level is stored without add_level, which getLevel applies on top.
+		// Takes the saved level before dropping the save link. It is stored without add_level,
+		// which getLevel applies on top.
 		m_level = m_save.level;
 
 		m_level_cap = getLevelcap();

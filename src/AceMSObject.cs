@@ -212,8 +212,8 @@ public class AceMSObject : UnitObject
 		if( m_save == null ) {
 			return;
 		}
-		// Level and cap must be read before m_save is cleared, because getLevel prefers the saved
-		// level. The value stored here excludes m_add_level, which getLevel applies on top.
+		// The saved level must be read before m_save is cleared. The value stored here excludes
+		// m_add_level, which getLevel applies on top.
 		m_level = m_save.level;
 		m_level_cap = getLevelcap();
 		m_save = null;

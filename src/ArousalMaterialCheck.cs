@@ -79,10 +79,10 @@ public class ArousalMaterialCheck : SingletonMonoBehaviour<ArousalMaterialCheck>
 	private List<ListIconData_V3> getAllListIconDatas(){
 		List<ListIconData_V3> listIcons = new List<ListIconData_V3>();
 
-		// The keys are copied first so the loop walks a fixed snapshot of the selection.
 		if(PageListTab.Instance == null){
 			return listIcons;
 		}
+		// The keys are copied first so the loop walks a fixed snapshot of the selection.
 		List<string> keys = new List<string>(PageListTab.Instance.toggleSelectedDic.Keys);
 		foreach(string key in keys){
 			// As a side effect, every selected icon is marked OnSelect.

@@ -278,18 +278,7 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
         levelFlg = false;
         plus.SetActive(false);
 
-        // Frames are destroyed before the lists are cleared, so the old instances do not stay in
-        // the panels.
-        foreach (GameObject item in needCard)
-        {
-            Destroy(item);
-        }
-        foreach (GameObject item in needCore)
-        {
-            Destroy(item);
-        }
-        needCore.Clear();
-        needCard.Clear();
+        DestroyMaterialFrames();
         PageListTab.Instance.ResetListSelectedNum();
 
         if (iconID == string.Empty || iconID == "0" || iconID == null)
@@ -788,6 +777,24 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
     }
 
     /// <summary>
+    /// Destroys the material frames before their lists are cleared, so the old instances do not
+    /// stay in the panels.
+    /// </summary>
+    private void DestroyMaterialFrames()
+    {
+        foreach (GameObject item in needCard)
+        {
+            Destroy(item);
+        }
+        foreach (GameObject item in needCore)
+        {
+            Destroy(item);
+        }
+        needCore.Clear();
+        needCard.Clear();
+    }
+
+    /// <summary>
     /// Builds the material frames for a recipe. This overwrites arouseData, which the confirm
     /// button uses to build the request.
     /// </summary>
@@ -797,16 +804,7 @@ public class ArousalTargetImageButton_V3 : MonoBehaviour, IPointerUpHandler
         sceneManager.CurrentStep = ArousalSceneManager_V3.STEP.STEP_TAP_RECIPEOPEN_MATERIAL;
 
         // Old frames are destroyed and old check results cleared before the lists are rebuilt.
-        foreach (GameObject item in needCore)
-        {
-            Destroy(item);
-        }
-        foreach (GameObject item in needCard)
-        {
-            Destroy(item);
-        }
-        needCore.Clear();
-        needCard.Clear();
+        DestroyMaterialFrames();
         checkFlgs.Clear();
 
         arouseData = in_data;

@@ -414,7 +414,8 @@ public class AutoSortieCheck : GGeneObjectInterface
     private void connectStart()
     {
         // Order matters. The sortie request reads the ticket id when it is sent, so the ticket
-        // thread must run first. Its answer queues the end step, which clears the ticket and saves.
+        // thread must run first. The sortie's answer queues the end step, which clears the ticket
+        // and saves.
         m_manager.connectStart(new NetworkThreadObject[2] { LocalSaveData.createGetTicketThread(m_manager, NetworkSetting.IS_DUMMY_CONNECT_QUEST, null, false, string.Empty), createRaidBossAutoSortieStartThread(NetworkSetting.IS_DUMMY_CONNECT_QUEST) });
     }
 

@@ -329,7 +329,8 @@ public class BattleScene : MenuScene.MenuSubScene {
 	public const byte ATTACK_SPECIAL_BEAM = 6;
 	public const byte ATTACK_SPECIAL = 7;
 
-	//進行状態(GAME_MODE_*): the screen's dni, which the coliseum's result and its tutorial read
+	//進行状態(GAME_MODE_*)
+	// Kept in the screen's dni, which the coliseum's result and its tutorial read.
 	protected byte state
 	{
 		get { return (byte)dni; }

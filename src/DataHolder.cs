@@ -51,7 +51,7 @@ public class DataHolder : SingletonMonoBehaviour<DataHolder>
     //uniqueID検索でユニットのカード情報を返す
     public PrilaLio.GameConnectProt.v3_unit_save_data_ace SearchAceUnitData(string in_uniqueId)
     {
-        // allUnitSaveData must be set and non-empty before this is called.
+        // allUnitSaveData must be set before this is called.
         for (int i = 0; i < allUnitSaveData.Length; i++)
         {
             if (in_uniqueId == allUnitSaveData[i].user_item_id)
@@ -60,7 +60,7 @@ public class DataHolder : SingletonMonoBehaviour<DataHolder>
             }
         }
         // If no id matches, null is returned.
-        return default(PrilaLio.GameConnectProt.v3_unit_save_data_ace);
+        return null;
     }
     //同上でキャラ情報を返す
 
@@ -74,7 +74,7 @@ public class DataHolder : SingletonMonoBehaviour<DataHolder>
             }
         }
         // If no id matches, null is returned, the same as for units.
-        return default(PrilaLio.GameConnectProt.v3_character_save_data_ace);
+        return null;
     }
 
     public bool isUnit

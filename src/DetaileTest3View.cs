@@ -141,9 +141,18 @@ public class DetaileTest3View : GGeneObjectInterface
 		// Rebuilds the panel on restore with the level-max flag fixed to true, and the earlier
 		// object set through setBeforeObj* is passed again to the new panel.
 		obj = DetaileObject3.createObject(pos, start, type, value, b1, b2, c1, c2, c3, strengthen, lv, exp, level_cap, super_limit_break, true, m_op);
-		if (beforeObjMS != null) setBeforeObjMS(beforeObjMS);
-		if (beforeObjChara != null) setBeforeObjChara(beforeObjChara);
-		if (beforeObjWS != null) setBeforeObjWS(beforeObjWS);
+		if (beforeObjMS != null)
+		{
+			setBeforeObjMS(beforeObjMS);
+		}
+		if (beforeObjChara != null)
+		{
+			setBeforeObjChara(beforeObjChara);
+		}
+		if (beforeObjWS != null)
+		{
+			setBeforeObjWS(beforeObjWS);
+		}
 		base._restoreAnimeStartFunc();
 	}
 

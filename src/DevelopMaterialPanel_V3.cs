@@ -128,7 +128,8 @@ public class DevelopMaterialPanel_V3 : TouchStatusPopup_V3
 
         appliItemID = _appliItemID;             // 設定
         needMaterial = _needMaterial;           // 設定
-        // Cleared so a re-init starts from zero before the branch fills in the owned count.
+        // Cleared so a re-init starts from zero and without the overlay before the branch fills in
+        // the owned count and the type.
         possessionMaterial = 0;
         materialType = 0;
         transform.FindChild("GrayPanel").gameObject.SetActive(false);

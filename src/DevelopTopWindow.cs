@@ -87,6 +87,8 @@ public class DevelopTopWindow : GGeneObjectInterface
     //以下を継承先の_initとして記述している
     public override void _init()
     {
+        // Cleared first, so the strengthen list created below does not take the last visit's
+        // selection.
         Parameters = null;
         if (is_showanime)
         {
