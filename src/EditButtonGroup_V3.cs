@@ -69,7 +69,8 @@ public class EditButtonGroup_V3 : MonoBehaviour {
 			break;
 		}
 
-		// Whenever the tactic changes, including the wrap back to the first one, the parent is sent the order number.
+		// Whenever the tactic changes, including the wrap back to the first one, the parent is sent
+		// the order number.
 		if(num >= 1 && num <= 3){
 			this.transform.parent.GetComponent<EditMemberController_V3>().SetOderNum(orderNumber);
 		}

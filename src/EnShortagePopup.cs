@@ -269,20 +269,24 @@ public class EnShortagePopup : PopupBase
 			return protocol;
 		};
 
+		NetworkManager_V3.addCallback sss_e = () =>
+		{
+			SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
+			m_connect = 5;
+		};
+
 		NetworkThreadObject.connectSuccess sss_s = (PrilaLio.GameConnect.GssProtocolBase _result) =>
 		{
 			if (_result == null)
 			{
-				SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
-				m_connect = 5;
+				sss_e();
 				return;
 			}
 
 			var result_protocol = (PrilaLio.GameConnectProt.use_item_one_R)_result;
 			if (result_protocol.success != 1)
 			{
-				SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
-				m_connect = 5;
+				sss_e();
 				return;
 			}
 
@@ -295,12 +299,6 @@ public class EnShortagePopup : PopupBase
 			// Local counts and EN are only changed after the server reports success, in state 3 of
 			// Update.
 			m_connect = 3;
-		};
-
-		NetworkManager_V3.addCallback sss_e = () =>
-		{
-			SingletonMonoBehaviour<NetworkManager_V3>.Instance.DeleteTicketID();
-			m_connect = 5;
 		};
 
 		return new NetworkThreadObject(sss_setup, SingletonMonoBehaviour<NetworkManager_V3>.Instance.createSuccessCall(sss_s), SingletonMonoBehaviour<NetworkManager_V3>.Instance.createErrorCall(sss_e));

@@ -60,8 +60,8 @@ public class FinFunnelWeapon : WeaponInterface
                 }
                 index = t;
                 // Once there are more drones than targets, or the targets are used up with overlap
-                // off, a target is picked at random. An empty list here would leave no valid
-                // index.
+                // off, a target is picked at random. The list is never empty here: the loop stops
+                // above once no target is left.
                 if (targets.Count - t <= 0)
                 {
                     index = UnityEngine.Random.Range(0, targets.Count);

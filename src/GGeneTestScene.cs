@@ -260,9 +260,18 @@ public class DetaileTest3_ID : GGeneObjectInterface
         // Rebuilding on restore passes again any earlier-state comparison set through setBeforeObj,
         // and passes true for the level-max display instead of the value given to the constructor.
         obj = DetaileObject3.createObject(pos, start, type, value, b1, b2, c1, c2, c3, strengthen, lv, exp, level_cap, super_limit_break, true);
-        if (beforeObjMS != null) setBeforeObjMS(beforeObjMS);
-        if (beforeObjChara != null) setBeforeObjChara(beforeObjChara);
-        if (beforeObjWS != null) setBeforeObjWS(beforeObjWS);
+        if (beforeObjMS != null)
+        {
+            setBeforeObjMS(beforeObjMS);
+        }
+        if (beforeObjChara != null)
+        {
+            setBeforeObjChara(beforeObjChara);
+        }
+        if (beforeObjWS != null)
+        {
+            setBeforeObjWS(beforeObjWS);
+        }
         base._restoreAnimeStartFunc();
     }
 

@@ -541,6 +541,7 @@ public class IRes_UnityTouchState : IRes_Object
 		if (input.m_state == IResInput.InputTouchState.INPUT_STATE_TOUCH)
 		{
 			long_touch = true;
+			// isTouchUp marks a press inside as a hit, which the release below needs.
 			isTouchUp(input);
 		}
 		else if (input.m_state != IResInput.InputTouchState.INPUT_STATE_MOVE)

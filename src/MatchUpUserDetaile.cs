@@ -174,8 +174,7 @@ internal class MatchUpUserDetaile : MenuScene.MenuSubScene
                 return;
             }
 
-            // Checks the same team that the battle request reads,
-            // LocalSaveData.m_selectForceOffset.
+            // Checks the same team that the battle request reads, LocalSaveData.m_selectForceOffset.
             if (ForceBrigade.ErrorChecker.isCostError(LocalSaveData.m_selectForceOffset))
             {
                 m_caution = CautionObject.createCheckBoxObject("搭載コストがオーバーしています。",

@@ -187,8 +187,8 @@ public class RaidBoss_ParticipationWindow
 	}
 	
 	/// <summary>
-	/// Sequences 12 to 21 are digits 0 to 9, collected lowest digit first, so 123 is stored as 3,2,1 in
-	/// this order; zero gets one explicit "0" because the loop adds nothing for it.
+	/// Sequences 12 to 21 are digits 0 to 9, collected lowest digit first (123 is stored as 3,2,1)
+	/// and drawn from the last; zero gets one explicit "0" because the loop adds nothing for it.
 	/// </summary>
 	public void drawNumbers(int number,float x,float y)
 	{
