@@ -636,8 +636,7 @@ public class NewSuperLimitBreak {
 		DE_Capital_Anime = null;
 		m_tempCapital = GlobalDatas.m_userdata.m_capital;
 		// The capital is formatted with comma group separators, no symbol and no decimals, so
-		// 1234567 becomes "1,234,567"
-		// (9 characters, 9 sprites).
+		// 1234567 becomes "1,234,567" (9 characters, 9 sprites).
 		string cashe = m_tempCapital.ToString("#,0", CultureInfo.InvariantCulture);
 		DE_Capital_Anime = new IRes_AnimeObject[cashe.Length];
         int vec = 600;
@@ -785,8 +784,7 @@ public class NewSuperLimitBreak {
 		}
 		// The master ID is sent with the execution request.
 		m_master_id							= info.m_id;			// usesetでマスターIDを使用するので
-		// The cost uses the same grouped format as the capital display, and is parsed back
-		// later.
+		// The cost uses the same grouped format as the capital display, and is parsed back later.
 		LB_Captial_t.text                   = info.m_capital.ToString("#,0", CultureInfo.InvariantCulture);
 		
 		//ボタン処理

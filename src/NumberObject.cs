@@ -94,8 +94,8 @@ public class NumberObject
 	}
 
 	/// <summary>
-	/// Returns early when the number is unchanged, so calls that differ only in figure, sign or
-	/// mode are ignored.
+	/// Returns early when the number is unchanged and a figure is set, so calls that differ only
+	/// in figure, sign or mode are ignored.
 	/// </summary>
 	public void setNumber(short figure, int number, bool sign, byte mode)
 	{

@@ -207,7 +207,8 @@ public class PageListToggle : MonoBehaviour {
     /// </summary>
     private void RemoveSelectedDic() {
 		ListIcon_V3 data = transform.parent.GetComponent<ListIcon_V3>();
-			// Removal uses the item_id of the tab's own data type, or the unique ID on ace tabs; other tabs remove nothing.
+			// Removal uses the item_id of the tab's own data type, or the unique ID on ace tabs;
+			// other tabs remove nothing.
 			switch( PageListPageManager.Instance.currentType ) {
 						case PageListTab.TABTYPE.MS:
 				PageListTab.Instance.toggleSelectedDic.Remove(data.data.IconUnitData.item_id);

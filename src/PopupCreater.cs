@@ -120,7 +120,7 @@ public class PopupCreater : MonoBehaviour {
 
 		// ポップアップウィンドウがなくなったら
 		if( m_popups.Count <= 0 && m_removePopups.Count <= 0 ) {
-			// The creator hides itself only when no popup is left open.
+			// The creator hides itself only when no popup is left open or still closing.
 			gameObject.SetActive( false );
 		}
 	}

@@ -314,7 +314,7 @@ public class QuestList
 			{
 				mPuestList.list[i].QuestObject.pos.x += 65;
 				// This factory uses a fixed 40 step and a 65 margin instead of per-row heights,
-				// and leaves m_height at 0 before init.
+				// and m_height follows the same step before init.
 				mPuestList.list[i].QuestObject.pos.y += i * 40;
 			}
 		}

@@ -60,11 +60,10 @@ public class QuestNode_V3 : MonoBehaviour
 		ScrollRect scroll = null;
 		// Nodes created inside the normal scroll view attach to it and the rest to the event scroll
 		// view, so a drag on the button scrolls the matching list.
-		if (transform.IsChildOf(GameObject.Find("Canvas/QuestSelect/QuestSelectPanel/QuestSelectScrollView/ScrollViewMask/NormalScrollView").transform))
+		GameObject normalScrollView = GameObject.Find("Canvas/QuestSelect/QuestSelectPanel/QuestSelectScrollView/ScrollViewMask/NormalScrollView");
+		if (transform.IsChildOf(normalScrollView.transform))
 		{
-			scroll = GameObject
-				.Find("Canvas/QuestSelect/QuestSelectPanel/QuestSelectScrollView/ScrollViewMask/NormalScrollView")
-				.GetComponent<ScrollRect>();
+			scroll = normalScrollView.GetComponent<ScrollRect>();
 		}
 		else
 		{

@@ -235,8 +235,8 @@ public class QuestSelectObject
     {
         if (stage_id != null)
         {
-            // "63000" selects series 63 directly, without the series check and without scrolling
-            // the list to a quest.
+            // "63000" selects series 63 directly when the list holds it, without scrolling the
+            // list to a quest.
             if (stage_id == "63000")
             {
                 int i = int.Parse(stage_id) / 1000;

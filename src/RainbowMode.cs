@@ -220,8 +220,8 @@ public class RainbowMode
                 continue;
             }
 
-            // Size and offset are reset every pass, so a ship's smaller size does not carry over
-            // to the next ID.
+            // Size, offset and thumbnail are reset every pass, so a ship's smaller size does not
+            // carry over to the next ID.
             thumsize = 64;
             thumy    = 0;
             temp     = null;
@@ -251,13 +251,14 @@ public class RainbowMode
                 temp = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath(rainbow[i]), false, 0);
             }
 
-            // Five per row with a 70 pixel pitch: count 7 goes to column 2, row 1, giving (140,
-            // 100), or (140, 116) for a ship.
+            // An ID outside these ranges has no thumbnail and takes no grid cell.
             if (temp == null)
             {
                 continue;
             }
 
+            // Five per row with a 70 pixel pitch: count 7 goes to column 2, row 1, giving (140,
+            // 100), or (140, 116) for a ship.
             temp.m_pos = new Vector2((count % 5) * 70, 30 + thumy+ (count / 5) * 70);
             temp.setImageSize(thumsize, thumsize);
             m_thumbnailObj.Add(temp);

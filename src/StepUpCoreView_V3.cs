@@ -830,8 +830,7 @@ public class StepUpCoreView_V3 : MonoBehaviour
 			if (i == 1 || i == 7) {
 				continue;
 			}
-			// Cost is the rank price times the number of cores added to this
-			// slot.
+			// Cost is the rank price times the number of cores added to this slot.
 			int setDicMoney = StepUpContent_V3.GetCorePriceOfWakeRank (wakeRank) * addCoreCounter [i];
 			if (addCoreCounter [i] > 0) {
 				// 引数分のコアを入れたような見た目を表示する

@@ -1125,9 +1125,8 @@ public class UserData_V3
         result.leader_id = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].UnitNumber;
         result.leader_character_id = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].CharNumber;
         result.leader_option_part = GlobalDatas_V3.m_userdata.m_force[index][UserDef_V3.ForceSeqIndexLeader].OpNumber;
-        // The server array stores the sub-pilots of slots 8–16 at positions 6–14, so the local
-        // and wire orders differ and this mapping must stay in step with createForceItemID and
-        // the loader.
+        // The server array stores the sub-pilots of slots 8–16 at positions 6–14 (slot i at
+        // i - 2), and this mapping must stay in step with createForceItemID and the loader.
         result.character_user_item_ids[6] = GlobalDatas_V3.m_userdata.m_force[index][8].CharNumber;
         result.character_user_item_ids[7] = GlobalDatas_V3.m_userdata.m_force[index][9].CharNumber;
         result.character_user_item_ids[8] = GlobalDatas_V3.m_userdata.m_force[index][10].CharNumber;

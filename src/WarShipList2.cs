@@ -570,8 +570,8 @@ public class WarShipList2
 					}
 				}
 				// Trade picker (mode 5): cards of rarity 6 or above, cards with disposal flag 0,
-				// and cards whose name contains special word 0 are
-				// dimmed. Super limit-broken cards are also dimmed.
+				// and cards whose name contains special word 0 are dimmed. Super limit-broken
+				// cards are also dimmed.
 				if(m_startWork == 5)
 				{
 					//スーパー限界突破、フラグ０、オリジナルカードは不可

@@ -323,7 +323,8 @@ public class FinFunnelWeaponV3 : WeaponInterfaceV3
 				}
 				index = i;
 				// Once every living target has been used (or removed), the remaining drones pick a
-				// random target. An empty target list here would make targets[index] fail.
+				// random target. With no target left the loop stops above, as targets[index] would
+				// fail.
 				if (targets.Count - i <= 0) {
 					//後半部分
 					index = UnityEngine.Random.Range (0, targets.Count);
