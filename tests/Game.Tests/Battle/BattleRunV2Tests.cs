@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Game.Tests.MenuLists;
 using UnityEngine;
 using Xunit;
 using static PrilaLio.GameConnectProt;
@@ -9,7 +10,8 @@ namespace Game.Tests.Battle
     /// <summary>
     /// A V2 quest battle run in the V2 frame loop from one ally against one enemy until it hands
     /// its result to the result screen: a win (1) when the ally is the stronger, a loss (3, no
-    /// continue left) otherwise.
+    /// continue left) otherwise. A coliseum battle likewise hands its result to the coliseum
+    /// result screen.
     /// </summary>
     public class BattleRunV2Tests : IDisposable
     {
@@ -35,6 +37,7 @@ namespace Game.Tests.Battle
         public void Dispose()
         {
             BattleTestData.Teardown();
+            MenuListsData.Reset();
         }
 
         private static ResultScene2.NextParam run(long allyUnit, long enemyUnit)
@@ -68,6 +71,26 @@ namespace Game.Tests.Battle
 
             Assert.NotNull(result);
             Assert.Equal(3, result.m_win);
+        }
+
+        [Fact]
+        public void WonColiseumBattleIsHandedOverAsAWin()
+        {
+            MenuListsData.Reset();
+            GlobalDatas.m_userdata.m_units.Add(UnitData.createObject((int)BattleTestData.STRONG_UNIT, 12, 0, "1"));
+            GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
+            LocalSaveData.m_selectForceOffset = 0;
+            ColiseumOpponent.OpponentUserInfo opponent = new ColiseumOpponent.OpponentUserInfo();
+            opponent.unit_appli_item_ids = new long[] { BattleTestData.WEAK_UNIT, 0, 0, 0, 0, 0 };
+            opponent.unit_levels = new byte[] { 1, 0, 0, 0, 0, 0 };
+            opponent.character_appli_item_ids = new long[6];
+            opponent.character_levels = new byte[6];
+            opponent.option_part_appli_item_ids = new int[6];
+
+            BattleTestData.Run(new BattleColiseumScene(MenuScene.m_instance, opponent), () => MenuScene.m_instance.getTopScene() is ColiseumResultScene);
+
+            Assert.IsType<ColiseumResultScene>(MenuScene.m_instance.getTopScene());
+            Assert.NotEqual(0, MenuScreen.Field<NewColiseumResult.NextParam>(MenuScene.m_instance.getTopScene(), "param").m_win);
         }
     }
 }

@@ -18,32 +18,23 @@ namespace Game.Tests.MenuCore
             Directory.CreateDirectory(GameResourcesRoot.getRootPath());
             LocalSaveData.user_id = 4242;
             LocalSaveData.bgm_volume = 0.25f;
+            // the chosen home base and operator
+            LocalSaveData.setHomebase(2);
+            LocalSaveData.setOperator(3);
             LocalSaveData.save_file();
 
             LocalSaveData.user_id = 0;
             LocalSaveData.bgm_volume = 0.9f;
+            LocalSaveData.setHomebase(1);
+            LocalSaveData.setOperator(0);
             Assert.True(LocalSaveData.load_file());
 
             Assert.True(File.Exists(GameResourcesRoot.SAVE_FILE_PATH2));
             Assert.Equal(4242, LocalSaveData.user_id);
             Assert.Equal(0.25f, LocalSaveData.bgm_volume);
-        }
-
-        [Fact]
-        public void TheChosenOperatorAndHomeBaseAreReadBack()
-        {
-            EngineHost.SetDataFolder(Path.Combine(Path.GetTempPath(), "menucore-save"));
-            Directory.CreateDirectory(GameResourcesRoot.getRootPath());
-            LocalSaveData.setHomebase(2);
-            LocalSaveData.setOperator(3);
-            LocalSaveData.save_file();
-
-            LocalSaveData.setHomebase(1);
-            LocalSaveData.setOperator(0);
-            Assert.True(LocalSaveData.load_file());
-
             Assert.Equal(2, LocalSaveData.getHomebase());
             Assert.Equal(3, LocalSaveData.getOperator());
+            // back to the defaults that the other tests find
             LocalSaveData.setHomebase(1);
             LocalSaveData.setOperator(0);
         }

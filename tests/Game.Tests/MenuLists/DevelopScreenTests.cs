@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -152,7 +153,7 @@ namespace Game.Tests.MenuLists
         [Fact]
         public void ARefusedStrengtheningLeavesTheTabUsable()
         {
-            System.IO.File.WriteAllText(System.IO.Path.Combine(m_screen.AnswerWithSamples(), "strengthening_unit.json"), "{\"success\": 0}");
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "strengthening_unit.json"), "{\"success\": 0}");
 
             NewStrengthenList strengthen = PickTheFirstUnitAndItsMaterial();
             StrengthenAndConfirm();

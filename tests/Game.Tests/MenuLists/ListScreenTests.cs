@@ -28,8 +28,11 @@ namespace Game.Tests.MenuLists
             MenuListsData.Reset();
         }
 
-        [Fact]
-        public void UnitListShowsThePlayersUnitsInTheSavedOrder()
+        /// <summary>
+        /// The unit list of units "1" (level 5), "2" (level 9) and "3" (level 1), opened; returns
+        /// its list object.
+        /// </summary>
+        private UnitList2 OpenTheListOfThreeUnits()
         {
             MenuListsData.Unit(30000101, 5, "1");
             MenuListsData.Unit(30000102, 9, "2");
@@ -38,8 +41,14 @@ namespace Game.Tests.MenuLists
             LocalSaveData.msListSortNo = 0;
 
             m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
+            return MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+        }
 
-            UnitList2 list = MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+        [Fact]
+        public void UnitListShowsThePlayersUnitsInTheSavedOrder()
+        {
+            UnitList2 list = OpenTheListOfThreeUnits();
+
             Assert.Equal(new[] { "2", "1", "3" }, MenuScreen.Field<List<MSObject>>(list, "m_unitList").Select(u => u.getSeverItemID()));
             Assert.Equal(GlobalDatas.m_userdata.m_unit_storage, MenuScreen.Field<List<ThumbnailObject>>(list, "m_thumbnailObj").Count);
         }
@@ -104,14 +113,9 @@ namespace Game.Tests.MenuLists
         [Fact]
         public void AUnitSoldAloneLeavesTheListAndTheSave()
         {
-            MenuListsData.Unit(30000101, 5, "1");
-            MenuListsData.Unit(30000102, 9, "2");
-            MenuListsData.Unit(30000103, 1, "3");
-            LocalSaveData.msListSortNo = 0;
             File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_unit.json"), "{\"success\": 1}");
 
-            m_screen.Open(new ListSence(MenuScene.m_instance, 1, 0, 0, 0, 0));
-            UnitList2 list = MenuScreen.Field<UnitList2>(m_screen.Find<ForceListObject_overlap>().obj, "m_mslistobj");
+            UnitList2 list = OpenTheListOfThreeUnits();
             // the sale of unit "2", first in the list, confirmed in its details
             typeof(UnitList2).GetField("m_listSelectNoNow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 0);
             typeof(UnitList2).GetField("m_mode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, 30);
@@ -130,7 +134,7 @@ namespace Game.Tests.MenuLists
         public void ARefusedItemSaleGoesBackToTheList()
         {
             GlobalDatas.m_userdata.m_items.Add(ItemData.createObject(80000601, 3));
-            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_item.json"), "{ \"success\": 0 }");
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "disposal_item.json"), "{\"success\": 0}");
 
             ItemList list = new ItemList(MenuScene.m_instance, ItemList.START.START_FADE);
             m_screen.Open(list);
@@ -140,7 +144,7 @@ namespace Game.Tests.MenuLists
             EngineHost.RunFrames(30);
             m_screen.Tap(265, 323);
 
-            Assert.True(m_screen.RunUntil(() => Array.IndexOf(m_screen.m_server.Requests, "disposal_item") >= 0));
+            Assert.True(m_screen.RunUntil(() => m_screen.m_server.Requests.Contains("disposal_item")));
             Assert.True(m_screen.RunUntil(() => MenuScene.m_instance.getTopScene() == list));
             Assert.Equal(3, GlobalDatas.m_userdata.m_items[0].m_num);
         }

@@ -114,8 +114,7 @@ namespace Game.Tests.MenuModes
             NewColiseumResult.NextParam param = new NewColiseumResult.NextParam();
             param.m_win = 1;
             param.m_info = new ColiseumOpponent.OpponentUserInfo();
-            string answers = m_screen.AnswerWithSamples();
-            File.WriteAllText(Path.Combine(answers, "matchup_result.json"), "{\"success\": 0}");
+            File.WriteAllText(Path.Combine(m_screen.AnswerWithSamples(), "matchup_result.json"), "{\"success\": 0}");
 
             m_screen.Open(new ColiseumResultScene(MenuScene.m_instance, param));
             NewColiseumResult page = m_screen.Find<NewColiseumResult>();

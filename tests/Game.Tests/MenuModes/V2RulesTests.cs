@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Game.Tests.MenuLists;
 using UnityEngine;
 using Xunit;
@@ -8,8 +7,8 @@ namespace Game.Tests.MenuModes
 {
     /// <summary>
     /// The V2 rules that the menu's jobs rest on: the way back from a screen that pops itself,
-    /// the force checks, the coliseum result and the terms panel (growth by the exp table is
-    /// asserted in DevelopScreenTests' strengthening).
+    /// the force checks and the terms panel (growth by the exp table is asserted in
+    /// DevelopScreenTests' strengthening).
     /// </summary>
     public class V2RulesTests : IDisposable
     {
@@ -113,47 +112,6 @@ namespace Game.Tests.MenuModes
             Assert.Equal(ForceBrigade.ErrorChecker.getNoMSErrorString(), MenuScreen.Field<IResFontSystem.IResStringData[]>(caution, "m_text")[0].str);
             Assert.DoesNotContain("save_force", m_screen.m_server.Requests);
             Assert.Same(editor, m_screen.Find<ForceEidt>());
-        }
-    }
-}
-
-namespace Game.Tests.MenuModes
-{
-    /// <summary>
-    /// A coliseum battle run in the V2 frame loop, the player's strong unit against the opponent's
-    /// weak one, until it hands its result to the result screen.
-    /// </summary>
-    public class V2ColiseumResultTests : IDisposable
-    {
-        public V2ColiseumResultTests()
-        {
-            Game.Tests.Battle.BattleTestData.Setup();
-        }
-
-        public void Dispose()
-        {
-            Game.Tests.Battle.BattleTestData.Teardown();
-            MenuListsData.Reset();
-        }
-
-        [Fact]
-        public void WonColiseumBattleIsHandedOverAsAWin()
-        {
-            MenuListsData.Reset();
-            GlobalDatas.m_userdata.m_units.Add(UnitData.createObject((int)Game.Tests.Battle.BattleTestData.STRONG_UNIT, 12, 0, "1"));
-            GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
-            LocalSaveData.m_selectForceOffset = 0;
-            ColiseumOpponent.OpponentUserInfo opponent = new ColiseumOpponent.OpponentUserInfo();
-            opponent.unit_appli_item_ids = new long[] { Game.Tests.Battle.BattleTestData.WEAK_UNIT, 0, 0, 0, 0, 0 };
-            opponent.unit_levels = new byte[] { 1, 0, 0, 0, 0, 0 };
-            opponent.character_appli_item_ids = new long[6];
-            opponent.character_levels = new byte[6];
-            opponent.option_part_appli_item_ids = new int[6];
-
-            Game.Tests.Battle.BattleTestData.Run(new BattleColiseumScene(MenuScene.m_instance, opponent), () => MenuScene.m_instance.getTopScene() is ColiseumResultScene);
-
-            Assert.IsType<ColiseumResultScene>(MenuScene.m_instance.getTopScene());
-            Assert.NotEqual(0, MenuScreen.Field<NewColiseumResult.NextParam>(MenuScene.m_instance.getTopScene(), "param").m_win);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Game.Tests.MenuLists;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -104,7 +105,7 @@ namespace Game.Tests.V3
             Assert.True(m_server.Requests.Length > sent);
             Assert.False(ConnectCanvas_V3.Instance.IsConnecting);
             // the door images went with the canvas, not with the first scene
-            RawImage[] images = (RawImage[])typeof(ConnectCanvas_V3).GetField("doorImages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ConnectCanvas_V3.Instance);
+            RawImage[] images = MenuScreen.Field<RawImage[]>(ConnectCanvas_V3.Instance, "doorImages");
             Assert.All(images, image => Assert.True(image != null));
 
             Host.Program.Step("press OptionSceneManager_V3.MoveSceneTo ListScene_V3");
