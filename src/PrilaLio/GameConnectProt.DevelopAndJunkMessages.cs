@@ -5,7 +5,8 @@ namespace PrilaLio
 {
 	// 通信プロトコル: the request and response classes that the callers name and the other parts
 	// of GameConnectProt lack (their gameConnect_*_Request/_Response functions are in
-	// GameConnectProt.8.cs, .9.cs, _lastScript20180122.cs and .26.cs).
+	// GameConnectProt.DevelopAndStrengthenCodecs.cs, .GMissionCodecs.cs, .V3ArouseAndJunkCodecs.cs
+	// and .AlphabeticalCodecs.cs).
 	public partial class GameConnectProt : MonoBehaviour
 	{
 		//=============================
