@@ -206,8 +206,7 @@ namespace PrilaLio {
 		for ( int array_i=0; array_i<2; array_i++ ) {
 			off += GameConnectUtil.e_string2byte( pDat, off, size, c.material_list[array_i] );
 		}
-		// completion_id is cast to int because the wire field is four bytes.
-		off += GameConnectUtil.e_int2byte( pDat, off, size,	(int)c.completion_id );
+		off += GameConnectUtil.e_int2byte( pDat, off, size,	c.completion_id );
 		off += GameConnectUtil.e_int2byte( pDat, off, size,	c.design_id );
 		c = null;
 		_c = null ;
@@ -261,8 +260,7 @@ namespace PrilaLio {
 	}
 	
 	/// <summary>
-	/// Same layout as the unit design request. Here completion_id is passed to the int writer
-	/// without a cast.
+	/// Same layout as the unit design request.
 	/// </summary>
 	public static int gameConnect_design_ship_Request( byte[] pDat, int off, int size, GssProtocolBase _c ) {
 		design_ship_Q c = (design_ship_Q)_c ;

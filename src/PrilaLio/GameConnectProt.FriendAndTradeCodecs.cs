@@ -51,7 +51,7 @@ namespace PrilaLio
 			// hold at least num entries, otherwise indexing throws. With num = 3 the id block
 			// takes 12 bytes after the 2-byte count.
 			off += GameConnectUtil.e_short2byte(pDat, off, size, gj_trans_Q.num);
-			for (int i = 0; i < (int)gj_trans_Q.num; i++)
+			for (int i = 0; i < gj_trans_Q.num; i++)
 			{
 				// Unlike the decode helpers, the encode helpers return the number of bytes they
 				// wrote, so here the offset grows by that return value.
@@ -149,8 +149,8 @@ namespace PrilaLio
 				// The array must be created before the loop because the loop writes fields
 				// straight into its elements. This relies on make_friend_info_array filling every
 				// slot.
-				get_friend_info_list_R.make_friend_info_array((int)get_friend_info_list_R.num);
-				for (int i = 0; i < (int)get_friend_info_list_R.num; i++)
+				get_friend_info_list_R.make_friend_info_array(get_friend_info_list_R.num);
+				for (int i = 0; i < get_friend_info_list_R.num; i++)
 				{
 					get_friend_info_list_R.friend_info_array[i].user_id = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -206,8 +206,8 @@ namespace PrilaLio
 				}
 				// The time strings follow all friend records rather than being interleaved with
 				// them. A slot keeps its default when its length is 0 or less.
-				get_friend_info_list_R.make_time_array((int)get_friend_info_list_R.num);
-				for (int j = 0; j < (int)get_friend_info_list_R.num; j++)
+				get_friend_info_list_R.make_time_array(get_friend_info_list_R.num);
+				for (int j = 0; j < get_friend_info_list_R.num; j++)
 				{
 					int num = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -321,8 +321,8 @@ namespace PrilaLio
 				off++;
 				get_friend_application_list_R.num = GameConnectUtil.d_byte2short(pDat, off, size);
 				off += 2;
-				get_friend_application_list_R.make_friend_application_array((int)get_friend_application_list_R.num);
-				for (int i = 0; i < (int)get_friend_application_list_R.num; i++)
+				get_friend_application_list_R.make_friend_application_array(get_friend_application_list_R.num);
+				for (int i = 0; i < get_friend_application_list_R.num; i++)
 				{
 					get_friend_application_list_R.friend_application_array[i].user_id = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -364,8 +364,8 @@ namespace PrilaLio
 					get_friend_application_list_R.friend_application_array[i].wakaba_mark = GameConnectUtil.d_byte2byte(pDat, off, size);
 					off++;
 				}
-				get_friend_application_list_R.make_time_array((int)get_friend_application_list_R.num);
-				for (int j = 0; j < (int)get_friend_application_list_R.num; j++)
+				get_friend_application_list_R.make_time_array(get_friend_application_list_R.num);
+				for (int j = 0; j < get_friend_application_list_R.num; j++)
 				{
 					int num = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -444,14 +444,14 @@ namespace PrilaLio
 				off++;
 				get_friend_list_R.num = GameConnectUtil.d_byte2short(pDat, off, size);
 				off += 2;
-				get_friend_list_R.make_friend_array((int)get_friend_list_R.num);
-				for (int i = 0; i < (int)get_friend_list_R.num; i++)
+				get_friend_list_R.make_friend_array(get_friend_list_R.num);
+				for (int i = 0; i < get_friend_list_R.num; i++)
 				{
 					get_friend_list_R.friend_array[i] = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
 				}
-				get_friend_list_R.make_comment_array((int)get_friend_list_R.num);
-				for (int j = 0; j < (int)get_friend_list_R.num; j++)
+				get_friend_list_R.make_comment_array(get_friend_list_R.num);
+				for (int j = 0; j < get_friend_list_R.num; j++)
 				{
 					get_friend_list_R.comment_array[j] = GameConnectUtil.d_byte2byte(pDat, off, size);
 					off++;
@@ -700,8 +700,8 @@ namespace PrilaLio
 				off++;
 				get_trade_info_list_R.num = GameConnectUtil.d_byte2short(pDat, off, size);
 				off += 2;
-				get_trade_info_list_R.make_friend_array((int)get_trade_info_list_R.num);
-				for (int i = 0; i < (int)get_trade_info_list_R.num; i++)
+				get_trade_info_list_R.make_friend_array(get_trade_info_list_R.num);
+				for (int i = 0; i < get_trade_info_list_R.num; i++)
 				{
 					get_trade_info_list_R.friend_array[i].user_id = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -745,8 +745,8 @@ namespace PrilaLio
 				}
 				// Card record layout: id string, type byte, card id string, lv (2), exp (4), value
 				// (4), time string, text string, level_cap (1).
-				get_trade_info_list_R.make_trade_cord_array((int)get_trade_info_list_R.num);
-				for (int j = 0; j < (int)get_trade_info_list_R.num; j++)
+				get_trade_info_list_R.make_trade_cord_array(get_trade_info_list_R.num);
+				for (int j = 0; j < get_trade_info_list_R.num; j++)
 				{
 					int num = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -792,8 +792,8 @@ namespace PrilaLio
 				}
 				// The admin ids come last, so a caller pairing a trade with its admin id must use
 				// the same index.
-				get_trade_info_list_R.make_admin_id_array((int)get_trade_info_list_R.num);
-				for (int k = 0; k < (int)get_trade_info_list_R.num; k++)
+				get_trade_info_list_R.make_admin_id_array(get_trade_info_list_R.num);
+				for (int k = 0; k < get_trade_info_list_R.num; k++)
 				{
 					get_trade_info_list_R.admin_id_array[k] = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -842,20 +842,20 @@ namespace PrilaLio
 				off++;
 				get_trade_state_list_R.num = GameConnectUtil.d_byte2short(pDat, off, size);
 				off += 2;
-				get_trade_state_list_R.make_state_array((int)get_trade_state_list_R.num);
-				for (int i = 0; i < (int)get_trade_state_list_R.num; i++)
+				get_trade_state_list_R.make_state_array(get_trade_state_list_R.num);
+				for (int i = 0; i < get_trade_state_list_R.num; i++)
 				{
 					get_trade_state_list_R.state_array[i] = GameConnectUtil.d_byte2byte(pDat, off, size);
 					off++;
 				}
-				get_trade_state_list_R.make_admin_id_array((int)get_trade_state_list_R.num);
-				for (int j = 0; j < (int)get_trade_state_list_R.num; j++)
+				get_trade_state_list_R.make_admin_id_array(get_trade_state_list_R.num);
+				for (int j = 0; j < get_trade_state_list_R.num; j++)
 				{
 					get_trade_state_list_R.admin_id_array[j] = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
 				}
-				get_trade_state_list_R.make_time_array((int)get_trade_state_list_R.num);
-				for (int k = 0; k < (int)get_trade_state_list_R.num; k++)
+				get_trade_state_list_R.make_time_array(get_trade_state_list_R.num);
+				for (int k = 0; k < get_trade_state_list_R.num; k++)
 				{
 					int num = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -865,8 +865,8 @@ namespace PrilaLio
 						off += num;
 					}
 				}
-				get_trade_state_list_R.make_friend_array((int)get_trade_state_list_R.num);
-				for (int l = 0; l < (int)get_trade_state_list_R.num; l++)
+				get_trade_state_list_R.make_friend_array(get_trade_state_list_R.num);
+				for (int l = 0; l < get_trade_state_list_R.num; l++)
 				{
 					get_trade_state_list_R.friend_array[l].user_id = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
@@ -910,8 +910,8 @@ namespace PrilaLio
 				}
 				// Request records share the friend-record layout but fill a separate array, so
 				// each trade carries two player descriptions.
-				get_trade_state_list_R.make_request_array((int)get_trade_state_list_R.num);
-				for (int m = 0; m < (int)get_trade_state_list_R.num; m++)
+				get_trade_state_list_R.make_request_array(get_trade_state_list_R.num);
+				for (int m = 0; m < get_trade_state_list_R.num; m++)
 				{
 					get_trade_state_list_R.request_array[m].user_id = GameConnectUtil.d_byte2int(pDat, off, size);
 					off += 4;
