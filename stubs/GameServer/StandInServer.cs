@@ -112,7 +112,7 @@ namespace GameServer
                     m_requests.Add(protocol);
                 }
                 string file = AnswersFolder == null ? null : Path.Combine(AnswersFolder, protocol + ".json");
-                byte[] packet = (ResultCode == 0 && file != null && File.Exists(file))
+                byte[] packet = (ResultCode == (int)GameConnectError.SUCCESS && file != null && File.Exists(file))
                     ? Packet(protocol, File.ReadAllText(file))
                     : Packet(ResultCode, Message, protocol);
                 byte[] body = new GameConnectEncrypt(GameConnectDef.Base_3DES_key, GameConnectDef.Base_3DES_iv).encode(packet, 0, packet.Length);
@@ -141,9 +141,9 @@ namespace GameServer
         private static byte[] Packet(int code, string message, string protocol)
         {
             Type response = typeof(GameConnectProt).GetNestedType(protocol + "_R");
-            bool success = code == 0 && response != null;
+            bool success = code == (int)GameConnectError.SUCCESS && response != null;
             int fields = success ? ZeroBytes(Activator.CreateInstance(response), 0) : 0;
-            byte[] packet = new byte[8 + System.Text.Encoding.UTF8.GetByteCount(message ?? string.Empty) + fields];
+            byte[] packet = new byte[8 + Encoding.UTF8.GetByteCount(message ?? string.Empty) + fields];
             int off = 0;
             off += GameConnectUtil.e_int2byte(packet, off, packet.Length, code);
             off += GameConnectUtil.e_string2byte(packet, off, packet.Length, message);
@@ -166,7 +166,7 @@ namespace GameServer
             using (MemoryStream stream = new MemoryStream())
             using (BinaryWriter w = new BinaryWriter(stream))
             {
-                w.Write(0);
+                w.Write((int)GameConnectError.SUCCESS);
                 WriteString(w, string.Empty);
                 if (response != null)
                 {
