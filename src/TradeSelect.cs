@@ -65,7 +65,7 @@ using Vector3 = UnityEngine.Vector3;
 		private ForceListObject m_forceList;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="JALVEDOR.Scene.TradeSelect"/> class.
+		/// Initializes a new instance of the <see cref="TradeSelect"/> class.
 		/// </summary>
 		/// <param name="scene">Manager.</param>
 		public TradeSelect(MenuScene scene, bool branch = false, ALVEDEX_FriendInfo friendinfo = null)
