@@ -980,7 +980,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		//ユニットの登録
 		//=================
 
-		List< el<string, long, OverwriteState > > bossInfo = PsUtility.MakeEmptyList<el<string,long,OverwriteState>>(new el<string,long,OverwriteState>(string.Empty, 0, new OverwriteState()));
+		List< RaidBossEntry<string, long, OverwriteState > > bossInfo = PsUtility.MakeEmptyList<RaidBossEntry<string,long,OverwriteState>>(new RaidBossEntry<string,long,OverwriteState>(string.Empty, 0, new OverwriteState()));
 
 		// Saved raid boss HP and state are matched to raid boss entries in their order across all
 		// groups. m_raidbossInfo needs one entry per flagged entry.
@@ -992,7 +992,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 					QuestInfoObject.baseInfo data = m_paramTemp.m_raidbossInfo[bossArrayCntTemp];
 
 					//ボス情報リストに追加
-					bossInfo.Add(new el<string, long, OverwriteState>(v.pos_id, data.m_hp_now, data.m_state));
+					bossInfo.Add(new RaidBossEntry<string, long, OverwriteState>(v.pos_id, data.m_hp_now, data.m_state));
 					bossArrayCntTemp++;
 				}
 			}
