@@ -1088,12 +1088,12 @@ public class BattleScene : MenuScene.MenuSubScene {
 		//=================
 		// コンテナ読み込み
 		//=================
-		List<eo<int,int,int> > posList = PsUtility.MakeEmptyList<eo<int,int,int>>(new eo<int,int,int>(0,0,0));
+		List<PlacementCell<int,int,int> > posList = PsUtility.MakeEmptyList<PlacementCell<int,int,int>>(new PlacementCell<int,int,int>(0,0,0));
 		// Builds 30 candidate cells (5 columns by 6 rows), each with a random sort key. Sorting by
 		// that key shuffles them, so at most 30 containers can be placed.
 		for(int j=0;j<6;++j){
 			for(int i=0;i<5;++i){
-				posList.Add(new eo<int, int, int>(i, j, GameParameter.getRandom(1000)));
+				posList.Add(new PlacementCell<int, int, int>(i, j, GameParameter.getRandom(1000)));
 			}
 		}
 		posList.Sort((v1,v2)=>{
