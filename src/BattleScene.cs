@@ -3275,9 +3275,9 @@ public class BattleScene : MenuScene.MenuSubScene {
 	}
 	protected LimitBreakObject ProcLimitBreakFromActive(List< ActiveCharacter > activeCharaList, CharacterSkill.ForceInfo info){
 		List< int > valueNumList = new List<int> ();
-		List< ew<int, int> > workList = PsUtility.MakeEmptyList<ew<int,int>>(new ew<int, int>(0, 0));
+		List< ShuffledIndex<int, int> > workList = PsUtility.MakeEmptyList<ShuffledIndex<int,int>>(new ShuffledIndex<int, int>(0, 0));
 		for(var i=0;i<activeCharaList.Count;++i){
-			workList.Add (new ew<int, int>(i, GameParameter.getRandom (1000)));
+			workList.Add (new ShuffledIndex<int, int>(i, GameParameter.getRandom (1000)));
 		}
 		workList.Sort ((v1, v2)=>{
 			return v1.order - v2.order;
