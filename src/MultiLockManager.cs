@@ -88,7 +88,7 @@ public class MultiLockManager
 		}
 
 		var self = m_weapon.m_unit;
-		var tmp = PsUtility.MakeEmptyList(new ip<BattleUnit,float>(self, 0.0f));
+		var tmp = PsUtility.MakeEmptyList(new UnitDistance<BattleUnit,float>(self, 0.0f));
 		self.m_manager.getTargets(self.getArmy()).ForEach(delegate(BattleUnit unit) {
 			if(unit == target || unit.m_nowHP <= 0 ||
 			   unit.m_state == BattleUnit.STATE.DIVE ||
@@ -101,7 +101,7 @@ public class MultiLockManager
 			if(d > self.getWeaponAttackArea(m_weapon)) {
 				return;
 			}
-			var o = new ip<BattleUnit,float>(unit, PsIRes.DistanceSquare(self.m_pos, unit.m_pos));
+			var o = new UnitDistance<BattleUnit,float>(unit, PsIRes.DistanceSquare(self.m_pos, unit.m_pos));
 			// The list is kept sorted by squared distance, so the nearest units fill the extra
 			// lock slots.
 			tmp.InsertSort(o, (a,b) => a.range.CompareTo(b.range));

@@ -113,7 +113,7 @@ public class MultiLockManagerV3
 
 		// The list is seeded with an entry for the own unit at range 0, so it sorts first and can
 		// fill a slot.
-		var ips = ZenleVo.PsUtility.MakeEmptyList<ip<BattleUnit, float>>(new ip<BattleUnit, float>(my, 0));
+		var ips = ZenleVo.PsUtility.MakeEmptyList<UnitDistance<BattleUnit, float>>(new UnitDistance<BattleUnit, float>(my, 0));
 		my.m_manager.getTargets(((BattleUnitV3)my).getArmy()).ForEach((BattleUnit unit)=>
 		{
             if (unit != tmp && unit.m_nowHP > 0 && unit.m_state != 6 && m_targetChecker(unit))
@@ -122,8 +122,8 @@ public class MultiLockManagerV3
                 // centre distance.
                 float currentDist = ZenleVo.PsIRes.Distance(my.m_pos, unit.m_pos) - ((BattleUnitV3)my).getSize() - ((BattleUnitV3)unit).getSize();
 				if(currentDist > ((BattleUnitV3)my).getWeaponAttackArea(m_weapon)) return;
-				ip<BattleUnit, float> ip = new ip<BattleUnit, float>(unit, ZenleVo.PsIRes.DistanceSquare(my.m_pos, unit.m_pos));
-				ZenleVo.PsUtility.InsertSort(ips, ip, (ip<BattleUnit, float> a, ip<BattleUnit, float> b)=> { return a.range.CompareTo(b.range); });
+				UnitDistance<BattleUnit, float> ip = new UnitDistance<BattleUnit, float>(unit, ZenleVo.PsIRes.DistanceSquare(my.m_pos, unit.m_pos));
+				ZenleVo.PsUtility.InsertSort(ips, ip, (UnitDistance<BattleUnit, float> a, UnitDistance<BattleUnit, float> b)=> { return a.range.CompareTo(b.range); });
 			}
 		});
 		
