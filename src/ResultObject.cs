@@ -18,8 +18,8 @@ public class ResultObject
 		protected float m_y;
 		protected int logo;
 
-		protected int ezk;
-		protected int ezl;
+		protected int m_gainedExp;
+		protected int m_gainedCapital;
 
 		protected int m_capital_upDate;
 
@@ -43,8 +43,8 @@ public class ResultObject
 		}
 
 		public void update(int exp, int capital) {
-			ezk = exp;
-			ezl = capital;
+			m_gainedExp = exp;
+			m_gainedCapital = capital;
 		}
 		
 		public void setnotupdate(bool bl) {
@@ -90,8 +90,8 @@ public class ResultObject
 
 		public ResultStageObject(string name, int logo, int id, int exp, int cap, byte state, byte loc, int item = 0, bool bonus = false, int minus_cap = 0) : base(id , "クエスト精算", loc, logo, name)
 		{
-			ezk = exp;
-			ezl = cap;
+			m_gainedExp = exp;
+			m_gainedCapital = cap;
 			m_minus_cap = minus_cap;
 			m_state = state;
 			m_itemID = item;
@@ -130,20 +130,20 @@ public class ResultObject
 			// With a bonus active, sequences 48 and 49 replace 18 and 19 for the points and
 			// experience frames.
 			m_useful.drawSetSequenceAndTime((short)(m_bonus ? 48 : 18), 0, Matrix44.createTranslate(0, 15, -1));
-			IRes2DManager.drawText(ezl.ToString() , m_x + 180, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
+			IRes2DManager.drawText(m_gainedCapital.ToString() , m_x + 180, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 			m_useful.drawSetSequenceAndTime((short)(m_bonus ? 49 : 19), 0, Matrix44.createTranslate(0, 15, -1));
-			IRes2DManager.drawText(ezk.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
+			IRes2DManager.drawText(m_gainedExp.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 			
 			m_useful.drawSetSequenceAndTime(23, 0, Matrix44.createTranslate(0, 0, 0));
 
-			int r_val = ezl;
+			int r_val = m_gainedCapital;
 			int b_val = GlobalDatas.m_userdata.m_capital_before;
 			if(b_val < 0) b_val = 0;
 			// The shown total is capped at 999999999. A negative stored value counts as 0. For
 			// example, a before value of 999999990 plus 20 earned shows 999999999, not 1000000010.
 			if(b_val + r_val >= 999999999) {b_val = 999999999; r_val = 0;}
 
-			// While notUpdate is set, the total stops following ezl and the stored before value.
+			// While notUpdate is set, the total stops following m_gainedCapital and the stored before value.
 			// It keeps showing the last sum worked out while updating was on.
 			if(!notUpdate)
 				m_capital_upDate = b_val + r_val;
@@ -192,8 +192,8 @@ public class ResultObject
 		
 		public ResultRaidBoss(string name, int logo, int id, int exp, int cap, byte state, byte loc, int item = 0, bool bonus = false, int minus_cap = 0, byte event_end = 0) : base(id , "緊急クエスト精算", loc, logo, name)
 		{
-			ezk = exp;
-			ezl = cap;
+			m_gainedExp = exp;
+			m_gainedCapital = cap;
 			m_minus_cap = minus_cap;
 			m_state = state;
 			m_itemID = item;
@@ -248,9 +248,9 @@ public class ResultObject
 				}
 			
 				m_useful.drawSetSequenceAndTime((short)(m_bonus ? 48 : 18), 0, Matrix44.createTranslate(0, 15 + w, -1));
-				IRes2DManager.drawText(ezl.ToString() , m_x + 180, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
+				IRes2DManager.drawText(m_gainedCapital.ToString() , m_x + 180, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 				m_useful.drawSetSequenceAndTime((short)(m_bonus ? 49 : 19), 0, Matrix44.createTranslate(0, 15 + w, -1));
-				IRes2DManager.drawText(ezk.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
+				IRes2DManager.drawText(m_gainedExp.ToString() + m_addExpText, m_x + 180 + 360, m_y + 2 + 240 + w, 0, Color.white, 10, 10, TextAnchor.MiddleCenter);
 			
 			}else{
 				// In the event-ended branch base.draw() does not run, so m_useful and the banner
@@ -291,7 +291,7 @@ public class ResultObject
 			
 			m_useful.drawSetSequenceAndTime(23, 0, Matrix44.createTranslate(0, 0, -1));
 
-			int r_val = ezl;
+			int r_val = m_gainedCapital;
 			int b_val = GlobalDatas.m_userdata.m_capital_before;
 			if(b_val < 0) b_val = 0;
 			if(b_val + r_val >= 999999999) {b_val = 999999999; r_val = 0;}
