@@ -1222,7 +1222,7 @@ public class ScriptManager
 	public string win_text;
     public string lose_text;
 
-	protected List<LabelObject> aou = new List<LabelObject>();
+	protected List<LabelObject> m_labelObjects = new List<LabelObject>();
 	// デフォルトイベント用のアレです
 
 	public string m_mapImage = string.Empty;
@@ -1307,7 +1307,7 @@ public class ScriptManager
 						LabelObject lo = LabelObject.createObject(name, labelStrs, 0, skip);
 						if ( lo != null)
 						{
-							this.aou.Add(lo);
+							this.m_labelObjects.Add(lo);
 						}
 						
 						// Tokens after label_end stay in strs for the top-level loop. If label_end
@@ -1356,7 +1356,7 @@ public class ScriptManager
 						// are kept minus their skippable steps.
 						if (lo != null && !skip)
 						{
-							this.aou.Add(lo);
+							this.m_labelObjects.Add(lo);
 						}
 						break;
 					}
@@ -1438,18 +1438,18 @@ public class ScriptManager
 	{
 		// Only the first label with this name runs. Once its steps are all done it is removed, so
 		// isActive and isLabel report false for it afterwards.
-		for (int i = 0; i < this.aou.Count; i++)
+		for (int i = 0; i < this.m_labelObjects.Count; i++)
 		{
-			if ( aou[i].m_name == label )
+			if ( m_labelObjects[i].m_name == label )
 			{
-				if (aou[i].main(input, manager))
+				if (m_labelObjects[i].main(input, manager))
 				{
 					return true;
 				}
 				
-				if (aou[i].isEnd())
+				if (m_labelObjects[i].isEnd())
 				{
-					this.aou.RemoveAt(i);
+					this.m_labelObjects.RemoveAt(i);
 					return false;
 				}
 
@@ -1461,11 +1461,11 @@ public class ScriptManager
 	}
 	public void draw( string label )
 	{
-		for (int i = 0; i < this.aou.Count; i++)
+		for (int i = 0; i < this.m_labelObjects.Count; i++)
 		{
-			if (this.aou[i].m_name == label)
+			if (this.m_labelObjects[i].m_name == label)
 			{
-				this.aou[i].draw();
+				this.m_labelObjects[i].draw();
 				return;
 			}
 		}
@@ -1473,11 +1473,11 @@ public class ScriptManager
 
 	public bool isActive( string label )
 	{
-		for( int i = 0; i < this.aou.Count; i++ )
+		for( int i = 0; i < this.m_labelObjects.Count; i++ )
 		{
-			if( this.aou[i].m_name == label )
+			if( this.m_labelObjects[i].m_name == label )
 			{
-				return !this.aou[i].isEnd();
+				return !this.m_labelObjects[i].isEnd();
 			}
 		}
 		return false;
@@ -1485,11 +1485,11 @@ public class ScriptManager
 
 	public LabelObject.CameraData getCameraInfo( string label )
 	{
-		for (int i = 0; i < this.aou.Count; i++)
+		for (int i = 0; i < this.m_labelObjects.Count; i++)
 		{
-			if (aou[i].m_name == label)
+			if (m_labelObjects[i].m_name == label)
 			{
-				return aou[i].m_cameraData;
+				return m_labelObjects[i].m_cameraData;
 			}
 		}
 
@@ -1498,11 +1498,11 @@ public class ScriptManager
 
 	public void addScriptEvent(string label, LabelObject.ScriptEventBase ev)
 	{
-		for (int i = 0; i < this.aou.Count; i++)
+		for (int i = 0; i < this.m_labelObjects.Count; i++)
 		{
-			if (aou[i].m_name == label)
+			if (m_labelObjects[i].m_name == label)
 			{
-				aou[i].addEvent(ev);
+				m_labelObjects[i].addEvent(ev);
 				return;
 			}
 		}
@@ -1512,9 +1512,9 @@ public class ScriptManager
 	// ラベル名チェック
 	public bool isLabel( string label )
 	{
-		for(int i = 0; i < this.aou.Count; i++)
+		for(int i = 0; i < this.m_labelObjects.Count; i++)
 		{
-			if(aou[i].m_name == label)
+			if(m_labelObjects[i].m_name == label)
 			{
 				return true;
 			}
