@@ -167,7 +167,7 @@ public class AttackObjectBase : BattleObject
             // The start animation is queued at setup. The callback is stored to fire later.
             manager.add(m_startAnime);
         }
-        aow = callback;
+        m_startCallback = callback;
         
     }
 
@@ -179,20 +179,20 @@ public class AttackObjectBase : BattleObject
         //Animpが無い場合は直ぐに
         if (m_startAnime == null)
         {
-            if (aow != null)
+            if (m_startCallback != null)
             {
-                aow();
-                aow = null;
+                m_startCallback();
+                m_startCallback = null;
             }
             return false;
         }
         //アニメ終了した場合は直ぐに
         if (m_startAnime.isEnd())
         {
-            if (aow != null)
+            if (m_startCallback != null)
             {
-                aow();
-                aow = null;
+                m_startCallback();
+                m_startCallback = null;
             }
             return false;
         }
@@ -203,7 +203,7 @@ public class AttackObjectBase : BattleObject
 
     public delegate void AttackCallBack();
     //オブジェクトの予約を発動するデリゲート
-    protected AttackCallBack aow;
+    protected AttackCallBack m_startCallback;
     //攻撃終了フラグ
     bool m_attackEnd;
 }
