@@ -832,11 +832,11 @@ public class HammerWeaponV3 : WeaponInterfaceV3
 
     class EndCheck
     {
-        public BattleObject b;
+        public BattleObject hammer;
         public int index;
         public EndCheck(BattleObject o, int i)
         {
-            b = o;
+            hammer = o;
             index = i;
         }
     }
@@ -903,12 +903,12 @@ public class HammerWeaponV3 : WeaponInterfaceV3
             bool b = false;
             for (int j = 0; j < m_checks.Count; j++)
             {
-                if (m_checks[j].index == i && !m_checks[j].b.isEnd())
+                if (m_checks[j].index == i && !m_checks[j].hammer.isEnd())
                 {
                     b = true;
                     break;
                 }
-                else if (m_checks[j].b.isEnd())
+                else if (m_checks[j].hammer.isEnd())
                 {
                     // Finished throws are pruned while scanning. Decrementing j keeps the next
                     // entry from being skipped.
@@ -940,12 +940,12 @@ public class HammerWeaponV3 : WeaponInterfaceV3
             bool b = false;
             for (int j = 0; j < m_checks.Count; j++)
             {
-                if (m_checks[j].index == i && !m_checks[j].b.isEnd())
+                if (m_checks[j].index == i && !m_checks[j].hammer.isEnd())
                 {
                     b = true;
                     break;
                 }
-                else if (m_checks[j].b.isEnd())
+                else if (m_checks[j].hammer.isEnd())
                 {
                     m_checks.RemoveAt(j);
                     j--;

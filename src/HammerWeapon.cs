@@ -3,11 +3,11 @@ using IRes.Math;
 
 public class HammerWeapon : WeaponInterface {
     class EndCheck {
-        public BattleObject b;
+        public BattleObject hammer;
         public int index;
 
         public EndCheck(BattleObject o, int i) {
-            this.b = o;
+            this.hammer = o;
             this.index = i;
         }
     }
@@ -65,10 +65,10 @@ public class HammerWeapon : WeaponInterface {
             for (int i = 0; i < m_checks.Count; i++) {
                 // A slot whose hammer object is still in flight is not drawn in hand; finished
                 // checks are pruned as the scan goes.
-                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].b.isEnd()) {
+                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].hammer.isEnd()) {
                     flag = true;
                     break;
-                } else if (m_checks[i].b.isEnd()) {
+                } else if (m_checks[i].hammer.isEnd()) {
                     // Step back after removal so the next entry is not skipped.
                     m_checks.RemoveAt(i);
                     i--;
@@ -100,10 +100,10 @@ public class HammerWeapon : WeaponInterface {
         for (int n = 0; n < m_drawObject.Count; n++) {
             bool flag = false;
             for (int i = 0; i < m_checks.Count; i++) {
-                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].b.isEnd()) {
+                if (m_checks[i].index == m_drawIndex[n] && !m_checks[i].hammer.isEnd()) {
                     flag = true;
                     break;
-                } else if (m_checks[i].b.isEnd()) {
+                } else if (m_checks[i].hammer.isEnd()) {
                     m_checks.RemoveAt(i);
                     i--;
                 }
