@@ -6,14 +6,14 @@ public class LoginBonus_overlap : GGeneObjectInterface
 {
     private LoginBonusObject m_obj;
 
-    private MenuScene m;
+    private MenuScene m_manager;
 
     private int m_mode;
 
     public LoginBonus_overlap(MenuScene manager)
     {
-        this.m = manager;
-        this.m.on_menu = false;
+        this.m_manager = manager;
+        this.m_manager.on_menu = false;
         this.m_mode = 0;
         this.m_obj = null;
     }
