@@ -749,7 +749,7 @@ public abstract class BattleUnit {
 				// The distance is measured edge to edge, so the unit stops once the gap to the
 				// supported ally is 50 or less, regardless of unit sizes.
 				if(len <= 50.0f){
-					m_state = (byte)BattleParameterUtil.UNIT_STATE_NONE;
+					m_state = BattleParameterUtil.UNIT_STATE_NONE;
 					m_move.copy(m_pos);
 					return;
 				}else{
@@ -759,13 +759,13 @@ public abstract class BattleUnit {
 			} else {
 				if(m_ai.runawayMode) {
 					m_move.copy(m_pos);
-				} else if(m_state == (byte)BattleParameterUtil.UNIT_STATE_MOVE_POINT || (m_army==0 && BattleScene.getCommandMode() == 1
+				} else if(m_state == BattleParameterUtil.UNIT_STATE_MOVE_POINT || (m_army==0 && BattleScene.getCommandMode() == 1
 					|| m_army==0 && BattleScene.getCommandMode() == 4)) {
 					// In command modes 1 and 4, player units aim at y = -1 or y = 961. Both lie
 					// outside the 0–960 band that keepArea allows, so the arrival check below
 					// never fires, and the unit presses against the edge for as long as the mode
 					// lasts.
-					if(m_state != (byte)BattleParameterUtil.UNIT_STATE_MOVE_POINT) {
+					if(m_state != BattleParameterUtil.UNIT_STATE_MOVE_POINT) {
 							if(m_army == 0 && BattleScene.getCommandMode() == 1) {
 								m_temp.copy(m_pos.x, -1);
 							} else if(m_army==0 && BattleScene.getCommandMode() == 4) {

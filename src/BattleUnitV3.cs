@@ -407,11 +407,11 @@ public class BattleUnitV3 : BattleUnit2
 	/// </summary>
 	public override void dedCheck()
 	{
-		if (m_state == (byte)BattleParameterUtil.UNIT_STATE_DED || m_state == (byte)BattleParameterUtil.UNIT_STATE_BREAK_WAIT)
+		if (m_state == BattleParameterUtil.UNIT_STATE_DED || m_state == BattleParameterUtil.UNIT_STATE_BREAK_WAIT)
 		{
 			return;
 		}
-		if (m_state == (byte)BattleParameterUtil.UNIT_STATE_DED_ANIM)
+		if (m_state == BattleParameterUtil.UNIT_STATE_DED_ANIM)
 		{
 			m_nowHP = 0;
 			m_colorAdd = 0;
@@ -422,7 +422,7 @@ public class BattleUnitV3 : BattleUnit2
 			for (int i = 0; i < m_repair.Count; i++)
 			{
 				m_repair[i].m_nowHP = 0;
-				m_repair[i].m_state = (byte)BattleParameterUtil.UNIT_STATE_DED;
+				m_repair[i].m_state = BattleParameterUtil.UNIT_STATE_DED;
 			}
 			if (m_breakObj.isEnd())
 			{
@@ -431,7 +431,7 @@ public class BattleUnitV3 : BattleUnit2
 				{
 					BattleCheckerV3.addBreak(this);
 				}
-				m_state = (byte)BattleParameterUtil.UNIT_STATE_DED;
+				m_state = BattleParameterUtil.UNIT_STATE_DED;
 			}
 			return;
 		}
@@ -448,7 +448,7 @@ public class BattleUnitV3 : BattleUnit2
 			for (int i = 0; i < m_repair.Count; i++)
 			{
 				m_repair[i].m_nowHP = 0;
-				m_repair[i].m_state = (byte)BattleParameterUtil.UNIT_STATE_DED;
+				m_repair[i].m_state = BattleParameterUtil.UNIT_STATE_DED;
 			}
 
 			if (m_army == (byte)GameParameter.CampId.ENEMY)
@@ -466,7 +466,7 @@ public class BattleUnitV3 : BattleUnit2
 			if (script != null && script.isLabel("break_unit_" + string.Format("{0:00}", m_id)))
 			{
 
-				m_state = (byte)BattleParameterUtil.UNIT_STATE_BREAK_WAIT;
+				m_state = BattleParameterUtil.UNIT_STATE_BREAK_WAIT;
 				m_colorAdd = 0;
 				m_damageColor = 0;
 				m_nowHP = 0;
@@ -530,7 +530,7 @@ public class BattleUnitV3 : BattleUnit2
 			}
 			else
 			{
-				m_state = (byte)BattleParameterUtil.UNIT_STATE_DED_ANIM;
+				m_state = BattleParameterUtil.UNIT_STATE_DED_ANIM;
 				m_colorAdd = 0;
 				m_damageColor = 0;
 				m_nowHP = 0;
@@ -574,12 +574,12 @@ public class BattleUnitV3 : BattleUnit2
 									continue;
 								}
 							}
-							if (!me.MachineV3.isShip() && me.m_state != (byte)BattleParameterUtil.UNIT_STATE_DED)
+							if (!me.MachineV3.isShip() && me.m_state != BattleParameterUtil.UNIT_STATE_DED)
 							{
 								// Retreating drops target, support and priority orders. update and
 								// checkTarget then ignore the unit for good.
 								me.draw_obj.ChangeSeq(0);
-								me.m_state = (byte)BattleParameterUtil.UNIT_STATE_RETREAT;
+								me.m_state = BattleParameterUtil.UNIT_STATE_RETREAT;
 								me.m_target = null;
 								me.m_support = null;
 								me.m_priorty = false;
@@ -685,7 +685,7 @@ public class BattleUnitV3 : BattleUnit2
 	/// </summary>
 	public override void moveUpdate()
 	{
-		if (m_nowHP <= 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (m_nowHP <= 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			return;
 		}
@@ -772,7 +772,7 @@ public class BattleUnitV3 : BattleUnit2
 					// Stops when the edge-to-edge gap to the supported unit is 50 or less.
 					if(length <= 50)
 					{
-						m_state = (byte)BattleParameterUtil.UNIT_STATE_NONE;
+						m_state = BattleParameterUtil.UNIT_STATE_NONE;
 						m_move.copy(m_pos);
 						return;
 					}
@@ -787,11 +787,11 @@ public class BattleUnitV3 : BattleUnit2
 				{
 					m_move.copy(m_pos);
 				}
-				else if (m_state == (byte)BattleParameterUtil.UNIT_STATE_MOVE_POINT ||
+				else if (m_state == BattleParameterUtil.UNIT_STATE_MOVE_POINT ||
 						(m_army == (byte)GameParameter.CampId.PLAYER && BattleScene.getCommandMode() == 1 ||
 						 m_army == (byte)GameParameter.CampId.PLAYER && BattleScene.getCommandMode() == 4))
 				{
-					if (m_state != (byte)BattleParameterUtil.UNIT_STATE_MOVE_POINT)
+					if (m_state != BattleParameterUtil.UNIT_STATE_MOVE_POINT)
 					{
 						// Command modes 1 and 4 send player units straight along y to -1 or 961.
 						// The unit keeps its x.
@@ -816,7 +816,7 @@ public class BattleUnitV3 : BattleUnit2
 					{
 						chenge = true;
 						m_priorty = false;
-						m_state = (byte)BattleParameterUtil.UNIT_STATE_NONE;
+						m_state = BattleParameterUtil.UNIT_STATE_NONE;
 						m_move.copy(m_pos);
 						return;
 					}
@@ -914,7 +914,7 @@ public class BattleUnitV3 : BattleUnit2
 				ship = null;
 				return false;
 			}
-			if (m_state != (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+			if (m_state != BattleParameterUtil.UNIT_STATE_REPAIR)
 			{
 				//子機が母艦に着艦が遠くから出来るのを修正(1/4)
 				Vector2 dir = m_pos - ship.m_pos;
@@ -929,7 +929,7 @@ public class BattleUnitV3 : BattleUnit2
 					{
 						BattleScene.addGuideMessage(MachineV3.m_unit.getName() + "が母艦に着艦。ＨＰ回復を行います。");
 					}
-					m_state = (byte)BattleParameterUtil.UNIT_STATE_REPAIR;
+					m_state = BattleParameterUtil.UNIT_STATE_REPAIR;
 					// Minimum stay in frames. repairFunc counts it down.
 					repairTime = 60;
 					//子機が母艦に着艦が遠くから出来るのを修正(3/4)
@@ -1025,7 +1025,7 @@ public class BattleUnitV3 : BattleUnit2
 				repairUnit.m_pos += new Vector2(0, -1) * ((m.m_unit.getSize() + getSize()) * HIT_POWER_SUB);
 				//子機が母艦に着艦が遠くから出来るのを修正(4/4)
 				repairUnit.m_returnShip = null;
-				repairUnit.m_state = (byte)BattleParameterUtil.UNIT_STATE_NONE;
+				repairUnit.m_state = BattleParameterUtil.UNIT_STATE_NONE;
 				repairUnit.m_priorty = false;
 				repairUnit.skipDrawUnit = false;
 				repairUnit.no_drawUnit = false;
@@ -1074,7 +1074,7 @@ public class BattleUnitV3 : BattleUnit2
         {
             ((WeaponInterfaceV3)m_weapon).update();
         }
-		m_state = (byte)BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
+		m_state = BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
 	}
 
 	/// <summary>
@@ -1082,11 +1082,11 @@ public class BattleUnitV3 : BattleUnit2
 	/// </summary>
 	public bool isAlive()
 	{
-		if (m_state == (byte)BattleParameterUtil.UNIT_STATE_DED ||
-			m_state == (byte)BattleParameterUtil.UNIT_STATE_DED_ANIM ||
+		if (m_state == BattleParameterUtil.UNIT_STATE_DED ||
+			m_state == BattleParameterUtil.UNIT_STATE_DED_ANIM ||
 			m_nowHP == 0 ||
-			m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR ||
-			m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+			m_state == BattleParameterUtil.UNIT_STATE_REPAIR ||
+			m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return false;
 		}
@@ -1101,7 +1101,7 @@ public class BattleUnitV3 : BattleUnit2
 	public override void update(ObjectManager manager)
 	{
 		//撤退指示も介入不可
-		if(m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if(m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1164,7 +1164,7 @@ public class BattleUnitV3 : BattleUnit2
 		{
 			return;
 		}
-		if (target.m_nowHP <= 0 || target.m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (target.m_nowHP <= 0 || target.m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			m_target = null;
 			checkSupport();
@@ -1254,7 +1254,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawCircle(float sp_x = 0, float sp_y = 0)
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1291,7 +1291,7 @@ public class BattleUnitV3 : BattleUnit2
 	public override void drawCircleDepth()
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			return;
 		}
@@ -1301,7 +1301,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawUnitTypeIcon()
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1451,7 +1451,7 @@ public class BattleUnitV3 : BattleUnit2
 	public override void draw()
 	{
 		if (!check_draw_area()) return;
-		if (m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			return;
 		}
@@ -1489,7 +1489,7 @@ public class BattleUnitV3 : BattleUnit2
 			IRes2DManager.setAddEnable(true);
 			draw_obj.Draw(Matrix44.createTranslate(draw_obj.m_pos.x + m_drawOffset.x, draw_obj.m_pos.y + m_drawOffset.y, draw_obj.m_pos.z));
 			IRes2DManager.setAddEnable(false);
-			if (m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+			if (m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 			{
 				return;
 			}
@@ -1511,7 +1511,7 @@ public class BattleUnitV3 : BattleUnit2
 
 		drawOPIcon();
 		drawBuffIcon();
-		if (m_nowHP != 0 && m_state != (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (m_nowHP != 0 && m_state != BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			if (m_damageAnim != null)
 			{
@@ -1548,7 +1548,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawLife(float sp_x = 0, float sp_y = 0)
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1600,7 +1600,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawIcon(float sp_x = 0, float sp_y = 0)
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1656,7 +1656,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawLv(float sp_x = 0, float sp_y = 0)
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1672,7 +1672,7 @@ public class BattleUnitV3 : BattleUnit2
 	public void drawHitUnit()
 	{
 		if (!check_draw_area()) return;
-		if (m_nowHP == 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR || m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_nowHP == 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR || m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1736,7 +1736,7 @@ public class BattleUnitV3 : BattleUnit2
 	/// </summary>
 	public override void checkTarget(BattleUnit unit)
 	{
-		if (m_state == (byte)BattleParameterUtil.UNIT_STATE_RETREAT)
+		if (m_state == BattleParameterUtil.UNIT_STATE_RETREAT)
 		{
 			return;
 		}
@@ -1744,7 +1744,7 @@ public class BattleUnitV3 : BattleUnit2
 		{
 			return;
 		}
-		if (m_nowHP <= 0 || m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (m_nowHP <= 0 || m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			dedCheck();
 			return;
@@ -1756,12 +1756,12 @@ public class BattleUnitV3 : BattleUnit2
 		if (m_target == null)
 		{
 			m_target = unit;
-			m_state = (byte)BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
+			m_state = BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
 		}
 		else if (m_target.m_nowHP > unit.m_nowHP)
 		{
 			m_target = unit;
-			m_state = (byte)BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
+			m_state = BattleParameterUtil.UNIT_STATE_MOVE_ENEMY;
 		}
 	}
 
@@ -2081,7 +2081,7 @@ public class BattleUnitV3 : BattleUnit2
 			m_movePowerVec.copy(0.0f, 0.0f);
 			m_noWay = false;
 			m_noMove = false;
-			m_state = (byte)BattleParameterUtil.UNIT_STATE_NONE;
+			m_state = BattleParameterUtil.UNIT_STATE_NONE;
 			m_palsy = false;
 			m_palsyTime = 0;
 			m_spAttackStart = false;
@@ -2135,7 +2135,7 @@ public class BattleUnitV3 : BattleUnit2
 
 	public bool isDead()
 	{
-		return m_state == (byte)BattleParameterUtil.UNIT_STATE_DED;
+		return m_state == BattleParameterUtil.UNIT_STATE_DED;
 	}
 
 	/// <summary>
@@ -2215,7 +2215,7 @@ public class BattleUnitV3 : BattleUnit2
 			if (length < range &&
 				wep.m_addParam.minLen <= length)
 			{
-				m_state = (byte)BattleParameterUtil.UNIT_STATE_BATTLE;
+				m_state = BattleParameterUtil.UNIT_STATE_BATTLE;
 				bool ace_fire = _UnitManagerV3.GetAceUnitmIndexforV3() == m_id && IsManualOperation ? true : false;
 				int ret_wep_attack = 0;
                 ret_wep_attack = wep.attack(manager, ace_fire, i);
@@ -2288,7 +2288,7 @@ public class BattleUnitV3 : BattleUnit2
 			return false;
 		}
 		// 目標ユニットが破壊されていた時
-		if (target.m_nowHP <= 0 || target.m_state == (byte)BattleParameterUtil.UNIT_STATE_REPAIR)
+		if (target.m_nowHP <= 0 || target.m_state == BattleParameterUtil.UNIT_STATE_REPAIR)
 		{
 			m_target = null;
 			checkSupport();
