@@ -149,7 +149,7 @@ public class AreaNode_V3 : MonoBehaviour {
 	void CreateShortOfENPopup() {
 		dialogParent.SetActive(true);
 		
-		var popup = (GameObject)Instantiate(dialogPopup);
+		var popup = Instantiate(dialogPopup);
 		popup.transform.SetParent(dialogParent.transform);
 		popup.transform.localPosition = Vector3.zero;
 		popup.transform.localScale = Vector3.one;
@@ -442,7 +442,7 @@ public class AreaNode_V3 : MonoBehaviour {
 				num = 1;
 			}
 			var pos = getArrowPosition (this.transform.localPosition, finishPosition);
-			var arrowPanelClone = (GameObject)Instantiate(arrowPanel);
+			var arrowPanelClone = Instantiate(arrowPanel);
 			// Init places the arrow in the node's parent space; SetParent keeps world position by
 			// default, so the later move under ShowArrowPanel keeps it in place.
 			arrowPanelClone.transform.SetParent (this.transform.parent);

@@ -102,7 +102,7 @@ public class AreaSelectScrollView_V3 : MonoBehaviour {
 			//default
 		    AreaNode_V3 defaultNode = new AreaNode_V3();
 			foreach ( ScenarioInfoBaseParam_V3 info in allScenarioInfoList ) {
-				GameObject newNode = (GameObject)Instantiate( areaNode );
+				GameObject newNode = Instantiate( areaNode );
 				newNode.transform.SetParent( content );
 				newNode.transform.localScale = new Vector3( 1,1,1 );
 				newNode.transform.localPosition = new Vector3( (float)info.coordinate[0], (float)info.coordinate[1], 0 );

@@ -36,7 +36,7 @@ public class CharacterIcon_V3 : MonoBehaviour {
 
         //有効化
 		statusParent.SetActive(true);
-		GameObject tmp = (GameObject)Instantiate(statusPopupObj);
+		GameObject tmp = Instantiate(statusPopupObj);
         tmp.transform.SetParent(statusParent.transform);
         // Reset after reparenting so the popup is not scaled by the parent's transform.
         tmp.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);

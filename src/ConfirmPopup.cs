@@ -93,14 +93,14 @@ public class ConfirmPopup : MonoBehaviour {
             {
                 if (i < 3)
                 {
-                    GameObject obj = (GameObject)Instantiate(contentPrefab);
+                    GameObject obj = Instantiate(contentPrefab);
                     obj.transform.SetParent(confirmParent.transform);
                     obj.transform.localScale = Vector3.one;
                     obj.GetComponent<ConfirmContent>().SetLastWeaponInfo(DataHolder.Instance.lastIds[i], DataHolder.Instance.isWeaponChanged[i]);
                 }
                 else if (i < 4)
                 {
-                    GameObject obj = (GameObject)Instantiate(contentSkillPrefab);
+                    GameObject obj = Instantiate(contentSkillPrefab);
                     obj.transform.SetParent(confirmParent.transform);
                     obj.transform.localScale = Vector3.one;
 
@@ -110,7 +110,7 @@ public class ConfirmPopup : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject obj = (GameObject)Instantiate(contentSkillPrefab);
+                    GameObject obj = Instantiate(contentSkillPrefab);
                     obj.transform.SetParent(confirmParent.transform);
                     obj.transform.localScale = Vector3.one;
 
@@ -125,7 +125,7 @@ public class ConfirmPopup : MonoBehaviour {
         {
             for (int i = 0; i < DataHolder.Instance.changeableNum; i++)
             {
-                GameObject obj = (GameObject)Instantiate(contentSkillPrefab);
+                GameObject obj = Instantiate(contentSkillPrefab);
                 obj.transform.SetParent(confirmParent.transform);
                 obj.transform.localScale = Vector3.one;
                 obj.GetComponent<ConfirmCharaContent>().SetLastSkillInfo(DataHolder.Instance.lastIds[i], DataHolder.Instance.isWeaponChanged[i],i);
@@ -160,7 +160,7 @@ public class ConfirmPopup : MonoBehaviour {
         //不足判定
         if (DataHolder.Instance.needCapital > GlobalDatas.m_userdata.m_capital)
         {
-            GameObject popup = (GameObject)Instantiate(textPopup);
+            GameObject popup = Instantiate(textPopup);
             popup.transform.SetParent(popupPanel);
             popup.transform.localScale = Vector3.one;
 
@@ -277,7 +277,7 @@ public class ConfirmPopup : MonoBehaviour {
         // The loop runs createNum - 1 times, so with createNum 2 it draws one gray weapon row.
         for (int i = 0; i < createNum - 1; i++)
         {
-			GameObject obj = (GameObject)Instantiate(contentPrefab);
+			GameObject obj = Instantiate(contentPrefab);
             obj.transform.SetParent(confirmParent.transform);
             obj.transform.localScale = Vector3.one;
             //交換されない武装枠の位置がズレるのを防止
@@ -287,13 +287,13 @@ public class ConfirmPopup : MonoBehaviour {
         //変更されない枠が残っている場合は、アビリティと特化攻撃の枠を追加する
         if (createNum > 0)
         {
-            GameObject obj = (GameObject)Instantiate(contentSkillPrefab);
+            GameObject obj = Instantiate(contentSkillPrefab);
             obj.transform.SetParent(confirmParent.transform);
             obj.transform.localScale = Vector3.one;
             //アビリティ
             obj.GetComponent<ConfirmCharaContent>().SetLastGrayAbilityList();
 
-            GameObject obj_2 = (GameObject)Instantiate(contentSkillPrefab);
+            GameObject obj_2 = Instantiate(contentSkillPrefab);
             obj_2.transform.SetParent(confirmParent.transform);
             obj_2.transform.localScale = Vector3.one;
             //特化攻撃
@@ -312,7 +312,7 @@ public class ConfirmPopup : MonoBehaviour {
         // Gray rows use index i from 0, so they show the base card's first slots.
         for (int i = 0; i < createNum; i++)
         {
-            GameObject obj = (GameObject)Instantiate(contentSkillPrefab);
+            GameObject obj = Instantiate(contentSkillPrefab);
             obj.transform.SetParent(confirmParent.transform);
             obj.transform.localScale = Vector3.one;
 

@@ -58,7 +58,7 @@ public class EditSceneManager_V3 : MonoBehaviour
 
         if (SingletonMonoBehaviour<NetworkManager_V3>.Instance == null)
         {
-            GameObject b_temp = (GameObject)Instantiate(networkmanager);
+            GameObject b_temp = Instantiate(networkmanager);
             b_temp.name = "NetworkManager";
             SingletonMonoBehaviour<NetworkManager_V3>.Instance = b_temp.GetComponent<NetworkManager_V3>();
         }

@@ -80,7 +80,7 @@ public class JunkItemListPopup_V3 : EditPopupIcon_V3
         GameObject parent_obj = GameObject.Find("Canvas").transform.FindChild("StatusPopupPanel").gameObject;
         parent_obj.SetActive(true);
         
-            GameObject obj = (GameObject)Instantiate(statusPopupObj);
+            GameObject obj = Instantiate(statusPopupObj);
             
             obj.transform.SetParent(parent_obj.transform);
             obj.transform.localScale = new Vector3(1, 1, 1);

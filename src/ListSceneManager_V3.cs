@@ -604,7 +604,7 @@ public class ListSceneManager_V3 : MonoBehaviour
 
     void showInformationPopup(string text)
     {
-        GameObject popup = (GameObject)Instantiate(commonInformationPopup);
+        GameObject popup = Instantiate(commonInformationPopup);
         popup.transform.SetParent(m_informationPopupPanel);
         popup.transform.localScale = new Vector3(1, 1, 1);
         m_informationPopupPanel.gameObject.SetActive(true);

@@ -785,7 +785,7 @@ public class ListScrollView_V3 : MonoBehaviour
         foreach(ListIconData_V3 iconData in iconDatas)
         {
             //スクロールビューの子としてアイコンのオブジェクトを作る
-            GameObject prefab = (GameObject)Instantiate(listIconObj);
+            GameObject prefab = Instantiate(listIconObj);
             prefab.transform.SetParent(content);
 
             //localScaleを1,1,1にすると変な方向に向いてしまうことがあるみたいだ...
@@ -868,7 +868,7 @@ public class ListScrollView_V3 : MonoBehaviour
         for(int i=0;i<noneIconCount;i++)
         {
             //スクロールビューの子としてアイコンのオブジェクトを作る
-            GameObject prefab = (GameObject)Instantiate(listIconObj);
+            GameObject prefab = Instantiate(listIconObj);
             prefab.transform.SetParent(content);
 
             //localScaleを1,1,1にすると変な方向に向いてしまうことがあるみたいだ...
