@@ -129,7 +129,7 @@ class CameraSetEvent : EventManager.EventObjectInterface{
 
     public byte getChengeMode()
     {
-        return (byte)(isEnd() ? EventManager.EVENT_NONE : EventManager.EVENT_STOP);
+        return isEnd() ? EventManager.EVENT_NONE : EventManager.EVENT_STOP;
     }
     public void draw()
     {

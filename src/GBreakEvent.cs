@@ -46,7 +46,7 @@ public class GBreakEvent : ReinforcementEvent
 
         if (IResSceneManager.m_soundManager != null)
         {
-            IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.GBREAK), 0);
+            IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.GBREAK), 0);
         }
     }
 

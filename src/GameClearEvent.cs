@@ -80,7 +80,7 @@ public class GameClearEvent : EventManager.EventObjectInterface {
     public byte getChengeMode()
     {
         // Stops play until the countdown ends.
-        return (byte)((!isEnd() && m_trigger.isTrigger()) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE);
+        return (!isEnd() && m_trigger.isTrigger()) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE;
     }
     public void draw()
     {

@@ -58,7 +58,7 @@ public class GameStartEvent : EventManager.EventObjectInterface
         if (!isSe)
         {
             isSe = true;
-            IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.QUEST_START), 0);
+            IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.QUEST_START), 0);
             IResSceneManager.m_soundManager.playVoice(m_startVoice, 0);
         }
 
@@ -72,7 +72,7 @@ public class GameStartEvent : EventManager.EventObjectInterface
     public byte getChengeMode()
     {
         // Stops play while the banner animation is still running.
-        return (byte)((!isEnd() && m_trigger.isTrigger()) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE);
+        return (!isEnd() && m_trigger.isTrigger()) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE;
     }
 
     public void draw()

@@ -148,7 +148,7 @@ public class ListCallObject : GGeneObjectInterface {
 		
 		
 		// The entry sound plays once per _init, not on each restore.
-		IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_LIST_IN), 0);
+		IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_LIST_IN), 0);
 		
 		// The whole panel slides along x between 720 and 0 over keys 0 and 20 at
 		// GameParameter.move_speed.
@@ -208,17 +208,17 @@ public class ListCallObject : GGeneObjectInterface {
 		// Each tap is checked on its own, so several flags could be set in one frame. Only filled
 		// slots play the system sound and start their effect.
 		if(lc_button_02_touch.isTouchUp(input) 	    && forceCheck(1)){ lc_button_02_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		if(lc_button_01_touch.isTouchUp(input) 	    && forceCheck(0)){ lc_button_01_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		if(lc_button_06_touch.isTouchUp(input) 	    && forceCheck(5)){ lc_button_06_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		if(lc_button_05_touch.isTouchUp(input) 	    && forceCheck(4)){ lc_button_05_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		if(lc_button_04_touch.isTouchUp(input) 	    && forceCheck(3)){ lc_button_04_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		if(lc_button_03_touch.isTouchUp(input) 	    && forceCheck(2)){ lc_button_03_flag = true; 
-		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((int)GameParameter.SE.SE_BSYSTEM), 0); }
+		   IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(GameParameter.SE.SE_BSYSTEM), 0); }
 		
 		// A hold longer than 30 opens a yes/no dialog. The forceCheck gate means empty slots never
 		// offer deletion.
