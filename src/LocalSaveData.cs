@@ -1100,9 +1100,9 @@ class LocalSaveData
 
         save_data += createSaveString(SAVE_PARAMS.RAIDBOSS_STAGE_ID, m_raidbossStageID) + ",";
         save_data += createSaveString(SAVE_PARAMS.RAIDBOSS_STAGE_INDEX, m_raidbossStageIndex) + ",";
-        save_data += createSaveString(SAVE_PARAMS.EN_SELECT, (byte)m_en_select ) + ",";
+        save_data += createSaveString(SAVE_PARAMS.EN_SELECT, m_en_select ) + ",";
 		// a1544_gCoroGold
-		save_data += createSaveString(SAVE_PARAMS.GCOLISEUM_NOTICE, (byte)Gcoliseum_Notice) + ",";
+		save_data += createSaveString(SAVE_PARAMS.GCOLISEUM_NOTICE, Gcoliseum_Notice) + ",";
 		// チュートリアル再生->last command
 		save_data += createSaveString(SAVE_PARAMS.FIRST_COMMAND, first_command) + ",";
 		// チュートリアル再生->voice
@@ -1839,7 +1839,7 @@ class LocalSaveData
         int p = 0;
 
         //S0
-        byte[] p0 = System.BitConverter.GetBytes((int)user_id);
+        byte[] p0 = System.BitConverter.GetBytes(user_id);
         // BitConverter writes in the platform byte order, and Load reads back with BitConverter in
         // the same order.
         System.Array.Copy(p0, 0, save_data, p, p0.Length);
@@ -1847,28 +1847,28 @@ class LocalSaveData
         //MSアイテム
         for ( int i = 0; i < ichioshi_ms_item_id.Length; ++i)
         {
-            byte[] p1 = System.BitConverter.GetBytes((int)ichioshi_ms_item_id[ i ]);
+            byte[] p1 = System.BitConverter.GetBytes(ichioshi_ms_item_id[ i ]);
             System.Array.Copy(p1, 0, save_data, p, p1.Length);
             p += p1.Length;
         }
         //キャラクターアイテム
         for (int i = 0; i < ichioshi_chara_item_id.Length; ++i)
         {
-            byte[] p1 = System.BitConverter.GetBytes((int)ichioshi_chara_item_id[i]);
+            byte[] p1 = System.BitConverter.GetBytes(ichioshi_chara_item_id[i]);
             System.Array.Copy(p1, 0, save_data, p, p1.Length);
             p += p1.Length;
         }
 
         //S1 拠点ID
-        save_data[p] = (byte)homebase_id;
+        save_data[p] = homebase_id;
         p++;
         //オペレーターID
-        save_data[p] = (byte)operator_id;
+        save_data[p] = operator_id;
         p++;
 
         //アカウント
         int p5 = Encoding.Unicode.GetBytes(user_account).Length;
-        byte[] p6 = System.BitConverter.GetBytes((int)p5);
+        byte[] p6 = System.BitConverter.GetBytes(p5);
         System.Array.Copy(p6, 0, save_data, p, p6.Length);
         p += p6.Length;
         //アカウントの長さをエンコード
@@ -1917,7 +1917,7 @@ class LocalSaveData
         //戦艦一押しアイテム
         for (int i = 0; i < ichioshi_ship_item_id.Length; ++i)
         {
-            byte[] p1 = System.BitConverter.GetBytes((int)ichioshi_ship_item_id[i]);
+            byte[] p1 = System.BitConverter.GetBytes(ichioshi_ship_item_id[i]);
             System.Array.Copy(p1, 0, save_data, p, p1.Length);
             p += p1.Length;
         }
@@ -1928,7 +1928,7 @@ class LocalSaveData
 
         //オペレータID
         int p9 = Encoding.Unicode.GetBytes(operator_itemid).Length;
-        byte[] p10 = System.BitConverter.GetBytes((int)p9);
+        byte[] p10 = System.BitConverter.GetBytes(p9);
         System.Array.Copy(p10, 0, save_data, p, p10.Length);
         p += p10.Length;
         //オペレータIDの長さをエンコード
@@ -1939,7 +1939,7 @@ class LocalSaveData
 
         //クエスト使用アイテム
         for( int i = 0; i <m_quest_useItemId.Length; i++ ){
-            byte[] p12 = System.BitConverter.GetBytes((int)m_quest_useItemId[ i ]);
+            byte[] p12 = System.BitConverter.GetBytes(m_quest_useItemId[ i ]);
             System.Array.Copy(p12, 0, save_data, p, p12.Length);
             p+=p12.Length;
         }
@@ -1981,14 +1981,14 @@ class LocalSaveData
 
         // Offsets follow Save's write order exactly. Every multi-byte read below advances p by the
         // width of the value it read.
-        user_id = (System.BitConverter.ToInt32(save_data, (int)p));
+        user_id = (System.BitConverter.ToInt32(save_data, p));
         //セーブ情報からキャッシュのID情報を取得
         m_cashUserID = user_id;
         p += 4;//SIZE
         //MSアイテム
         for (int i = 0; i < ichioshi_ms_item_id.Length; ++i)
         {
-            ichioshi_ms_item_id[i] = System.BitConverter.ToInt32(save_data, (int)p);
+            ichioshi_ms_item_id[i] = System.BitConverter.ToInt32(save_data, p);
             // -1 in an item slot is read as 0, the same empty value that init uses.
             if (ichioshi_ms_item_id[i] == -1) ichioshi_ms_item_id[i] = 0;
             p += 4;//SIZE
@@ -1996,7 +1996,7 @@ class LocalSaveData
         //キャラクターアイテム
         for (int i = 0; i < ichioshi_chara_item_id.Length; ++i)
         {
-            ichioshi_chara_item_id[i] = System.BitConverter.ToInt32(save_data, (int)p);
+            ichioshi_chara_item_id[i] = System.BitConverter.ToInt32(save_data, p);
             if (ichioshi_chara_item_id[i] == -1) ichioshi_chara_item_id[i] = 0;
             p += 4;//SIZE
         }
@@ -2008,24 +2008,24 @@ class LocalSaveData
         p++;//SIZE
 
         //S4 ユーザーID
-        int p4 = System.BitConverter.ToInt32(save_data, (int)p);
+        int p4 = System.BitConverter.ToInt32(save_data, p);
         p += 4;//SIZE
         //アカウントの長さをデコードする
 
-        user_account = Encoding.Unicode.GetString(save_data, (int)p, (int)p4);
+        user_account = Encoding.Unicode.GetString(save_data, p, p4);
         p += p4;
         //-------------------------------------
         //S5 音を消す
         mute = save_data[p];
         p++;//SIZE
         //S6 BGMの音量
-        bgm_volume = System.BitConverter.ToSingle(save_data, (int)p);
+        bgm_volume = System.BitConverter.ToSingle(save_data, p);
         p += 4;//SIZE
         //S7 SEの音量
-        se_volume = System.BitConverter.ToSingle(save_data, (int)p);
+        se_volume = System.BitConverter.ToSingle(save_data, p);
         p += 4;//SIZE
         //ボイスの音量
-        voice_volume = System.BitConverter.ToSingle(save_data, (int)p);
+        voice_volume = System.BitConverter.ToSingle(save_data, p);
         p += 4;//SIZE
         //S8 ログインしたか
         is_login = save_data[p];
@@ -2073,7 +2073,7 @@ class LocalSaveData
         for (int i = 0; i < ichioshi_ship_item_id.Length; ++i)
         {
             if (p + 4 > save_data.Length) break;
-            ichioshi_ship_item_id[i] = System.BitConverter.ToInt32(save_data, (int)p);
+            ichioshi_ship_item_id[i] = System.BitConverter.ToInt32(save_data, p);
             if (ichioshi_ship_item_id[i] == -1) ichioshi_ship_item_id[i] = 0;
             p += 4;//SIZE
         }
@@ -2088,10 +2088,10 @@ class LocalSaveData
         //オペレータID
         if (p + 4 <= save_data.Length)
         {
-            int p42 = System.BitConverter.ToInt32(save_data, (int)p);
+            int p42 = System.BitConverter.ToInt32(save_data, p);
             p += 4;//SIZE
 			//オペレータIDの長さをデコードする
-            operator_itemid = Encoding.Unicode.GetString(save_data, (int)p, (int)p42);
+            operator_itemid = Encoding.Unicode.GetString(save_data, p, p42);
             p += p42;	
             // An empty operator item ID is replaced with "0", the same default as init.
             if (operator_itemid == string.Empty)
@@ -2103,7 +2103,7 @@ class LocalSaveData
         for (int i = 0; i < m_quest_useItemId.Length; ++i)
         {
             if (p + 4 > save_data.Length) break;
-            m_quest_useItemId[ i ] = System.BitConverter.ToInt32(save_data, (int)p);
+            m_quest_useItemId[ i ] = System.BitConverter.ToInt32(save_data, p);
             if (m_quest_useItemId[ i ] == -1) m_quest_useItemId[i] = 0;
             p += 4;//SIZE
         }
