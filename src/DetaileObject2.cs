@@ -1138,7 +1138,7 @@ public class DetaileObject2
             {
                 // 6 - 2 is 4, the halo2 object set to sequence 4 in the constructor and placed on
                 // the bottom row.
-                m_returnbutton.setSpriteAnime(m_buttonAnimObj[(int)(6 - 2)], 0.0F, 0.0F, false, true);
+                m_returnbutton.setSpriteAnime(m_buttonAnimObj[6 - 2], 0.0F, 0.0F, false, true);
                 m_returnbutton.noTouchIndex = 4;
                 m_returnbutton.onTouchIndex = 5;
                 m_returnbutton.m_object.ChangeSeq(m_returnbutton.noTouchIndex);
@@ -1154,7 +1154,7 @@ public class DetaileObject2
             }
             else if (m_strengthen == 2)
             {
-                m_returnbutton.setSpriteAnime(m_buttonAnimObj[(int)(6 - 2)], 0.0F, 0.0F, false, true);
+                m_returnbutton.setSpriteAnime(m_buttonAnimObj[6 - 2], 0.0F, 0.0F, false, true);
                 m_returnbutton.noTouchIndex = 2;
                 m_returnbutton.onTouchIndex = 3;
                 m_returnbutton.m_object.ChangeSeq(m_returnbutton.noTouchIndex);
@@ -1404,7 +1404,7 @@ public class DetaileObject2
                 {
                     // 6 - 2 selects m_buttonAnimObj[4], the same halo that setAnimButton gives the
                     // return button when m_strengthen is not 1.
-                    m_buttonAnimObj[(int)(6 - 2)].Draw();
+                    m_buttonAnimObj[6 - 2].Draw();
                 }
             }
         }
@@ -1418,7 +1418,7 @@ public class DetaileObject2
                 }
                 else
                 {
-                    m_buttonAnimObj[(int)(6 - 2)].Draw();
+                    m_buttonAnimObj[6 - 2].Draw();
                 }
             }
         }
@@ -1592,7 +1592,7 @@ public class DetaileObject2
         if (m_type == (int)DATATYPE.MASHINE_UNIT)
         {
             int offset = (int)m_plural_weapon_offset;
-            setStatus((long)m_unitobj.getHp(), (long)m_machineParam.getHP(), 110, 197 + offset);
+            setStatus(m_unitobj.getHp(), m_machineParam.getHP(), 110, 197 + offset);
             // Range and attribute rows get only the colon here. Their names are drawn in a
             // separate pass further down.
             setStatus(String.Empty, String.Empty, 110, 218 + offset);
@@ -1783,7 +1783,7 @@ public class DetaileObject2
         if (m_type == (int)DATATYPE.MASHINE_SHIP)
         {
             int offset = (int)m_plural_weapon_offset;
-            setStatus((long)m_warshipobj.getHp(), (long)m_machineParam.getHP(), 110, 195 + offset);
+            setStatus(m_warshipobj.getHp(), m_machineParam.getHP(), 110, 195 + offset);
             setStatus(String.Empty, String.Empty, 110, 216 + offset);
             setStatus(String.Empty, String.Empty, 110, 237 + offset);
             setStatus((long)m_warshipobj.getWeaponHit(), (long)(m_machineParam.m_unit.getWeaponHit() + m_machineParam.getAddUnit_Hit(null)), 110, 258 + offset);

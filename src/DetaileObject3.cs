@@ -1711,7 +1711,7 @@ public class DetaileObject3
                         this.m_lv_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 30f + this.m_plural_weapon_offset, 0f);
                         this.m_lv_anim.Update();
                         this.m_lv_anim.Draw();
-                        int levelDiff = (int)(this.m_unitobj.getLevel() - this.m_unitobjBefore.getLevel());
+                        int levelDiff = this.m_unitobj.getLevel() - this.m_unitobjBefore.getLevel();
                         for (int k = 0; k < levelDiff.ToString().Length; k++)
                         {
                             this.m_st_num_anim.ChangeSeq(short.Parse(levelDiff.ToString()[levelDiff.ToString().Length - 1 - k].ToString()));
@@ -1745,7 +1745,7 @@ public class DetaileObject3
                 this.m_super_limit_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 30f + this.m_plural_weapon_offset, 0f);
                 this.m_super_limit_anim.Update();
                 this.m_super_limit_anim.Draw();
-                int capDiff = (int)(this.m_unitobj.getLevelcap() - this.m_unitobjBefore.getLevelcap());
+                int capDiff = this.m_unitobj.getLevelcap() - this.m_unitobjBefore.getLevelcap();
                 // The cap increase is shown as a single digit sprite, so only 1-9 is drawn.
                 if (capDiff > 0 && capDiff < 10)
                 {
@@ -1763,7 +1763,7 @@ public class DetaileObject3
             // rows get a blank value plus their names on top.
             if (this.m_type == 6)
             {
-                this.setStatus(this.m_unitobj.getHp(), (long)this.m_machineParam.getHP(), 90, 120 + (int)this.m_plural_weapon_offset, true, -1, false);
+                this.setStatus(this.m_unitobj.getHp(), this.m_machineParam.getHP(), 90, 120 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(string.Empty, string.Empty, 90, 135 + (int)this.m_plural_weapon_offset, true);
                 this.setStatus(string.Empty, string.Empty, 90, 150 + (int)this.m_plural_weapon_offset, true);
                 this.setStatus(this.m_unitobj.getWeaponHit(), (long)((int)this.m_machineParam.m_unit.getWeaponHit() + this.m_machineParam.getAddUnit_Hit(null)), 90, 165 + (int)this.m_plural_weapon_offset, true, -1, false);
@@ -1775,7 +1775,7 @@ public class DetaileObject3
                     defence = 1;
                 }
                 this.setStatus((long)this.m_unitobj.getDefence(), (long)defence, 90, 195 + (int)this.m_plural_weapon_offset, true, -1, false);
-                int response = (int)(this.m_machineParam.m_unit.getAbs() + this.m_machineParam.getAddUnit_Response(null));
+                int response = this.m_machineParam.m_unit.getAbs() + this.m_machineParam.getAddUnit_Response(null);
                 if (response <= 0)
                 {
                     response = 1;
@@ -1825,12 +1825,12 @@ public class DetaileObject3
                 IRes2DManager.drawText(stringBuilder3.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 166f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), 7f, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder3.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 165f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), 7f, 7f, TextAnchor.UpperLeft);
                 StringBuilder stringBuilder4 = new StringBuilder();
-                stringBuilder4.Append((((long)this.m_unitobj.getHp() == (long)this.m_unitobjBefore.getHp()) ? (this.m_unitobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_unitobj.getWeaponPower() == (long)this.m_unitobjBefore.getWeaponPower()) ? (this.m_unitobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_unitobj.getDefence() == (long)this.m_unitobjBefore.getDefence()) ? (this.m_unitobj.getDefence() + "\n") : "\n")).Append((((long)this.m_unitobj.getAbs() == (long)this.m_unitobjBefore.getAbs()) ? (this.m_unitobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n");
+                stringBuilder4.Append(((this.m_unitobj.getHp() == this.m_unitobjBefore.getHp()) ? (this.m_unitobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_unitobj.getWeaponPower() == (long)this.m_unitobjBefore.getWeaponPower()) ? (this.m_unitobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_unitobj.getDefence() == (long)this.m_unitobjBefore.getDefence()) ? (this.m_unitobj.getDefence() + "\n") : "\n")).Append((((long)this.m_unitobj.getAbs() == (long)this.m_unitobjBefore.getAbs()) ? (this.m_unitobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n");
                 float valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 60f);
                 IRes2DManager.drawText(stringBuilder4.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 181f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder4.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 180f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), valueWidth, 7f, TextAnchor.UpperLeft);
                 stringBuilder4 = new StringBuilder();
-                stringBuilder4.Append((((long)this.m_unitobj.getHp() > (long)this.m_unitobjBefore.getHp()) ? (this.m_unitobj.getHp().ToString() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_unitobj.getWeaponPower() > (long)this.m_unitobjBefore.getWeaponPower()) ? (this.m_unitobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_unitobj.getDefence() > (long)this.m_unitobjBefore.getDefence()) ? (this.m_unitobj.getDefence() + "\n") : "\n")).Append((((long)this.m_unitobj.getAbs() > (long)this.m_unitobjBefore.getAbs()) ? (this.m_unitobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n");
+                stringBuilder4.Append(((this.m_unitobj.getHp() > this.m_unitobjBefore.getHp()) ? (this.m_unitobj.getHp().ToString() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_unitobj.getWeaponPower() > (long)this.m_unitobjBefore.getWeaponPower()) ? (this.m_unitobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_unitobj.getDefence() > (long)this.m_unitobjBefore.getDefence()) ? (this.m_unitobj.getDefence() + "\n") : "\n")).Append((((long)this.m_unitobj.getAbs() > (long)this.m_unitobjBefore.getAbs()) ? (this.m_unitobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n");
                 valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 60f);
                 IRes2DManager.drawText(stringBuilder4.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 181f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder4.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 180f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
@@ -1866,12 +1866,12 @@ public class DetaileObject3
                     float width = IRes2DManager.getStringSafeSize_Width(text, 9f, 238f);
                     IRes2DManager.drawText(text, this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 268f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
                     IRes2DManager.drawText(text, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 266f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
-                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Name, 9f, 238f);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 288f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 286f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
-                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Description, 7f, 238f);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 6f, this.m_pos.y + this.m_basePos.m_pos.y + 312f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_unitobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 311f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
+                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Name, 9f, 238f);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 288f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 286f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
+                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Description, 7f, 238f);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 6f, this.m_pos.y + this.m_basePos.m_pos.y + 312f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_unitobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 311f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
                     abilityCount++;
                 }
             }
@@ -1934,7 +1934,7 @@ public class DetaileObject3
                         this.m_lv_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 5f, 0f);
                         this.m_lv_anim.Update();
                         this.m_lv_anim.Draw();
-                        int levelDiff = (int)(this.m_charaobj.getLevel() - this.m_charaobjBefore.getLevel());
+                        int levelDiff = this.m_charaobj.getLevel() - this.m_charaobjBefore.getLevel();
                         for (int m = 0; m < levelDiff.ToString().Length; m++)
                         {
                             this.m_st_num_anim.ChangeSeq(short.Parse(levelDiff.ToString()[levelDiff.ToString().Length - 1 - m].ToString()));
@@ -1967,7 +1967,7 @@ public class DetaileObject3
                 this.m_super_limit_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 5f + this.m_plural_weapon_offset, 0f);
                 this.m_super_limit_anim.Update();
                 this.m_super_limit_anim.Draw();
-                int capDiff = (int)(this.m_charaobj.getLevelcap() - this.m_charaobjBefore.getLevelcap());
+                int capDiff = this.m_charaobj.getLevelcap() - this.m_charaobjBefore.getLevelcap();
                 if (capDiff > 0 && capDiff < 10)
                 {
                     this.m_st_num_anim.ChangeSeq((short)capDiff);
@@ -1990,7 +1990,7 @@ public class DetaileObject3
                 this.setStatus((long)this.m_charaobj.getArousal(), (long)this.m_machineParam.m_chara.getArousal() + (long)this.m_machineParam.getAddChara_Wake(), 110, 171, true, -1, false);
                 // The cost row shows "cost / sub cost", with "-" for zero. It never shows a
                 // bracketed total.
-                this.setStatus((long)this.m_charaobj.getCost(), (long)this.m_machineParam.m_chara.getSubCost(), 110, 186, false, (short)this.m_machineParam.m_chara.getSubCost(), false);
+                this.setStatus((long)this.m_charaobj.getCost(), (long)this.m_machineParam.m_chara.getSubCost(), 110, 186, false, this.m_machineParam.m_chara.getSubCost(), false);
             }
             else
             {
@@ -2111,7 +2111,7 @@ public class DetaileObject3
                         this.m_lv_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 30f + this.m_plural_weapon_offset, 0f);
                         this.m_lv_anim.Update();
                         this.m_lv_anim.Draw();
-                        int levelDiff = (int)(this.m_warshipobj.getLevel() - this.m_warshipobjBefore.getLevel());
+                        int levelDiff = this.m_warshipobj.getLevel() - this.m_warshipobjBefore.getLevel();
                         for (int m = 0; m < levelDiff.ToString().Length; m++)
                         {
                             this.m_st_num_anim.ChangeSeq(short.Parse(levelDiff.ToString()[levelDiff.ToString().Length - 1 - m].ToString()));
@@ -2142,7 +2142,7 @@ public class DetaileObject3
                 this.m_super_limit_anim.m_pos = new Vector3(this.m_pos.x + this.m_basePos.m_pos.x, this.m_pos.y + this.m_basePos.m_pos.y + 30f + this.m_plural_weapon_offset, 0f);
                 this.m_super_limit_anim.Update();
                 this.m_super_limit_anim.Draw();
-                int capDiff = (int)(this.m_warshipobj.getLevelcap() - this.m_warshipobjBefore.getLevelcap());
+                int capDiff = this.m_warshipobj.getLevelcap() - this.m_warshipobjBefore.getLevelcap();
                 if (capDiff > 0 && capDiff < 10)
                 {
                     this.m_st_num_anim.ChangeSeq((short)capDiff);
@@ -2167,7 +2167,7 @@ public class DetaileObject3
             IRes2DManager.drawText(crewLabel, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), crewWidth, 7f, TextAnchor.UpperLeft);
             if (this.m_type == 8)
             {
-                this.setStatus(this.m_warshipobj.getHp(), (long)this.m_machineParam.getHP(), 90, 120 + (int)this.m_plural_weapon_offset, true, -1, false);
+                this.setStatus(this.m_warshipobj.getHp(), this.m_machineParam.getHP(), 90, 120 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(string.Empty, string.Empty, 90, 135 + (int)this.m_plural_weapon_offset, true);
                 this.setStatus(string.Empty, string.Empty, 90, 150 + (int)this.m_plural_weapon_offset, true);
                 this.setStatus(this.m_warshipobj.getWeaponHit(), (long)this.m_machineParam.m_unit.getWeaponHit() + (long)this.m_machineParam.getAddUnit_Hit(null), 90, 165 + (int)this.m_plural_weapon_offset, true, -1, false);
@@ -2222,12 +2222,12 @@ public class DetaileObject3
                 IRes2DManager.drawText(stringBuilder8.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 166f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), 7f, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder8.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 165f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), 7f, 7f, TextAnchor.UpperLeft);
                 StringBuilder stringBuilder9 = new StringBuilder();
-                stringBuilder9.Append((((long)this.m_warshipobj.getHp() == (long)this.m_warshipobjBefore.getHp()) ? (this.m_warshipobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getWeaponPower() == (long)this.m_warshipobjBefore.getWeaponPower()) ? (this.m_warshipobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_warshipobj.getDefence() == (long)this.m_warshipobjBefore.getDefence()) ? (this.m_warshipobj.getDefence() + "\n") : "\n")).Append((((long)this.m_warshipobj.getAbs() == (long)this.m_warshipobjBefore.getAbs()) ? (this.m_warshipobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getCost() == (long)this.m_warshipobjBefore.getCost()) ? (this.m_warshipobj.getCost() + "\n") : "\n"));
+                stringBuilder9.Append(((this.m_warshipobj.getHp() == this.m_warshipobjBefore.getHp()) ? (this.m_warshipobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getWeaponPower() == (long)this.m_warshipobjBefore.getWeaponPower()) ? (this.m_warshipobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_warshipobj.getDefence() == (long)this.m_warshipobjBefore.getDefence()) ? (this.m_warshipobj.getDefence() + "\n") : "\n")).Append((((long)this.m_warshipobj.getAbs() == (long)this.m_warshipobjBefore.getAbs()) ? (this.m_warshipobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getCost() == (long)this.m_warshipobjBefore.getCost()) ? (this.m_warshipobj.getCost() + "\n") : "\n"));
                 float valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 60f);
                 IRes2DManager.drawText(stringBuilder9.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 181f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder9.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 180f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), valueWidth, 7f, TextAnchor.UpperLeft);
                 stringBuilder9 = new StringBuilder();
-                stringBuilder9.Append((((long)this.m_warshipobj.getHp() > (long)this.m_warshipobjBefore.getHp()) ? (this.m_warshipobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getWeaponPower() > (long)this.m_warshipobjBefore.getWeaponPower()) ? (this.m_warshipobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_warshipobj.getDefence() > (long)this.m_warshipobjBefore.getDefence()) ? (this.m_warshipobj.getDefence() + "\n") : "\n")).Append((((long)this.m_warshipobj.getAbs() > (long)this.m_warshipobjBefore.getAbs()) ? (this.m_warshipobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getCost() > (long)this.m_warshipobjBefore.getCost()) ? (this.m_warshipobj.getCost() + "\n") : "\n"));
+                stringBuilder9.Append(((this.m_warshipobj.getHp() > this.m_warshipobjBefore.getHp()) ? (this.m_warshipobj.getHp() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getWeaponPower() > (long)this.m_warshipobjBefore.getWeaponPower()) ? (this.m_warshipobj.getWeaponPower() + "\n") : "\n")).Append((((long)this.m_warshipobj.getDefence() > (long)this.m_warshipobjBefore.getDefence()) ? (this.m_warshipobj.getDefence() + "\n") : "\n")).Append((((long)this.m_warshipobj.getAbs() > (long)this.m_warshipobjBefore.getAbs()) ? (this.m_warshipobj.getAbs() + "\n") : "\n")).Append("\n").Append("\n").Append("\n").Append((((long)this.m_warshipobj.getCost() > (long)this.m_warshipobjBefore.getCost()) ? (this.m_warshipobj.getCost() + "\n") : "\n"));
                 valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 60f);
                 IRes2DManager.drawText(stringBuilder9.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 181f, this.m_pos.y + this.m_basePos.m_pos.y + 121f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder9.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 180f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 0f, 0f), valueWidth, 7f, TextAnchor.UpperLeft);
@@ -2242,12 +2242,12 @@ public class DetaileObject3
                     float width = IRes2DManager.getStringSafeSize_Width("アビリティ" + ((l == 0) ? "①" : ((l == 1) ? "②" : "③")), 9f, 238f);
                     IRes2DManager.drawText("アビリティ" + ((l == 0) ? "①" : ((l == 1) ? "②" : "③")), this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 298f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
                     IRes2DManager.drawText("アビリティ" + ((l == 0) ? "①" : ((l == 1) ? "②" : "③")), this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 296f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
-                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Name, 9f, 238f);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 318f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 316f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
-                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Description, 7f, 238f);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 6f, this.m_pos.y + this.m_basePos.m_pos.y + 348f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
-                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo((int)this.m_warshipobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 346f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
+                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Name, 9f, 238f);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 7f, this.m_pos.y + this.m_basePos.m_pos.y + 318f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 9f, TextAnchor.UpperLeft);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Name, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 316f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 9f, TextAnchor.UpperLeft);
+                    width = IRes2DManager.getStringSafeSize_Width(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Description, 7f, 238f);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 6f, this.m_pos.y + this.m_basePos.m_pos.y + 348f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
+                    IRes2DManager.drawText(DataBaseOptionParts.searchIDInfo(this.m_warshipobj.getAbility(l)).Description, this.m_pos.x + this.m_basePos.m_pos.x + 5f, this.m_pos.y + this.m_basePos.m_pos.y + 346f + (float)(117 * l) + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
                     abilityCount++;
                 }
             }
