@@ -262,7 +262,7 @@ public class AceMSObject : UnitObject
 		// Int16.
 		Int16 level = (m_save != null) ? m_save.level : m_level;
 		level += m_add_level;
-		return ( (Int16)level );
+		return ( level );
 	}
 
 	public Int16 setLevel( Int16 level )
@@ -486,9 +486,9 @@ public class AceMSObject : UnitObject
 		}
 		if( m_info.m_weapon_data_array.Length >= index + 1 ) {
 			if( m_overwrite != null ) {
-				return ( (Int16)( m_info.m_weapon_data_array [index].weapon_power ) );
+				return ( m_info.m_weapon_data_array [index].weapon_power );
 			}
-			return ( (Int16)( m_info.m_weapon_data_array [index].weapon_power ) );
+			return ( m_info.m_weapon_data_array [index].weapon_power );
 		} else {
 			return ( 0 );
 		}

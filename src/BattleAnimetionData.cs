@@ -176,13 +176,13 @@ public class BattleAnimetionData
 		int num2 = -1;
 		for (int i = 0; i < this.param.attack_pos.Count; i++)
 		{
-			if ((int)this.param.frame[i] == num2)
+			if (this.param.frame[i] == num2)
 			{
 				continue;
 			}
 			else
 			{
-				num2 = (int)this.param.frame[i];
+				num2 = this.param.frame[i];
 				num += 1f;
 			}
 		}
@@ -199,7 +199,7 @@ public class BattleAnimetionData
 			return;
 		}
 		// A single frame at 0 means there are no timed hits to report.
-		if (this.param.frame.Count == 1 && (int)this.param.frame[0] == 0)
+		if (this.param.frame.Count == 1 && this.param.frame[0] == 0)
 		{
 			return;
 		}

@@ -339,7 +339,7 @@ public class BattleSceneV3Main : BattleScene
 		{
 			return;
 		}
-		SpAttackPopupV3 popup = (SpAttackPopupV3)UnityEngine.Object.Instantiate(m_spAttackPopupPrefab);
+		SpAttackPopupV3 popup = UnityEngine.Object.Instantiate(m_spAttackPopupPrefab);
 		if (battleUI != null)
 		{
 			popup.transform.SetParent(battleUI.transform, false);

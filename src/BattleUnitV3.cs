@@ -84,7 +84,7 @@ public class BattleUnitV3 : BattleUnit2
 		if (index != -1)
 		{
 			int transformunitid = opList[index].getTransformUnit();
-			var lvl = (short)MachineV3.m_unit.getLevel();
+			var lvl = MachineV3.m_unit.getLevel();
 			short parts = (short)MachineV3.m_part.getID();
 			GameParameter.UNIT_TYPE unitType = MachineV3.m_unit.getUnitType();
 			if (transformunitid < 30000000)
@@ -1963,23 +1963,23 @@ public class BattleUnitV3 : BattleUnit2
 		// call. HP is capped at max.
 		if (MachineV3.m_ability1.getID() == 10000040)
 		{
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
 		}
 		if (MachineV3.m_ability2.getID() == 10000040)
 		{
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
 		}
 		if (MachineV3.m_ability3.getID() == 10000040)
 		{
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
 		}
 		if (MachineV3.m_part.getID() == 10000040)
 		{
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
 		}
 		if (MachineV3.m_ability4.getID() == 10000040)
 		{
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + (long)(MachineV3.getHP() * 0.02));
 		}
 	}
 
@@ -1996,12 +1996,12 @@ public class BattleUnitV3 : BattleUnit2
 		if (m_IsAceUnit)
 		{
 			long repair = (long)(buffRepairRate * MachineV3.getAceHP());
-			m_nowHP = Common.CLAMP((long)MachineV3.getAceHP(), 0L, m_nowHP + repair);
+			m_nowHP = Common.CLAMP(MachineV3.getAceHP(), 0L, m_nowHP + repair);
 		}
 		else
 		{
 			long repair = (long)(buffRepairRate * MachineV3.getHP());
-			m_nowHP = Common.CLAMP((long)MachineV3.getHP(), 0L, m_nowHP + repair);
+			m_nowHP = Common.CLAMP(MachineV3.getHP(), 0L, m_nowHP + repair);
 		}
 
 	}

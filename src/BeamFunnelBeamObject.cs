@@ -87,7 +87,7 @@ public class BeamFunnelBeamObject: AttackObjectBase
 				});
 		} else {
 			// ターゲットに向かって飛んでいく
-			m_dir = ((PsIRes.ToUVec(m_target.m_pos) - (Vector2)PsIRes.ToUVec(m_pos))).normalized;
+			m_dir = ((PsIRes.ToUVec(m_target.m_pos) - PsIRes.ToUVec(m_pos))).normalized;
 			Vector2 mov = m_dir*m_speed;
 			m_pos.set(m_pos.x + mov.x, m_pos.y + mov.y, m_pos.z);
 			m_anim.m_pos.Set(m_pos.x, m_pos.y, m_pos.z);

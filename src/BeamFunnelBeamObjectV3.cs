@@ -105,7 +105,7 @@ public class BeamFunnelBeamObjectV3 : AttackObjectBase {
             //ターゲットに向かって行く
             BattleUnitV3 targ = (BattleUnitV3)m_target;
             // The beam steers toward the target's current position every frame.
-            m_dir = (targ.m_pos.ToUVec() - (Vector2)m_pos.ToUVec()).normalized;
+            m_dir = (targ.m_pos.ToUVec() - m_pos.ToUVec()).normalized;
             Vector2 mov = m_dir * m_speed;
             m_pos.set(m_pos.x + mov.x, m_pos.y + mov.y, m_pos.z);
             m_anim.m_pos.Set(m_pos.x, m_pos.y, m_pos.z);

@@ -34,7 +34,7 @@ public class BeamFunnelWeapon : WeaponInterface {
 		// speed 1 or below gives no extra beams; the count is capped at 16.
 		int num = Mathf.Clamp((int)m_data.param.speed-1, 0, 16);	// 攻撃の数
 		byte rate = 100;
-		byte rarity = (byte)m_unit.m_machine.m_chara.getRarity();
+		byte rarity = m_unit.m_machine.m_chara.getRarity();
 		if(rarity < AppearRate.Length) {
 			rate = AppearRate[rarity];
 		}

@@ -732,9 +732,9 @@ public class CharacterSkill
 		all_wake_captain = (short)((int)vec1.all_wake_captain + (int)all_wake_captain);
 		// add_defence, add_response and add_wake are int fields, but the sum is cast to short
 		// here.
-		add_defence = (short)((int)vec1.add_defence + (int)add_defence);
-		add_response = (short)((int)vec1.add_response + (int)add_response);
-		add_wake = (short)((int)vec1.add_wake + (int)add_wake);
+		add_defence = (short)(vec1.add_defence + add_defence);
+		add_response = (short)(vec1.add_response + add_response);
+		add_wake = (short)(vec1.add_wake + add_wake);
 	}
 
 	public string GetChangeRangeSkillText()

@@ -278,25 +278,25 @@ public class CharacterSubSkill
             // themselves.
             if ( current.m_chara.getID() != unit.m_chara.getID() ) {
                 // The sub-ability value is looked up by id through searchSkill.
-                chara_s = searchSkill((short)unit.m_chara.getSubAbility());
+                chara_s = searchSkill(unit.m_chara.getSubAbility());
                 if (chara_s != null && chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub1.getID() != unit.m_chara_sub1.getID() ) {
-                chara_s = searchSkill((short)unit.m_chara_sub1.getSubAbility());
+                chara_s = searchSkill(unit.m_chara_sub1.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub2.getID() != unit.m_chara_sub2.getID() ) {
-                chara_s = searchSkill((short)unit.m_chara_sub2.getSubAbility());
+                chara_s = searchSkill(unit.m_chara_sub2.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }
             }
             if ( current.m_chara_sub3.getID() != unit.m_chara_sub3.getID() ) {
-                chara_s = searchSkill((short)unit.m_chara_sub3.getSubAbility());
+                chara_s = searchSkill(unit.m_chara_sub3.getSubAbility());
                 if (chara_s.support_ids != null && chara_s.support_ids.ContainsKey(skill.id)) {
                     n += chara_s.support_ids[skill.id];
                 }

@@ -326,7 +326,7 @@ public class ConfirmPopup : MonoBehaviour {
         // and C is the fallback.
         Sprite[] sprites = new Sprite[3];
 
-        int rightnessInt = (int)BattleMath.Aptitude[rightnessType];
+        int rightnessInt = BattleMath.Aptitude[rightnessType];
         //A
         if ((rightnessInt & (1 << 0)) != 0)
         {

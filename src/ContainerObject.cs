@@ -177,7 +177,7 @@ public class ContainerObject
 							short findContMult = v.getFindContMult();
 							if (findContMult != 0)
 							{
-								rate += (int)(findContMult - 100);
+								rate += findContMult - 100;
 							}
 						}
 					});

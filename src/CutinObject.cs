@@ -71,7 +71,7 @@ class CutinObject : EventManager.EventObjectInterface {
                 // gives 360.
                 m_target.m_manager.m_offset = Common.CLAMP(480, 0, m_target.m_pos.y - 240.0f);
 
-                m_befoerTarget = (int)m_target.m_manager.m_cameraTarget;
+                m_befoerTarget = m_target.m_manager.m_cameraTarget;
                 // Target -1 stops unit tracking so the offset set just above holds.
                 m_target.m_manager.m_cameraTarget = -1;
                 m_target.m_manager.updateCameraTarget();

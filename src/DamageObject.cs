@@ -395,7 +395,7 @@ public class DamageObject {
         // For example, 0.1 + 0.05 on 2000 max HP heals 300. The result is clamped with 0 and max
         // HP as bounds.
         long num3 = (long)(num * (double)target.m_machine.getHP());
-        target.m_nowHP = IRes.Math.Common.CLAMP<long>((long)target.m_machine.getHP(), 0L, target.m_nowHP + num3);
+        target.m_nowHP = IRes.Math.Common.CLAMP<long>(target.m_machine.getHP(), 0L, target.m_nowHP + num3);
     }
 
     private void breakRepairCharaSkill_func(BattleUnit target) {

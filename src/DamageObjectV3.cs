@@ -70,7 +70,7 @@ public class DamageObjectV3 : DamageObject
 		int hitDisplay = 0;
 		int aceSkillMsg = 0;
 		long[] display = null;
-		display = BattleMathV3.getDamagePoint(m_unit, target, m_par * m_addParam.damagePar, (short)(m_addParam.lenType), (byte)(m_addParam.element), (int)number, out luckyhit, out battleMsg, out hitrank, out hitDisplay, out aceSkillMsg , out po , m_isSpecial , m_addParam.power);
+		display = BattleMathV3.getDamagePoint(m_unit, target, m_par * m_addParam.damagePar, (short)(m_addParam.lenType), m_addParam.element, number, out luckyhit, out battleMsg, out hitrank, out hitDisplay, out aceSkillMsg , out po , m_isSpecial , m_addParam.power);
 		// The second entry takes priority when it is positive; otherwise the first entry is the
 		// damage that is shown and compared against HP.
 		long damage = (display[1] > 0) ? display[1] : display[0];

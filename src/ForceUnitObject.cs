@@ -693,13 +693,13 @@ public class ForceUnitObject
 			QuestSuicideAttack suicide = QuestDetailsObject.searchSuicideAttack(machine.m_unit.getID());
 			if (suicide != null)
 			{
-				setSuicideAttack((int)suicide.type, (int)suicide.atk, (int)suicide.def, (int)suicide.abs);
+				setSuicideAttack(suicide.type, suicide.atk, suicide.def, suicide.abs);
 			}
 			QuestSuicidePoint point_suicide = QuestDetailsObject.searchSuicidePoint(machine.m_unit.getID());
 			if (point_suicide != null)
 			{
-				setSuicidePoint(0, (int)point_suicide.type, (int)point_suicide.pow);
-				m_total_point += (int)point_suicide.pow;
+				setSuicidePoint(0, point_suicide.type, point_suicide.pow);
+				m_total_point += point_suicide.pow;
 			}
 		}
 		else
@@ -717,8 +717,8 @@ public class ForceUnitObject
 			QuestSuicidePoint point_suicide = QuestDetailsObject.searchSuicidePoint(machine.m_chara.getID());
 			if (point_suicide != null)
 			{
-				setSuicidePoint(1, (int)point_suicide.type, (int)point_suicide.pow);
-				m_total_point += (int)point_suicide.pow;
+				setSuicidePoint(1, point_suicide.type, point_suicide.pow);
+				m_total_point += point_suicide.pow;
 			}
 		}
 		else
@@ -736,8 +736,8 @@ public class ForceUnitObject
 			QuestSuicidePoint point_suicide = QuestDetailsObject.searchSuicidePoint(machine.m_chara_sub1.getID());
 			if (point_suicide != null)
 			{
-				setSuicidePoint(2, (int)point_suicide.type, (int)point_suicide.pow);
-				m_total_point += (int)point_suicide.pow;
+				setSuicidePoint(2, point_suicide.type, point_suicide.pow);
+				m_total_point += point_suicide.pow;
 			}
 		}
 		else

@@ -154,7 +154,7 @@ public class LargeBeamWeaponV3: WeaponInterfaceV3, IFireLineBeam
         Vector2 pos = new Vector2(((BattleUnitV3)this.m_unit).m_pos);
         if (index != -1)
         {
-            SpriteAnimetion.OSpriteInfo anime = ((BattleUnitV3)this.m_unit).getbulletPos((short)index);
+            SpriteAnimetion.OSpriteInfo anime = ((BattleUnitV3)this.m_unit).getbulletPos(index);
             pos.copy(((BattleUnitV3)unit).draw_obj.m_pos.x + anime.m_posX, ((BattleUnitV3)unit).draw_obj.m_pos.y + anime.m_posY);
         }
       // The beam direction is straight down (0, -1), rotated by the current fire angle.
