@@ -662,7 +662,7 @@ public class AutoSortieOrganization : GGeneObjectInterface
 
     public override int getDrawState()
     {
-        return (int)GameParameter.DRAW_TOP_SELLIST;
+        return GameParameter.DRAW_TOP_SELLIST;
     }
 
     public override void endFunc()

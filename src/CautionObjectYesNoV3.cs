@@ -55,9 +55,9 @@ public class CautionObjectYesNoV3 : GGeneObjectInterface
 	/// Factors from the 720x480 layout to the draw window; both are taken when the object is
 	/// constructed.
 	/// </summary>
-	private float scale_x = (float)IResSceneManager.DrawWindowWidth / 720f;
+	private float scale_x = IResSceneManager.DrawWindowWidth / 720f;
 
-	private float scale_y = (float)IResSceneManager.DrawWindowHeight / 480f;
+	private float scale_y = IResSceneManager.DrawWindowHeight / 480f;
 
 	private bool mode;
 

@@ -26,7 +26,7 @@ public class CharData {
 		file.m_exp = exp;
 		file.m_item_id = item_id;
 		file.levelcap = level_cap;
-		file.m_new_flag = (byte)new_flag;
+		file.m_new_flag = new_flag;
 		file.m_status = (short)1;
 			
 		return file;

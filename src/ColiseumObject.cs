@@ -532,7 +532,7 @@ public class ColiseumObject {
 					m_name = DataBaseOptionParts.searchIDInfo((int)m_presentdata.m_cord_id).Name;
 					break;
 				case 1:
-					path = GameParameter.createShipThumbnailPath((long)m_presentdata.m_cord_id,false);
+					path = GameParameter.createShipThumbnailPath(m_presentdata.m_cord_id,false);
 					m_name = DataBaseWarShip.searchIDInfo(m_presentdata.m_cord_id).Name;
 					break;
 				case 2:

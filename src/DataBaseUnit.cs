@@ -366,7 +366,7 @@ public class DataBaseUnit
 			this.Icon = (short)((this.ID % 30000000) / 100);
 			// Stores the end offset, so after a record read from offset 0 the static m_byteSize
 			// holds the record length; this is shared by every instance.
-			m_byteSize = (int)offset;
+			m_byteSize = offset;
 		}
 		/// <summary>
 		/// オブジェクトの作成

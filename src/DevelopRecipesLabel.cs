@@ -46,7 +46,7 @@ public class DevelopRecipesLabel
 			// Maps the target's rarity to a label animation sequence. Rarity r gives 21 + (r - 1),
 			// so rarity 1 gives 21 and rarity 3 gives 23. Rarity 8 instead gives 45.
 			short seq = (DataBaseUnit.searchIDInfo(developRecipesLabel.m_developID).m_rarity == 8) ? (short)45 : (short)(21 + (DataBaseUnit.searchIDInfo(developRecipesLabel.m_developID).m_rarity - 1));
-			developRecipesLabel.m_label_anim.anim.ChangeSeq((short)seq);
+			developRecipesLabel.m_label_anim.anim.ChangeSeq(seq);
 			if (developRecipesLabel.m_practicable > 0)
 			{
 				developRecipesLabel.m_practicable_anim.anim.ChangeSeq(7);
@@ -72,7 +72,7 @@ public class DevelopRecipesLabel
 			developRecipesLabel.m_tag = 1;
 			developRecipesLabel.setMeetDevelop(developRecipesLabel.m_tag);
 			short seq2 = (DataBaseWarShip.searchIDInfo(developRecipesLabel.m_developID).m_rarity == 8) ? (short)45 : (short)(21 + (DataBaseWarShip.searchIDInfo(developRecipesLabel.m_developID).m_rarity - 1));
-			developRecipesLabel.m_label_anim.anim.ChangeSeq((short)seq2);
+			developRecipesLabel.m_label_anim.anim.ChangeSeq(seq2);
 			if (developRecipesLabel.m_practicable > 0)
 			{
 				developRecipesLabel.m_practicable_anim.anim.ChangeSeq(7);

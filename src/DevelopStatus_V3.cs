@@ -348,7 +348,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 		this.possessionCapitalText.text = GlobalDatas.m_userdata.m_capital.ToString ();
 
 		//サーバーからの時間情報を画面に表記させる処理
-		TimeSpan times = TimeSpan.FromSeconds (SetTimeSecond ((int)dev_data.create_time_sec));
+		TimeSpan times = TimeSpan.FromSeconds (SetTimeSecond (dev_data.create_time_sec));
 		if (times.TotalSeconds <= 0) {
 			//こっちのテキストには文字列をいれてない場合Inspector上で表示しても文字が登録されていないため項目の文字を入れ替える処理を追加
 			developmentTimeText.text = "00:00:00";

@@ -177,7 +177,7 @@ public class DevelopmentSceneManager_V3 : MonoBehaviour {
 				iter.MoveNext();
 			}
 
-			seriesIndex = (byte) iter.Current;
+			seriesIndex = iter.Current;
 			--pageNum;
 			manager.rootLayout.SetUp(seriesIndex, pageNum, dictionary[seriesIndex]);
 		}

@@ -251,11 +251,11 @@ public class EnShortagePopup : PopupBase
 		int useItem=0;
 		if (num == 0 && GlobalDatas.m_userdata.searchItemIDItemSaveData(ENITEMID).m_num > 0)
 		{
-			useItem = (int)ENITEMID;
+			useItem = ENITEMID;
 		}
 		else if (num == 1 && GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102).m_num > 0)
 		{
-			useItem = (int)80000102;
+			useItem = 80000102;
 		}
 		NetworkThreadObject.connectSetup sss_setup = () =>
 		{

@@ -787,7 +787,7 @@ internal class FlickObject2
 		case IResInput.InputTouchState.INPUT_STATE_MOVE:
 			// While dragging, a swipe fires only after the finger leaves the touch area
 			// horizontally. Inside the area it only records the start point if none was taken.
-			if (input.getTouchPos().x < m_bannerTouch.Pos.x || input.getTouchPos().x > m_bannerTouch.Pos.x + (float)m_bannerTouch.Width)
+			if (input.getTouchPos().x < m_bannerTouch.Pos.x || input.getTouchPos().x > m_bannerTouch.Pos.x + m_bannerTouch.Width)
 			{
 				currentX = input.getTouchPos().x;
 				if (lastTouchX - currentX < -20f)

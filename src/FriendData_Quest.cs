@@ -71,7 +71,7 @@ public class FriendData_Quest
       m_button.m_type = IResTouchButton.Type.Solid;
       m_button.Pos.Set(0, 0, 0);
       m_button.m_touchSe = 1;
-      m_button.noTouchIndex = m_button.onTouchIndex = (int)33;
+      m_button.noTouchIndex = m_button.onTouchIndex = 33;
 
       m_obj[0] = ThumbnailObject.createObject(GameParameter.createUnitThumbnailPath(m_leader_id));
       m_obj[0].addLvIcon(m_leader_level);

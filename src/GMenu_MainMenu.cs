@@ -823,7 +823,7 @@ public class GMenu_MainMenu{
 					// building, develop, quest. The first id above zero opens its page. An id of
 					// zero or less falls through to the next.
 					if(eventInfo.getRaidBossEventID(0) > 0){
-						MenuScene.m_instance.addSubScene(new WebMenu(false, MenuScene.m_instance, NetworkConnectList.RAID_BOSS, (int)eventInfo.getRaidBossEventID(0), null));
+						MenuScene.m_instance.addSubScene(new WebMenu(false, MenuScene.m_instance, NetworkConnectList.RAID_BOSS, eventInfo.getRaidBossEventID(0), null));
 						// Returning here ends frame_main for this frame. The remaining effect
 						// updates, the touch checks and the touch-start capture below wait until
 						// the next frame.
@@ -841,7 +841,7 @@ public class GMenu_MainMenu{
 						MenuScene.m_instance.addSubScene(new WebMenu(false, MenuScene.m_instance, NetworkConnectList.EXPLOIT_EVENT, (int)eventInfo.developEventId, null));
 						return 0;
 					}else if(eventInfo.getQuestEventID() > 0){
-						MenuScene.m_instance.addSubScene(new WebMenu(false, MenuScene.m_instance, NetworkConnectList.SP_QUEST, (int)eventInfo.getQuestEventID(), null));
+						MenuScene.m_instance.addSubScene(new WebMenu(false, MenuScene.m_instance, NetworkConnectList.SP_QUEST, eventInfo.getQuestEventID(), null));
 						return 0;
 					}
 				}

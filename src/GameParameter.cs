@@ -629,6 +629,6 @@ public class GameParameter
 
     public static bool isItemStatus(int kind, string item_id)
     {
-        return isCheck((short)getItemStatus(kind, item_id));
+        return isCheck(getItemStatus(kind, item_id));
     }
 }

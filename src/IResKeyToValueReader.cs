@@ -74,7 +74,7 @@ internal class IResKeyToValueReader
     public static object func_int(string t)
     {
         if( t == string.Empty ){
-            return (int)0;
+            return 0;
         }else{
             return int.Parse(t);
         }
@@ -87,7 +87,7 @@ internal class IResKeyToValueReader
     public static object func_float(string t)
     {
         if( t == string.Empty ){
-            return (float)0.0f;
+            return 0.0f;
         }else{
             return float.Parse(t, System.Globalization.CultureInfo.InvariantCulture);
         }

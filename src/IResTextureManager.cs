@@ -149,8 +149,8 @@ public class IResTextureManager
             }
             // Sizes are rounded down to whole cells, with a minimum of 1. For example, a 40x20
             // texture takes 2x1 cells.
-            int width = Common.MAX(1, (int)(tex.width / WidthMin));
-            int height = Common.MAX(1, (int)(tex.height / HeightMin));
+            int width = Common.MAX(1, tex.width / WidthMin);
+            int height = Common.MAX(1, tex.height / HeightMin);
             // 空が足りないかもしれない
             if( width * height > m_count)
             {
@@ -169,7 +169,7 @@ public class IResTextureManager
                                 tex.width, tex.height, this, false);
                         m_texture.SetPixels(
                             w * WidthMin, WidthMax - tex.height - h * HeightMin,
-                            (int)tex.width, (int)tex.height, tex.GetPixels());
+                            tex.width, tex.height, tex.GetPixels());
                         m_texture.Apply();
                         m_count -= width * height;
                         return new TextureInfo(w * WidthMin, h * HeightMin,

@@ -378,11 +378,11 @@ public class IResUnityFontObject {
 			var f = m_font;
 			if (!m_font.HasCharacter (_char)) {
 				f = m_font2;
-				f.RequestCharactersInTexture (_char.ToString (), (int)fontsize);
+				f.RequestCharactersInTexture (_char.ToString (), fontsize);
 			}
 
 			CharacterInfo _charInfo;
-			if (!f.GetCharacterInfo (_char, out _charInfo, (int)fontsize)) {
+			if (!f.GetCharacterInfo (_char, out _charInfo, fontsize)) {
 				continue;
 			}
 			nw += _charInfo.advance * sizex;

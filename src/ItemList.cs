@@ -287,7 +287,7 @@ public class ItemList : MenuScene.MenuSubScene{
 			// The callback runs when the panel's action is confirmed and reads m_index at that
 			// moment, not at creation. The panel is given 5 for START_FADE and 7 for every other
 			// mode.
-			m_opItemDetaileObj = OpItemDetaileObject.createObject(OpItemDetaileObject.DetaileType.ITEM_LIST,(int)m_itemList[0].id,m_itemList[0] , m_startWork==(int)START.START_FADE?5:7,delegate(){
+			m_opItemDetaileObj = OpItemDetaileObject.createObject(OpItemDetaileObject.DetaileType.ITEM_LIST,m_itemList[0].id,m_itemList[0] , m_startWork==(int)START.START_FADE?5:7,delegate(){
 				
 				if(m_startWork==(int)START.START_FADE)
 				{
@@ -495,7 +495,7 @@ public class ItemList : MenuScene.MenuSubScene{
 				// at x = 110*2+40 = 260 and y = 110*1 = 110.
 				m_contentThumbnail.m_pos = new Vector3(
 					(float)(110*(i%5)+40),
-					(float)(110*(((int)i/5)))
+					(float)(110*(i/5))
 					,0f);
 				m_contentThumbnail.m_button.m_touchSe = 1;
 				m_contentThumbnail.m_button.m_active = false;
@@ -504,12 +504,12 @@ public class ItemList : MenuScene.MenuSubScene{
 				m_thumbnailObj.Add(m_contentThumbnail);
 			}else
 			{
-				m_contentThumbnail = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath((int)m_itemList[i].id),false,0);
+				m_contentThumbnail = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath(m_itemList[i].id),false,0);
 				
 				
 				m_contentThumbnail.m_pos = new Vector3(
 					(float)(110*(i%5)+40),
-					(float)(110*(((int)i/5)))
+					(float)(110*(i/5))
 					,0f);
 				m_contentThumbnail.m_button.m_touchSe = 1;
 				

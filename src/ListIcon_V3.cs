@@ -220,7 +220,7 @@ public class ListIcon_V3 : MonoBehaviour
             }
 			// UpdateMutual counts down to this value using localTime, so it must be on the same
 			// clock as LocalTimeManager_V3.localTime.
-			this.waitTime = (int)DevelopStatus_V3.SetEndTime (taskData.taskData.end_time);
+			this.waitTime = DevelopStatus_V3.SetEndTime (taskData.taskData.end_time);
 		}
 		if (this.button == null) {
 			this.button = this.GetComponent<Button> ();
@@ -1391,7 +1391,7 @@ public class ListIcon_V3 : MonoBehaviour
 				// task_Data is indexed by taskId and must hold that index. waitTime is refreshed
 				// only on the DURING tab.
 				string endTime = junkJunk.task_Data [data.taskId].end_time;
-				this.waitTime = (int)DevelopStatus_V3.SetEndTime (endTime);
+				this.waitTime = DevelopStatus_V3.SetEndTime (endTime);
 			}
 		}else if(data.taskType == 2) {
 			devIcons [2].SetActive (true);

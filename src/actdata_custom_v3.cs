@@ -487,7 +487,7 @@ class FingerWeaponObjectV3 : AttackObjectBase,IDisposableObject
 		obj.m_animetion = new SpriteAnimeObject ();
 		
 		obj.m_animetion.copy (data.m_hitAnim);
-		obj.m_animetion.ChangeSeq ((int)0);
+		obj.m_animetion.ChangeSeq (0);
 		obj.m_animetion.m_scale.Set (1.0f, 1.0f,1.0f);
 
 		obj.m_unit = unit;

@@ -84,7 +84,7 @@ namespace ALVEDEX.Scene.Building
         return;
       // The slash is cut from the font texture at the border position, using the 12 by 23 size
       // that SetSize just set.
-      this.m_slash.sprite = Sprite.Create((Texture2D) this.m_textureManager.GetFontTexture(this.m_textureId), new Rect(this.m_borderX, this.m_borderY, this.m_width, this.m_height), new Vector2(0.5f, 0.5f));
+      this.m_slash.sprite = Sprite.Create(this.m_textureManager.GetFontTexture(this.m_textureId), new Rect(this.m_borderX, this.m_borderY, this.m_width, this.m_height), new Vector2(0.5f, 0.5f));
     }
 
     protected override float[,] GetPositions() => BuildingEventPoint.m_positions;
