@@ -409,11 +409,11 @@ public class All_Char_control : MonoBehaviour
 		// type.
 		if(type == 1)
 		{
-			beam_obj[now_num] = Instantiate(beam_prefab_friend,new Vector3(vec_start.x,vec_start.y,0),Quaternion.Euler(0f,0f,r)) as GameObject;
+			beam_obj[now_num] = Instantiate(beam_prefab_friend,new Vector3(vec_start.x,vec_start.y,0),Quaternion.Euler(0f,0f,r));
 		}
 		else if(type == 2)
 		{
-			beam_obj[now_num] = Instantiate(beam_prefab_enemy,new Vector3(vec_start.x,vec_start.y,0),Quaternion.Euler(0f,0f,r)) as GameObject;
+			beam_obj[now_num] = Instantiate(beam_prefab_enemy,new Vector3(vec_start.x,vec_start.y,0),Quaternion.Euler(0f,0f,r));
 		}
 		
 		beam_dat[now_num].available = true;

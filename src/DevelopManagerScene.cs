@@ -149,7 +149,7 @@ public class DevelopManagerScene : MenuScene.MenuSubScene
         else
         {
             //リソース読み込み
-            m_developEventSceneObject = GameObject.Instantiate(gameObject) as GameObject;
+            m_developEventSceneObject = GameObject.Instantiate(gameObject);
             m_developEventSceneObject.transform.SetParent(IResSceneManager.getInstance().mainCanvas);
             m_eventScene = m_developEventSceneObject.transform.GetComponent<DevelopEventScene>();
             InitEventScene();
@@ -240,7 +240,7 @@ public class DevelopManagerScene : MenuScene.MenuSubScene
         {
             GameObject gameObject = Resources.Load("Prefabs/Develop/DevelopEventScene") as GameObject;
 
-            m_developEventSceneObject = GameObject.Instantiate(gameObject) as GameObject;
+            m_developEventSceneObject = GameObject.Instantiate(gameObject);
             m_developEventSceneObject.transform.SetParent(IResSceneManager.getInstance().mainCanvas);
             m_eventScene = m_developEventSceneObject.transform.GetComponent<DevelopEventScene>();
         }

@@ -372,7 +372,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 		// material_array_num drives the loop, so both material arrays must hold at least that many
 		// entries.
 		for (int i = 0; i < dev_data.material_array_num; i++) {
-			GameObject developMaterial = Instantiate (materialPrefab) as GameObject;
+			GameObject developMaterial = Instantiate (materialPrefab);
 			developMaterial.transform.SetParent (materialListPanel);
 			developMaterial.transform.localScale = Vector3.one;
 			//目的が場所ではない　ボタンを押す　→　ポップアップのデータをの情報から作る  今回はそのポップアップの表示を制御している
@@ -532,7 +532,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 			// The funds check reads the warning that InitStatusPanel shows, not the numbers.
 			// Example shortfall: a cost of 500 with 300 held gives 200.
 			int errorCapital = dev_data.capital - GlobalDatas.m_userdata.m_capital;
-			GameObject popup = Instantiate (textPopup) as GameObject;
+			GameObject popup = Instantiate (textPopup);
 			popup.transform.SetParent (popupPanel);
 			popup.transform.localScale = Vector3.one;
 			popup.GetComponent<RedTextPopup_V3> ().Init ("CAPITALが不足しています。", "不足CAPITAL (" + errorCapital + ")");
@@ -543,7 +543,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 		if (developManager.GetTaskCount () >= GlobalDatas_V3.m_userdata.m_ace_create_num) 
 		{
 			// Blocks once the running task count has reached m_ace_create_num, for example 3 of 3.
-			GameObject popup = Instantiate (textPopup) as GameObject;
+			GameObject popup = Instantiate (textPopup);
 			popup.transform.SetParent (popupPanel);
 			popup.transform.localScale = Vector3.one;
 			popup.GetComponent<RedTextPopup_V3> ().Init ("同時実行可能数が不足しています。", string.Format ("実行数 ({0}/{1})", developManager.GetTaskCount (), GlobalDatas_V3.m_userdata.m_ace_create_num));
@@ -556,14 +556,14 @@ public class DevelopStatus_V3 : MonoBehaviour
 		{
 			// Builds still running count toward storage. For example, 48 held plus 2 building
 			// against a limit of 50 is refused.
-			GameObject popup = Instantiate (textPopup) as GameObject;
+			GameObject popup = Instantiate (textPopup);
 			popup.transform.SetParent (popupPanel);
 			popup.transform.localScale = Vector3.one;
 			popup.GetComponent<RedTextPopup_V3> ().Init ("所持上限を超えています。", string.Format ("所持数 ({0}+{1}/{2})", developManager.currentAceUnitNum, developManager.taskUnitCount, GlobalDatas_V3.m_userdata.m_aceUnit_storage));
 			return;
 
 		} else if (dev_data.ace_type != 1 && developManager.currentAceCharaNum + developManager.taskCharaCount >= GlobalDatas_V3.m_userdata.m_aceChar_storage) {
-			GameObject popup = Instantiate (textPopup) as GameObject;
+			GameObject popup = Instantiate (textPopup);
 			popup.transform.SetParent (popupPanel);
 			popup.transform.localScale = Vector3.one;
 			popup.GetComponent<RedTextPopup_V3> ().Init ("所持上限を超えています。", string.Format ("所持数 ({0}+{1}/{2})", developManager.currentAceCharaNum, developManager.taskCharaCount, GlobalDatas_V3.m_userdata.m_aceChar_storage));
@@ -571,7 +571,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 		}
 
 		//OKコールを作る
-		GameObject dialogDopup = Instantiate (DialogPopupPrefab)as GameObject;
+		GameObject dialogDopup = Instantiate (DialogPopupPrefab);
 		DevelopDialogPopup_V3 dialogDopupScript = dialogDopup.GetComponent<DevelopDialogPopup_V3> ();
 		dialogDopup.transform.SetParent (popupPanel);
 		dialogDopup.transform.localScale = Vector3.one;
@@ -856,7 +856,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 		ListIconData_V3 data = new ListIconData_V3 ();
 		if (isLastTypeUnit) {
 			data.IconAceUnitObject = AceMSObject.createObject (selectUniqueID);
-			GameObject popup = Instantiate (afterPopupPrefab [0]) as GameObject;
+			GameObject popup = Instantiate (afterPopupPrefab [0]);
 			popup.transform.SetParent (afterPopupParent);
 			popup.transform.localPosition = Vector3.zero;
 			popup.transform.localScale = Vector3.one;
@@ -870,7 +870,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 			aceUnitStatusPopup.Appear (true);
 		} else {
 			data.IconAceCaraObject = AceCharaObject.createObject (selectUniqueID);
-			GameObject popup = Instantiate (afterPopupPrefab [1]) as GameObject;
+			GameObject popup = Instantiate (afterPopupPrefab [1]);
 			popup.transform.SetParent (afterPopupParent);
 			popup.transform.localPosition = Vector3.zero;
 			popup.transform.localScale = Vector3.one;
@@ -1111,7 +1111,7 @@ public class DevelopStatus_V3 : MonoBehaviour
 	//チケットパネルの機能
 	public void CreateSkipChicketErrorDialog ()
 	{
-		GameObject popup = Instantiate (textPopup) as GameObject;
+		GameObject popup = Instantiate (textPopup);
 		popup.transform.SetParent (popupPanel);
 		popup.transform.localScale = Vector3.one;
 		popup.GetComponent<RedTextPopup_V3> ().Init ("時短チケットを所持していません。");

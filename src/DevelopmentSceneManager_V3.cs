@@ -253,7 +253,7 @@ public class DevelopmentSceneManager_V3 : MonoBehaviour {
 
 		if (SingletonMonoBehaviour<NetworkManager_V3>.Instance == null)
 		{
-			GameObject nui = Instantiate(networkmanager) as GameObject;
+			GameObject nui = Instantiate(networkmanager);
 			nui.name = "NetworkManager";
 			SingletonMonoBehaviour<NetworkManager_V3>.Instance = nui.GetComponent<NetworkManager_V3>();
 		}
@@ -413,7 +413,7 @@ public class DevelopmentSceneManager_V3 : MonoBehaviour {
 			// A popup appears only when there is neither a recipe nor a job of either kind.
 			int i1 = datas1.Count + datas2.Count + taskUnitList.Count + taskCharList.Count;
 			if (i1 == 0) {
-				var temp = Instantiate(textPopup) as GameObject;
+				var temp = Instantiate(textPopup);
 				temp.transform.SetParent(popupPanel);
 				temp.transform.localScale = new Vector3(1f, 1f, 1f);
 				temp.GetComponent<RedTextPopup_V3>().Init("開発/招集可能なエースが存在しません。\n開発/招集中のエースが存在しません。", string.Empty);

@@ -87,7 +87,7 @@ public class EditAceUnitIcon_V3 : EditPopupIcon_V3 {
 		Transform content = listPopupObj.transform.FindChild("Scroll View/Viewport/Content");
 		//解除アイコン作成用
 		if( listRemoveIconObj != null ) {
-			GameObject removeIconObject = Instantiate(listRemoveIconObj) as GameObject;
+			GameObject removeIconObject = Instantiate(listRemoveIconObj);
 			EditIcon_V3 editIcon = removeIconObject.GetComponent<EditIcon_V3>();
 			removeIconObject.transform.parent = content;
 			removeIconObject.transform.localScale = Vector3.one;
@@ -132,7 +132,7 @@ public class EditAceUnitIcon_V3 : EditPopupIcon_V3 {
 		GameObject StatusPopupPanel =
 			GameObject.Find("Canvas").transform.FindChild("StatusPopupPanel").gameObject;
 		StatusPopupPanel.SetActive(true);
-		GameObject popup_Im = Instantiate(statusPopupObj) as GameObject;
+		GameObject popup_Im = Instantiate(statusPopupObj);
 		popup_Im.transform.SetParent(StatusPopupPanel.transform);
 		popup_Im.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
 

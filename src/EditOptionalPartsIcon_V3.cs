@@ -97,7 +97,7 @@ public class EditOptionalPartsIcon_V3 : EditPopupIcon_V3
 		
 		// 削除アイコン生成
 		if(listRemoveIconObj != null){
-			GameObject listRemoveIconObjInstance = Instantiate(listRemoveIconObj) as GameObject;
+			GameObject listRemoveIconObjInstance = Instantiate(listRemoveIconObj);
 			EditIcon_V3 editIcon = listRemoveIconObjInstance.GetComponent<EditIcon_V3>();
 			listRemoveIconObjInstance.transform.parent = contentTF;
 			listRemoveIconObjInstance.transform.localScale = Vector3.one;
@@ -153,7 +153,7 @@ public class EditOptionalPartsIcon_V3 : EditPopupIcon_V3
 		var statusPopupPanel = GameObject.Find("Canvas").transform.FindChild("StatusPopupPanel").gameObject;
 		statusPopupPanel.SetActive(true);
 		
-		var statusPopup = Instantiate(statusPopupObj) as GameObject;
+		var statusPopup = Instantiate(statusPopupObj);
 		
 		statusPopup.transform.SetParent(statusPopupPanel.transform);
 		

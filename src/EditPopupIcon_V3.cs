@@ -176,7 +176,7 @@ IPointerExitHandler
 		// EditPageManager.
 		if (Application.loadedLevelName == "DevelopmentScene_V3" || Application.loadedLevelName == "JunkScene_V3")
 		{
-			var listObj = GameObject.Instantiate(listPopupObj) as GameObject;
+			var listObj = GameObject.Instantiate(listPopupObj);
 			listObj.name = listTitle +"ListScrollView";
 			
 			CreateIconList(listObj);

@@ -93,7 +93,7 @@ public class EditUnitIcon_V3 : EditPopupIcon_V3 {
 		
 		if(listRemoveIconObj != null)
 		{
-			var removeObj = GameObject.Instantiate(listRemoveIconObj) as GameObject;
+			var removeObj = GameObject.Instantiate(listRemoveIconObj);
 			var removeComp = removeObj.GetComponent<EditIcon_V3>();
 			// The remove entry is added first, so it sits at the head of the list; on an empty
 			// slot it gets no callback and does nothing.
@@ -138,7 +138,7 @@ public class EditUnitIcon_V3 : EditPopupIcon_V3 {
 
 		GameObject canvasObj = GameObject.Find("Canvas").transform.FindChild("StatusPopupPanel").gameObject;
 		canvasObj.SetActive(true);
-		GameObject popupObj = GameObject.Instantiate(statusPopupObj) as GameObject;
+		GameObject popupObj = GameObject.Instantiate(statusPopupObj);
 		popupObj.transform.SetParent(canvasObj.transform);
 		popupObj.transform.localScale = new Vector3(1f, 1f, 1f);
 		popupObj.GetComponent<ListStatusPopup_V3>().SetIconData(data);

@@ -239,7 +239,7 @@ public class ErrorPopup_V3 : MonoBehaviour {
     /// </summary>
     private void DialogGoTitle(string text)
     {
-        GameObject obj = Instantiate(commonPopup) as GameObject;
+        GameObject obj = Instantiate(commonPopup);
         // Parenting into the UI panel can alter the scale, so the scale is reset to 1 straight
         // after.
         obj.transform.SetParent(commonPopupPanel);

@@ -71,7 +71,7 @@ public class ExchangePopup : MonoBehaviour {
 		{
             if (SingletonMonoBehaviour<DataHolder>.Instance.isUnit){
                 if (i < 3){
-                    GameObject obj = Instantiate(contentPrefab) as GameObject;
+                    GameObject obj = Instantiate(contentPrefab);
                     obj.transform.SetParent(exchangeParent.transform);
                     // SetParent keeps the world transform, so the scale is reset to match the
                     // parent's layout.
@@ -80,21 +80,21 @@ public class ExchangePopup : MonoBehaviour {
                 }
                 else if (i < 4)
                 {
-                    GameObject obj = Instantiate(charaContentPrefab) as GameObject;
+                    GameObject obj = Instantiate(charaContentPrefab);
                     obj.transform.SetParent(exchangeParent.transform);
                     obj.transform.localScale = Vector3.one;
                     obj.GetComponent<ExchangeCharaContent>().SetAbilityInfo();
                 }
                 else
                 {
-                    GameObject obj = Instantiate(charaContentPrefab) as GameObject;
+                    GameObject obj = Instantiate(charaContentPrefab);
                     obj.transform.SetParent(exchangeParent.transform);
                     obj.transform.localScale = Vector3.one;
                     obj.GetComponent<ExchangeCharaContent>().SetSpecificAtkInfo();
                 }
             }
             else{
-                GameObject obj = Instantiate(charaContentPrefab) as GameObject;
+                GameObject obj = Instantiate(charaContentPrefab);
                 obj.transform.SetParent(exchangeParent.transform);
                 obj.transform.localScale = Vector3.one;
                 obj.GetComponent<ExchangeCharaContent>().SetInfo(i);

@@ -23,7 +23,7 @@ public class GameObjectCreater
 	/// </summary>
 	public static GameObject createObject(string assetName)
 	{
-		GameObject asset =  GameObject.Instantiate(m_gameObject) as GameObject;
+		GameObject asset =  GameObject.Instantiate(m_gameObject);
 		return asset;
 	}
 	
@@ -32,6 +32,6 @@ public class GameObjectCreater
 	 */
 	public static GameObject createObject(GameObject obj)
 	{
-		return GameObject.Instantiate(obj) as GameObject;
+		return GameObject.Instantiate(obj);
 	}
 }
