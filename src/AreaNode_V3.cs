@@ -381,7 +381,7 @@ public class AreaNode_V3 : MonoBehaviour {
 		// A button_type of 7 becomes "0007", giving "scenario_image_0007_on.png".
 		var button_type = string.Format("{0:D4}",infoBaseParam.button_type);
 		var path = GameResourcesRoot.V3_PATH + "area/" + "scenario/" + "scenario_image_" + button_type + "_" + state + ".png";
-		var tex = IResTextureManager.getTexture (path) as Texture;
+		var tex = IResTextureManager.getTexture (path);
 		// If the texture fails to load, the banner keeps its current texture.
 		if (tex != null) {
 			bannerRawImage.texture = tex;

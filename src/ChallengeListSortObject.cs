@@ -88,7 +88,7 @@ class ChallengeListSortObject : GGeneObjectInterface
 		// sort controls, with the close touch and close effect under the close button. Positions
 		// are relative to the parent, so changing a root moves the control with a different
 		// parent.
-		challenge_list_sort_base.root = this.challenge_list_sort as IRes_Object;
+		challenge_list_sort_base.root = this.challenge_list_sort;
 		challenge_list_sort_close_botton.root = this.challenge_list_sort_base as IRes_Object;
 		challenge_list_sort_botton_touch_08.root = this.challenge_list_sort_base as IRes_Object;
 		challenge_list_sort_close_botton_touch.root = this.challenge_list_sort_close_botton as IRes_Object;

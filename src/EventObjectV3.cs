@@ -32,7 +32,7 @@ public class EventObjectV3 : EventObject
 				// camp is parsed as text, and 11 is taken from it to get the force index. A parse
 				// failure is caught and logged, and the object still finishes.
 				BattleCheckerV3.setAddForceFlag(true, int.Parse(m_param.camp) - 11);
-				((EventManagerV3)eManager).setEventObject(((AddUnitEventV3)AddUnitEventV3.createObject(uManager,  1, m_param, EventTrigger.createObject(uManager, eManager), m_stageType , addlevel , m_hp , m_state)));
+				((EventManagerV3)eManager).setEventObject(AddUnitEventV3.createObject(uManager,  1, m_param, EventTrigger.createObject(uManager, eManager), m_stageType , addlevel , m_hp , m_state));
 			}
 			catch (System.Exception e)
 			{

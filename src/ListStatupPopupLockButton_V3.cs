@@ -53,7 +53,7 @@ public class ListStatupPopupLockButton_V3 : MonoBehaviour
 	void disposalLockIcon ()
 	{
 		Transform parent = GameObject.Find ("Canvas").transform.FindChild ("CommonPopupPanel");
-		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> () as ListSceneManager_V3;
+		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> ();
 		string message = "選択したカードをロックしますが\nよろしいですか？";
 		
 		parent.gameObject.SetActive (true);

@@ -61,7 +61,7 @@ public class ListStatupPopupSellButton_V3 : MonoBehaviour
 	void disposalSellIcon (bool isAll = false, int count = 1)
 	{
 		Transform parent = GameObject.Find ("Canvas").transform.FindChild ("CommonPopupPanel");
-		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> () as ListSceneManager_V3;
+		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> ();
 		listIconDataList [0].OnSelect = true;
 		int disposalAmount = listIconDataList [0].DisaposalPrice;
 		if (isAll) {

@@ -60,7 +60,7 @@ public class ListStatupPopupUnLockButton_V3 : MonoBehaviour
 		SingletonMonoBehaviour<SoundManager_V3>.Instance.PlaySE (SingletonMonoBehaviour<SoundManager_V3>.Instance.System_Message_Off_SE);
 		
 		Transform parent = GameObject.Find ("Canvas").transform.FindChild ("CommonPopupPanel");
-		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> () as ListSceneManager_V3;
+		ListSceneManager_V3 _managegr = GameObject.Find ("ListSceneManager").GetComponent<ListSceneManager_V3> ();
 		string message = "選択したカードを解除しますが\nよろしいですか？";
 
 				

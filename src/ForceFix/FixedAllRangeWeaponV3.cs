@@ -146,7 +146,7 @@ namespace ForceFix
 					
 					BattleObject obj = null;
 
-					obj = FunnelObjectV3.createObject(manager, m_unit as BattleUnit, targets[0], m_data,
+					obj = FunnelObjectV3.createObject(manager, m_unit, targets[0], m_data,
 					                                  m_unit.draw_obj.m_player.getSeqInfoNow (m_data.getAttackPos () [i] - 1), 1.0f, 0.0f,  m_addParam);
 					link.Add (new Funnel (obj, pos_temp));
 
@@ -234,7 +234,7 @@ namespace ForceFix
 
 					BattleObject obj = null;
 
-					obj = FunnelObjectV3.createObject(manager, m_unit as BattleUnit, targets[temp_num], m_data,
+					obj = FunnelObjectV3.createObject(manager, m_unit, targets[temp_num], m_data,
 					                                  m_unit.draw_obj.m_player.getSeqInfoNow (m_data.getAttackPos () [i] - 1), 0.75f,num[temp_num] , m_addParam);
 					
 					link.Add (new Funnel (obj, pos_temp));
