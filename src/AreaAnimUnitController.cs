@@ -60,14 +60,12 @@ public class AreaAnimUnitController : MonoBehaviour {
 
 	private float GetRandomY()
 	{
-		float rate = UnityEngine.Random.Range (minY, maxY);
-		return rate;
+		return UnityEngine.Random.Range (minY, maxY);
 	}
 
 	private float GetRandomRate()
 	{
-		float rate = UnityEngine.Random.Range (0.5f, 3.0f);
-		return rate;
+		return UnityEngine.Random.Range (0.5f, 3.0f);
 	}
 
 }

@@ -49,21 +49,18 @@ public class AreaExplotionController_V3 : MonoBehaviour {
 		float rateX = UnityEngine.Random.Range(-maxPosX , maxPosX);
 		float rateY = UnityEngine.Random.Range(-maxPosY , maxPosY);
 		
-		Vector3 pos = new Vector3 (rateX , rateY , 0);
-		return pos;
+		return new Vector3 (rateX , rateY , 0);
 	}
 	
 	private float getRandomScale()
 	{
-		float rate = UnityEngine.Random.Range(minScale , maxScale);
-		return rate;
+		return UnityEngine.Random.Range(minScale , maxScale);
 	}
 	
 	
 	private float getRandomDestroyTime()
 	{
-		float rate = UnityEngine.Random.Range(minResetTime , maxResetTime);
-		return rate;
+		return UnityEngine.Random.Range(minResetTime , maxResetTime);
 	}
 	
 	private IEnumerator reset()

@@ -416,15 +416,13 @@ public class AreaNode_V3 : MonoBehaviour {
 	Vector2 getArrowPosition(Vector2 tran1, Vector2 tran2)
 	{
 		// For (0,0) and (100,50) this gives (50,25).
-		var result = new Vector2 ((tran1.x + tran2.x)/2.0f, (tran1.y + tran2.y)/2.0f);
-		return result;
+		return new Vector2 ((tran1.x + tran2.x)/2.0f, (tran1.y + tran2.y)/2.0f);
 	}		
 	
 	float getDistance(Vector2 vec1, Vector2 vec2){
 		var diff = vec1 - vec2;
 		float height = 50;
-		var result = diff.magnitude - ArrowPanelHeightOffset;
-		return result;
+		return diff.magnitude - ArrowPanelHeightOffset;
 	}
 	
 	//矢印をいくつ使うか

@@ -38,14 +38,12 @@ public class AreaUnitController_V3 : MonoBehaviour {
 	private Vector3 getRandomPosition(int direction) {
 		float posX	 = (direction == 0) ? maxPosX : -maxPosX;
 		float posY	 = Random.Range (-maxPosY, maxPosY);
-		Vector3 newPos = new Vector3 (posX, posY, 0);
-		return newPos;
+		return new Vector3 (posX, posY, 0);
 	}
 
 	//スポーン時のscaleを生成
 	private float getRandomScale() {
-		float randomScale = Random.Range (minScale, maxScale);
-		return randomScale;
+		return Random.Range (minScale, maxScale);
 	}
 
 	//移動開始

@@ -23,8 +23,7 @@ public class GameObjectCreater
 	/// </summary>
 	public static GameObject createObject(string assetName)
 	{
-		GameObject asset =  GameObject.Instantiate(m_gameObject);
-		return asset;
+		return GameObject.Instantiate(m_gameObject);
 	}
 	
     /*

@@ -143,8 +143,7 @@ namespace DevelopScene_V3
 			if(increment)
 			{
 				var nextIndex = offsetIconData * SHOW_ICON_NUM;
-				var ret = currentSeriesData.Count > nextIndex;
-				return ret;
+				return currentSeriesData.Count > nextIndex;
 			}else
 			{
 				return offsetIconData == 0;
