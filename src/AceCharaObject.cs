@@ -212,8 +212,7 @@ public class AceCharaObject
 	}
     public string getName(bool wakeCheck)
     {
-        string name = m_info.Name;
-        return name;
+        return m_info.Name;
     }
 	/// <summary>
 	/// レベルをshort型で取得します
@@ -274,8 +273,7 @@ public class AceCharaObject
 
 		// Core needed for the stage spread evenly over its levels, e.g. 1000 cores over levels 20
 		// to 30 gives 100 per level.
-		int req = stage_required_exp / (will_reach_level - prev_level);
-        return req;
+		return stage_required_exp / (will_reach_level - prev_level);
 	}
 
 	/// <summary>

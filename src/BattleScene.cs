@@ -3394,8 +3394,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		foreach (int v in skill.chara_id) {
 			charaList.Add (v);
 		}
-		LimitBreakObject limitBreakObject = CreateLimitBreakObjectInstance (charaList, skillList, 1);
-		return limitBreakObject;
+		return CreateLimitBreakObjectInstance (charaList, skillList, 1);
 	}
 
 	protected List<short> getRandomSkill(EnemySkillCombination skill){
@@ -4058,8 +4057,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 			break;
 		}
 		int num = GameParameter.getRandom (100);
-		bool ret = a > num;
-		return ret;
+		return a > num;
 	}
 
 	public static int getThreeWayAddAttack (BattleUnit att, BattleUnit def)
@@ -4136,8 +4134,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		} 
 		
 		// Never below 1.0. Example: 100 + 20 - 10 gives 1.1.
-		float f = Mathf.Clamp (add / 100.0f, 1, float.MaxValue);
-		return f;
+		return Mathf.Clamp (add / 100.0f, 1, float.MaxValue);
 	}
 
 	public static double getSkillDamage (double dmg, BattleUnit target, short type, byte elem)

@@ -2115,8 +2115,7 @@ public abstract class BattleUnit {
 		to_target.y = fire_normal.y * dot + firepos.y;
 
 		if(IRes.Math.Vector2.lenght(to_target - target) > width) {
-			IRes.Math.Vector2 results = target - to_target;
-			return results;
+			return target - to_target;
 		} else {
 			return new IRes.Math.Vector2(0.0f ,0.0f);//目標との距離は攻撃範囲内だったので移動させる必要なし。
 		}

@@ -510,8 +510,7 @@ public class DataBaseUnit
 	/// </summary>
 	static public UnitInfo[] create(string path)
 	{
-		UnitInfo[] rt_unitinfo_array = DBAccess.loadDataBase<UnitInfo>(path, UnitInfo.createObject);
-		return rt_unitinfo_array;
+		return DBAccess.loadDataBase<UnitInfo>(path, UnitInfo.createObject);
 	}
 	/// <summary>
 	/// データベースの作成

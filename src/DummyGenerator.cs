@@ -11,8 +11,7 @@ static class DummyGenerator
     public static GssProtocolBase getPerformanceList()
 	{
 		// 成績一覧取得
-		get_performance_list_R tnp = new get_performance_list_R ();
-        return tnp;
+		return new get_performance_list_R ();
 	}
 
 	/// <summary>
@@ -21,8 +20,7 @@ static class DummyGenerator
 	public static check_performance_R getPerformance()
 	{
 		// 成績取得
-		check_performance_R tnp = new check_performance_R ();
-        return tnp;
+		return new check_performance_R ();
 	}
 
     public static GssProtocolBase getBaseState()

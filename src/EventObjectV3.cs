@@ -15,8 +15,7 @@ public class EventObjectV3 : EventObject
 
 	public static EventObjectV3 createObject(battle_base_param p, byte stage_type, short add , long hp = -1, OverwriteState state = null)
 	{
-		EventObjectV3 obj = new EventObjectV3(p, stage_type, add, hp, state);
-		return obj;
+		return new EventObjectV3(p, stage_type, add, hp, state);
 	}
 	
 	public new bool main(UnitManager uManager , EventManager eManager) 

@@ -35,8 +35,7 @@ public class FadeObject
         public static FadeObject createObject(byte type, short time, float r = 0.0f, float g = 0.0f, float b = 0.0f)
         {
             // Arguments are ignored, so the object keeps the zero defaults and fade-out type.
-            FadeObject obj = new FadeObject();
-            return obj;
+            return new FadeObject();
         }
 
         /**

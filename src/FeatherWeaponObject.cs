@@ -94,8 +94,7 @@ class FeatherWeaponObject: AttackObjectBase
 			unit.chenge = true;
 		}
 
-		FeatherWeaponObject obj = FeatherWeaponObject.createObject( unit , data , target , width , height , p );
-		return obj;
+		return FeatherWeaponObject.createObject( unit , data , target , width , height , p );
 	}
 
 	public override void draw()

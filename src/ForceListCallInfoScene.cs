@@ -305,8 +305,7 @@ public class ForceListCallInfoScene : GGeneObjectInterface
 	{
 		// The scene stays in its normal-animation state while any load button is playing its press
 		// effect. _updateNomralAnime drives that effect.
-		bool flag = this.lc_button_flg[0] || this.lc_button_flg[1] || this.lc_button_flg[2] || this.lc_button_flg[3] || this.lc_button_flg[4] || this.lc_button_flg[5];
-		return flag;
+		return this.lc_button_flg[0] || this.lc_button_flg[1] || this.lc_button_flg[2] || this.lc_button_flg[3] || this.lc_button_flg[4] || this.lc_button_flg[5];
 	}
 
 	public override void _main(IResInput input)
@@ -328,8 +327,7 @@ public class ForceListCallInfoScene : GGeneObjectInterface
 
 	public override bool _isInOutAnimetionEnd()
 	{
-		bool flag = this.lc_anime.isEnd();
-		return flag;
+		return this.lc_anime.isEnd();
 	}
 
 	public override void _inOutAnimetion()

@@ -30,8 +30,7 @@ public class IRes_ColorAnimetion : IRes_Animetion
 
         float t_rate = ((r1 == 0) || (r2 == 0)) ? 0 : r2 / r1;
 
-        float r = s + t_rate * (e - s);
-        return r;
+        return s + t_rate * (e - s);
     }
 
     /// <summary>
@@ -246,8 +245,7 @@ public class IRes_ColorAnimeObject : IRes_AnimeBaseObject
 
         float t_rate = ((r1 == 0) || (r2 == 0)) ? 0 : r2 / r1;
 
-        float r = s + t_rate * (e - s);
-        return r;
+        return s + t_rate * (e - s);
     }
 
     public int getIndex(float t, List<float> frame)

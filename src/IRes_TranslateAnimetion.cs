@@ -35,8 +35,7 @@ public class IRes_TranslateAnimetion : IRes_Animetion
 
         float t_rate = ((r1 == 0) || (r2 == 0)) ? 0 : r2 / r1;
 
-        float r = s + t_rate * (e - s);
-        return r;
+        return s + t_rate * (e - s);
     }
 
     /// <summary>
