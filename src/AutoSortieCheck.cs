@@ -105,9 +105,9 @@ public class AutoSortieCheck : GGeneObjectInterface
 
     private string m_raidBossId;
 
-    private IRes_AnimeObject m_messageWindow = new IRes_AnimeObject(50f, 50f, "menu/data/anim/energy.bytes", 6);
+    private IRes_AnimeObject m_messageWindow = new IRes_AnimeObject(50f, 50f, DATA_FILE_NAME, 6);
 
-    private IRes_AnimeObject m_energyWindow = new IRes_AnimeObject(240f, 150f, "menu/data/anim/energy.bytes", 37);
+    private IRes_AnimeObject m_energyWindow = new IRes_AnimeObject(240f, 150f, DATA_FILE_NAME, 37);
 
     private IRes_TextObject m_messageText = new IRes_TextObject(285f, 40f, "クエストEN回復を使用し、自動出撃を実行しますか？", Color.white, 10f, 10f, TextAnchor.MiddleCenter);
 
@@ -122,7 +122,7 @@ public class AutoSortieCheck : GGeneObjectInterface
 
     private IRes_TextObject m_timeText = new IRes_TextObject(145f, 250f, "必要時間 3:20", Color.white, 10f, 10f, TextAnchor.MiddleCenter);
 
-    private IRes_AnimeObject m_autoSortieButtonSprite = new IRes_AnimeObject(263f, 190f, "menu/data/anim/energy.bytes", 36);
+    private IRes_AnimeObject m_autoSortieButtonSprite = new IRes_AnimeObject(263f, 190f, DATA_FILE_NAME, 36);
 
     private IResTouchButton m_autoSortieButton = new IResTouchButton();
 
@@ -161,13 +161,13 @@ public class AutoSortieCheck : GGeneObjectInterface
 
     public override void _init()
     {
-        m_energy.m_sprite = new IRes_AnimeObject(132f, 85f, "menu/data/anim/energy.bytes", 7);
-        m_energy.m_background = new IRes_AnimeObject(110f, 45f, "menu/data/anim/energy.bytes", 1);
-        m_energy.m_light = new IRes_AnimeObject(110f, 45f, "menu/data/anim/energy.bytes", 2);
+        m_energy.m_sprite = new IRes_AnimeObject(132f, 85f, DATA_FILE_NAME, 7);
+        m_energy.m_background = new IRes_AnimeObject(110f, 45f, DATA_FILE_NAME, 1);
+        m_energy.m_light = new IRes_AnimeObject(110f, 45f, DATA_FILE_NAME, 2);
         m_energy.m_text = new IRes_TextObject(154f, 97f, "×999", Color.white, 8f, 8f, TextAnchor.MiddleCenter);
         List<ItemData> items = GlobalDatas.m_userdata.m_items;
         // Sums every entry with this id, so split stacks add up. An empty list gives 0.
-        m_energy.SetTextNum(items.Where((ItemData _item) => _item.id == 80000102).Sum((ItemData _item) => _item.m_num));
+        m_energy.SetTextNum(items.Where((ItemData _item) => _item.id == EN_RECOVERY_YOUR_OWN).Sum((ItemData _item) => _item.m_num));
         m_autoSortieButton.Width = 165f;
         m_autoSortieButton.Height = 67f;
         m_autoSortieButton.EnableText = false;
@@ -274,7 +274,7 @@ public class AutoSortieCheck : GGeneObjectInterface
                 {
                     // Deducts from the single entry returned by the search. The count is only
                     // changed when it is positive.
-                    ItemData itemData = GlobalDatas.m_userdata.searchItemIDItemSaveData(80000102);
+                    ItemData itemData = GlobalDatas.m_userdata.searchItemIDItemSaveData(EN_RECOVERY_YOUR_OWN);
                     if (itemData.m_num > 0)
                     {
                         itemData.m_num -= m_autoSortieData.en_items_num;
