@@ -75,10 +75,10 @@ public class BattleAnimetionData
 			// The type column packs two values: the last three digits are the animation type and
 			// the thousands digit is the active flag. For example, 2028 gives type 28 and
 			// ON_UNUSE_SKILL.
-			this.type = (byte)(item4 % 1000);
+			this.type = (byte)(item4 % ACTIVE_FLAG_PLACE);
 			try
 			{
-				this.active_flag = (BattleAnimetionData.Parameter.ActiveFlag)((byte)(item4 / 1000 % 10));
+				this.active_flag = (BattleAnimetionData.Parameter.ActiveFlag)((byte)(item4 / ACTIVE_FLAG_PLACE % 10));
 			}
 			catch (System.InvalidCastException)
 			{

@@ -110,8 +110,8 @@ public class BattleControlObject {
             case 0:
                 // The 10-frame long-touch test runs before touch-up, so a hold opens the fan
                 // rather than counting as a tap.
-                if (this.m_control_start_Touch.isLongTouch(input, 10)) {
-                    this.m_speed = 5;
+                if (this.m_control_start_Touch.isLongTouch(input, TOUCH_FRAME)) {
+                    this.m_speed = SPEED;
                     this.m_mode = 1;
                     break;
                 }
@@ -142,7 +142,7 @@ public class BattleControlObject {
                 // With no touch, the fan closes and keeps the current command.
                 if (input.m_state == IResInput.InputTouchState.INPUT_STATE_NO_TOUCH) {
                     this.m_command_mode = command_mode;
-                    this.m_speed = 5;
+                    this.m_speed = SPEED;
                     this.m_mode = 3;
                     break;
                 }
@@ -170,7 +170,7 @@ public class BattleControlObject {
                                     IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(4), 0);
                                 }
                             }
-                            this.m_speed = 5;
+                            this.m_speed = SPEED;
                             this.m_mode = 3;
                             // return skips m_anim.Update on this frame, so the new animation
                             // starts updating on the next one.
@@ -180,7 +180,7 @@ public class BattleControlObject {
                         }
                     }
                     this.m_command_mode = command_mode;
-                    this.m_speed = 5;
+                    this.m_speed = SPEED;
                     this.m_mode = 3;
                     break;
                 }
@@ -190,7 +190,7 @@ public class BattleControlObject {
                     break;
                 }
                 this.m_command_mode = command_mode;
-                this.m_speed = 5;
+                this.m_speed = SPEED;
                 this.m_mode = 3;
                 break;
             case 3:

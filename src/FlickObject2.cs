@@ -239,7 +239,7 @@ internal class FlickObject2
 	/// Counted down once per main2 call while stopped, so the auto advance fires after 301 calls,
 	/// not 300.
 	/// </summary>
-	private int m_time_count = 300;
+	private int m_time_count = BANNER_SWITCH_TIME;
 
 	public int getSelect()
 	{
@@ -346,7 +346,7 @@ internal class FlickObject2
 		m_bannerTouch.noTouchIndex = m_seqlist[0];
 		m_bannerTouch.onTouchIndex = m_seqlist[0];
 		m_bannerTouch.setSpriteAnime(main_anime, 0f, 0f, false, false);
-		m_time_count = 300;
+		m_time_count = BANNER_SWITCH_TIME;
 		// draw adds MoveBase.pos.x to every x, so the carousel slides in from x -720 to 0 over
 		// keyframes 0 to 30. main ignores input until this ends.
 		MoveBase = new IRes_AnimeObject(new IRes.Math.Vector3(-720f, 0f, 0f), new IRes.Math.Vector3(1f, 1f, 1f), 0f, string.Empty, new UnityEngine.Color(1f, 1f, 1f, 1f), 0, 1f, true);
@@ -624,7 +624,7 @@ internal class FlickObject2
 				m_time_count--;
 				if (m_time_count < 0)
 				{
-					m_time_count = 300;
+					m_time_count = BANNER_SWITCH_TIME;
 					SetMove(MoveMode.Next);
 				}
 			}
@@ -690,7 +690,7 @@ internal class FlickObject2
 		bannerMoveMax = 0f;
 		currentX = 0f;
 		lastTouchX = 0f;
-		m_time_count = 300;
+		m_time_count = BANNER_SWITCH_TIME;
 		if (m_group_num >= 3)
 		{
 			SetId();

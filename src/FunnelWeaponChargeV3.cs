@@ -667,7 +667,7 @@ public class GNLauncherWeaponV3 : WeaponInterfaceV3
             UnityEngine.Vector2 start = new UnityEngine.Vector2(UnitV3.m_pos.x, UnitV3.m_pos.y);
             GNLauncherBeam beam = GNLauncherBeam.createObject(this, targetList[index], manager, start, start_pos);
             manager.add(beam);
-            listRepeat[index] += 6;
+            listRepeat[index] += INTERVAL;
             // The beam is added for every position, but the fire animation only once per mount
             // point.
             if (added.Contains(v)) return;
