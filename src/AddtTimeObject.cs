@@ -68,7 +68,7 @@ public class AddtTimeObject
 			}
 			if (this.m_colorA < 255)
 			{
-				this.m_colorA = (byte)Common.MIN(255, (int)this.m_colorA + 4);
+				this.m_colorA = (byte)Common.MIN(255, this.m_colorA + 4);
 			}
 			// Mode 2 starts only once both the slide and fade-in are complete, about 64 frames at
 			// +4 alpha.
@@ -89,7 +89,7 @@ public class AddtTimeObject
 		}
 		else if (this.m_mode == 3)
 		{
-			this.m_colorA = (byte)Common.MAX(0, (int)this.m_colorA - 5);
+			this.m_colorA = (byte)Common.MAX(0, this.m_colorA - 5);
 			if (this.m_colorA <= 0)
 			{
 				this.m_mode = 0;

@@ -139,7 +139,7 @@ class DataBaseDesign
 			i.m_point = long.Parse(r.point ?? "0");
 			// Turns the 1-based stage into an index into the points list. Stage 3 becomes index 2,
 			// and stage 0 becomes -1, which means no stage requirement.
-			i.m_stage_no = (int)r.stage_no - 1;
+			i.m_stage_no = r.stage_no - 1;
 			return i;
 		}
 

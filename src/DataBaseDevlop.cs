@@ -50,7 +50,7 @@ class DataBaseDevlop
 			i.m_event_id = r.event_id;
 			i.m_point = long.Parse(r.point ?? "0");
 			// Stage 1 becomes index 0, and stage 0 becomes -1, which means no stage requirement.
-			i.m_stage_no = (int)r.stage_no - 1;
+			i.m_stage_no = r.stage_no - 1;
 			return i;
 		}
 

@@ -607,7 +607,7 @@ public class DetaileObject3
                 dop.m_unitobj = MSObject.createObjectNoSave(dop.m_id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0);
                 dop.m_unitobj.noLink();
                 int totalExp = 0;
-                for (int levelIndex = 0; levelIndex <= (int)lv; levelIndex++)
+                for (int levelIndex = 0; levelIndex <= lv; levelIndex++)
                 {
                     totalExp += UnitObjectCommon.EmpiricalValue[levelIndex];
                 }
@@ -688,7 +688,7 @@ public class DetaileObject3
                 dop.m_charaobj = CharaObject.createObjectNoSave(dop.m_id, 1, 0);
                 dop.m_charaobj.noLink();
                 int totalExp = 0;
-                for (int levelIndex = 0; levelIndex <= (int)lv; levelIndex++)
+                for (int levelIndex = 0; levelIndex <= lv; levelIndex++)
                 {
                     totalExp += UnitObjectCommon.EmpiricalValue[levelIndex];
                 }
@@ -745,7 +745,7 @@ public class DetaileObject3
                 dop.m_warshipobj = WSObject.createObjectNoSave(dop.m_id, 1, 0, GameParameter.UNIT_TYPE.NORMAL_UNIT, 0);
                 dop.m_warshipobj.noLink();
                 int totalExp = 0;
-                for (int levelIndex = 0; levelIndex <= (int)lv; levelIndex++)
+                for (int levelIndex = 0; levelIndex <= lv; levelIndex++)
                 {
                     totalExp += UnitObjectCommon.EmpiricalValue[levelIndex];
                 }
@@ -1766,7 +1766,7 @@ public class DetaileObject3
                 this.setStatus(this.m_unitobj.getHp(), this.m_machineParam.getHP(), 90, 120 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(string.Empty, string.Empty, 90, 135 + (int)this.m_plural_weapon_offset, true);
                 this.setStatus(string.Empty, string.Empty, 90, 150 + (int)this.m_plural_weapon_offset, true);
-                this.setStatus(this.m_unitobj.getWeaponHit(), (long)((int)this.m_machineParam.m_unit.getWeaponHit() + this.m_machineParam.getAddUnit_Hit(null)), 90, 165 + (int)this.m_plural_weapon_offset, true, -1, false);
+                this.setStatus(this.m_unitobj.getWeaponHit(), (long)(this.m_machineParam.m_unit.getWeaponHit() + this.m_machineParam.getAddUnit_Hit(null)), 90, 165 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(this.m_unitobj.getWeaponPower(), (long)this.m_machineParam.m_unit.getWeaponPower() + (long)this.m_machineParam.getAddUnit_Power(null, 0), 90, 180 + (int)this.m_plural_weapon_offset, true, -1, false);
                 // Defence and response totals are raised to at least 1 before they are shown.
                 int defence = (int)((long)this.m_machineParam.m_unit.getDefence() + (long)this.m_machineParam.getAddUnit_Defense(null));
@@ -1800,9 +1800,9 @@ public class DetaileObject3
                 // While the comparison is active, this column shows the pre-strengthen values, and
                 // the new values go in the column after the arrows. A cost of 999 or more shows
                 // "-".
-                stringBuilder2.Append((((int)this.m_change_status_flag == 0) ? this.m_unitobj.getHp() : this.m_unitobjBefore.getHp()) + "\n").Append("\n").Append("\n").Append((((int)this.m_change_status_flag == 0) ? this.m_unitobj.getWeaponHit() : this.m_unitobjBefore.getWeaponHit()) + "\n").Append((((int)this.m_change_status_flag == 0) ? this.m_unitobj.getWeaponPower() : this.m_unitobjBefore.getWeaponPower()) + "\n").Append((((int)this.m_change_status_flag == 0) ? this.m_unitobj.getDefence() : this.m_unitobjBefore.getDefence()) + "\n").Append((((int)this.m_change_status_flag == 0) ? this.m_unitobj.getAbs() : this.m_unitobjBefore.getAbs()) + "\n").Append(this.m_unitobj.getNeedWake() + "\n").Append((((int)this.m_unitobj.getCost() < 999) ? ((int)this.m_unitobj.getCost()).ToString() : "-") + "\n");
+                stringBuilder2.Append(((this.m_change_status_flag == 0) ? this.m_unitobj.getHp() : this.m_unitobjBefore.getHp()) + "\n").Append("\n").Append("\n").Append(((this.m_change_status_flag == 0) ? this.m_unitobj.getWeaponHit() : this.m_unitobjBefore.getWeaponHit()) + "\n").Append(((this.m_change_status_flag == 0) ? this.m_unitobj.getWeaponPower() : this.m_unitobjBefore.getWeaponPower()) + "\n").Append(((this.m_change_status_flag == 0) ? this.m_unitobj.getDefence() : this.m_unitobjBefore.getDefence()) + "\n").Append(((this.m_change_status_flag == 0) ? this.m_unitobj.getAbs() : this.m_unitobjBefore.getAbs()) + "\n").Append(this.m_unitobj.getNeedWake() + "\n").Append(((this.m_unitobj.getCost() < 999) ? ((int)this.m_unitobj.getCost()).ToString() : "-") + "\n");
                 float valueWidth = 7f;
-                if ((int)this.m_change_status_flag != 0)
+                if (this.m_change_status_flag != 0)
                 {
                     valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 65f);
                 }
@@ -1818,7 +1818,7 @@ public class DetaileObject3
             // After-values column: rows that did not change are printed in white, and rows that
             // went up are printed in red at the same spot. Rows that went down print nothing. Hit,
             // range and attribute have no arrow.
-            if ((int)this.m_change_status_flag != 0)
+            if (this.m_change_status_flag != 0)
             {
                 StringBuilder stringBuilder3 = new StringBuilder();
                 stringBuilder3.Append("→\n").Append("\n").Append("\n").Append("\n").Append("→\n").Append("→\n").Append("→\n").Append("\n").Append("\n");
@@ -1994,20 +1994,20 @@ public class DetaileObject3
             }
             else
             {
-                string costText = ((int)this.m_change_status_flag == 0) ? ((this.m_charaobj.getCost() > 0) ? this.m_charaobj.getCost().ToString() : "-") : ((this.m_charaobjBefore.getCost() > 0) ? this.m_charaobjBefore.getCost().ToString() : "-");
-                string subCostText = ((int)this.m_change_status_flag == 0) ? ((this.m_charaobj.getSubCost() > 0) ? this.m_charaobj.getSubCost().ToString() : "-") : ((this.m_charaobjBefore.getSubCost() > 0) ? this.m_charaobjBefore.getSubCost().ToString() : "-");
+                string costText = (this.m_change_status_flag == 0) ? ((this.m_charaobj.getCost() > 0) ? this.m_charaobj.getCost().ToString() : "-") : ((this.m_charaobjBefore.getCost() > 0) ? this.m_charaobjBefore.getCost().ToString() : "-");
+                string subCostText = (this.m_change_status_flag == 0) ? ((this.m_charaobj.getSubCost() > 0) ? this.m_charaobj.getSubCost().ToString() : "-") : ((this.m_charaobjBefore.getSubCost() > 0) ? this.m_charaobjBefore.getSubCost().ToString() : "-");
                 StringBuilder stringBuilder5 = new StringBuilder();
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Close() : this.m_charaobjBefore.getPower_Close()) + "\n");
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Middle() : this.m_charaobjBefore.getPower_Middle()) + "\n");
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Far() : this.m_charaobjBefore.getPower_Far()) + "\n");
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getDefence() : this.m_charaobjBefore.getDefence()) + "\n");
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getAbs() : this.m_charaobjBefore.getAbs()) + "\n");
-                stringBuilder5.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_charaobj.getArousal() : this.m_charaobjBefore.getArousal()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Close() : this.m_charaobjBefore.getPower_Close()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Middle() : this.m_charaobjBefore.getPower_Middle()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getPower_Far() : this.m_charaobjBefore.getPower_Far()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getDefence() : this.m_charaobjBefore.getDefence()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getAbs() : this.m_charaobjBefore.getAbs()) + "\n");
+                stringBuilder5.Append("：" + ((this.m_change_status_flag == 0) ? this.m_charaobj.getArousal() : this.m_charaobjBefore.getArousal()) + "\n");
                 stringBuilder5.Append("：" + costText + " / " + subCostText + "\n");
                 IRes2DManager.drawText(stringBuilder5.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 91f, this.m_pos.y + this.m_basePos.m_pos.y + 91f + 6f, 0f, new UnityEngine.Color(0f, 0f, 0f), 7f, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(stringBuilder5.ToString(), this.m_pos.x + this.m_basePos.m_pos.x + 90f, this.m_pos.y + this.m_basePos.m_pos.y + 90f + 6f, 0f, new UnityEngine.Color(1f, 1f, 1f), 7f, 7f, TextAnchor.UpperLeft);
             }
-            if ((int)this.m_change_status_flag != 0)
+            if (this.m_change_status_flag != 0)
             {
                 StringBuilder stringBuilder6 = new StringBuilder();
                 stringBuilder6.Append("→\n").Append("→\n").Append("→\n").Append("→\n").Append("→\n").Append("→\n").Append("\n");
@@ -2179,7 +2179,7 @@ public class DetaileObject3
                 this.setStatus(this.m_warshipobj.getDeployment(), (long)deployment, 90, 225 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(this.m_warshipobj.getLeaderNum(), (long)this.m_machineParam.m_unit.getLeaderNum(), 90, 240 + (int)this.m_plural_weapon_offset, true, -1, false);
                 this.setStatus(this.m_warshipobj.getSubNum(), (long)this.m_machineParam.m_unit.getSubNum(), 90, 255 + (int)this.m_plural_weapon_offset, true, -1, false);
-                this.setStatus(this.m_warshipobj.getCost(), (long)((int)this.m_machineParam.m_unit.getShipCost() + (int)this.m_machineParam.addShipCost()), 90, 270 + (int)this.m_plural_weapon_offset, true, -1, false);
+                this.setStatus(this.m_warshipobj.getCost(), (long)(this.m_machineParam.m_unit.getShipCost() + this.m_machineParam.addShipCost()), 90, 270 + (int)this.m_plural_weapon_offset, true, -1, false);
                 float width = IRes2DManager.getStringSafeSize_Width(GameParameter.getWeaponRangeNames(this.m_warshipobj.getWeaponType()), 7f, 90f);
                 IRes2DManager.drawText(GameParameter.getWeaponRangeNames(this.m_warshipobj.getWeaponType()), this.m_pos.x + this.m_basePos.m_pos.x + 105f, this.m_pos.y + this.m_basePos.m_pos.y + 119f + 16f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(GameParameter.getWeaponRangeNames(this.m_warshipobj.getWeaponType()), this.m_pos.x + this.m_basePos.m_pos.x + 104f, this.m_pos.y + this.m_basePos.m_pos.y + 119f + 15f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
@@ -2190,19 +2190,19 @@ public class DetaileObject3
             else
             {
                 StringBuilder stringBuilder2 = new StringBuilder();
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getHp() : this.m_warshipobjBefore.getHp()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getHp() : this.m_warshipobjBefore.getHp()) + "\n");
                 stringBuilder2.Append("：\n");
                 stringBuilder2.Append("：\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getWeaponHit() : this.m_warshipobjBefore.getWeaponHit()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getWeaponPower() : this.m_warshipobjBefore.getWeaponPower()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getDefence() : this.m_warshipobjBefore.getDefence()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getAbs() : this.m_warshipobjBefore.getAbs()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getDeployment() : this.m_warshipobjBefore.getDeployment()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getLeaderNum() : this.m_warshipobjBefore.getLeaderNum()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getSubNum() : this.m_warshipobjBefore.getSubNum()) + "\n");
-                stringBuilder2.Append("：" + (((int)this.m_change_status_flag == 0) ? this.m_warshipobj.getCost() : this.m_warshipobjBefore.getCost()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getWeaponHit() : this.m_warshipobjBefore.getWeaponHit()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getWeaponPower() : this.m_warshipobjBefore.getWeaponPower()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getDefence() : this.m_warshipobjBefore.getDefence()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getAbs() : this.m_warshipobjBefore.getAbs()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getDeployment() : this.m_warshipobjBefore.getDeployment()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getLeaderNum() : this.m_warshipobjBefore.getLeaderNum()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getSubNum() : this.m_warshipobjBefore.getSubNum()) + "\n");
+                stringBuilder2.Append("：" + ((this.m_change_status_flag == 0) ? this.m_warshipobj.getCost() : this.m_warshipobjBefore.getCost()) + "\n");
                 float valueWidth = 7f;
-                if ((int)this.m_change_status_flag != 0)
+                if (this.m_change_status_flag != 0)
                 {
                     valueWidth = IRes2DManager.getStringSafeSize_Width("999999", 7f, 65f);
                 }
@@ -2215,7 +2215,7 @@ public class DetaileObject3
                 IRes2DManager.drawText(GameParameter.getAttributeNames(this.m_warshipobj.getWeaponCategory()), this.m_pos.x + this.m_basePos.m_pos.x + 105f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + 30f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(0f, 0f, 0f), width, 7f, TextAnchor.UpperLeft);
                 IRes2DManager.drawText(GameParameter.getAttributeNames(this.m_warshipobj.getWeaponCategory()), this.m_pos.x + this.m_basePos.m_pos.x + 104f, this.m_pos.y + this.m_basePos.m_pos.y + 120f + 31f + this.m_plural_weapon_offset, 0f, new UnityEngine.Color(1f, 1f, 1f), width, 7f, TextAnchor.UpperLeft);
             }
-            if ((int)this.m_change_status_flag != 0)
+            if (this.m_change_status_flag != 0)
             {
                 StringBuilder stringBuilder8 = new StringBuilder();
                 stringBuilder8.Append("→\n").Append("\n").Append("\n").Append("\n").Append("→\n").Append("→\n").Append("→\n").Append("\n").Append("\n").Append("\n").Append("→\n");

@@ -1088,7 +1088,7 @@ public class FirendListWindows : GGeneObjectInterface
 						int num2 = 0;
 						// Marks which array slot belongs to the local player (num) and which to
 						// the applicant (num2). With two entries, each index is set exactly once.
-						for (int i = 0; i < (int)get_friend_info_R.num; i++)
+						for (int i = 0; i < get_friend_info_R.num; i++)
 						{
 							if (LocalSaveData.getUserID() == get_friend_info_R.friend_array[i].user_id)
 							{
@@ -1103,7 +1103,7 @@ public class FirendListWindows : GGeneObjectInterface
 						// If either side is at its friend limit, the accept is abandoned and the
 						// ticket dropped. m_connect stays set until the dialog is closed, which
 						// keeps the screen input blocked meanwhile.
-						if ((int)get_friend_info_R.friend_array[num].friend_num >= (int)get_friend_info_R.friend_array[num].friend_max)
+						if (get_friend_info_R.friend_array[num].friend_num >= get_friend_info_R.friend_array[num].friend_max)
 						{
 							LocalSaveData.deleteTicketID();
 							CautionObjectOk.createAddObject(delegate
@@ -1115,7 +1115,7 @@ public class FirendListWindows : GGeneObjectInterface
 								IResFontSystem.IResStringData.createObject("フレンド登録数が一杯で、これ以上フレンドを増やせません。", 1f, Color.white)
 							});
 						}
-						else if ((int)get_friend_info_R.friend_array[num2].friend_num >= (int)get_friend_info_R.friend_array[num2].friend_max)
+						else if (get_friend_info_R.friend_array[num2].friend_num >= get_friend_info_R.friend_array[num2].friend_max)
 						{
 							LocalSaveData.deleteTicketID();
 							CautionObjectOk.createAddObject(delegate

@@ -862,9 +862,9 @@ class ForceBrigade : MenuScene.MenuSubScene
 			// swap always runs unless after_cost is negative.
 			if (after_cost >= 0)
 			{
-				num = (short)((int)num - (int)before_cost + (int)after_cost);
+				num = (short)(num - before_cost + after_cost);
 			}
-			return (int)num > (int)machineParameter.getShipCost() + (int)after_cost_adjust - (int)befor_cost_adjust;
+			return num > machineParameter.getShipCost() + after_cost_adjust - befor_cost_adjust;
 		}
 
 		public static bool isShipCostError(int offset, short after_cost, short deployment)
@@ -885,7 +885,7 @@ class ForceBrigade : MenuScene.MenuSubScene
 			// taken as the ship's new capacity.
 			for (int j = 0; j < array.Length - 1; j++)
 			{
-				if ((int)deployment <= j)
+				if (deployment <= j)
 				{
 					break;
 				}
@@ -893,7 +893,7 @@ class ForceBrigade : MenuScene.MenuSubScene
 				num += machineParameter2.getCost(downCostSubChara);
 			}
 			num += machineParameter.getCost();
-			return (int)num > (int)after_cost;
+			return num > after_cost;
 		}
 
 		public static string getCostString(int offset = 0)

@@ -340,7 +340,7 @@ class ForceList_V3
 		this.max_wake = 0;
 		foreach (ForceList_V3.CharaPack current in this.m_charaList)
 		{
-			if ((int)this.max_wake < current.data.getArousal())
+			if (this.max_wake < current.data.getArousal())
 			{
 				// The cast to byte keeps only the low 8 bits, so an arousal above 255 would wrap.
 				this.max_wake = (byte)current.data.getArousal();
