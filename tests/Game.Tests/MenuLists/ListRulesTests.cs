@@ -104,7 +104,7 @@ namespace Game.Tests.MenuLists
             MenuListsData.Ship(20000101, "10", capacity, 6);
             MenuListsData.Unit(30000101, 1, "1", cost: 12);
             MenuListsData.Unit(30000102, 1, "2", cost: 18);
-            GlobalDatas.m_userdata.m_force[0][6].UnitNumber = "10";
+            GlobalDatas.m_userdata.m_force[0][ForceInfo.SHIP_INDEX].UnitNumber = "10";
             GlobalDatas.m_userdata.m_force[0][0].UnitNumber = "1";
             GlobalDatas.m_userdata.m_force[0][1].UnitNumber = "2";
 

@@ -70,7 +70,7 @@ namespace Game.Tests.MenuLists
             Assert.True(m_screen.RunUntil(() => editor._isInOutAnimetionEnd()));
             m_screen.Tap(450, 425);
             m_screen.Tap(100, 150);
-            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_force[0][6].UnitNumber == "10" && editor._isInOutAnimetionEnd()));
+            Assert.True(m_screen.RunUntil(() => GlobalDatas.m_userdata.m_force[0][ForceInfo.SHIP_INDEX].UnitNumber == "10" && editor._isInOutAnimetionEnd()));
             m_screen.Tap(640, 425);
 
             Assert.Contains("save_force", m_screen.m_server.Requests);
