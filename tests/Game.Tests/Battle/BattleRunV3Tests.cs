@@ -97,7 +97,7 @@ namespace Game.Tests.Battle
         /// <summary>A tap in game coordinates (720x480, origin top-left).</summary>
         private static void tap(float x, float y)
         {
-            EngineHost.Tap(x, 480 - y);
+            EngineHost.Tap(x, IResSceneManager.WINDOW_HEIGHT - y);
             EngineHost.RunFrames(10);
         }
 

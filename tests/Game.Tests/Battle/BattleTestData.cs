@@ -25,7 +25,7 @@ namespace Game.Tests.Battle
         public static void Setup()
         {
             EngineHost.Reset();
-            EngineHost.SetScreenSize(720, 480);
+            EngineHost.SetScreenSize(IResSceneManager.WINDOW_WIDTH, IResSceneManager.WINDOW_HEIGHT);
             // the engine's reset leaves the game's statics: a menu effect that an earlier run left
             // unfinished would hold the touch input locked for good
             IResInput.m_keyLockList.Clear();

@@ -58,7 +58,7 @@ namespace Game.Tests.Device
             // The player pulls the ticket up to the right: the direction plays to the first card,
             // and a tap a card ends it; the page shows again.
             EngineHost.RunFrames(90);
-            EngineHost.Drag(100, 480 - 420, 600, 480 - 80, 75);
+            EngineHost.Drag(100, IResSceneManager.WINDOW_HEIGHT - 420, 600, IResSceneManager.WINDOW_HEIGHT - 80, 75);
             EngineHost.RunFrames(600);
             m_screen.Tap(360, 240);
             EngineHost.RunFrames(300);

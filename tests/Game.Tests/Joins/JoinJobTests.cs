@@ -149,7 +149,7 @@ namespace Game.Tests.Joins
             EngineHost.RunFrames(120);
             m_screen.Tap(675, 45);
             EngineHost.RunFrames(60);
-            EngineHost.Drag(400, 480 - 330, 400, 480 - 230, 13);
+            EngineHost.Drag(400, IResSceneManager.WINDOW_HEIGHT - 330, 400, IResSceneManager.WINDOW_HEIGHT - 230, 13);
             EngineHost.RunFrames(60);
             // the events row
             m_screen.Tap(358, 260);

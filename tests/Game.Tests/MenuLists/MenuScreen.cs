@@ -24,7 +24,7 @@ namespace Game.Tests.MenuLists
         {
             EngineHost.Reset();
             EngineHost.SetDataFolder(m_dir);
-            EngineHost.SetScreenSize(720, 480);
+            EngineHost.SetScreenSize(IResSceneManager.WINDOW_WIDTH, IResSceneManager.WINDOW_HEIGHT);
             PrilaLio.GameConnectDef.Base_URL = m_server.BaseUrl;
             EngineHost.RegisterScene("MenuLists", () =>
             {
@@ -48,7 +48,7 @@ namespace Game.Tests.MenuLists
 
         public void Tap(float x, float y)
         {
-            EngineHost.Tap(x, 480 - y);
+            EngineHost.Tap(x, IResSceneManager.WINDOW_HEIGHT - y);
             EngineHost.RunFrames(3);
             Settle();
         }

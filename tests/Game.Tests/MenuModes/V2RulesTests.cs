@@ -70,7 +70,7 @@ namespace Game.Tests.MenuModes
             EngineHost.RunFrames(90);
             for (int i = 0; i < 3; i++)
             {
-                EngineHost.Drag(120, 480 - 330, 120, 480 - 230, 13);
+                EngineHost.Drag(120, IResSceneManager.WINDOW_HEIGHT - 330, 120, IResSceneManager.WINDOW_HEIGHT - 230, 13);
                 EngineHost.RunFrames(60);
             }
             m_screen.Tap(195, 315);
