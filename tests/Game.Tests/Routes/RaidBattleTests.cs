@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static PrilaLio.GameConnectProt;
 
-namespace Game.Tests.Joins
+namespace Game.Tests.Routes
 {
     /// <summary>
     /// The raid battle, run in the V2 frame loop as the raid details open it.

@@ -8,10 +8,10 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests.Joins
+namespace Game.Tests.Routes
 {
     /// <summary>
-    /// The jobs that stand on the server's sample answers, from the start as the README has it
+    /// The screens that stand on the server's sample answers, from the start as the README has it
     /// (host/login.txt, then the taps of a player): the coliseum's missions, challenges and
     /// tutorial (the server's times), the operator list, a strengthening and a super limit break.
     /// None logs an exception.

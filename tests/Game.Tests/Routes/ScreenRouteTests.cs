@@ -6,19 +6,19 @@ using UnityEngine;
 using Xunit;
 using static PrilaLio.GameConnectProt;
 
-namespace Game.Tests.Joins
+namespace Game.Tests.Routes
 {
     /// <summary>
-    /// The V2 jobs that the screens join: the coliseum battle from an opponent's force, the raid
+    /// V2 screens and the ways between them: the coliseum battle from an opponent's force, the raid
     /// result, the tutorial battle and development, the routes to an event quest and to a raid
     /// boss, the event screen after an event quest and the unit rules, against the server
     /// stand-in on the sample answers.
     /// </summary>
-    public class JoinJobTests : IDisposable
+    public class ScreenRouteTests : IDisposable
     {
         private readonly MenuScreen m_screen;
 
-        public JoinJobTests()
+        public ScreenRouteTests()
         {
             MenuListsData.Reset();
             m_screen = new MenuScreen();
