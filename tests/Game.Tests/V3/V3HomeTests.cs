@@ -9,19 +9,19 @@ using Xunit;
 namespace Game.Tests.V3
 {
     /// <summary>
-    /// The joins between the two modes and of the V3 home, on the server stand-in with the sample
+    /// The ways between the two modes and from the V3 home, on the server stand-in with the sample
     /// answers: the title's V3 button leaves the V2 frame loop behind with the first scene, and
     /// the home's way back reloads the first scene, whose title goes on to the V2 main menu or
     /// shop; the home's tutorial-end request brings the login bonus. A screen reached from the home
     /// closes the connection doors, runs its requests, and once they have run out the doors open
     /// again, so its own scene change loads the next scene.
     /// </summary>
-    public class V3JoinTests : IDisposable
+    public class V3HomeTests : IDisposable
     {
         private readonly string m_url = PrilaLio.GameConnectDef.Base_URL;
         private readonly StandInServer m_server = StandInServer.Start(0);
 
-        public V3JoinTests()
+        public V3HomeTests()
         {
             m_server.AnswersFolder = Path.Combine(AppContext.BaseDirectory, "answers");
             EngineHost.Reset();
@@ -115,7 +115,7 @@ namespace Game.Tests.V3
         /// <summary>The README's start by registration, then the title's Version3 button, to the V3 home.</summary>
         private void StartToTheV3Home()
         {
-            Host.Program.Start(Path.Combine(Path.GetTempPath(), "v3join-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
+            Host.Program.Start(Path.Combine(Path.GetTempPath(), "v3home-" + Guid.NewGuid().ToString("N")), m_server.BaseUrl);
             foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "register.txt")))
             {
                 Assert.True(Host.Program.Step(line.Trim()), line);

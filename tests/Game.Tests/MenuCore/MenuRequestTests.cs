@@ -9,16 +9,16 @@ using Xunit;
 namespace Game.Tests.MenuCore
 {
     /// <summary>
-    /// The V2 parts that the start joins: the day's login bonus on the main menu, the invitation
+    /// The V2 screens' requests to the server: the day's login bonus on the main menu, the invitation
     /// code after registration, the title's terminal id and auto-login, the development tab's
     /// sources, the force editor's save.
     /// </summary>
-    public class JoinTests : IDisposable
+    public class MenuRequestTests : IDisposable
     {
         private static readonly string Answers = Path.Combine(AppContext.BaseDirectory, "answers");
         private readonly MenuScreen m_screen;
 
-        public JoinTests()
+        public MenuRequestTests()
         {
             MenuListsData.Reset();
             LoginBonusObject.connect_time = default(DateTime);

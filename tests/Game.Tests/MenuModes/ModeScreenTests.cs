@@ -13,11 +13,11 @@ namespace Game.Tests.MenuModes
     /// The menu screens of the game modes, opened as the menus open them and driven with taps,
     /// against the server stand-in.
     /// </summary>
-    public class ScreenJobTests : IDisposable
+    public class ModeScreenTests : IDisposable
     {
         private readonly MenuScreen m_screen;
 
-        public ScreenJobTests()
+        public ModeScreenTests()
         {
             MenuListsData.Reset();
             QuestDetailsObject.m_friendList = null;

@@ -8,15 +8,15 @@ using static PrilaLio.GameConnectProt;
 namespace Game.Tests.V3
 {
     /// <summary>
-    /// The parts of the V3 screens' jobs that run without a scene: the title's tutorial check,
+    /// What the V3 screens' managers do without a scene: the title's tutorial check,
     /// the result's mission lines and the re-strengthen request.
     /// </summary>
-    public class V3JobTests : IDisposable
+    public class V3ManagerTests : IDisposable
     {
         private readonly byte m_tutorialEnd = LocalSaveData.m_tutorialEnd;
         private readonly int m_userId = LocalSaveData.user_id;
 
-        public V3JobTests()
+        public V3ManagerTests()
         {
             EngineHost.Reset();
             NetworkManager_V3.Instance = new GameObject("NetworkManager").AddComponent<NetworkManager_V3>();
