@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests.MenuModes
 {
     /// <summary>
-    /// The V2 rules that the menu's jobs rest on: the way back from a screen that pops itself,
+    /// The V2 rules that the menu's screens rest on: the way back from a screen that pops itself,
     /// the force checks and the terms panel (growth by the exp table is asserted in
     /// DevelopScreenTests' strengthening).
     /// </summary>
