@@ -108,16 +108,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-        internal Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_parent != null) t = t.m_parent;
-                return t;
-            }
-        }
-
         public int childCount { get { return m_children.Count; } }
 
         public Transform GetChild(int index) { return m_children[index]; }
