@@ -58,13 +58,14 @@ namespace UnityEngine
         internal GUILayoutOption() { }
     }
 
-    /// <summary>Immediate-mode GUI: nothing is laid out or hit, so no button is ever pressed
-    /// and a text field gives back its text.</summary>
+    /// <summary>Immediate-mode GUI: nothing is drawn.</summary>
     public static class GUI
     {
         public static void DrawTexture(Rect position, Texture image) { }
     }
 
+    /// <summary>Immediate-mode GUI layout: nothing is laid out or hit, so no button is ever pressed
+    /// and a text field gives back its text.</summary>
     public static class GUILayout
     {
         public static void BeginArea(Rect screenRect) { }
