@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.Tests.MenuLists;
-using UnityEngine;
 using Xunit;
 using static PrilaLio.GameConnectProt;
 

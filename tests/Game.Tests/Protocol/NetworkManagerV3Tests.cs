@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Threading;
 using GameServer;
 using PrilaLio;
-using PrilaLio.GameConnect;
 using UnityEngine;
 using Xunit;
 using static PrilaLio.GameConnectProt;
