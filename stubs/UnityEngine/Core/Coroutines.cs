@@ -107,7 +107,7 @@ namespace UnityEngine
             r.done = true;
             foreach (Routine w in s_routines.ToArray())
             {
-                if (!w.done && (object)w.wait == (object)r.handle) Step(w);
+                if (!w.done && w.wait == r.handle) Step(w);
             }
         }
 
