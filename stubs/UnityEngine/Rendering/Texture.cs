@@ -139,14 +139,12 @@ namespace UnityEngine
     {
         Texture2D m_texture;
         Rect m_rect;
-        Vector2 m_pivot;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite s = new Sprite();
             s.m_texture = texture;
             s.m_rect = rect;
-            s.m_pivot = pivot;
             return s;
         }
 
