@@ -45,8 +45,8 @@ public class MissionCardCautionObjectYesNo2 : GGeneObjectInterface
 			0,
 			"menu/data/anim/close.bytes",
 			new Color( 1 ,1 , 1, 1 ),
-			(int)1,
-			(float)GameParameter.button_effect_speed,
+			1,
+			GameParameter.button_effect_speed,
 			true
 		);
 
@@ -69,8 +69,8 @@ public class MissionCardCautionObjectYesNo2 : GGeneObjectInterface
 			0,
 			"FrameWork/anim/caution",
 			new Color( 1 ,1 , 1, 1 ),
-			(int)4,
-			(float)GameParameter.button_effect_speed,
+			4,
+			GameParameter.button_effect_speed,
 			false
 		);	
 	public IRes_UnityTouchState m_yestouch = new IRes_UnityTouchState(

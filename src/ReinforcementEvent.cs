@@ -144,7 +144,7 @@ public class ReinforcementEvent : EventManager.EventObjectInterface
 	    }
 	    public byte getChengeMode()
 	    {
-	        return ( !isEnd() ) ? (byte)EventManager.EVENT_STOP : (byte)0;
+	        return ( !isEnd() ) ? EventManager.EVENT_STOP : (byte)0;
 	    }
 	    public void draw()
 	    {

@@ -44,7 +44,7 @@ class ScriptEventObject : EventManager.EventObjectInterface
 	    }
 	    public byte getChengeMode()
 	    {
-	        return ( !isEnd() ) ? (byte)EventManager.EVENT_STOP : (byte)0;
+	        return ( !isEnd() ) ? EventManager.EVENT_STOP : (byte)0;
 	    }
 	    public void draw()
 	    {

@@ -20,7 +20,7 @@ public class TestClose : AttackObjectBase {
     /// <summary>
     /// The frame counter runs from -T/2 up to T/2, where T is CLOSE_ANIM_TIME.
     /// </summary>
-    protected int anim_frame = (int)-(BattleParams.CLOSE_ANIM_TIME / 2);
+    protected int anim_frame = -(BattleParams.CLOSE_ANIM_TIME / 2);
 
     public static TestClose createObject(
         BattleUnit unit,
@@ -108,7 +108,7 @@ public class TestClose : AttackObjectBase {
                     {
                         // Restarts the lunge and hit animation. A fresh DamageObject means the
                         // next strike rolls separately.
-                        anim_frame = -(int)(BattleParams.CLOSE_ANIM_TIME / 2);
+                        anim_frame = -(BattleParams.CLOSE_ANIM_TIME / 2);
                         m_animetion.ChangeSeq(0);
                         m_damageObj = new DamageObject(m_unit, m_target, m_damageObj.m_par, m_damageObj.m_addParam, m_damageObj.m_mulitHit, false, false);
                         return;
