@@ -179,11 +179,11 @@ public class PresentBoxSceneManager_V3 : MonoBehaviour
 
                 // Only two year digits are sent, so "20" is prefixed: characters '2','5' give year
                 // 2025.
-                string year = "20"+ (char)p.time[0] + (char)p.time[1];
-                string month = (char)p.time[2] + "" + (char)p.time[3];
-                string day = (char)p.time[4] + "" + (char)p.time[5];
-                string hour = (char)p.time[6] + "" + (char)p.time[7];
-                string minute = (char)p.time[8] + "" + (char)p.time[9];
+                string year = "20"+ p.time[0] + p.time[1];
+                string month = p.time[2] + "" + p.time[3];
+                string day = p.time[4] + "" + p.time[5];
+                string hour = p.time[6] + "" + p.time[7];
+                string minute = p.time[8] + "" + p.time[9];
 
                 // Int32.Parse or the DateTime constructor throws if a field is not digits or out
                 // of range.

@@ -379,7 +379,7 @@ public class PresentSceneContent_V3
 		{
 			PresentData obj = new PresentData();
 			obj.m_id = d.id;
-			obj.m_type = (byte)d.type;
+			obj.m_type = d.type;
 			// card_id is cast to int here, while the capital check below reads the original long
 			// value.
 			obj.m_cord_id = (int)d.card_id;

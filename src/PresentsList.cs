@@ -732,7 +732,7 @@ public static class PresentsList
                         // For example, a card ID of 50040003 gives 50040003 % 10000 = 3. The
                         // result is also written back into the shared PresentData so that getValue
                         // returns the same count.
-                        presentsObject.m_value = (int)presentsObject.getID() % 10000;
+                        presentsObject.m_value = presentsObject.getID() % 10000;
                         presentsObject.m_presentData.m_value = presentsObject.m_value;
 
                         // The count is part of the display name, followed by the unit word.
@@ -902,7 +902,7 @@ public static class PresentsList
 
                         // This uses the same last-four-digits rule as the G Colosseum tickets. For
                         // example, an ID ending in 0012 gives 12 blueprints.
-                        presentsObject.m_value = (int)presentsObject.getID() % 10000;
+                        presentsObject.m_value = presentsObject.getID() % 10000;
                         presentsObject.m_presentData.m_value = presentsObject.m_value;
 
                         presentsObject.m_cardName = "設計図" + presentsObject.m_value + "枚";
@@ -946,7 +946,7 @@ public static class PresentsList
 
                         // This uses the same last-four-digits rule. The quest key name uses a
                         // different counter word.
-                        presentsObject.m_value = (int)presentsObject.getID() % 10000;
+                        presentsObject.m_value = presentsObject.getID() % 10000;
                         presentsObject.m_presentData.m_value = presentsObject.m_value;
 
                         presentsObject.m_cardName = "クエストキー" + presentsObject.m_value + "個";
@@ -1032,7 +1032,7 @@ public static class PresentsList
                         // An ID in the range 50040001 to 50040010 gives a count of 1 to 10 under
                         // this rule. The range check near the top of createObject is what sends
                         // these IDs here.
-                        presentsObject.m_value = (int)presentsObject.getID() % 10000;
+                        presentsObject.m_value = presentsObject.getID() % 10000;
                         presentsObject.m_presentData.m_value = presentsObject.m_value;
 
                         presentsObject.m_cardName = "無料フリマチケット" + presentsObject.m_value + "枚";
@@ -1075,7 +1075,7 @@ public static class PresentsList
                         presentsObject.m_presentData = presentData;
 
                         // The same applies to the paid range, 50050001 to 50050010.
-                        presentsObject.m_value = (int)presentsObject.getID() % 10000;
+                        presentsObject.m_value = presentsObject.getID() % 10000;
                         presentsObject.m_presentData.m_value = presentsObject.m_value;
                         
                         presentsObject.m_cardName = "フリマチケット" + presentsObject.m_value + "枚";

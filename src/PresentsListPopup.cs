@@ -4662,7 +4662,7 @@ public class PresentsListPopup : GGeneObjectInterface
                         obj.m_weaponName = string.Empty;
                         obj.m_level = 0;
                         obj.m_rarity = (byte)0;
-                        obj.m_value = (int)presentData.m_value;
+                        obj.m_value = presentData.m_value;
                         obj.m_time = presentData.m_time;
 
                         if (presentData.m_text != null)
@@ -4701,7 +4701,7 @@ public class PresentsListPopup : GGeneObjectInterface
                         obj.m_weaponName = string.Empty;
                         obj.m_level = 0;
                         obj.m_rarity = 0;
-                        obj.m_value = (int)presentData.m_value;
+                        obj.m_value = presentData.m_value;
                         obj.m_time = presentData.m_time;
 
                         if (presentData.m_text != null)
@@ -4740,7 +4740,7 @@ public class PresentsListPopup : GGeneObjectInterface
                         
                         // The count is the card id modulo 10000, written back to the data so the
                         // limit checks and the receipt use it. Example: card id 12340005 gives 5.
-                        obj.m_value = (int)obj.getID() % 10000;
+                        obj.m_value = obj.getID() % 10000;
                         obj.m_presentData.m_value = obj.m_value;
                         obj.m_cardName = "Gコロシアムチケット" + obj.m_value + "枚";
                         obj.m_weaponName = string.Empty;
@@ -4907,7 +4907,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     {
                         obj.m_presentData = presentData;
 
-                        obj.m_value = (int)obj.getID() % 10000;
+                        obj.m_value = obj.getID() % 10000;
                         obj.m_presentData.m_value = obj.m_value;
                         obj.m_cardName = "設計図" + obj.m_value + "枚";
                         obj.m_weaponName = string.Empty;
@@ -4948,7 +4948,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     {
                         obj.m_presentData = presentData;
 
-                        obj.m_value = (int)obj.getID() % 10000;
+                        obj.m_value = obj.getID() % 10000;
                         obj.m_presentData.m_value = obj.m_value;
                         obj.m_cardName = "クエストキー" + obj.m_value + "個";
                         obj.m_weaponName = string.Empty;
@@ -5031,7 +5031,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     {
                         obj.m_presentData = presentData;
 
-                        obj.m_value = (int)obj.getID() % 10000;
+                        obj.m_value = obj.getID() % 10000;
                         obj.m_presentData.m_value = obj.m_value;
                         obj.m_cardName = "無料フリマチケット" + obj.m_value + "枚";
                         obj.m_weaponName = string.Empty;
@@ -5072,7 +5072,7 @@ public class PresentsListPopup : GGeneObjectInterface
                     {
                         obj.m_presentData = presentData;
 
-                        obj.m_value = (int)obj.getID() % 10000;
+                        obj.m_value = obj.getID() % 10000;
                         obj.m_presentData.m_value = obj.m_value;
                         obj.m_cardName = "フリマチケット" + obj.m_value + "枚";
                         obj.m_weaponName = string.Empty;
@@ -5285,7 +5285,7 @@ public class PresentsListPopup : GGeneObjectInterface
 			{
 				return 0;
 			}
-			return (short)this.m_presentData.m_lv;
+			return this.m_presentData.m_lv;
 		}
 
 		public byte getType()
@@ -5294,7 +5294,7 @@ public class PresentsListPopup : GGeneObjectInterface
 			{
 				return 0;
 			}
-			return (byte)this.m_presentData.m_type;
+			return this.m_presentData.m_type;
 		}
 
 		public int getExp()
