@@ -125,7 +125,7 @@ public class NewGashaAnimetion : GashaAnimetion
         for (int index = 0; index < this.m_card.Count; ++index)
         {
             byte rarityForId = this.getRarityForID(this.m_card[index].m_id);
-            if ((int)this.m_max_rarity < (int)rarityForId)
+            if (this.m_max_rarity < (int)rarityForId)
                 this.m_max_rarity = rarityForId;
             SpriteAnimeObject spriteAnimeObject1 = new SpriteAnimeObject();
             spriteAnimeObject1.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");
@@ -334,7 +334,7 @@ public class NewGashaAnimetion : GashaAnimetion
         byte limitBreakMax = GameParameter.getLimitBreakMax(this.m_rarity, (byte)0);
         // Bonus-level chance needs rarity 5+, a max badge, a level at or above the rarity's limit,
         // and a roll above 90 (about 9%).
-        if ((int)this.m_rarity >= 5 && this.m_max_anim != null && ((int)card.m_lb_level >= (int)limitBreakMax && GameParameter.getRandum(100) > 90))
+        if ((int)this.m_rarity >= 5 && this.m_max_anim != null && (card.m_lb_level >= (int)limitBreakMax && GameParameter.getRandum(100) > 90))
         {
             this.m_lb_chance_anim = new SpriteAnimeObject();
             this.m_lb_chance_anim.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");

@@ -413,14 +413,14 @@ public class QuestFriendObject {
             QuestSuicideAttack attack = QuestDetailsObject.searchSuicideAttack( p.m_unit.getID() );
             if( attack != null )
             {
-                s.setSuicideAttack( ( int )attack.type );
+                s.setSuicideAttack( attack.type );
             }
 
             // ポイント自爆チェック
             QuestSuicidePoint point = QuestDetailsObject.searchSuicidePoint( p.m_unit.getID() );
             if( point != null )
             {
-                s.setSuicidePoint( ( int )IconDefine.Position.Ms, ( int )point.type );
+                s.setSuicidePoint( ( int )IconDefine.Position.Ms, point.type );
             }
         }
 
@@ -438,7 +438,7 @@ public class QuestFriendObject {
             QuestSuicidePoint point = QuestDetailsObject.searchSuicidePoint( p.m_chara.getID() );
             if( point != null )
             {
-                s.setSuicidePoint( ( int )IconDefine.Position.Chara, ( int )point.type );
+                s.setSuicidePoint( ( int )IconDefine.Position.Chara, point.type );
             }
         }
 
@@ -455,7 +455,7 @@ public class QuestFriendObject {
                 QuestSuicidePoint point = QuestDetailsObject.searchSuicidePoint( p.m_chara_sub1.getID() );
                 if( point != null )
                 {
-                    s.setSuicidePoint( ( int )IconDefine.Position.Sub, ( int )point.type );
+                    s.setSuicidePoint( ( int )IconDefine.Position.Sub, point.type );
                 }
             }
         }

@@ -91,7 +91,7 @@ public class SpriteAnimeObject
     public int GetNumSeq()
     {
         if (m_player == null) return 0;
-        return (int)m_player.GetNumSeq();
+        return m_player.GetNumSeq();
     }
 
     public int GetSeqIndex()

@@ -787,7 +787,7 @@ public class SpriteAnimePlayer
 					Vector3 lu = rMtx.MultiplyPoint( new Vector3( (float)-spr.m_orgX + (float)( rect.m_right - rect.m_left ), (float)-spr.m_orgY + (float)( rect.m_bottom - rect.m_top ), 1.0f ) );
 					
 					m_anim.m_buildData.m_frame[ci][fri].datas.Add( new FullBuildAnimetionData.CellData( rd,ru,ld,lu,
-					                                                                                   spr.m_color.R * col2.R, spr.m_color.G * col2.G, spr.m_color.B * col2.B, spr.m_color.A * col2.A, u0, v0, u1, v1 ,(short)rect.m_srcId)  );
+					                                                                                   spr.m_color.R * col2.R, spr.m_color.G * col2.G, spr.m_color.B * col2.B, spr.m_color.A * col2.A, u0, v0, u1, v1 ,rect.m_srcId)  );
 				}
 			}
 		}

@@ -237,9 +237,9 @@ internal class TutorialCoBattleScene : BattleColiseumScene
         if (m_info.ship_appli_item_id != 0)
         {
             int ship_id = (int)m_info.ship_appli_item_id;
-            int ship_lv = (int)m_info.ship_level;
+            int ship_lv = m_info.ship_level;
             int ship_chara_id = (int)m_info.ship_character_appli_item_id;
-            int ship_chara_lv = (int)m_info.ship_character_level;
+            int ship_chara_lv = m_info.ship_character_level;
             int ship_optionID = m_info.ship_option_part_appli_item_id;
             // The ship takes slot 6, the captain position en_pos[6], and also ID 6.
             int p = 6;//位置は6を使う(一隻だけなので)

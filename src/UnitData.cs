@@ -26,7 +26,7 @@ public class UnitData {
 		file.m_exp = exp;
 		file.item_id = item_id;
 		file.m_levelcap = level_cap;
-		file.m_new_flag = (byte)new_flag;
+		file.m_new_flag = new_flag;
 		file.m_develop_flag = develop_flag;
 		file.m_status = (short)1;
 			

@@ -99,11 +99,11 @@ class WideWeaponType1 : WeaponInterface
 			Vector3 vf;
 			if (m_unit.draw_obj.GetNumSeq() <= 2)
 			{
-				vf = new Vector3(0, -1, 0) * Matrix44.createRotationZDeg(BattleUnit.fire_dirs2[(int)unit.draw_obj.GetSeqIndex()]);
+				vf = new Vector3(0, -1, 0) * Matrix44.createRotationZDeg(BattleUnit.fire_dirs2[unit.draw_obj.GetSeqIndex()]);
 			}
 			else
 			{
-				vf = new Vector3(0, -1, 0) * Matrix44.createRotationZDeg(BattleUnit.fire_dirs[(int)unit.draw_obj.GetSeqIndex()]);
+				vf = new Vector3(0, -1, 0) * Matrix44.createRotationZDeg(BattleUnit.fire_dirs[unit.draw_obj.GetSeqIndex()]);
 			}
 
 			// The absolute angle is used, so an enemy up to m_dir degrees off the facing on either
