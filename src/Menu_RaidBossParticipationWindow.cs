@@ -220,7 +220,7 @@ public class RaidBoss_ParticipationWindow
 		
 		for(int i = str.Count - 1;i >= 0;i--)
 		{
-			draw_anim((short)str[i],x+f,y);
+			draw_anim(str[i],x+f,y);
 			f+=12;
 		}
 		

@@ -2975,12 +2975,12 @@ public class NewStrengthenList
 		switch (m_type) {
 			case TYPE.MS:
 				m_deliveryCardList[0] = m_baseCardObj_MS.getSeverItemID ();
-				if (m_baseCardObj_MS.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_MS.getRarity (), (byte)GameParameter.getLimitBreakMax (m_baseCardObj_MS.getRarity (), m_baseCardObj_MS.getLevelcap())))
+				if (m_baseCardObj_MS.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_MS.getRarity (), GameParameter.getLimitBreakMax (m_baseCardObj_MS.getRarity (), m_baseCardObj_MS.getLevelcap())))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_MS.getRarity(), m_baseCardObj_MS.getLevelcap()) && m_baseCardObj_MS.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_MS.getRarity (), (byte)m_baseCardObj_MS.getLevelcap()))
+				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_MS.getRarity(), m_baseCardObj_MS.getLevelcap()) && m_baseCardObj_MS.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_MS.getRarity (), m_baseCardObj_MS.getLevelcap()))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";
@@ -3094,12 +3094,12 @@ public class NewStrengthenList
 				break;
 			case TYPE.CHARA:
 				m_deliveryCardList[0] = m_baseCardObj_CH.getSeverItemID ();
-				if (m_baseCardObj_CH.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_CH.getRarity (), (byte)GameParameter.getLimitBreakMax (m_baseCardObj_CH.getRarity (), m_baseCardObj_CH.getLevelcap())))
+				if (m_baseCardObj_CH.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_CH.getRarity (), GameParameter.getLimitBreakMax (m_baseCardObj_CH.getRarity (), m_baseCardObj_CH.getLevelcap())))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_CH.getRarity(), m_baseCardObj_CH.getLevelcap()) && m_baseCardObj_CH.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_CH.getRarity (), (byte)m_baseCardObj_CH.getLevelcap()))
+				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_CH.getRarity(), m_baseCardObj_CH.getLevelcap()) && m_baseCardObj_CH.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_CH.getRarity (), m_baseCardObj_CH.getLevelcap()))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";
@@ -3205,12 +3205,12 @@ public class NewStrengthenList
 				break;
 			case TYPE.WS:
 				m_deliveryCardList[0] = m_baseCardObj_WS.getSeverItemID ();
-				if (m_baseCardObj_WS.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_WS.getRarity (), (byte)GameParameter.getLimitBreakMax (m_baseCardObj_WS.getRarity (), m_baseCardObj_WS.getLevelcap())))
+				if (m_baseCardObj_WS.getLevel() == GameParameter.getLimitLevel (m_baseCardObj_WS.getRarity (), GameParameter.getLimitBreakMax (m_baseCardObj_WS.getRarity (), m_baseCardObj_WS.getLevelcap())))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";
 				}
-				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_WS.getRarity(), m_baseCardObj_WS.getLevelcap()) && m_baseCardObj_WS.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_WS.getRarity (), (byte)m_baseCardObj_WS.getLevelcap()))
+				else if (GameParameter.isSuperLimitBreak(m_baseCardObj_WS.getRarity(), m_baseCardObj_WS.getLevelcap()) && m_baseCardObj_WS.getLevel () == GameParameter.getLimitLevel (m_baseCardObj_WS.getRarity (), m_baseCardObj_WS.getLevelcap()))
 				{
 					level = 1;
 					m_deliveryCardList[0] = "-1";

@@ -231,7 +231,7 @@ internal class PerformanceWindow : MenuScene.MenuSubScene
 	  m_baseInfo1.unit_storage = GlobalDatas.m_userdata.m_unit_storage;
 	  m_baseInfo1.ship_storage = GlobalDatas.m_userdata.m_ship_storage;
 	  m_baseInfo1.option_part_storage = GlobalDatas.m_userdata.m_op_storage;
-	  m_baseInfo1.friend_max =((byte)GlobalDatas.m_userdata.m_friend_max);
+	  m_baseInfo1.friend_max = GlobalDatas.m_userdata.m_friend_max;
 	  m_baseInfo1.en_max = ((short)GlobalDatas.m_userdata.m_maxEN);
 	  return null;
     }

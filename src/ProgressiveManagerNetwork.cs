@@ -9,7 +9,7 @@ sealed public class ProgressiveManagerNetwork
 	public NetworkThreadObject CreateLoadProgressiveEventInfo(SuccessCallback callback)
 	{
 		NetworkThreadObject.connectSetup connect = delegate() {
-			return new PrilaLio.GameConnectProt.get_progressive_event_Q() { num = 0x1, event_ids = new short[] { (short) GMenu_MainMenu.eventInfo.progressiveEventId } };
+			return new PrilaLio.GameConnectProt.get_progressive_event_Q() { num = 0x1, event_ids = new short[] { GMenu_MainMenu.eventInfo.progressiveEventId } };
 		};
 
 		NetworkThreadObject.connectSuccess success = delegate(PrilaLio.GameConnect.GssProtocolBase _result) {
@@ -40,7 +40,7 @@ sealed public class ProgressiveManagerNetwork
 	public NetworkThreadObject CreateLoadProgressiveEventInfoV3(SuccessCallback callback)
 	{
 		NetworkThreadObject.connectSetup connect = delegate() {
-			return new PrilaLio.GameConnectProt.get_progressive_event_Q() { num = 0x1, event_ids = new short[] { (short) GMenu_MainMenu.eventInfo.progressiveEventId } };
+			return new PrilaLio.GameConnectProt.get_progressive_event_Q() { num = 0x1, event_ids = new short[] { GMenu_MainMenu.eventInfo.progressiveEventId } };
 		};
 
 		NetworkThreadObject.connectSuccess success = delegate(PrilaLio.GameConnect.GssProtocolBase _result) {

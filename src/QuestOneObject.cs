@@ -451,7 +451,7 @@ public class QuestOneObject
 		{
 			// Missing end time or a boss_level of "-1" shows the single placeholder sequence 78 in
 			// place of level digits. Otherwise boss_level must parse as an int, or this throws.
-			if (questOneObject.quest.end_time == null || (int)questOneObject.quest.end_time.Length == 0 || questOneObject.quest.boss_level == "-1")
+			if (questOneObject.quest.end_time == null || questOneObject.quest.end_time.Length == 0 || questOneObject.quest.boss_level == "-1")
 			{
 				questOneObject.qo_base_number1.pos.x -= 20f;
 				questOneObject.qo_base_number1.anim.ChangeSeq(78);
@@ -625,7 +625,7 @@ public class QuestOneObject
 				// hold at least one element.
 				this.quest = raid_boss_check_R.info[0];
 			}
-			if (raid_boss_check_R.id == null || raid_boss_check_R.id == string.Empty || (int)raid_boss_check_R.id.Length == 0)
+			if (raid_boss_check_R.id == null || raid_boss_check_R.id == string.Empty || raid_boss_check_R.id.Length == 0)
 			{
 				this.raidboss_id = this.quest.raid_boss_id;
 			}

@@ -90,7 +90,7 @@ using Object = System.Object;
 			UnitData unitData = user_data.searchItemIDUnitSaveData(user_data.m_force[0][0].UnitNumber);
 			if (unitData != null) {
 				this.m_raid_boss_end_info.discoverer_unit_id = unitData.id;
-				this.m_raid_boss_end_info.discoverer_unit_level = (short) unitData.level;
+				this.m_raid_boss_end_info.discoverer_unit_level = unitData.level;
 			}
 
 			this.m_raid_boss_end_info.discoverer_user_id = (int) user_data.m_userID;

@@ -518,7 +518,7 @@ public class SkillConbiObject2
 	{
 		// The text is shifted by the camera offset and by the scroll so it moves inside the frame
 		// window.
-		IRes2DManager.drawText(m_text, 0.0f, 125f - scroll.y + (float)IResSceneManager.getCameraOffset().y - frame.m_scroll.y, 1f, Color.white, 9f, 9f, TextAnchor.UpperLeft);
+		IRes2DManager.drawText(m_text, 0.0f, 125f - scroll.y + IResSceneManager.getCameraOffset().y - frame.m_scroll.y, 1f, Color.white, 9f, 9f, TextAnchor.UpperLeft);
 	}
 
 	public void changeMode()

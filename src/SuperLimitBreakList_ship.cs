@@ -126,7 +126,7 @@ public class SuperLimitBreakList_ship : SuperLimitBreakList_unit {
             m_title_sort = new SpriteAnimeObject();
             m_title_sort.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/list2.bytes");
             // Sort numbers at or above m_unit_sort_tag fall back to row 0 of the title table.
-            m_title_sort.ChangeSeq((short)((short)SortMenuObject2.sortType1animNo[((LocalSaveData.shipListSortNo >= SortMenuObject2.m_unit_sort_tag) ? (byte)0 : (byte)LocalSaveData.shipListSortNo), 0]));
+            m_title_sort.ChangeSeq(SortMenuObject2.sortType1animNo[((LocalSaveData.shipListSortNo >= SortMenuObject2.m_unit_sort_tag) ? (byte)0 : LocalSaveData.shipListSortNo), 0]);
             m_title_sort.m_pos.Set(140, 380, 0);
         }
 
@@ -195,7 +195,7 @@ public class SuperLimitBreakList_ship : SuperLimitBreakList_unit {
                     + m_anim_offset.y + 65.5f * (i / 5), m_pos.z);
                 thumbnailObj.m_button.m_active = false;
             } else {
-                thumbnailObj = ThumbnailObject.createObject(GameParameter.createShipThumbnailPath((long)m_shipList[i].getID(), false), true, 0);
+                thumbnailObj = ThumbnailObject.createObject(GameParameter.createShipThumbnailPath(m_shipList[i].getID(), false), true, 0);
                 thumbnailObj.m_pos = new Vector3(10 + 125.5f * (i % 5), 0 + m_pos.y
                     + m_anim_offset.y + 65.5f * (i / 5), m_pos.z);
                 thumbnailObj.setImageSize(60, 60);
@@ -591,7 +591,7 @@ public class SuperLimitBreakList_ship : SuperLimitBreakList_unit {
             return;
         }
 
-        switch ((byte)m_sortNo) {
+        switch (m_sortNo) {
             case 0:
                 SortObject.SortLv(m_shipList, (byte)1);
                 break;

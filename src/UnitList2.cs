@@ -1814,12 +1814,12 @@ public class UnitList2 {
 			for (int i = 0; i < m_mult_lock_list.Count; i++) {
 				itemids.Add(m_mult_lock_list[i]);
 				MSObject ms = MSObject.createObject (m_mult_lock_list[i]);
-				appliids.Add((long)ms.getID());
+				appliids.Add(ms.getID());
 				lock_flags.Add(!ms.isLock () ? (byte)1 : (byte)0);
 			}
 		}else{
 			itemids.Add(m_unitList[m_listSelectNoNow].getSeverItemID());
-			appliids.Add((long)m_unitList[m_listSelectNoNow].getID());
+			appliids.Add(m_unitList[m_listSelectNoNow].getID());
 			lock_flags.Add(!m_unitList [m_listSelectNoNow].isLock () ? (byte)1 : (byte)0);
 		}
 
@@ -1909,12 +1909,12 @@ public class UnitList2 {
 			for (int i = 0; i < m_mult_lock_list.Count; i++) {
 				itemids.Add(m_mult_lock_list[i]);
 				MSObject ms = MSObject.createObject (m_mult_lock_list[i]);
-				appliids.Add((long)ms.getID());
+				appliids.Add(ms.getID());
 				lock_flags.Add(!ms.isLock () ? (byte)1 : (byte)0);
 			}
 		}else{
 			itemids.Add(m_unitList[m_listSelectNoNow].getSeverItemID());
-			appliids.Add((long)m_unitList[m_listSelectNoNow].getID());
+			appliids.Add(m_unitList[m_listSelectNoNow].getID());
 			lock_flags.Add(!m_unitList [m_listSelectNoNow].isLock () ? (byte)1 : (byte)0);
 		}
 
