@@ -1673,13 +1673,13 @@ public class OptionWinObject : GGeneObjectInterface {
 
             if (isOptionOn == true)
             {
-                buttonIndex = (int)(type * 2) + 2;
+                buttonIndex = (type * 2) + 2;
             }
             else
             {
                 // Push pairs start at button 1 and step by 2: type 0 maps to 1, type 1 to 3, and
                 // type 6 to 13.
-                buttonIndex = (int)(type * 2) + 1;
+                buttonIndex = (type * 2) + 1;
             }
 
         }

@@ -61,7 +61,7 @@ public class ResultIconController_V3 : TouchStatusPopup_V3 {
 		
 		// itemID must be numeric here, or long.Parse throws; this overwrites the ID set for OP
 		// entries.
-		data.ID = ( long )( long.Parse ( itemID ) );
+		data.ID = long.Parse ( itemID );
 		prefab.GetComponent<StatusPopup_V3>().SetIconData(data);
 		prefab.GetComponent<StatusPopup_V3>().Appear( false );
 	}

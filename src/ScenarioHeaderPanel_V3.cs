@@ -38,7 +38,7 @@ public class ScenarioHeaderPanel_V3 : MonoBehaviour {
 			if(_texture!=null){
 				// Wraps the loaded texture's native pointer as RGB24 to build a sprite; the header
 				// stays unchanged when loading fails.
-				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, (System.IntPtr)_texture.GetNativeTexturePtr());
+				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, _texture.GetNativeTexturePtr());
 				TitleBG.sprite=Sprite.Create(_external_texture_,new Rect(0,0,_texture.width,_texture.height),Vector2.one);     
 			}
 		} else if (Application.loadedLevelName == SceneName.AreaSelectScene_V3) {
@@ -49,7 +49,7 @@ public class ScenarioHeaderPanel_V3 : MonoBehaviour {
 			// The map ID is padded to two digits, so map 3 gives "header_image_03.png".
 			_texture = IRes2DManager.getTexture(GameResourcesRoot.V3_PATH + string.Format("area/header/header_image_{0:D2}.png", ScenarioData_V3.selectedMapID));
 			if (_texture != null) {
-				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, (System.IntPtr)_texture.GetNativeTexturePtr());
+				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, _texture.GetNativeTexturePtr());
 				TitleBG.sprite = Sprite.Create(_external_texture_, new Rect(0, 0, _texture.width, _texture.height), Vector2.one);
 			}
 		} else if (Application.loadedLevelName == SceneName.QuestInformationScene_V3) {
@@ -62,7 +62,7 @@ public class ScenarioHeaderPanel_V3 : MonoBehaviour {
 
 			_texture = IRes2DManager.getTexture(GameResourcesRoot.V3_PATH + string.Format("area/header/header_image_{0:D2}.png", ScenarioData_V3.selectedMapID));
 			if (_texture != null) {
-				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, (System.IntPtr)_texture.GetNativeTexturePtr());
+				Texture2D _external_texture_ = Texture2D.CreateExternalTexture(_texture.width, _texture.height, TextureFormat.RGB24, false, true, _texture.GetNativeTexturePtr());
 				TitleBG.sprite = Sprite.Create(_external_texture_, new Rect(0, 0, _texture.width, _texture.height), Vector2.one);
 			}
 		}

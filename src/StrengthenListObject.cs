@@ -125,7 +125,7 @@ public class StrengthenListObject{
 			button.setSpriteAnime(sobj,0,0,false,false);
 			// Tab sprite sequences come in pairs. The odd index is the selected look, and the even
 			// index that follows it is the unselected look. Selecting a tab moves it back by one.
-			button.noTouchIndex = button.onTouchIndex = (Int16)(offset );
+			button.noTouchIndex = button.onTouchIndex = offset;
 			button.Pos = new Vector3(0*100+SPEED,5,0);
 			button.m_touchSe = 1;
 			result.m_tags.Add(button);

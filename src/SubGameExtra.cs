@@ -462,7 +462,7 @@ class GameTitle : MenuScene.MenuSubScene
 
             // Alpha is 255*color², so it pulses: color -1 gives 255, 0 gives 0, -0.5 gives 63
             // after the byte cast truncates 63.75.
-            m_anim.color.setA((byte)((byte)(255.0f * (color*color))));
+            m_anim.color.setA((byte)(255.0f * (color*color)));
 
 			// The m_endflag == 0 check keeps a second quit dialog from opening while one is up.
 			if(input.isBackKey() && m_endflag == 0)

@@ -519,13 +519,13 @@ public class missioninfoview
             sumhour = sumhour % 10;
             Mission_limit_zi_1.anim.ChangeSeq((short)(2 + (int)(sumhour) + addanime));
             Mission_limit_space_1.anim.ChangeSeq((short)(12+addanime));
-            Mission_limit_hun_10.anim.ChangeSeq((short)(2 + (int)(min / 10) + addanime));
+            Mission_limit_hun_10.anim.ChangeSeq((short)(2 + (min / 10) + addanime));
             min = min % 10;
-            Mission_limit_hun_1.anim.ChangeSeq((short)(2 +(int)(min)+addanime));
+            Mission_limit_hun_1.anim.ChangeSeq((short)(2 +min+addanime));
             Mission_limit_space_2.anim.ChangeSeq((short)(12+addanime));
-            Mission_limit_byou_10.anim.ChangeSeq((short)(2 + (int)(sec / 10)+addanime));
+            Mission_limit_byou_10.anim.ChangeSeq((short)(2 + (sec / 10)+addanime));
             sec = sec % 10;
-            Mission_limit_byou_1.anim.ChangeSeq((short)(2 + (int)(sec) + addanime));
+            Mission_limit_byou_1.anim.ChangeSeq((short)(2 + sec + addanime));
 
 
 
