@@ -507,7 +507,7 @@ public class UnitAISystem
                         if(effect != null)
                         {
                             // 暴走開始エフェクト
-                            SpriteAnimeObject draw = (SpriteAnimeObject)new SpriteAnimeObject();
+                            SpriteAnimeObject draw = new SpriteAnimeObject();
                             draw.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "attack/" + effect +"_a.bytes");
                             draw.ChangeSeq(0);
                             m_unit.m_runStartAnime = draw;
@@ -1148,7 +1148,7 @@ public class UnitAISystem
         BattleUnit unit = m_unit.m_manager.getUnitToID(m_unit.m_army, m_unit.m_supportIndex);
 
         // 目標だった場合デフォルト
-        if ((BattleUnit)m_unit == unit)
+        if (m_unit == unit)
         {
             normalThink();
             return;

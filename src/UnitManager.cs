@@ -1891,8 +1891,8 @@ public class UnitManager
     private static int sortUnit(BattleUnit x, BattleUnit y)
     {
         //レイドボスは優先して一番上
-        BattleUnit unit1 = (BattleUnit)x;
-        BattleUnit unit2 = (BattleUnit)y;
+        BattleUnit unit1 = x;
+        BattleUnit unit2 = y;
         // Raid bosses sort after all other units, so they are drawn last, on top.
         if (unit1.isRaidBoss() && !unit2.isRaidBoss())
         {

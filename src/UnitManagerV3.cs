@@ -58,7 +58,7 @@ public class UnitManagerV3 : UnitManager {
 		// touch code use it to index that list.
 		byte u_id = (byte)arry.Count;
 
-		BattleUnitV3 add = new BattleUnitV3( this, (MachineParameter_V3)param, hit, id );
+		BattleUnitV3 add = new BattleUnitV3( this, param, hit, id );
 		add.m_pos = new IRes.Math.Vector2( x, y );
 		add.m_temp.copy( add.m_pos );
 		add.m_army = arrmyID;

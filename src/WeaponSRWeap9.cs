@@ -148,7 +148,7 @@ public class SFRBullet : AttackObjectBase
           targets[index].m_isDamageShow = true;
           isShow = true;
         }
-        DamageObject at = this.m_weaponV3 == null ? new DamageObject((BattleUnit) this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow) : (DamageObject) new DamageObjectV3((BattleUnit) this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow);
+        DamageObject at = this.m_weaponV3 == null ? new DamageObject(this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow) : (DamageObject) new DamageObjectV3(this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow);
         // The V3 effect is used only for V3 weapons on targets still above zero HP; every other
         // case gets the plain effect.
         if (this.m_data != null && targets[index].m_nowHP > 0L && this.m_weaponV3 != null)
