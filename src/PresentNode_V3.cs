@@ -330,8 +330,7 @@ public class PresentNode_V3 : MonoBehaviour
     private Texture getPresentTexture(long id)
     {
         string resName = GameParameter.getThumbnailPath(id);
-        Texture texture = IResTextureManager.getTexture(resName);
-        return texture;
+        return IResTextureManager.getTexture(resName);
     }
 
     /// <summary>
@@ -347,8 +346,7 @@ public class PresentNode_V3 : MonoBehaviour
         string hour = timeData[6] + "" + timeData[7];
         string minute = timeData[8] + "" + timeData[9];
         DateTime limit = new DateTime(int.Parse(year), int.Parse(month), int.Parse(day), int.Parse(hour), int.Parse(minute), 0);
-        string strLimit = "期限: " + year + "年" + month + "月" + day + "日 " + hour + ":" + minute;
-        return strLimit;
+        return "期限: " + year + "年" + month + "月" + day + "日 " + hour + ":" + minute;
     }
 
     /// <summary>

@@ -126,9 +126,7 @@ public class QuestInformationSceneManager_V3 : MonoBehaviour
 	/// <returns></returns>
 	bool CheckIsHard()
 	{
-		bool returnFlg = false;
-
-		return returnFlg;
+		return false;
 	}
 
 	void Start()

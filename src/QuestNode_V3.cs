@@ -115,8 +115,7 @@ public class QuestNode_V3 : MonoBehaviour
 		// or more give three digits.
 		string id = string.Format("{0:D2}", mapId);
 		string path = GameResourcesRoot.V3_PATH + "area/select/area_image_" + id + ".png";
-		Texture sp = IResTextureManager.getTexture (path);
-		return sp;
+		return IResTextureManager.getTexture (path);
 	}
 
 	/// <summary>
@@ -127,8 +126,7 @@ public class QuestNode_V3 : MonoBehaviour
 	{
 		string id = string.Format("{0:D2}", mapId);
 		string path = GameResourcesRoot.V3_PATH + "area/title/area_title_" + id + ".png";
-		Texture sp = IResTextureManager.getTexture (path);
-		return sp;
+		return IResTextureManager.getTexture (path);
 	}
 
 	/// <summary>

@@ -101,14 +101,12 @@ public class UnitManager
             // Colon-separated list into short[]; parts that do not parse become 0, so "3:x:5"
             // gives {3, 0, 5}.
             string[] s2 = s.Split(':');
-            short[] ac = System.Array.ConvertAll(s2, delegate(string v) { return PsText.TryParseShort(v, (short)0); });
-            return ac;
+            return System.Array.ConvertAll(s2, delegate(string v) { return PsText.TryParseShort(v, (short)0); });
         };
         CSVReader2.createFunc func3 = delegate(string s)
         {
             string[] s2 = s.Split(':');
-            int[] ac = System.Array.ConvertAll(s2, delegate(string v) { return PsText.TryParseInt(v, 0); });
-            return ac;
+            return System.Array.ConvertAll(s2, delegate(string v) { return PsText.TryParseInt(v, 0); });
         };
         // One parser per column, in column order; adding or moving a column needs the same change
         // here.

@@ -21,8 +21,7 @@ namespace SmartBeat
 
         bool enabled()
         {
-            bool enable = true;
-            return enable;
+            return true;
         }
 
         void OnApplicationPause(bool pauseStatus)
