@@ -310,8 +310,7 @@ public class PresentSceneContent_V3
             
 		// Seconds are always 0. Non-digit characters throw FormatException from int.Parse, and an
 		// impossible date such as month 13 throws ArgumentOutOfRangeException.
-		DateTime dtLimit = new DateTime(int.Parse(year), int.Parse(month), int.Parse(date), int.Parse(hour), int.Parse(minute), 0);
-		return dtLimit;
+		return new DateTime(int.Parse(year), int.Parse(month), int.Parse(date), int.Parse(hour), int.Parse(minute), 0);
 	}
 
 	/// <summary>

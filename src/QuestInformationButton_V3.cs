@@ -161,9 +161,7 @@ public class QuestInformationButton_V3 : MonoBehaviour
     public static string createSpecialThumbnailPath(int id)
     {
         // The number is padded to two digits. Example: 9 gives "item_09.png".
-        var path = GameResourcesRoot.TEXTURE_PATH + "tip/special/item_" + string.Format("{0:00}.png", id);
-
-        return path;
+        return GameResourcesRoot.TEXTURE_PATH + "tip/special/item_" + string.Format("{0:00}.png", id);
     }
 
     public enum DROPTYPE

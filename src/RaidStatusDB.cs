@@ -134,8 +134,7 @@ class RaidStatusDB
             int i = Math.Min(level, u) - 1;
             // Widened to long before multiplying so the product cannot overflow. For example, 150
             // * 20000 / 100 = 30000.
-            int result = (int)((long)table[i] * baseHp / 100);
-            return result;
+            return (int)((long)table[i] * baseHp / 100);
         }
         else
         {

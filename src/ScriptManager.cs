@@ -277,9 +277,7 @@ public class ScriptManager
 					}
 				}
 
-				LabelObject lobj = new LabelObject(name, list, camera_info);
-
-				return lobj;
+				return new LabelObject(name, list, camera_info);
 			}
 			catch ( System.Exception e )
 			{

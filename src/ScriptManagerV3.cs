@@ -995,8 +995,7 @@ public class ScriptManagerV3 : ScriptManager
 						list[list.Count-1].checkUnitID = activeID;
 					}
 				}
-				LabelObjectV3	result = new LabelObjectV3(name, list, data );
-				return result;
+				return new LabelObjectV3(name, list, data );
 			}
 			}
 			catch( System.Exception )

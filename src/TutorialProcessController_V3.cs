@@ -258,8 +258,7 @@ public class TutorialProcessController_V3 : SingletonMonoBehaviour<TutorialProce
 		// Quotes are removed before splitting, so a comma inside quoted text still splits the
 		// field.
 		str = str.Replace("\"", string.Empty);
-		List<string> dataList = new List<string>(str.Split(new char[]{',', '\r', '\n'}));
-		return dataList;
+		return new List<string>(str.Split(new char[]{',', '\r', '\n'}));
 	}
 
 	void Start()

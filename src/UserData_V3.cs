@@ -357,8 +357,7 @@ public class UserData_V3
                 specificAtkID = m_aceChars[i].specificID;
             }
         }
-        PrilaLio.GameConnectProt.v3_suicide_data dataArray = DataBaseAceChara.SearchSpecificAtkDataByID(specificAtkID);
-        return dataArray;
+        return DataBaseAceChara.SearchSpecificAtkDataByID(specificAtkID);
     }
 
     /// <summary>
