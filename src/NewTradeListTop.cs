@@ -234,7 +234,7 @@ public class NewTradeListTop : GGeneObjectInterface
         // Only the in-progress tab shows "loaded/total".
         if (m_tab == 0)
         {
-            popup.texts[3].text = string.Format("{0}/{1}", m_tradeInfoList[(int)m_tab].Count, TradeCommonData.m_tradeRunNum);
+            popup.texts[3].text = string.Format("{0}/{1}", m_tradeInfoList[m_tab].Count, TradeCommonData.m_tradeRunNum);
         }
         else
         {
@@ -306,7 +306,7 @@ public class NewTradeListTop : GGeneObjectInterface
         SetAllObject();
         // A tab with no cached rows fetches its first page from scroll position zero. This path
         // skips the count and base-info requests.
-        if (m_tradeInfoList[(int)m_tab].Count == 0)
+        if (m_tradeInfoList[m_tab].Count == 0)
         {
             popup.m_listFrame.m_scroll = new IRes.Math.Vector3(0, 0,0);
             m_connect = true;
@@ -469,18 +469,18 @@ public class NewTradeListTop : GGeneObjectInterface
     public void pageReset()
     {
         m_list.Clear();
-        for (int i = 0; i < m_tradeInfoList[(int)m_tab].Count; i++)
+        for (int i = 0; i < m_tradeInfoList[m_tab].Count; i++)
         {
             NEWTradeListBaseObject temp = new NEWTradeListBaseObject();
             // Each row shows the other party. That is the friend when the friend is not this user,
             // otherwise the requester.
-            if (m_tradeInfoList[(int)m_tab][i].m_friendInfo.user_id != GlobalDatas.m_userdata.m_userID)
+            if (m_tradeInfoList[m_tab][i].m_friendInfo.user_id != GlobalDatas.m_userdata.m_userID)
             {
-                temp = NEWTradeListBaseObject.createObject(m_tradeInfoList[(int)m_tab][i].m_friendInfo, m_tradeInfoList[(int)m_tab][i].m_controlIndex, m_tradeInfoList[(int)m_tab][i].m_state, m_tradeInfoList[(int)m_tab][i].m_time);
+                temp = NEWTradeListBaseObject.createObject(m_tradeInfoList[m_tab][i].m_friendInfo, m_tradeInfoList[m_tab][i].m_controlIndex, m_tradeInfoList[m_tab][i].m_state, m_tradeInfoList[m_tab][i].m_time);
             }
             else
             {
-                temp = NEWTradeListBaseObject.createObject(m_tradeInfoList[(int)m_tab][i].m_requestInfo, m_tradeInfoList[(int)m_tab][i].m_controlIndex, m_tradeInfoList[(int)m_tab][i].m_state, m_tradeInfoList[(int)m_tab][i].m_time);
+                temp = NEWTradeListBaseObject.createObject(m_tradeInfoList[m_tab][i].m_requestInfo, m_tradeInfoList[m_tab][i].m_controlIndex, m_tradeInfoList[m_tab][i].m_state, m_tradeInfoList[m_tab][i].m_time);
             }
             // Rows are stacked 100 units apart, starting 5 units from the top.
             temp.m_pos = new UnityEngine.Vector2(5, (5 + i * 100));
@@ -491,7 +491,7 @@ public class NewTradeListTop : GGeneObjectInterface
         }
         // "Next" is enabled only while the server total is above the number of loaded rows. For
         // example, with a total of 45 and 40 loaded it is active, and with 40 of 40 it is greyed.
-        if (m_all_num[(int)m_tab] > m_tradeInfoList[(int)m_tab].Count)
+        if (m_all_num[m_tab] > m_tradeInfoList[m_tab].Count)
         {
             // Sprite 2 is the backdrop behind the next button. Full colour marks it active, and
             // the grey 0.7-alpha tint marks it disabled.

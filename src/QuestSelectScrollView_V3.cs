@@ -286,7 +286,7 @@ public class QuestSelectScrollView_V3 : MonoBehaviour
 				// adjacent in the master list to make a single entry. For example, series 5,5,6
 				// gives two entries, but 5,6,5 gives three unless the second 5 row repeats a
 				// map_id. A first row with series 0 matches the starting value and is skipped.
-				if (continueSeriesID != (int)d.series) {
+				if (continueSeriesID != d.series) {
 
 					//同じシリーズで同じmap_idのものがあれば弾く
 					if (continueMapIdList.Contains((int)d.map_id)) {
@@ -296,15 +296,15 @@ public class QuestSelectScrollView_V3 : MonoBehaviour
 					continueMapIdList.Add((int)d.map_id);//map_idを加える
 
 
-					data.SerieId = (int)d.series;
-					data.MapId = (int)d.map_id;
-					data.Type = (int)d.type;
+					data.SerieId = d.series;
+					data.MapId = d.map_id;
+					data.Type = d.type;
 					data.ClearState = ScenarioContent_V3.getSeriesClearState (data.SerieId);
 
 
 
 					questNodeDatas.Add (data);
-					continueSeriesID = (int)d.series;
+					continueSeriesID = d.series;
 
 				}
 
@@ -336,15 +336,15 @@ public class QuestSelectScrollView_V3 : MonoBehaviour
 			if (d.type >= 3) {
 				// The event list compares only against the previous row's series and has no map_id
 				// filter.
-				if (continueSeriesID != (int)d.series) {
+				if (continueSeriesID != d.series) {
 			
-					data.SerieId = (int)d.series;
-					data.MapId = (int)d.map_id;
-					data.Type = (int)d.type;
+					data.SerieId = d.series;
+					data.MapId = d.map_id;
+					data.Type = d.type;
 					data.ClearState = ScenarioContent_V3.getSeriesClearState (data.SerieId);
 
 					questNodeDatas.Add (data);
-					continueSeriesID = (int)d.series;
+					continueSeriesID = d.series;
 				}
 			}
 		}

@@ -103,7 +103,7 @@ public class StrengthenList2 : StrengthenList
 		// super-limit-break state decides whether break-rate icons and dimming are applied in
 		// pageReset. If the base card cannot be created, the constructor returns early and the
 		// tutorial setup below is skipped.
-		if (m_tutorial == 0 && (int)m_cardType == 1)
+		if (m_tutorial == 0 && m_cardType == 1)
 		{
 			if (m_tag == TAG.UNIT)
 			{
@@ -734,7 +734,7 @@ public class StrengthenList2 : StrengthenList
 					{
 						thumbnailObject.addLeaderIcon();
 					}
-					if ((int)m_cardType == 0)
+					if (m_cardType == 0)
 					{
 						if (m_unitList[i].getLevel() >= GameParameter.getLimitLevel(m_unitList[i].getRarity(), GameParameter.getLimitBreakMax(m_unitList[i].getRarity(), m_unitList[i].getLevelcap())))
 						{
@@ -857,7 +857,7 @@ public class StrengthenList2 : StrengthenList
 					{
 						thumbnailObject2.addLeaderIcon();
 					}
-					if ((int)m_cardType == 0)
+					if (m_cardType == 0)
 					{
 						if (m_charaList[j].getLevel() >= GameParameter.getLimitLevel(m_charaList[j].getRarity(), GameParameter.getLimitBreakMax(m_charaList[j].getRarity(), m_charaList[j].getLevelcap())))
 						{
@@ -999,7 +999,7 @@ public class StrengthenList2 : StrengthenList
 							thumbnailObject3.addOpIcon();
 						}
 					}
-					if ((int)m_cardType == 0)
+					if (m_cardType == 0)
 					{
 						if (m_shipList[k].getLevel() >= GameParameter.getLimitLevel(m_shipList[k].getRarity(), GameParameter.getLimitBreakMax(m_shipList[k].getRarity(), m_shipList[k].getLevelcap())))
 						{
@@ -1263,7 +1263,7 @@ public class StrengthenList2 : StrengthenList
 					break;
 				}
 				case 2:
-					if ((int)m_cardType == 1)
+					if (m_cardType == 1)
 					{
 						CBMaterialCard(m_selectCardList);
 						m_mode2 = 0;
@@ -1392,7 +1392,7 @@ public class StrengthenList2 : StrengthenList
 				if (m_change_list_flag)
 				{
 					m_change_list_flag = false;
-					if ((int)m_cardType == 0)
+					if (m_cardType == 0)
 					{
 						return;
 					}
@@ -1500,7 +1500,7 @@ public class StrengthenList2 : StrengthenList
 			return 0;
 		}
 		m_listSelectNoNow = num;
-		if ((int)m_cardType == 0)
+		if (m_cardType == 0)
 		{
 			// Cards already picked, or dimmed in pageReset, cannot be opened as the base card.
 			if (checkSelectCard((m_tag == TAG.UNIT) ? m_unitList[m_listSelectNoNow].getSeverItemID() : ((m_tag == TAG.CHARA) ? m_charaList[m_listSelectNoNow].getSeverItemID() : m_shipList[m_listSelectNoNow].getSeverItemID())))
@@ -1618,7 +1618,7 @@ public class StrengthenList2 : StrengthenList
 
 	private void drawFunc()
 	{
-		if ((int)m_cardType == 1)
+		if (m_cardType == 1)
 		{
 			// The same text is drawn twice, black offset by 2 pixels and then white, to give a
 			// drop shadow. The limit is 8 materials for ships and 16 otherwise, matching the check

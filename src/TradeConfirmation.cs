@@ -1768,8 +1768,8 @@ class TradeConfirmation : MenuScene.MenuSubScene
 			{
 			return;
 			}
-			TradeCommonData.m_tradeNum = (int)p.now;
-            TradeCommonData.m_tradeNumMax = (int)p.max;
+			TradeCommonData.m_tradeNum = p.now;
+            TradeCommonData.m_tradeNumMax = p.max;
 
 				// Sending a request depends on the daily send count (send_now against send_max).
 				// m_tradeNum and m_tradeNumMax are refreshed from now/max either way, so the
@@ -1815,8 +1815,8 @@ class TradeConfirmation : MenuScene.MenuSubScene
 			{
 			return;
 			}
-			TradeCommonData.m_tradeNum = (int)p.now;
-            TradeCommonData.m_tradeNumMax = (int)p.max;
+			TradeCommonData.m_tradeNum = p.now;
+            TradeCommonData.m_tradeNumMax = p.max;
             // Completion uses the completed count. For example, max 5 and now 4 leaves 1, so
             // trade_complete_Q is queued. With now 5 the result is 0, and the limit notice pops
             // one scene.

@@ -1103,10 +1103,10 @@ internal class TradeListTop : MenuScene.MenuSubScene
 				}
 				
 				// now is capped at max so the counter never shows more than the limit.
-				TradeCommonData.m_tradeNum = ((int)tradeCountData.now >= tradeCountData.max) ? tradeCountData.max : tradeCountData.now;
+				TradeCommonData.m_tradeNum = (tradeCountData.now >= tradeCountData.max) ? tradeCountData.max : tradeCountData.now;
 				TradeCommonData.m_tradeNumMax = tradeCountData.max;
 				
-				TradeCommonData.m_tradeSendNum = ((int)tradeCountData.send_now >= tradeCountData.send_max) ? tradeCountData.send_max : tradeCountData.send_now;
+				TradeCommonData.m_tradeSendNum = (tradeCountData.send_now >= tradeCountData.send_max) ? tradeCountData.send_max : tradeCountData.send_now;
 				TradeCommonData.m_tradeSendNumMax = tradeCountData.send_max;
 			}),
 			m_manager.createErrorCall(delegate()
