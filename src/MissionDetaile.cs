@@ -1037,7 +1037,7 @@ public class MissionDetaile : GGeneObjectInterface {
         if (m_g_point_flag)
         {
             m_g_point_flag = false;
-            int num = (int)m_coliseum_work;
+            int num = m_coliseum_work;
             int num2 = (num >= 9999) ? 9999 : (num + 1);
             IResFontSystem.IResStringData[] text = new IResFontSystem.IResStringData[]
             {

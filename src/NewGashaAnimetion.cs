@@ -125,7 +125,7 @@ public class NewGashaAnimetion : GashaAnimetion
         for (int index = 0; index < this.m_card.Count; ++index)
         {
             byte rarityForId = this.getRarityForID(this.m_card[index].m_id);
-            if (this.m_max_rarity < (int)rarityForId)
+            if (this.m_max_rarity < rarityForId)
                 this.m_max_rarity = rarityForId;
             SpriteAnimeObject spriteAnimeObject1 = new SpriteAnimeObject();
             spriteAnimeObject1.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");
@@ -136,7 +136,7 @@ public class NewGashaAnimetion : GashaAnimetion
             spriteAnimeObject1.m_dir = new Vector3(0.0f, 0.0f, index * 36 * 3.14f / 180f);
             // A rarity of 5 or more turns the halo gold about 74% of the time (random value
             // 26..99). m_haro_color also selects the card's start sequence (23 + color).
-            if ((int)rarityForId >= 5 && GameParameter.getRandum(100) > 25)
+            if (rarityForId >= 5 && GameParameter.getRandum(100) > 25)
             {
                 spriteAnimeObject1.ChangeSeq((short)22);
                 this.m_card[index].m_haro_color = 1;
@@ -151,23 +151,23 @@ public class NewGashaAnimetion : GashaAnimetion
             short[] numArray = new short[4]{(short)59, (short)60, (short)0, (short)61};
             // Only the second and later cards in mode 1 get a swipe. The first swipe plays at once
             // and the others wait at speed 0 until main() chains them.
-            if (index > 0 && (int)this.m_ticket_type != 2 && this.m_gasha_mode == 1)
+            if (index > 0 && this.m_ticket_type != 2 && this.m_gasha_mode == 1)
             {
                 SpriteAnimeObject spriteAnimeObject2 = new SpriteAnimeObject();
                 spriteAnimeObject2.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");
-                spriteAnimeObject2.ChangeSeq(numArray[(int)this.m_ticket_type]);
+                spriteAnimeObject2.ChangeSeq(numArray[this.m_ticket_type]);
                 spriteAnimeObject2.m_speed = index == 1 ? 1f : 0.0f;
                 spriteAnimeObject2.m_pos = new Vector3(0.0f, 0.0f, 0.0f);
                 this.m_ticket_swipe_anim.Add(spriteAnimeObject2);
             }
         }
-        if (this.m_gasha_mode == 2 && (int)this.m_ticket_type != 2)
+        if (this.m_gasha_mode == 2 && this.m_ticket_type != 2)
         {
             SpriteAnimeObject spriteAnimeObject = new SpriteAnimeObject();
             spriteAnimeObject.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");
             spriteAnimeObject.m_speed = 0.0f;
             spriteAnimeObject.m_pos = new Vector3(0.0f, 0.0f, 0.0f);
-            spriteAnimeObject.ChangeSeq((short)(13 + (int)this.m_ticket_type));
+            spriteAnimeObject.ChangeSeq((short)(13 + this.m_ticket_type));
             this.m_ticket_swipe_anim.Add(spriteAnimeObject);
         }
         this.m_circle_anim = new SpriteAnimeObject();
@@ -280,7 +280,7 @@ public class NewGashaAnimetion : GashaAnimetion
             this.m_rarity_anim.m_speed = 1f;
             // Rarities 5 to 7 map to sequences 33..35, and 8 and up map to 62 onward. For example,
             // rarity 9 gives 63.
-            int num = this.m_rarity >= (byte)8 ? 62 + ((int)this.m_rarity - 8) : 33 + ((int)this.m_rarity - 5);
+            int num = this.m_rarity >= (byte)8 ? 62 + (this.m_rarity - 8) : 33 + (this.m_rarity - 5);
             this.m_rarity_anim.ChangeSeq((short)num);
         }
         this.m_lb_anim = (SpriteAnimeObject)null;
@@ -334,7 +334,7 @@ public class NewGashaAnimetion : GashaAnimetion
         byte limitBreakMax = GameParameter.getLimitBreakMax(this.m_rarity, (byte)0);
         // Bonus-level chance needs rarity 5+, a max badge, a level at or above the rarity's limit,
         // and a roll above 90 (about 9%).
-        if ((int)this.m_rarity >= 5 && this.m_max_anim != null && (card.m_lb_level >= (int)limitBreakMax && GameParameter.getRandum(100) > 90))
+        if (this.m_rarity >= 5 && this.m_max_anim != null && (card.m_lb_level >= limitBreakMax && GameParameter.getRandum(100) > 90))
         {
             this.m_lb_chance_anim = new SpriteAnimeObject();
             this.m_lb_chance_anim.LoadFromFile(GameResourcesRoot.EFFECT_PATH + "anim/gasha2.bytes");
@@ -375,7 +375,7 @@ public class NewGashaAnimetion : GashaAnimetion
                         {
                             this.m_back_anim.ChangeSeq((short)1);
                             this.m_back_anim.m_speed = 1f;
-                            this.m_ticket_anim.ChangeSeq((short)(13 + (int)this.m_ticket_type));
+                            this.m_ticket_anim.ChangeSeq((short)(13 + this.m_ticket_type));
                             this.m_ticket_anim.m_speed = 1f;
                             this.m_ticket_move = new IRes_TransAnimeObject(IRes_Animetion.PlayType.Normal, 1f, this.m_ticket_base, 0, new float[2]
                             {
@@ -452,7 +452,7 @@ public class NewGashaAnimetion : GashaAnimetion
                                     this.m_ticket_move.speed = 0.03f;
                                     this.m_core_passing = 1;
                                     this.m_se_num = IResSceneManager.m_soundManager.playSe(GameParameter.createSePath((short)16), 0);
-                                    this.m_ticket_anim.ChangeSeq((short)(6 + (int)this.m_ticket_type * 2));
+                                    this.m_ticket_anim.ChangeSeq((short)(6 + this.m_ticket_type * 2));
                                 }
                                 if (this.m_core_passing == 1 && (double)num3 > 80.0)
                                 {
@@ -465,7 +465,7 @@ public class NewGashaAnimetion : GashaAnimetion
                                 this.m_ticket_move.speed = 0.4f;
                                 if (this.m_core_passing == 2)
                                 {
-                                    this.m_ticket_anim.ChangeSeq((short)(17 + (int)this.m_ticket_type));
+                                    this.m_ticket_anim.ChangeSeq((short)(17 + this.m_ticket_type));
                                     this.m_ticket_anim.m_speed = 1f;
                                     this.m_ticket_mode = 3;
                                     // With no swipe animations queued, the core lights up right
@@ -477,8 +477,8 @@ public class NewGashaAnimetion : GashaAnimetion
                                     {
                                         // The first ChangeSeq is immediately replaced by the table
                                         // value, which is the one that takes effect.
-                                        this.m_ticket_swipe_anim[0].ChangeSeq((short)(56 + (int)this.m_ticket_type));
-                                        this.m_ticket_swipe_anim[0].ChangeSeq(numArray[(int)this.m_ticket_type]);
+                                        this.m_ticket_swipe_anim[0].ChangeSeq((short)(56 + this.m_ticket_type));
+                                        this.m_ticket_swipe_anim[0].ChangeSeq(numArray[this.m_ticket_type]);
                                         this.m_ticket_swipe_anim[0].m_speed = 1f;
                                     }
                                     else if (this.m_gasha_mode == 1 && this.m_ticket_swipe_anim.Count > 0)

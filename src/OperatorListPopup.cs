@@ -457,7 +457,7 @@ public class OperatorListPopup : GGeneObjectInterface
         // operator.
         for (int i = 0; i < DataBaseOperator.InfoNum() - 1; i++)
         {
-            if ((int)GlobalDatas.m_userdata.m_colonyLevel >= DataBaseOperator.getInfo(i + 1).Lv && DataBaseOperator.getInfo(i + 1).SearchCardID(0) && i + 1 != (int)LocalSaveData.getOperator())
+            if (GlobalDatas.m_userdata.m_colonyLevel >= DataBaseOperator.getInfo(i + 1).Lv && DataBaseOperator.getInfo(i + 1).SearchCardID(0) && i + 1 != LocalSaveData.getOperator())
             {
                 DataBaseOperator.OperatorInfo info2 = DataBaseOperator.getInfo(i + 1);
                 OperatorListPopup.OperatorListData item3 = new OperatorListPopup.OperatorListData(info2.ID, info2.Name, 0);
@@ -485,7 +485,7 @@ public class OperatorListPopup : GGeneObjectInterface
         this.popup.m_listFrame.WidthMax = (float)(5 + this.m_dataListButton.Count * 130);
         for (int j = 0; j < this.m_operatorList.Count; j++)
         {
-            if (this.m_operatorList[j].m_id == (int)LocalSaveData.getOperator())
+            if (this.m_operatorList[j].m_id == LocalSaveData.getOperator())
             {
                 this.m_configureIndex = j;
                 break;

@@ -271,7 +271,7 @@ public class OptionPartsList2
         temp.m_title_sort.LoadFromFile(GameResourcesRoot.MENU_PATH + "data/anim/status2.bytes");
         // The saved sort number indexes sortType2animNo directly, so it must be a valid row of
         // that table.
-        temp.m_title_sort.ChangeSeq(SortMenuObject2.sortType2animNo[(int)temp.m_sortNo, 0]);
+        temp.m_title_sort.ChangeSeq(SortMenuObject2.sortType2animNo[temp.m_sortNo, 0]);
         temp.m_title_sort.m_pos.Set(140, 380, 0);
 
         temp.m_title = new SpriteAnimeObject();
@@ -463,7 +463,7 @@ public class OptionPartsList2
                             delegate (int no, int series)
                             {
                                 m_sortNo = (byte)no;
-                                m_title_sort.ChangeSeq(SortMenuObject2.sortType2animNo[(int)m_sortNo, 0]);
+                                m_title_sort.ChangeSeq(SortMenuObject2.sortType2animNo[m_sortNo, 0]);
                                 LocalSaveData.opListSortNo = m_sortNo;
                                 LocalSaveData.save_file();
                                 SortManager();

@@ -343,7 +343,7 @@ public class QuestOneObject
 
 	public bool isGoEnd()
 	{
-		return (int)this.skip_mode == 2;
+		return this.skip_mode == 2;
 	}
 
 	/// <summary>
@@ -405,7 +405,7 @@ public class QuestOneObject
 			{
 				MenuScene.m_instance.addSubScene(new MenuScene.MenuSubScene[]
 				{
-					new QuestDetailsScene(MenuScene.m_instance, this.quest, this.qo_clear_flag, this.guest_id, this.qo_new_flag, (int)this.qo_free_flag == 4, 0, 0, null)
+					new QuestDetailsScene(MenuScene.m_instance, this.quest, this.qo_clear_flag, this.guest_id, this.qo_new_flag, this.qo_free_flag == 4, 0, 0, null)
 				});
 			}
 			return true;
@@ -526,7 +526,7 @@ public class QuestOneObject
 				questOneObject.qo_entext.text = string.Empty;
 			}
 		}
-		if (open && !or && questOneObject.qo_clear_flag && (int)questOneObject.qo_free_flag == 4)
+		if (open && !or && questOneObject.qo_clear_flag && questOneObject.qo_free_flag == 4)
 		{
 			questOneObject.qo_base_clear.anim.ChangeSeq(73);
 		}

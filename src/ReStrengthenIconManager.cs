@@ -94,7 +94,7 @@ public class ReStrengthenIconManager : MonoBehaviour
     {
 
         #region 初期武器確認
-        for(int i = 0; i < (int)in_data.default_weapon_num; i++)
+        for(int i = 0; i < in_data.default_weapon_num; i++)
         {
             Debug.Log("defaultweapon:" + in_data.default_weapon_appli_item_ids[i]);
         }

@@ -169,7 +169,7 @@ public class SuperLimitBreakList_chara : SuperLimitBreakList_unit
 		// One slot is built for every storage place, not just for every owned card. Slots past the
 		// end of the list become empty, inactive thumbnails, so the grid shows the free room.
 		// While a series filter is on, those empty slots are skipped.
-		for (int i = (int)GlobalDatas.m_userdata.m_char_storage, j = 0; j < i; j++)
+		for (int i = GlobalDatas.m_userdata.m_char_storage, j = 0; j < i; j++)
 		{
 			ThumbnailObject thumbnailObject = new ThumbnailObject();
 			if (this.m_charaList.Count == 0 || j >= this.m_charaList.Count)
@@ -333,7 +333,7 @@ public class SuperLimitBreakList_chara : SuperLimitBreakList_unit
 					// next time the screen opens.
 					LocalSaveData.charaListSortNo = this.m_sortNo;
 					LocalSaveData.save_file();
-					this.m_title_sort.ChangeSeq(SortMenuObject2.sortType1animNo[(int)this.m_sortNo, 0]);
+					this.m_title_sort.ChangeSeq(SortMenuObject2.sortType1animNo[this.m_sortNo, 0]);
 					this.SortManager();
 					this.FilterManager();
 				}, 0, 2, false, this.m_filter));

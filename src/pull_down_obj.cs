@@ -71,7 +71,7 @@ internal class pull_down_obj
 			this.m_select.Add(iResTouchButton);
 			i++;
 		}
-		if ((int)this.m_activity >= text.Length)
+		if (this.m_activity >= text.Length)
 		{
 			this.m_activity = 0;
 		}
@@ -85,7 +85,7 @@ internal class pull_down_obj
 			{
 				// The first tap only moves the highlight; a second tap on the same entry confirms
 				// it.
-				if ((int)this.m_activity == i)
+				if (this.m_activity == i)
 				{
 					this.pulldownCall((sbyte)((byte)i));
 					IResSceneManager.m_soundManager.playSe(GameParameter.createSePath(4), 0);
@@ -99,7 +99,7 @@ internal class pull_down_obj
 		}
 		for (int i = 0; i < this.m_select.Count; i++)
 		{
-			this.m_select[i].ImageColor = ((i == (int)this.m_activity) ? new UnityEngine.Color(1f, 1f, 0f) : new UnityEngine.Color(1f, 1f, 1f));
+			this.m_select[i].ImageColor = ((i == this.m_activity) ? new UnityEngine.Color(1f, 1f, 0f) : new UnityEngine.Color(1f, 1f, 1f));
 		}
 		// A touch landing outside every button confirms the current highlight, which closes the
 		// list without a change of choice.
