@@ -1930,15 +1930,15 @@ public class MachineParameter_V3 : MachineParameter
 
             if (sub1_skill != null)
             {
-                add += (int)sub1_skill.chara_awake;
+                add += sub1_skill.chara_awake;
             }
             if (sub2_skill != null)
             {
-                add += (int)sub2_skill.chara_awake;
+                add += sub2_skill.chara_awake;
             }
             if (sub3_skill != null)
             {
-                add += (int)sub3_skill.chara_awake;
+                add += sub3_skill.chara_awake;
             }
 
         } else {

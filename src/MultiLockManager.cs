@@ -45,7 +45,7 @@ public class MultiLockManager
 			var self = weapon.m_unit;
 			obj.m_targetChecker = delegate(BattleUnit v) {
 				// DIRECTION is indexed by the unit's facing, so m_way must stay within 0..3.
-				float rot = DIRECTION[(int)self.m_way];
+				float rot = DIRECTION[self.m_way];
 				IRes.Math.Vector2 tmp = v.m_pos-self.m_pos;
 				float r = Mathf.Abs((Mathf.Atan2(tmp.y, tmp.x)-rot)*Mathf.Rad2Deg);
 				// Folds the angle gap into 0..180 so the check is symmetric. For example, a 350

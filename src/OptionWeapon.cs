@@ -160,7 +160,7 @@ public class OptionWeapon : WeaponInterface, IFireLineBeam, IOptionWeapon
 					float y = t2.m_pos.y-pos.y;
 					// The angle is measured relative to the facing, wrapped into -180..180, then
 					// clamped to plus or minus m_rotaLimit degrees.
-					float r = (Mathf.Atan2(y, x) - DIRECTION[(int)m_unit.m_way])*Mathf.Rad2Deg;
+					float r = (Mathf.Atan2(y, x) - DIRECTION[m_unit.m_way])*Mathf.Rad2Deg;
 					while(r > +180.0f) {
 						r -= 360.0f;
 					}

@@ -51,7 +51,7 @@ public class MultiLockManagerV3
 			ret.m_targetChecker = (BattleUnit v)=>
 			{
 				// Angle is measured from the unit's facing, so the arc turns with the unit.
-				float theta = DIRECTION[(int)unit.m_way];
+				float theta = DIRECTION[unit.m_way];
 				IRes.Math.Vector2 vec = v.m_pos - unit.m_pos;
 				float angle = Mathf.Abs( (Mathf.Atan2(vec.y, vec.x) - theta) * Mathf.Rad2Deg);
 				// Folds the absolute difference into 0..180, e.g. 350 becomes 10, so width 90
@@ -319,7 +319,7 @@ public class OptionWeaponV3 : WeaponInterfaceV3, IFireLineBeam, IOptionWeapon
 					float dY = target.m_pos.y - uPos.y;
 					// Aim error from facing, wrapped to -180..180, then held within ±m_rotaLimit;
 					// a limit of 0 keeps the gun straight.
-					float dist = (Mathf.Atan2(dY, dX) - DIRECTION[(int)unit.m_way])*Mathf.Rad2Deg;
+					float dist = (Mathf.Atan2(dY, dX) - DIRECTION[unit.m_way])*Mathf.Rad2Deg;
 					while(dist > 180) dist -= 360;
 					while(dist < -180) dist += 360;
 					rot = Mathf.Clamp(dist, -m_rotaLimit, m_rotaLimit) * Mathf.Deg2Rad;

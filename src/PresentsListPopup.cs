@@ -1193,10 +1193,10 @@ public class PresentsListPopup : GGeneObjectInterface
 				72
 			};
             short tabNo = 0;
-            while ((int)tabNo < 7)
+            while (tabNo < 7)
             {
                 // The current tab's button starts in its selected look and disabled.
-                short seq = (tabNo == (short)m_tag) ? buttoneffectsb[(int)tabNo] : ((short)(buttoneffectsb[(int)tabNo] + 1));
+                short seq = (tabNo == (short)m_tag) ? buttoneffectsb[tabNo] : ((short)(buttoneffectsb[tabNo] + 1));
                 tempsb = new SpriteAnimeObject();
                 tempsb.LoadFromFile(
                     GameResourcesRoot.MENU_PATH + "data/anim/" + "uketori2"
@@ -1341,9 +1341,9 @@ public class PresentsListPopup : GGeneObjectInterface
 				72
 			};
             short tabNo = 0;
-            while ((int)tabNo < 7)
+            while (tabNo < 7)
             {
-                short seq = (tabNo == (short)m_tag) ? buttoneffectsb[(int)tabNo] : ((short)(buttoneffectsb[(int)tabNo] + 1));
+                short seq = (tabNo == (short)m_tag) ? buttoneffectsb[tabNo] : ((short)(buttoneffectsb[tabNo] + 1));
                 tempsb = new SpriteAnimeObject();
                 tempsb.LoadFromFile(
                     GameResourcesRoot.MENU_PATH + "data/anim/" + "uketori2"

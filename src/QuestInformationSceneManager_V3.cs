@@ -290,7 +290,7 @@ public class QuestInformationSceneManager_V3 : MonoBehaviour
 		Debug.Log("ScenarioData_V3.selectedInfo.location : " + ScenarioData_V3.selectedInfo.location);
 		// location is used directly as an index, so LocationSprite must have an entry for every
 		// location value or this throws.
-		LocationIconImage.sprite = LocationSprite[(int)ScenarioData_V3.selectedInfo.location];
+		LocationIconImage.sprite = LocationSprite[ScenarioData_V3.selectedInfo.location];
 
 		//ミッション目的の文字更新
 		ResultManager_V3.UpdateScenarioText(BattleData_V3.Instance.scenario_command_data, CommandMissionText);

@@ -22,11 +22,11 @@ public class ResultGroupPanel_V3 : MonoBehaviour {
 	public void SetForceNumber( byte num )
 	{
 		// Squads that were not deployed hide their whole group panel.
-		if ( GlobalDatas_V3.m_userdata.m_sortie_flag [(int)num] == true )
+		if ( GlobalDatas_V3.m_userdata.m_sortie_flag [num] == true )
 		{
 			this.gameObject.SetActive ( true );
 			
-			ForceInfo_V3 [] forceData = GlobalDatas_V3.m_userdata.m_force [(int)num];
+			ForceInfo_V3 [] forceData = GlobalDatas_V3.m_userdata.m_force [num];
 			for ( int cnt = 0; cnt < 8; cnt++ )
 			{
 				// A unit ID of "0" marks an empty slot and hides that member panel; icons for

@@ -322,7 +322,7 @@ public class SuperLimitBreakInfoObject : GGeneObjectInterface
 			textObj = RecipesListObject.resizeTextObject( new IRes_TextObject( new Vector3(  146.5f, 16f, 0f ), new Vector3( 1f, 1f, 1f), 0f, DataBaseChara.searchIDInfo( targetID ).name,  new Color(1f,1f,1f,1f), new Vector2(9f,9f), TextAnchor.UpperLeft ) );
 			obj.m_textObj.Add( textObj );
 			
-			textObj = RecipesListObject.resizeTextObject( new IRes_TextObject( new Vector3(  146.5f, 40f, 0f ), new Vector3( 1f, 1f, 1f), 0f, CharaSkillData.charaSkill[ (int)DataBaseChara.searchIDInfo( targetID ).skil,0], new Color(1f,1f,1f,1f), new Vector2(9f,9f), TextAnchor.UpperLeft ) );
+			textObj = RecipesListObject.resizeTextObject( new IRes_TextObject( new Vector3(  146.5f, 40f, 0f ), new Vector3( 1f, 1f, 1f), 0f, CharaSkillData.charaSkill[ DataBaseChara.searchIDInfo( targetID ).skil,0], new Color(1f,1f,1f,1f), new Vector2(9f,9f), TextAnchor.UpperLeft ) );
 			obj.m_textObj.Add( textObj );
 			
 			textObj = new IRes_TextObject( new Vector3(   146.5f, 64f, 0f ), new Vector3( 1f, 1f, 1f), 0f,RecipesListObject.getPeriod(date.Year,date.Month,date.Day), new Color(1f,1f,1f,1f), new Vector2(9f,9f), TextAnchor.UpperLeft );

@@ -100,7 +100,7 @@ class TradeConfirmationObject
                 this.m_cardName = cObj.getName();
                 // Characters have no weapon name, so the skill name from the ability row fills the
                 // same text slot.
-                this.m_weaponName = CharaSkillData.charaSkill[(int)(cObj.getAbility()), 0];
+                this.m_weaponName = CharaSkillData.charaSkill[cObj.getAbility(), 0];
                 this.m_level = cObj.getLevel();
                 this.m_rarity = cObj.getRarity();
                 this.m_cost = cObj.getCost();

@@ -738,7 +738,7 @@ public class TradeListDetail : GGeneObjectInterface
 			CharaObject temp2 = CharaObject.createObject(item_id);
 			m_detailobjects[0].m_thumbnailObj = ThumbnailObject.createObject(GameParameter.createCharaThumbnailPath(temp2.getID(),false,false),false,0);
 			m_detailobjects[0].m_cardName = temp2.getName();
-			m_detailobjects[0].m_weaponName = CharaSkillData.charaSkill[(int)temp2.getAbility(),0];
+			m_detailobjects[0].m_weaponName = CharaSkillData.charaSkill[temp2.getAbility(),0];
 			m_detailobjects[0].m_level = temp2.getLevel();
 			m_detailobjects[0].m_maxlevel = GameParameter.getLimitLevel(temp2.getRarity(),temp2.getLevelcap());
 			m_detailobjects[0].m_rarity = temp2.getRarity();
@@ -812,7 +812,7 @@ public class TradeListDetail : GGeneObjectInterface
 			CharaObject temp2 = CharaObject.createObjectNoSave(temp.m_cord_id,temp.m_lv,0);
 			result.m_thumbnailObj = ThumbnailObject.createObject(GameParameter.createCharaThumbnailPath(temp.m_cord_id,false,false),false,0);
 			result.m_cardName = temp2.getName();
-			result.m_weaponName = CharaSkillData.charaSkill[(int)temp2.getAbility(),0];
+			result.m_weaponName = CharaSkillData.charaSkill[temp2.getAbility(),0];
 			result.m_level = temp2.getLevel();
 			result.m_maxlevel = GameParameter.getLimitLevel(temp2.getRarity(),temp.m_level_cap);
 			result.m_rarity = temp2.getRarity();

@@ -185,13 +185,13 @@ public class SFRBullet : AttackObjectBase
     {
       // Raid bosses are paralysed only when nock_back is non-zero; other units are always
       // eligible.
-      if ((int) this.m_data.param.nock_back != 0 || !targets[index].isRaidBoss())
+      if (this.m_data.param.nock_back != 0 || !targets[index].isRaidBoss())
       {
         if (targets[index].isAlive())
         {
           // Option 0 is the paralysis duration; zero or a negative value skips paralysis.
           short num = (short) this.m_data.getOption(0, 0);
-          if (this.m_data != null && targets[index].m_nowHP > 0L && (int) num > 0)
+          if (this.m_data != null && targets[index].m_nowHP > 0L && num > 0)
           {
             targets[index].m_palsy = true;
             targets[index].m_palsyTime = num;
@@ -241,7 +241,7 @@ public class SFRFire : WeaponInterface
     this.m_unit.skipDrawUnit = true;
     this.m_unit.m_spAttackStart = true;
     // Attack positions are 1-based in the data, so 1 is subtracted to get the sequence key.
-    BattleUnit.SpriteAnimeFirePack firePack = this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) ((int) attackPos[0] - 1), (SpriteAnimePlayer.userFuncCallback) (w =>
+    BattleUnit.SpriteAnimeFirePack firePack = this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) (attackPos[0] - 1), (SpriteAnimePlayer.userFuncCallback) (w =>
     {
       if (!(w == "attack"))
         return;
@@ -343,8 +343,8 @@ internal class SphereBulletWeapon : WeaponInterface
     // One sphere bullet and one fire animation per attack position; positions are 1-based.
     for (int index = 0; index < this.m_data.attackNum(); ++index)
     {
-      short key = (short) ((int) this.m_data.getAttackPos()[index] - 1);
-      SphereBulletObject sphereBulletObject1 = SphereBulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[(int) key], this.m_addParam, this.width, this.m_turnForward);
+      short key = (short) (this.m_data.getAttackPos()[index] - 1);
+      SphereBulletObject sphereBulletObject1 = SphereBulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[key], this.m_addParam, this.width, this.m_turnForward);
       l_obj.Add((BattleObject) sphereBulletObject1);
       this.m_unit.addFireAnim(this.m_data.m_fireAnim, key, (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
     }
@@ -376,9 +376,9 @@ public class WeaponTester : WeaponInterface
     List<BattleObject> l_obj = new List<BattleObject>();
     for (int index = 0; index < this.m_data.attackNum(); ++index)
     {
-      BattleObject o = (BattleObject) BulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[(int) this.m_data.getAttackPos()[index] - 1], this.m_addParam, 0.0f);
+      BattleObject o = (BattleObject) BulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[this.m_data.getAttackPos()[index] - 1], this.m_addParam, 0.0f);
       l_obj.Add(o);
-      this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) ((int) this.m_data.getAttackPos()[index] - 1), (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
+      this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) (this.m_data.getAttackPos()[index] - 1), (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
     }
     this.linkObjects(ref l_obj);
     this.addObjects(manager, ref l_obj);
