@@ -47,8 +47,8 @@ public class SFRBullet : AttackObjectBase
     sfrBullet.m_anim.Update();
     // Follow-up animations are capped at three; extra sub_bullet_effects entries are never played.
     sfrBullet.m_subBulletLength = weapon.m_data.param.sub_bullet_effects.Length;
-    if (3 <= sfrBullet.m_subBulletLength)
-      sfrBullet.m_subBulletLength = 3;
+    if (SUBMAX <= sfrBullet.m_subBulletLength)
+      sfrBullet.m_subBulletLength = SUBMAX;
     return sfrBullet;
   }
 
@@ -73,8 +73,8 @@ public class SFRBullet : AttackObjectBase
     sfrBullet.m_anim.ChangeSeq(0);
     sfrBullet.m_anim.Update();
     sfrBullet.m_subBulletLength = weapon.m_data.param.sub_bullet_effects.Length;
-    if (3 <= sfrBullet.m_subBulletLength)
-      sfrBullet.m_subBulletLength = 3;
+    if (SUBMAX <= sfrBullet.m_subBulletLength)
+      sfrBullet.m_subBulletLength = SUBMAX;
     return sfrBullet;
   }
 
@@ -143,7 +143,7 @@ public class SFRBullet : AttackObjectBase
         bool isShow = false;
         // Option 1 equal to 1 forces the damage number to show; 99 is the default when the option
         // is absent.
-        if (this.m_data != null && this.m_data.getOption(1, 99) == 1)
+        if (this.m_data != null && this.m_data.getOption(1, OPERROR) == 1)
         {
           targets[index].m_isDamageShow = true;
           isShow = true;
@@ -166,19 +166,19 @@ public class SFRBullet : AttackObjectBase
   private void Finish(ObjectManager manager)
   {
     List<BattleUnit> targets = this.m_unit.m_manager.getTargets(this.m_unit.getArmy());
-    if (this.m_data != null && this.m_data.getOption(2, 99) == 0)
+    if (this.m_data != null && this.m_data.getOption(2, OPERROR) == 0)
     {
       if (this.m_weapon != null)
       {
         // Options 3 to 6 configure the first buff group and options 7 to 10 the second: target
         // mode, random count, ability ID and duration.
-        this.m_weapon.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
-        this.m_weapon.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
+        this.m_weapon.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
+        this.m_weapon.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
       }
       else if (this.m_weaponV3 != null)
       {
-        this.m_weaponV3.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), (BattleUnitV3) this.m_unit);
-        this.m_weaponV3.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), (BattleUnitV3) this.m_unit);
+        this.m_weaponV3.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), (BattleUnitV3) this.m_unit);
+        this.m_weaponV3.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), (BattleUnitV3) this.m_unit);
       }
     }
     for (int index = 0; index < targets.Count; ++index)
@@ -233,10 +233,10 @@ public class SFRFire : WeaponInterface
     List<byte> attackPos = this.m_data.getAttackPos();
     if (attackPos.Count == 0)
       return 0;
-    if (this.m_data != null && this.m_data.getOption(2, 99) == 1)
+    if (this.m_data != null && this.m_data.getOption(2, OPERROR) == 1)
     {
-      this.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
-      this.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
+      this.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
+      this.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
     }
     this.m_unit.skipDrawUnit = true;
     this.m_unit.m_spAttackStart = true;
@@ -493,7 +493,7 @@ public class WeaponHolder
       {
         // Each row holds 6 holders of 8 fields after the ID: holder n uses fields 8n+1 to 8n+8, so
         // holder 1 uses fields 9 to 16.
-        for (int offset1 = 0; offset1 < 6; ++offset1)
+        for (int offset1 = 0; offset1 < MAX_WEAPON_HOLDER; ++offset1)
         {
           int offset2 = offset1 * 8;
           int[] numArray1 = WeaponHolder.sprit_int(instance.getData(index, offset2 + 1));
