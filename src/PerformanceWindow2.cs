@@ -323,20 +323,20 @@ public class PerformanceWindow2 : MenuScene.MenuSubScene
             this.m_animTimer++;
             // Ten frames. The offset goes 630, 560, ... 70 and then snaps to 0 on the tenth frame.
             // Before the first frame it sits at the 400 set in the constructor.
-            if (this.m_animTimer == 10)
+            if (this.m_animTimer == ANIM_LENGTH)
             {
                 this.m_animOffset.copy(0f, 0f);
                 this.m_animTimer = 0;
                 return true;
             }
-            this.m_animOffset.x = (1f - (((float) this.m_animTimer) / 10f)) * 700f;
+            this.m_animOffset.x = (1f - (((float) this.m_animTimer) / ANIM_LENGTH)) * 700f;
             return false;
         }
 
         private bool animExit()
         {
             this.m_animTimer++;
-            if (this.m_animTimer == 10)
+            if (this.m_animTimer == ANIM_LENGTH)
             {
                 this.m_animOffset.copy(700f, 0f);
                 this.m_animTimer = 0;
@@ -344,7 +344,7 @@ public class PerformanceWindow2 : MenuScene.MenuSubScene
             }
             // Mirror of animEnter: 70, 140, ... 630, then 700 on the tenth frame, which leaves the
             // window off screen.
-            this.m_animOffset.x = (((float) this.m_animTimer) / 10f) * 700f;
+            this.m_animOffset.x = (((float) this.m_animTimer) / ANIM_LENGTH) * 700f;
             return false;
         }
 
@@ -355,11 +355,11 @@ public class PerformanceWindow2 : MenuScene.MenuSubScene
             // during the fade-in it is 0.375.
             if (this.m_fade == FadeState.IN)
             {
-                color.a *= ((float) this.m_animTimer) / 10f;
+                color.a *= ((float) this.m_animTimer) / ANIM_LENGTH;
             }
             else if (this.m_fade == FadeState.OUT)
             {
-                color.a *= 1f - (((float) this.m_animTimer) / 10f);
+                color.a *= 1f - (((float) this.m_animTimer) / ANIM_LENGTH);
             }
             IRes2DManager.drawSprite(string.Empty, 0f, 0f, 720f, 480f, 0f, IRes.Math.Matrix44.identity(), color, 0f, 0f, 0f, 0f);
             this.m_frame.Draw();

@@ -31,7 +31,7 @@ public class QuestDetailRaidBossTimer
 			// the two differ and the sequence is set again on every call.
 			if (array[i] != this.m_timers[num].anim.GetSeqIndex())
 			{
-				this.m_timers[num].anim.ChangeSeq((short)(UnityEngine.Mathf.Clamp(array[i], 0, 9) + 28));
+				this.m_timers[num].anim.ChangeSeq((short)(UnityEngine.Mathf.Clamp(array[i], 0, 9) + FIRST_SERIAL_NUMBER));
 			}
 			num += ((i & 1) == 1) ? 2 : 1;
 		}
@@ -57,7 +57,7 @@ public class QuestDetailRaidBossTimer
 			positionX -= _adjustment;
 			for (int i = 0; i < 2; i++)
 			{
-				CreateSprite(new IRes.Math.Vector3((float)positionX, 0f, 0f), 28);
+				CreateSprite(new IRes.Math.Vector3((float)positionX, 0f, 0f), FIRST_SERIAL_NUMBER);
 				positionX -= _intervel;
 			}
 		};

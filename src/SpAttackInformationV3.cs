@@ -24,7 +24,7 @@ public class SpAttackInformationV3
 			this.index = index;
 			this.unit = bunit;
 			this.bulletCount++;
-			if (bunit.MachineV3.m_chara.getRarity() == 8)
+			if (bunit.MachineV3.m_chara.getRarity() == SFR_rarity)
 			{
 				this.bulletCount++;
 			}
@@ -61,7 +61,7 @@ public class SpAttackInformationV3
 		// order.
 		foreach (BattleUnitV3 current in arrys)
 		{
-			if (current.MachineV3.m_unit.getRarity() == 8 && !current.isShip())
+			if (current.MachineV3.m_unit.getRarity() == SFR_rarity && !current.isShip())
 			{
 				SpAttackInformationV3.Data item = new SpAttackInformationV3.Data(current, num++);
 				this.listData.Add(item);

@@ -227,8 +227,8 @@ public class StepUpCoreView_V3 : MonoBehaviour
 
 	private void initCoreStatus(string itemId, StepUpSceneManager_V3.StepUpType type){
 		if (type == StepUpSceneManager_V3.StepUpType.Unit) {
-			float[] unitBefore = new float[6];
-			float[] unitAfter = new float[6];
+			float[] unitBefore = new float[UNIT_GAUGE_TYPE];
+			float[] unitAfter = new float[UNIT_GAUGE_TYPE];
 
 			for (int i = 0; i < coreStatus.Length; i++) {
 				// コアを変動させる崖のステータス画面
@@ -248,8 +248,8 @@ public class StepUpCoreView_V3 : MonoBehaviour
 			unitBaseGlaph.SetVolume (unitBefore, true);
 			unitStepupGlaph.SetVolume (unitAfter, true);
 		} else {
-			float[] charaBefore = new float[5] ;
-			float[] charaAfter = new float[5];
+			float[] charaBefore = new float[CHARA_GAUGE_TYPE] ;
+			float[] charaAfter = new float[CHARA_GAUGE_TYPE];
 
 			for (int i = 0; i < coreStatus.Length; i++) {
 				coreStatus [i].Init (i, confirmData);
@@ -500,7 +500,7 @@ public class StepUpCoreView_V3 : MonoBehaviour
 				}
 				average += status [i];
 			}
-			average /= 6;
+			average /= UNIT_GAUGE_TYPE;
 		} else {
 			for (int i = 0; i < status.Length; i++) {
 				if (i == 0 || i == 1 || i == 7) {
@@ -508,7 +508,7 @@ public class StepUpCoreView_V3 : MonoBehaviour
 				}
 				average += status [i];
 			}
-			average /= 5;
+			average /= CHARA_GAUGE_TYPE;
 		}
 		return average;
 	}
@@ -770,7 +770,7 @@ public class StepUpCoreView_V3 : MonoBehaviour
 		int index = 0;
 		bool flg = true;
 
-		int oneStatusCoreCount = StepUpContent_V3.CanUserCoreCount(confirmData) / (type == StepUpSceneManager_V3.StepUpType.Unit ? 6 : 5);
+		int oneStatusCoreCount = StepUpContent_V3.CanUserCoreCount(confirmData) / (type == StepUpSceneManager_V3.StepUpType.Unit ? UNIT_GAUGE_TYPE : CHARA_GAUGE_TYPE);
 
 		// Round-robin fill that adds one core per stat per pass. It skips Hit and Speed, and Hp
 		// for characters. With 7 available and enough owned, a unit gets one core in each of its
