@@ -45,7 +45,7 @@ public class MessageWindow : EventManager.EventObjectInterface
 	    public byte getChengeMode()
 	    {
 	        // Stops other events only while running and while the trigger still fires.
-	        return ( !isEnd() && m_trigger.isTrigger() ) ? EventManager.EVENT_STOP : (byte)0;
+	        return ( !isEnd() && m_trigger.isTrigger() ) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE;
 	    }
 	    public void draw()
 	    {

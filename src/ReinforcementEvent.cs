@@ -144,7 +144,7 @@ public class ReinforcementEvent : EventManager.EventObjectInterface
 	    }
 	    public byte getChengeMode()
 	    {
-	        return ( !isEnd() ) ? EventManager.EVENT_STOP : (byte)0;
+	        return ( !isEnd() ) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE;
 	    }
 	    public void draw()
 	    {

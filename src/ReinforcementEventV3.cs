@@ -183,7 +183,7 @@ public class ReinforcementEventV3 : EventManager.EventObjectInterface
 	public byte getChengeMode()
 	{
 		// Stops other events until this one has finished.
-		return isEnd() ? (byte)0 : EventManager.EVENT_STOP;
+		return isEnd() ? EventManager.EVENT_NONE : EventManager.EVENT_STOP;
 	}
 
 	public void draw()

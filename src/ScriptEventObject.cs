@@ -44,7 +44,7 @@ class ScriptEventObject : EventManager.EventObjectInterface
 	    }
 	    public byte getChengeMode()
 	    {
-	        return ( !isEnd() ) ? EventManager.EVENT_STOP : (byte)0;
+	        return ( !isEnd() ) ? EventManager.EVENT_STOP : EventManager.EVENT_NONE;
 	    }
 	    public void draw()
 	    {

@@ -52,7 +52,7 @@ internal class ScriptEventObjectV3 : EventManager.EventObjectInterface
 
 	public byte getChengeMode()
 	{
-		return isEnd() ? (byte)0 : EventManager.EVENT_STOP;
+		return isEnd() ? EventManager.EVENT_NONE : EventManager.EVENT_STOP;
 	}
 
 	public void draw()

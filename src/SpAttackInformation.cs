@@ -435,7 +435,7 @@ public class SpAttackInformation : EventManager.EventObjectInterface
     public byte getChengeMode()
     {
         // Stops other events while the overlay is open.
-        return this.isEnd() ? (byte)0 : EventManager.EVENT_STOP;
+        return this.isEnd() ? EventManager.EVENT_NONE : EventManager.EVENT_STOP;
     }
 
     public void draw()
