@@ -539,7 +539,7 @@ public class PresentNode_V3 : MonoBehaviour
     {
         // Each call makes a new popup under the shared panel and shows the panel. The scale is
         // reset to 1 because re-parenting can change it.
-        GameObject informationPopup = (GameObject)Instantiate(commonInformationPopup);
+        GameObject informationPopup = Instantiate(commonInformationPopup);
         informationPopup.transform.SetParent(commonPopupPanel);
         informationPopup.transform.localScale = new Vector3(1, 1, 1);
         commonPopupPanel.gameObject.SetActive(true);

@@ -54,7 +54,7 @@ public class ResultIconController_V3 : TouchStatusPopup_V3 {
 		ListIconData_V3 data = this.SetIconData( icon_date, itemID );
 		panel.gameObject.SetActive(true);
 		
-		GameObject prefab = (GameObject)Instantiate( statusPrefab );
+		GameObject prefab = Instantiate( statusPrefab );
 		prefab.transform.SetParent(panel);
 		prefab.transform.localScale = Vector3.one;
 		prefab.transform.localPosition = Vector3.zero;

@@ -156,7 +156,7 @@ public class StepUpListPopup_V3 : MonoBehaviour {
 		if (type == StepUpSceneManager_V3.StepUpType.Unit) {
 			// ユニットの場合のアイコン表示
 			foreach (ListIconData_V3 data in dataList) {
-				GameObject iconObject = (GameObject)Instantiate(stepUpUnitIcon);
+				GameObject iconObject = Instantiate(stepUpUnitIcon);
 				// SetParent keeps world transforms by default, so local scale and position are
 				// reset afterwards.
 				iconObject.transform.SetParent(content);
@@ -169,7 +169,7 @@ public class StepUpListPopup_V3 : MonoBehaviour {
 		}else if (type == StepUpSceneManager_V3.StepUpType.Character) {
             // キャラクターの場合のアイコン表示
             foreach ( ListIconData_V3 data in dataList ) {
-				GameObject iconObject = (GameObject)Instantiate(stepUpCharacterIcon);
+				GameObject iconObject = Instantiate(stepUpCharacterIcon);
 				iconObject.transform.SetParent(content);
 				iconObject.transform.localScale = new Vector3(1f, 1f, 1f);
 				iconObject.transform.localPosition = new Vector3(0f, 0f, 0f);

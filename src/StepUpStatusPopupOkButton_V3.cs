@@ -79,7 +79,7 @@ public class StepUpStatusPopupOkButton_V3 : MonoBehaviour
 		Transform generate_parent = GameObject.Find("View/PopupCanvas").transform.FindChild("CommonPopupPanel");
 
 		//ポップアップを生成
-		GameObject popup = (GameObject)Instantiate(commonInformationPopup);
+		GameObject popup = Instantiate(commonInformationPopup);
 		popup.transform.SetParent(generate_parent);
 		// The scale is reset after reparenting so the popup shows at its normal size under the
 		// panel.
