@@ -149,7 +149,7 @@ public class AreaNode_V3 : MonoBehaviour {
 	void CreateShortOfENPopup() {
 		dialogParent.SetActive(true);
 		
-		var popup = (GameObject)Instantiate(dialogPopup);
+		var popup = Instantiate(dialogPopup);
 		popup.transform.SetParent(dialogParent.transform);
 		popup.transform.localPosition = Vector3.zero;
 		popup.transform.localScale = Vector3.one;
@@ -381,7 +381,7 @@ public class AreaNode_V3 : MonoBehaviour {
 		// A button_type of 7 becomes "0007", giving "scenario_image_0007_on.png".
 		var button_type = string.Format("{0:D4}",infoBaseParam.button_type);
 		var path = GameResourcesRoot.V3_PATH + "area/" + "scenario/" + "scenario_image_" + button_type + "_" + state + ".png";
-		var tex = IResTextureManager.getTexture (path) as Texture;
+		var tex = IResTextureManager.getTexture (path);
 		// If the texture fails to load, the banner keeps its current texture.
 		if (tex != null) {
 			bannerRawImage.texture = tex;
@@ -416,15 +416,13 @@ public class AreaNode_V3 : MonoBehaviour {
 	Vector2 getArrowPosition(Vector2 tran1, Vector2 tran2)
 	{
 		// For (0,0) and (100,50) this gives (50,25).
-		var result = new Vector2 ((tran1.x + tran2.x)/2.0f, (tran1.y + tran2.y)/2.0f);
-		return result;
+		return new Vector2 ((tran1.x + tran2.x)/2.0f, (tran1.y + tran2.y)/2.0f);
 	}		
 	
 	float getDistance(Vector2 vec1, Vector2 vec2){
 		var diff = vec1 - vec2;
 		float height = 50;
-		var result = diff.magnitude - ArrowPanelHeightOffset;
-		return result;
+		return diff.magnitude - ArrowPanelHeightOffset;
 	}
 	
 	//矢印をいくつ使うか
@@ -442,7 +440,7 @@ public class AreaNode_V3 : MonoBehaviour {
 				num = 1;
 			}
 			var pos = getArrowPosition (this.transform.localPosition, finishPosition);
-			var arrowPanelClone = (GameObject)Instantiate(arrowPanel);
+			var arrowPanelClone = Instantiate(arrowPanel);
 			// Init places the arrow in the node's parent space; SetParent keeps world position by
 			// default, so the later move under ShowArrowPanel keeps it in place.
 			arrowPanelClone.transform.SetParent (this.transform.parent);

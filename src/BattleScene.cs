@@ -980,7 +980,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		//ユニットの登録
 		//=================
 
-		List< el<string, long, OverwriteState > > bossInfo = PsUtility.MakeEmptyList<el<string,long,OverwriteState>>(new el<string,long,OverwriteState>(string.Empty, 0, new OverwriteState()));
+		List< RaidBossEntry<string, long, OverwriteState > > bossInfo = PsUtility.MakeEmptyList<RaidBossEntry<string,long,OverwriteState>>(new RaidBossEntry<string,long,OverwriteState>(string.Empty, 0, new OverwriteState()));
 
 		// Saved raid boss HP and state are matched to raid boss entries in their order across all
 		// groups. m_raidbossInfo needs one entry per flagged entry.
@@ -992,7 +992,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 					QuestInfoObject.baseInfo data = m_paramTemp.m_raidbossInfo[bossArrayCntTemp];
 
 					//ボス情報リストに追加
-					bossInfo.Add(new el<string, long, OverwriteState>(v.pos_id, data.m_hp_now, data.m_state));
+					bossInfo.Add(new RaidBossEntry<string, long, OverwriteState>(v.pos_id, data.m_hp_now, data.m_state));
 					bossArrayCntTemp++;
 				}
 			}
@@ -1088,12 +1088,12 @@ public class BattleScene : MenuScene.MenuSubScene {
 		//=================
 		// コンテナ読み込み
 		//=================
-		List<eo<int,int,int> > posList = PsUtility.MakeEmptyList<eo<int,int,int>>(new eo<int,int,int>(0,0,0));
+		List<PlacementCell<int,int,int> > posList = PsUtility.MakeEmptyList<PlacementCell<int,int,int>>(new PlacementCell<int,int,int>(0,0,0));
 		// Builds 30 candidate cells (5 columns by 6 rows), each with a random sort key. Sorting by
 		// that key shuffles them, so at most 30 containers can be placed.
 		for(int j=0;j<6;++j){
 			for(int i=0;i<5;++i){
-				posList.Add(new eo<int, int, int>(i, j, GameParameter.getRandom(1000)));
+				posList.Add(new PlacementCell<int, int, int>(i, j, GameParameter.getRandom(1000)));
 			}
 		}
 		posList.Sort((v1,v2)=>{
@@ -3275,9 +3275,9 @@ public class BattleScene : MenuScene.MenuSubScene {
 	}
 	protected LimitBreakObject ProcLimitBreakFromActive(List< ActiveCharacter > activeCharaList, CharacterSkill.ForceInfo info){
 		List< int > valueNumList = new List<int> ();
-		List< ew<int, int> > workList = PsUtility.MakeEmptyList<ew<int,int>>(new ew<int, int>(0, 0));
+		List< ShuffledIndex<int, int> > workList = PsUtility.MakeEmptyList<ShuffledIndex<int,int>>(new ShuffledIndex<int, int>(0, 0));
 		for(var i=0;i<activeCharaList.Count;++i){
-			workList.Add (new ew<int, int>(i, GameParameter.getRandom (1000)));
+			workList.Add (new ShuffledIndex<int, int>(i, GameParameter.getRandom (1000)));
 		}
 		workList.Sort ((v1, v2)=>{
 			return v1.order - v2.order;
@@ -3394,8 +3394,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		foreach (int v in skill.chara_id) {
 			charaList.Add (v);
 		}
-		LimitBreakObject limitBreakObject = CreateLimitBreakObjectInstance (charaList, skillList, 1);
-		return limitBreakObject;
+		return CreateLimitBreakObjectInstance (charaList, skillList, 1);
 	}
 
 	protected List<short> getRandomSkill(EnemySkillCombination skill){
@@ -4058,8 +4057,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 			break;
 		}
 		int num = GameParameter.getRandom (100);
-		bool ret = a > num;
-		return ret;
+		return a > num;
 	}
 
 	public static int getThreeWayAddAttack (BattleUnit att, BattleUnit def)
@@ -4136,8 +4134,7 @@ public class BattleScene : MenuScene.MenuSubScene {
 		} 
 		
 		// Never below 1.0. Example: 100 + 20 - 10 gives 1.1.
-		float f = Mathf.Clamp (add / 100.0f, 1, float.MaxValue);
-		return f;
+		return Mathf.Clamp (add / 100.0f, 1, float.MaxValue);
 	}
 
 	public static double getSkillDamage (double dmg, BattleUnit target, short type, byte elem)

@@ -23,8 +23,7 @@ public class GameObjectCreater
 	/// </summary>
 	public static GameObject createObject(string assetName)
 	{
-		GameObject asset =  GameObject.Instantiate(m_gameObject) as GameObject;
-		return asset;
+		return GameObject.Instantiate(m_gameObject);
 	}
 	
     /*
@@ -32,6 +31,6 @@ public class GameObjectCreater
 	 */
 	public static GameObject createObject(GameObject obj)
 	{
-		return GameObject.Instantiate(obj) as GameObject;
+		return GameObject.Instantiate(obj);
 	}
 }

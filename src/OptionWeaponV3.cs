@@ -51,7 +51,7 @@ public class MultiLockManagerV3
 			ret.m_targetChecker = (BattleUnit v)=>
 			{
 				// Angle is measured from the unit's facing, so the arc turns with the unit.
-				float theta = DIRECTION[(int)unit.m_way];
+				float theta = DIRECTION[unit.m_way];
 				IRes.Math.Vector2 vec = v.m_pos - unit.m_pos;
 				float angle = Mathf.Abs( (Mathf.Atan2(vec.y, vec.x) - theta) * Mathf.Rad2Deg);
 				// Folds the absolute difference into 0..180, e.g. 350 becomes 10, so width 90
@@ -113,7 +113,7 @@ public class MultiLockManagerV3
 
 		// The list is seeded with an entry for the own unit at range 0, so it sorts first and can
 		// fill a slot.
-		var ips = ZenleVo.PsUtility.MakeEmptyList<ip<BattleUnit, float>>(new ip<BattleUnit, float>(my, 0));
+		var ips = ZenleVo.PsUtility.MakeEmptyList<UnitDistance<BattleUnit, float>>(new UnitDistance<BattleUnit, float>(my, 0));
 		my.m_manager.getTargets(((BattleUnitV3)my).getArmy()).ForEach((BattleUnit unit)=>
 		{
             if (unit != tmp && unit.m_nowHP > 0 && unit.m_state != 6 && m_targetChecker(unit))
@@ -122,8 +122,8 @@ public class MultiLockManagerV3
                 // centre distance.
                 float currentDist = ZenleVo.PsIRes.Distance(my.m_pos, unit.m_pos) - ((BattleUnitV3)my).getSize() - ((BattleUnitV3)unit).getSize();
 				if(currentDist > ((BattleUnitV3)my).getWeaponAttackArea(m_weapon)) return;
-				ip<BattleUnit, float> ip = new ip<BattleUnit, float>(unit, ZenleVo.PsIRes.DistanceSquare(my.m_pos, unit.m_pos));
-				ZenleVo.PsUtility.InsertSort(ips, ip, (ip<BattleUnit, float> a, ip<BattleUnit, float> b)=> { return a.range.CompareTo(b.range); });
+				UnitDistance<BattleUnit, float> ip = new UnitDistance<BattleUnit, float>(unit, ZenleVo.PsIRes.DistanceSquare(my.m_pos, unit.m_pos));
+				ZenleVo.PsUtility.InsertSort(ips, ip, (UnitDistance<BattleUnit, float> a, UnitDistance<BattleUnit, float> b)=> { return a.range.CompareTo(b.range); });
 			}
 		});
 		
@@ -319,7 +319,7 @@ public class OptionWeaponV3 : WeaponInterfaceV3, IFireLineBeam, IOptionWeapon
 					float dY = target.m_pos.y - uPos.y;
 					// Aim error from facing, wrapped to -180..180, then held within ±m_rotaLimit;
 					// a limit of 0 keeps the gun straight.
-					float dist = (Mathf.Atan2(dY, dX) - DIRECTION[(int)unit.m_way])*Mathf.Rad2Deg;
+					float dist = (Mathf.Atan2(dY, dX) - DIRECTION[unit.m_way])*Mathf.Rad2Deg;
 					while(dist > 180) dist -= 360;
 					while(dist < -180) dist += 360;
 					rot = Mathf.Clamp(dist, -m_rotaLimit, m_rotaLimit) * Mathf.Deg2Rad;

@@ -330,8 +330,7 @@ public class PresentNode_V3 : MonoBehaviour
     private Texture getPresentTexture(long id)
     {
         string resName = GameParameter.getThumbnailPath(id);
-        Texture texture = IResTextureManager.getTexture(resName);
-        return texture;
+        return IResTextureManager.getTexture(resName);
     }
 
     /// <summary>
@@ -347,8 +346,7 @@ public class PresentNode_V3 : MonoBehaviour
         string hour = timeData[6] + "" + timeData[7];
         string minute = timeData[8] + "" + timeData[9];
         DateTime limit = new DateTime(int.Parse(year), int.Parse(month), int.Parse(day), int.Parse(hour), int.Parse(minute), 0);
-        string strLimit = "期限: " + year + "年" + month + "月" + day + "日 " + hour + ":" + minute;
-        return strLimit;
+        return "期限: " + year + "年" + month + "月" + day + "日 " + hour + ":" + minute;
     }
 
     /// <summary>
@@ -541,7 +539,7 @@ public class PresentNode_V3 : MonoBehaviour
     {
         // Each call makes a new popup under the shared panel and shows the panel. The scale is
         // reset to 1 because re-parenting can change it.
-        GameObject informationPopup = (GameObject)Instantiate(commonInformationPopup);
+        GameObject informationPopup = Instantiate(commonInformationPopup);
         informationPopup.transform.SetParent(commonPopupPanel);
         informationPopup.transform.localScale = new Vector3(1, 1, 1);
         commonPopupPanel.gameObject.SetActive(true);

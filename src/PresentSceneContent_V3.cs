@@ -310,8 +310,7 @@ public class PresentSceneContent_V3
             
 		// Seconds are always 0. Non-digit characters throw FormatException from int.Parse, and an
 		// impossible date such as month 13 throws ArgumentOutOfRangeException.
-		DateTime dtLimit = new DateTime(int.Parse(year), int.Parse(month), int.Parse(date), int.Parse(hour), int.Parse(minute), 0);
-		return dtLimit;
+		return new DateTime(int.Parse(year), int.Parse(month), int.Parse(date), int.Parse(hour), int.Parse(minute), 0);
 	}
 
 	/// <summary>
@@ -379,7 +378,7 @@ public class PresentSceneContent_V3
 		{
 			PresentData obj = new PresentData();
 			obj.m_id = d.id;
-			obj.m_type = (byte)d.type;
+			obj.m_type = d.type;
 			// card_id is cast to int here, while the capital check below reads the original long
 			// value.
 			obj.m_cord_id = (int)d.card_id;

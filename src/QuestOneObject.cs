@@ -343,7 +343,7 @@ public class QuestOneObject
 
 	public bool isGoEnd()
 	{
-		return (int)this.skip_mode == 2;
+		return this.skip_mode == 2;
 	}
 
 	/// <summary>
@@ -405,7 +405,7 @@ public class QuestOneObject
 			{
 				MenuScene.m_instance.addSubScene(new MenuScene.MenuSubScene[]
 				{
-					new QuestDetailsScene(MenuScene.m_instance, this.quest, this.qo_clear_flag, this.guest_id, this.qo_new_flag, (int)this.qo_free_flag == 4, 0, 0, null)
+					new QuestDetailsScene(MenuScene.m_instance, this.quest, this.qo_clear_flag, this.guest_id, this.qo_new_flag, this.qo_free_flag == 4, 0, 0, null)
 				});
 			}
 			return true;
@@ -451,7 +451,7 @@ public class QuestOneObject
 		{
 			// Missing end time or a boss_level of "-1" shows the single placeholder sequence 78 in
 			// place of level digits. Otherwise boss_level must parse as an int, or this throws.
-			if (questOneObject.quest.end_time == null || (int)questOneObject.quest.end_time.Length == 0 || questOneObject.quest.boss_level == "-1")
+			if (questOneObject.quest.end_time == null || questOneObject.quest.end_time.Length == 0 || questOneObject.quest.boss_level == "-1")
 			{
 				questOneObject.qo_base_number1.pos.x -= 20f;
 				questOneObject.qo_base_number1.anim.ChangeSeq(78);
@@ -526,7 +526,7 @@ public class QuestOneObject
 				questOneObject.qo_entext.text = string.Empty;
 			}
 		}
-		if (open && !or && questOneObject.qo_clear_flag && (int)questOneObject.qo_free_flag == 4)
+		if (open && !or && questOneObject.qo_clear_flag && questOneObject.qo_free_flag == 4)
 		{
 			questOneObject.qo_base_clear.anim.ChangeSeq(73);
 		}
@@ -625,7 +625,7 @@ public class QuestOneObject
 				// hold at least one element.
 				this.quest = raid_boss_check_R.info[0];
 			}
-			if (raid_boss_check_R.id == null || raid_boss_check_R.id == string.Empty || (int)raid_boss_check_R.id.Length == 0)
+			if (raid_boss_check_R.id == null || raid_boss_check_R.id == string.Empty || raid_boss_check_R.id.Length == 0)
 			{
 				this.raidboss_id = this.quest.raid_boss_id;
 			}

@@ -54,14 +54,14 @@ public class ResultIconController_V3 : TouchStatusPopup_V3 {
 		ListIconData_V3 data = this.SetIconData( icon_date, itemID );
 		panel.gameObject.SetActive(true);
 		
-		GameObject prefab = (GameObject)Instantiate( statusPrefab );
+		GameObject prefab = Instantiate( statusPrefab );
 		prefab.transform.SetParent(panel);
 		prefab.transform.localScale = Vector3.one;
 		prefab.transform.localPosition = Vector3.zero;
 		
 		// itemID must be numeric here, or long.Parse throws; this overwrites the ID set for OP
 		// entries.
-		data.ID = ( long )( long.Parse ( itemID ) );
+		data.ID = long.Parse ( itemID );
 		prefab.GetComponent<StatusPopup_V3>().SetIconData(data);
 		prefab.GetComponent<StatusPopup_V3>().Appear( false );
 	}

@@ -47,8 +47,8 @@ public class SFRBullet : AttackObjectBase
     sfrBullet.m_anim.Update();
     // Follow-up animations are capped at three; extra sub_bullet_effects entries are never played.
     sfrBullet.m_subBulletLength = weapon.m_data.param.sub_bullet_effects.Length;
-    if (3 <= sfrBullet.m_subBulletLength)
-      sfrBullet.m_subBulletLength = 3;
+    if (SUBMAX <= sfrBullet.m_subBulletLength)
+      sfrBullet.m_subBulletLength = SUBMAX;
     return sfrBullet;
   }
 
@@ -73,8 +73,8 @@ public class SFRBullet : AttackObjectBase
     sfrBullet.m_anim.ChangeSeq(0);
     sfrBullet.m_anim.Update();
     sfrBullet.m_subBulletLength = weapon.m_data.param.sub_bullet_effects.Length;
-    if (3 <= sfrBullet.m_subBulletLength)
-      sfrBullet.m_subBulletLength = 3;
+    if (SUBMAX <= sfrBullet.m_subBulletLength)
+      sfrBullet.m_subBulletLength = SUBMAX;
     return sfrBullet;
   }
 
@@ -143,12 +143,12 @@ public class SFRBullet : AttackObjectBase
         bool isShow = false;
         // Option 1 equal to 1 forces the damage number to show; 99 is the default when the option
         // is absent.
-        if (this.m_data != null && this.m_data.getOption(1, 99) == 1)
+        if (this.m_data != null && this.m_data.getOption(1, OPERROR) == 1)
         {
           targets[index].m_isDamageShow = true;
           isShow = true;
         }
-        DamageObject at = this.m_weaponV3 == null ? new DamageObject((BattleUnit) this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow) : (DamageObject) new DamageObjectV3((BattleUnit) this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow);
+        DamageObject at = this.m_weaponV3 == null ? new DamageObject(this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow) : (DamageObject) new DamageObjectV3(this.m_unit, targets[index], this.m_data.m_damagePar, addParam, true, this.m_data.IsSpecialAttack(), isShow);
         // The V3 effect is used only for V3 weapons on targets still above zero HP; every other
         // case gets the plain effect.
         if (this.m_data != null && targets[index].m_nowHP > 0L && this.m_weaponV3 != null)
@@ -166,32 +166,32 @@ public class SFRBullet : AttackObjectBase
   private void Finish(ObjectManager manager)
   {
     List<BattleUnit> targets = this.m_unit.m_manager.getTargets(this.m_unit.getArmy());
-    if (this.m_data != null && this.m_data.getOption(2, 99) == 0)
+    if (this.m_data != null && this.m_data.getOption(2, OPERROR) == 0)
     {
       if (this.m_weapon != null)
       {
         // Options 3 to 6 configure the first buff group and options 7 to 10 the second: target
         // mode, random count, ability ID and duration.
-        this.m_weapon.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
-        this.m_weapon.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
+        this.m_weapon.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
+        this.m_weapon.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
       }
       else if (this.m_weaponV3 != null)
       {
-        this.m_weaponV3.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), (BattleUnitV3) this.m_unit);
-        this.m_weaponV3.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), (BattleUnitV3) this.m_unit);
+        this.m_weaponV3.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), (BattleUnitV3) this.m_unit);
+        this.m_weaponV3.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), (BattleUnitV3) this.m_unit);
       }
     }
     for (int index = 0; index < targets.Count; ++index)
     {
       // Raid bosses are paralysed only when nock_back is non-zero; other units are always
       // eligible.
-      if ((int) this.m_data.param.nock_back != 0 || !targets[index].isRaidBoss())
+      if (this.m_data.param.nock_back != 0 || !targets[index].isRaidBoss())
       {
         if (targets[index].isAlive())
         {
           // Option 0 is the paralysis duration; zero or a negative value skips paralysis.
           short num = (short) this.m_data.getOption(0, 0);
-          if (this.m_data != null && targets[index].m_nowHP > 0L && (int) num > 0)
+          if (this.m_data != null && targets[index].m_nowHP > 0L && num > 0)
           {
             targets[index].m_palsy = true;
             targets[index].m_palsyTime = num;
@@ -233,15 +233,15 @@ public class SFRFire : WeaponInterface
     List<byte> attackPos = this.m_data.getAttackPos();
     if (attackPos.Count == 0)
       return 0;
-    if (this.m_data != null && this.m_data.getOption(2, 99) == 1)
+    if (this.m_data != null && this.m_data.getOption(2, OPERROR) == 1)
     {
-      this.SpBuffSet((byte) 0, this.m_data.getOption(3, 99), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
-      this.SpBuffSet((byte) 1, this.m_data.getOption(7, 99), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
+      this.SpBuffSet((byte) 0, this.m_data.getOption(3, OPERROR), this.m_data.getOption(4, 0), this.m_data.getOption(5, 0), (short) this.m_data.getOption(6, 0), this.m_unit);
+      this.SpBuffSet((byte) 1, this.m_data.getOption(7, OPERROR), this.m_data.getOption(8, 0), this.m_data.getOption(9, 0), (short) this.m_data.getOption(10, 0), this.m_unit);
     }
     this.m_unit.skipDrawUnit = true;
     this.m_unit.m_spAttackStart = true;
     // Attack positions are 1-based in the data, so 1 is subtracted to get the sequence key.
-    BattleUnit.SpriteAnimeFirePack firePack = this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) ((int) attackPos[0] - 1), (SpriteAnimePlayer.userFuncCallback) (w =>
+    BattleUnit.SpriteAnimeFirePack firePack = this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) (attackPos[0] - 1), (SpriteAnimePlayer.userFuncCallback) (w =>
     {
       if (!(w == "attack"))
         return;
@@ -343,8 +343,8 @@ internal class SphereBulletWeapon : WeaponInterface
     // One sphere bullet and one fire animation per attack position; positions are 1-based.
     for (int index = 0; index < this.m_data.attackNum(); ++index)
     {
-      short key = (short) ((int) this.m_data.getAttackPos()[index] - 1);
-      SphereBulletObject sphereBulletObject1 = SphereBulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[(int) key], this.m_addParam, this.width, this.m_turnForward);
+      short key = (short) (this.m_data.getAttackPos()[index] - 1);
+      SphereBulletObject sphereBulletObject1 = SphereBulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[key], this.m_addParam, this.width, this.m_turnForward);
       l_obj.Add((BattleObject) sphereBulletObject1);
       this.m_unit.addFireAnim(this.m_data.m_fireAnim, key, (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
     }
@@ -376,9 +376,9 @@ public class WeaponTester : WeaponInterface
     List<BattleObject> l_obj = new List<BattleObject>();
     for (int index = 0; index < this.m_data.attackNum(); ++index)
     {
-      BattleObject o = (BattleObject) BulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[(int) this.m_data.getAttackPos()[index] - 1], this.m_addParam, 0.0f);
+      BattleObject o = (BattleObject) BulletObject.createObject(manager, this.m_unit, temp, this.m_data, this.m_unit.draw_obj.m_player.getSeqInfoNow()[this.m_data.getAttackPos()[index] - 1], this.m_addParam, 0.0f);
       l_obj.Add(o);
-      this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) ((int) this.m_data.getAttackPos()[index] - 1), (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
+      this.m_unit.addFireAnim(this.m_data.m_fireAnim, (short) (this.m_data.getAttackPos()[index] - 1), (SpriteAnimePlayer.userFuncCallback) null, (WeaponInterface) this, false, false, false, (object) null, false, 0.0f);
     }
     this.linkObjects(ref l_obj);
     this.addObjects(manager, ref l_obj);
@@ -493,7 +493,7 @@ public class WeaponHolder
       {
         // Each row holds 6 holders of 8 fields after the ID: holder n uses fields 8n+1 to 8n+8, so
         // holder 1 uses fields 9 to 16.
-        for (int offset1 = 0; offset1 < 6; ++offset1)
+        for (int offset1 = 0; offset1 < MAX_WEAPON_HOLDER; ++offset1)
         {
           int offset2 = offset1 * 8;
           int[] numArray1 = WeaponHolder.sprit_int(instance.getData(index, offset2 + 1));

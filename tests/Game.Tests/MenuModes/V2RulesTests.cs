@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests.MenuModes
 {
     /// <summary>
-    /// The V2 rules that the menu's jobs rest on: the way back from a screen that pops itself,
+    /// The V2 rules that the menu's screens rest on: the way back from a screen that pops itself,
     /// the force checks and the terms panel (growth by the exp table is asserted in
     /// DevelopScreenTests' strengthening).
     /// </summary>
@@ -70,7 +70,7 @@ namespace Game.Tests.MenuModes
             EngineHost.RunFrames(90);
             for (int i = 0; i < 3; i++)
             {
-                EngineHost.Drag(120, 480 - 330, 120, 480 - 230, 13);
+                EngineHost.Drag(120, IResSceneManager.WINDOW_HEIGHT - 330, 120, IResSceneManager.WINDOW_HEIGHT - 230, 13);
                 EngineHost.RunFrames(60);
             }
             m_screen.Tap(195, 315);
