@@ -6,7 +6,7 @@ namespace PrilaLio
 	// 通信プロトコル: the request and response classes that the callers name and the other parts
 	// of GameConnectProt lack (their gameConnect_*_Request/_Response functions are in
 	// GameConnectProt.DevelopAndStrengthenCodecs.cs, .GMissionCodecs.cs, .V3ArouseAndJunkCodecs.cs
-	// and .AlphabeticalCodecs.cs).
+	// and .MasterPresentAndEventCodecs.cs).
 	public partial class GameConnectProt : MonoBehaviour
 	{
 		//=============================
