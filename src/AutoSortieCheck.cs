@@ -175,7 +175,7 @@ public class AutoSortieCheck : GGeneObjectInterface
         m_autoSortieButton.m_touchSe = 4;
         // Adds half the button size to the corner (503, 340), giving (585.5, 373.5).
         m_autoSortieButton.Pos.Set(m_autoSortieButton.Width / 2f + 503f, m_autoSortieButton.Height / 2f + 340f, 0f);
-        m_energy.m_thumbnail = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath(80000102L), false, 0);
+        m_energy.m_thumbnail = ThumbnailObject.createObject(GameParameter.createItemThumbnailPath(EN_RECOVERY_YOUR_OWN), false, 0);
         m_energy.m_thumbnail.m_pos = new Vector2(368f, 207f);
         m_energy.m_thumbnail.setImageSize(55f, 55f);
         m_energy.m_thumbnail.m_button.m_touchSe = 1;
