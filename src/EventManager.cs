@@ -41,10 +41,9 @@ public class EventManager
         m_eventList.Sort(
         delegate(EventObjectInterface x, EventObjectInterface y)
         {
-            EventObjectInterface x1 = x, y1 = y;
             // Sorting puts higher priority first. The subtraction stays in range for priorities
             // such as 100..800.
-            return y1.getPriority() - x1.getPriority();
+            return y.getPriority() - x.getPriority();
         });
     }
     
@@ -56,8 +55,7 @@ public class EventManager
         m_eventList.Sort(
         delegate(EventObjectInterface x, EventObjectInterface y)
         {
-            EventObjectInterface x1 = x, y1 = y;
-            return y1.getPriority() - x1.getPriority();
+            return y.getPriority() - x.getPriority();
         });
     }
     public void init()
