@@ -159,10 +159,10 @@ public class IRes_TransAnimeObject : IRes_AnimeBaseObject
     {
         // With speed 0 the pose for the current time is applied without moving time forward. speed
         // is then set back to the value it had before.
-        var prevSpeed = speed;
+        float prev_speed = speed;
         speed = 0;
         update();
-        speed = prevSpeed;
+        speed = prev_speed;
     }
     public void SetMode(int targetMode)
     {
