@@ -192,6 +192,8 @@ namespace Game.Tests.MenuModes
 
             Assert.IsType(window, m_screen.Find<GGeneObjectInterface>());
             Assert.Same(screen, MenuScene.m_instance.getTopScene());
+            // the window takes input once shown (the player's own user info loads nothing)
+            Assert.False(MenuScreen.Field<bool>(m_screen.Find<GGeneObjectInterface>(), "m_connect"));
         }
 
         /// <summary>
@@ -212,18 +214,6 @@ namespace Game.Tests.MenuModes
 
             Assert.Equal(opens, m_screen.Find<NewTradSelect>() != null);
             Assert.Equal(!opens, m_screen.Find<CautionObjectOk>() != null);
-        }
-
-        /// <summary>
-        /// The player's own user info loads nothing: its window takes input once shown.
-        /// </summary>
-        [Fact]
-        public void TheOwnUserInfoWindowTakesInput()
-        {
-            m_screen.Open(new UserinfScene());
-            EngineHost.RunFrames(10);
-
-            Assert.False(MenuScreen.Field<bool>(m_screen.Find<UserWinPopup>(), "m_connect"));
         }
 
         /// <summary>
