@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xunit;
 using static PrilaLio.GameConnectProt;
 
@@ -98,12 +99,13 @@ namespace Game.Tests.Battle
         /// keys after it still count.
         /// </summary>
         [Fact]
-        public void AnEnemyComboReadsPastAKeyItDoesNotKnow()
+        public async Task AnEnemyComboReadsPastAKeyItDoesNotKnow()
         {
             List<string> param = new List<string> { "rate", "50", "time", "30", "skill_id", "7" };
             BattleScene.EnemySkillCombination combo = null;
+            Task run = Task.Run(() => combo = BattleScene.EnemySkillCombination.createObject(param));
 
-            Assert.True(System.Threading.Tasks.Task.Run(() => combo = BattleScene.EnemySkillCombination.createObject(param)).Wait(5000));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
             Assert.Equal(30, combo.time);
             Assert.Equal(new short[] { 7 }, combo.skill_id);
         }
