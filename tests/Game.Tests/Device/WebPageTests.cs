@@ -9,7 +9,8 @@ namespace Game.Tests.Device
 {
     /// <summary>
     /// The main menu's gasha page in the native web view: the messages that the page sends to the
-    /// game run the gasha's result direction, open the serial code window and close the page.
+    /// game run the gasha's result direction, open the serial code window or another screen, and
+    /// close the page.
     /// </summary>
     public class WebPageTests : IDisposable
     {

@@ -7,7 +7,7 @@ namespace Game.Tests.MenuLists
 {
     /// <summary>
     /// The rules the lists and the force screen rest on: sort order, the move-to-front passes,
-    /// filter masks and the force cost limit.
+    /// filter masks, the force cost limit and the counts of a super limit break recipe.
     /// </summary>
     public class ListRulesTests : IDisposable
     {

@@ -11,7 +11,8 @@ namespace Game.Tests.Routes
     /// <summary>
     /// V2 screens and the ways between them: the coliseum battle from an opponent's force, the raid
     /// result, the tutorial battle and development, the routes to an event quest and to a raid
-    /// boss, the event screen after an event quest and the unit rules, against the server
+    /// boss, the quest list entered again, a refused auto sortie order, the event screen after an
+    /// event quest, a result's refused friend request and the unit rules, against the server
     /// stand-in on the sample answers.
     /// </summary>
     public class ScreenRouteTests : IDisposable
