@@ -143,8 +143,8 @@ public class ResultObject
 			// example, a before value of 999999990 plus 20 earned shows 999999999, not 1000000010.
 			if(b_val + r_val >= 999999999) {b_val = 999999999; r_val = 0;}
 
-			// While notUpdate is set, the total stops following m_gainedCapital and the stored before value.
-			// It keeps showing the last sum worked out while updating was on.
+			// While notUpdate is set, the total stops following m_gainedCapital and the stored before
+			// value. It keeps showing the last sum worked out while updating was on.
 			if(!notUpdate)
 				m_capital_upDate = b_val + r_val;
 
