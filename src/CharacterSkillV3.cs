@@ -105,9 +105,9 @@ public class CharacterSkillV3 : CharacterSkill
 			if (retval.s_leader_normal + retval.all_leader_normal > 0)
 				retval.add_sl_power = Mathf.Max( 1 , System.Convert.ToInt32(_owner.m_charaAce.getShortPower() * ((retval.s_leader_normal + retval.all_leader_normal) * 0.01f)));
 			if (retval.m_leader_normal + retval.all_leader_normal > 0)
-				retval.add_ml_power = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getShortPower() * ((retval.m_leader_normal + retval.all_leader_normal) * 0.01f)));
+				retval.add_ml_power = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getMiddlePower() * ((retval.m_leader_normal + retval.all_leader_normal) * 0.01f)));
 			if (retval.l_leader_normal + retval.all_leader_normal > 0)
-				retval.add_ll_power = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getShortPower() * ((retval.l_leader_normal + retval.all_leader_normal) * 0.01f)));
+				retval.add_ll_power = Mathf.Max(1, System.Convert.ToInt32(_owner.m_charaAce.getLongPower() * ((retval.l_leader_normal + retval.all_leader_normal) * 0.01f)));
 
 			// 002,003,004.エース戦闘時補正増加比例分.
 			if (retval.all_defence_leader_normal > 0)

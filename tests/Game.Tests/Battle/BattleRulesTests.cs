@@ -177,6 +177,28 @@ namespace Game.Tests.Battle
             Assert.Equal(BattleSceneV3Main.WEAPONTRIGGERSTATUS.READY, status);
         }
 
+        [Fact]
+        public void AnAcesLeaderBonusesTakeThePowerOfTheirOwnRange()
+        {
+            DataBaseAceChara.AceCharaInfo info = new DataBaseAceChara.AceCharaInfo();
+            info.m_id = 1;
+            info.m_short_power = 100;
+            info.m_middle_power = 200;
+            info.m_long_power = 300;
+            AceCharaObject ace = AceCharaObject.createObject(info, null);
+            CharacterSkill skill = new CharacterSkill();
+            skill.all_leader_normal = 10;
+            typeof(AceCharaObject).GetField("m_skill", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ace, skill);
+            MachineParameter_V3 owner = new MachineParameter_V3();
+            owner.m_IsAceUnit = true;
+            owner.m_charaAce = ace;
+
+            CharacterSkill enabled = CharacterSkillV3.getEnableSkill(null, owner, false, new CharacterSkill.ForceInfo());
+
+            // 10% of each range's power
+            Assert.Equal(new[] { 10, 20, 30 }, new int[] { enabled.add_sl_power, enabled.add_ml_power, enabled.add_ll_power });
+        }
+
         [Theory]
         [InlineData(BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage, 2, true)]
         [InlineData(BattleScene.NextParam.BATTLE_STAGE_TYPE.Normal_Stage, 0, false)]
