@@ -985,9 +985,8 @@ public class IRes2DManager {
 		//画面の深度をクリア
 		clearDepth(0f,0f,IResSceneManager.WINDOW_WIDTH,IResSceneManager.WINDOW_HEIGHT,100f);
 
-		// Here the frame is drawn with the caller's reverse setting. Only the buffered text call
-		// sees reverse set to true, and those glyphs reach drawTextSprite later in sendBuffer,
-		// which uses whatever reverse holds at that time.
+		// Here the frame is drawn with the caller's reverse setting. The text is drawn at once with
+		// reverse set to true, before the depth of the rect is cleared again.
 		bool reverse = getDepthReverse();
 		
 		//枠描画
@@ -996,7 +995,7 @@ public class IRes2DManager {
 		//描画のための,反転トラフを有効にする
 		setDepthReverse(true);
 		//テキスト描画
-		drawText(text,x,y,z,color,sizex,sizey,anchor);
+		drawOneText(text,x,y,z,color,sizex,sizey,anchor);
 		//反転処理を元に戻す
 		setDepthReverse(reverse);
 		//終了後に深度を戻す
