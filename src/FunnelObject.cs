@@ -34,8 +34,6 @@ class FunnelObject : AttackObjectBase
 		retval.m_object.copy( data.m_bulletAnim );
 		retval.m_object.ChangeSeq( 0 );
 		retval.m_object.m_scale.Set( 1.0f , 1.0f , 1.0f );
-		retval.m_object.setUserDataCallback( retval.animCallback );
-		retval.m_object.Update();
 
 		retval.m_unit = unit;
 		retval.m_target = target;
@@ -48,6 +46,10 @@ class FunnelObject : AttackObjectBase
 		retval.m_dir = GameParameter.getRandum( 360 );
 		retval.par = par;
 		retval.wait_time = wait;
+		// The callback reads the target and the damage object, so a key on the first frame may
+		// fire only once they are set.
+		retval.m_object.setUserDataCallback( retval.animCallback );
+		retval.m_object.Update();
 		retval.m_object.m_dir.z = Common.GET_RADIAN( retval.m_dir );
 		retval.m_object.m_pos = target.draw_obj.m_pos;
 		retval.m_object.Update();

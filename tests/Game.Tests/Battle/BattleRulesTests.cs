@@ -110,6 +110,38 @@ namespace Game.Tests.Battle
             Assert.Equal(new short[] { 7 }, combo.skill_id);
         }
 
+        /// <summary>
+        /// A drone's bullet whose animation has an attack key on its first frame: the key rolls
+        /// its hit on the target while the drone is made.
+        /// </summary>
+        [Fact]
+        public void ADroneBulletWithAKeyOnItsFirstFrameIsMade()
+        {
+            BattleUnit a = add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit b = add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            System.IO.BinaryWriter w = new System.IO.BinaryWriter(ms);
+            // one image, one sequence of two frames of 2, one empty cell, the key at time 0
+            w.Write((short)1); w.Write("tex/a.png");
+            w.Write((short)1); w.Write((short)2); w.Write((short)0); w.Write((short)1);
+            w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP); w.Write((short)1); w.Write((short)0);
+            w.Write((short)2);
+            for (int f = 0; f < 2; f++)
+            {
+                w.Write((short)0); w.Write(2f); w.Write(1f);
+                for (int k = 0; k < 16; k++) w.Write(k % 5 == 0 ? 1f : 0f);
+            }
+            w.Write((short)1); w.Write((short)0); w.Write((short)0); w.Write((short)0);
+            w.Write((short)1); w.Write((short)0); w.Write(0f); w.Write("attack");
+            w.Flush();
+            BattleAnimetionData data = new BattleAnimetionData();
+            data.m_bulletAnim = new SpriteAnimeObject();
+            data.m_bulletAnim.m_player = new SpriteAnimePlayer();
+            data.m_bulletAnim.m_player.LoadFromBuffer(ms.ToArray());
+
+            Assert.NotNull(FunnelObject.createObject(new ObjectManager(), a, b, data, new SpriteAnimetion.OSpriteInfo(), 1f, 0, new WeaponInterface.AddParam()));
+        }
+
         [Fact]
         public void EnemyAiTargetsTheNearestLivingUnit()
         {
