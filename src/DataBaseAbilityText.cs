@@ -54,9 +54,9 @@ public class DataBaseAbilityText
                 return;
             }
 
-            // Leaves Sentence unchanged when the range ends at or past the last byte. For a
-            // 10-byte buffer, offset 4 with size 6 is skipped, while size 5 is decoded.
-            if (buffer.Length <= offset + size)
+            // Leaves Sentence unchanged when the range ends past the last byte. For a 10-byte
+            // buffer, offset 4 with size 6 is decoded, while size 7 is skipped.
+            if (buffer.Length < offset + size)
             {
                 return;
             }

@@ -69,6 +69,30 @@ namespace Game.Tests.MenuCore
         }
 
         [Fact]
+        public void AnAbilityTextFileReadsItsLastRecordToTheEnd()
+        {
+            // Record count, then each record: number, byte length, UTF-16 text.
+            byte[] first = Encoding.Unicode.GetBytes("攻撃力上昇");
+            byte[] last = Encoding.Unicode.GetBytes("防御力上昇");
+            byte[] file = new byte[4 + 8 + first.Length + 8 + last.Length];
+            BitConverter.GetBytes(2).CopyTo(file, 0);
+            BitConverter.GetBytes(1).CopyTo(file, 4);
+            BitConverter.GetBytes(first.Length).CopyTo(file, 8);
+            first.CopyTo(file, 12);
+            BitConverter.GetBytes(2).CopyTo(file, 12 + first.Length);
+            BitConverter.GetBytes(last.Length).CopyTo(file, 16 + first.Length);
+            last.CopyTo(file, 20 + first.Length);
+            string name = GameResourcesRoot.DATA_BASE_PATH + "menucore_ability_text.bytes";
+            Directory.CreateDirectory(Path.GetDirectoryName(GameResourcesRoot.getRootPath() + name));
+            File.WriteAllBytes(GameResourcesRoot.getRootPath() + name, file);
+            FileLoader.clear();
+
+            DataBaseAbilityText.TextInfo[] texts = DataBaseAbilityText.create(name);
+
+            Assert.Equal(new[] { "攻撃力上昇", "防御力上昇" }, Array.ConvertAll(texts, t => t.Sentence));
+        }
+
+        [Fact]
         public void AnOptionPartsEffectsComeFromItsParameterText()
         {
             PrilaLio.GameConnectProt.option_part_base_param p = new PrilaLio.GameConnectProt.option_part_base_param();
