@@ -26,10 +26,11 @@ public class SafeEventQueue
         if (m_event == null ) { return; }
         lock (thisLock) {
             Delegate tmp = m_event;
-            // The callbacks run while the lock is held. Calls to enqueue or clear from other
-            // threads wait until all of them return.
-            Array.ForEach(tmp.GetInvocationList(), d => { ((Action)d).Invoke(); });
+            // The queue is emptied before the callbacks run, so one that a callback enqueues waits
+            // for the next exec. The callbacks run while the lock is held. Calls to enqueue or
+            // clear from other threads wait until all of them return.
             m_event = null;
+            Array.ForEach(tmp.GetInvocationList(), d => { ((Action)d).Invoke(); });
         }
     }
     public void clear()

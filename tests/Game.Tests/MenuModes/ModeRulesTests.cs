@@ -8,7 +8,7 @@ namespace Game.Tests.MenuModes
 {
     /// <summary>
     /// Rules of the coliseum (class titles after a result, challenge retries and time limits) and
-    /// of the present box (presents near their deadline).
+    /// of the present box (presents near their deadline, the queue of its list changes).
     /// </summary>
     public class ModeRulesTests
     {
@@ -98,6 +98,23 @@ namespace Game.Tests.MenuModes
             PresentsListPopup.m_timeTmep = before;
             Assert.Equal(new[] { true, false, false }, presents.ConvertAll(p => p.m_time_limit).ToArray());
             Assert.Equal(1, typeof(PresentsListPopup).GetField("m_timelimit_num", flags).GetValue(popup));
+        }
+
+        /// <summary>
+        /// A change that a queued change queues runs at the next frame's exec, not lost.
+        /// </summary>
+        [Fact]
+        public void AChangeQueuedWhileTheQueueRunsRunsNextTime()
+        {
+            SafeEventQueue queue = new SafeEventQueue();
+            List<string> ran = new List<string>();
+            queue.enqueue(() => { ran.Add("first"); queue.enqueue(() => ran.Add("second")); });
+
+            queue.exec();
+            queue.exec();
+
+            Assert.Equal(new[] { "first", "second" }, ran);
+            Assert.True(queue.IsEmpty);
         }
     }
 }
