@@ -78,6 +78,14 @@ public class DevelopManagerScene : MenuScene.MenuSubScene
             return;
         }
 
+        // The stage info request ended without its callback (an error, a null or refused reply):
+        // the scene is shown again instead of waiting for the quest.
+        if (isQuestStartConnect && MenuScene.m_instance.ntObjects.Count == 0)
+        {
+            isQuestStartConnect = false;
+            restart();
+        }
+
         NetworkManager_V3 nm = NetworkManager_V3.Instance;
 
         //データ受信中
@@ -178,7 +186,7 @@ public class DevelopManagerScene : MenuScene.MenuSubScene
             }), m_stageId)
         });
         // Set after queuing so main() waits until the stage info callback clears it and raises
-        // isQuestStart.
+        // isQuestStart, or until the requests end without it.
         isQuestStartConnect = true;
     }
 
