@@ -58,12 +58,12 @@ namespace DevelopScene_V3
 			foreach(Transform childTransform in iconsObj.transform)
 				Destroy(childTransform.gameObject);
 
-			// On page 0 or a series change, the offset is reset so UpdateIcons redraws, and the
-			// new data replaces the old. Otherwise the data from the earlier call is kept and only
-			// the page changes.
+			// The icons are all gone, so the offset is reset for UpdateIcons to redraw even the
+			// page drawn last. On page 0 or a series change the new data replaces the old.
+			// Otherwise the data from the earlier call is kept and only the page changes.
+			resetOffset();
 			if(pageNum == 0 || seriesIndex != lastSeriesIndex)
 			{
-				resetOffset();
 				currentSeriesData = datas;
 			}
 
