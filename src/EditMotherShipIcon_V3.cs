@@ -47,6 +47,8 @@ public class EditMotherShipIcon_V3 : EditPopupIcon_V3
 			}
 			else{
 				listRemoveGrayObj.SetActive(false);
+				// The list may have been built while the slot was empty, with no handler on it.
+				listRemoveGrayObj.transform.parent.GetComponent<EditIcon_V3>().getItemID = OnPushIconDelegate;
 			}
 		}
 		
