@@ -162,6 +162,8 @@ public class ListIcon_V3 : MonoBehaviour
 		if (obj != null) {
 			listButtonView = obj.GetComponent<ListButtonView_V3> ();
 		}
+		// The list scene's scroll view holds its icons; elsewhere this stays null.
+		listScrollView = GetComponentInParent<ListScrollView_V3> ();
 		// Unity has already called OnEnable before Start. The null guards in OnEnable keep
 		// ver2UseObj's sprite and costOverObj's hidden state from being set twice.
 		OnEnable ();
