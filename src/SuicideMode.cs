@@ -508,11 +508,13 @@ public class SuicideMode
                 if (i % 8 == 0 && i > 0) {
                     image_pos.y += 70;
                 }
-                // An id in the character range, or in no range, creates no new thumbnail, so
-                // thumbnail_temp keeps its earlier object or stays null. Positioning and adding
-                // then act on that object.
+                // Characters get a 64 thumbnail as units do. An id in no range creates no new
+                // thumbnail, so thumbnail_temp keeps its earlier object or stays null. Positioning
+                // and adding then act on that object.
                 if (m_max_id [i] > 30000000 && m_max_id [i] < 40000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createUnitThumbnailPath (m_max_id [i]));
+                } else if (m_max_id [i] > 40000000 && m_max_id [i] < 50000000) {
+                    thumbnail_temp = ThumbnailObject.createObject (GameParameter.createCharaThumbnailPath (m_max_id [i]));
                 } else if (m_max_id [i] > 20000000 && m_max_id [i] < 30000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createShipThumbnailPath (m_max_id [i]), true);
                     // Warship thumbnails are drawn at half size (32) and moved down by 16, so they
@@ -566,6 +568,8 @@ public class SuicideMode
                 }
                 if (m_extra_id [i] > 30000000 && m_extra_id [i] < 40000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createUnitThumbnailPath (m_extra_id [i]));
+                } else if (m_extra_id [i] > 40000000 && m_extra_id [i] < 50000000) {
+                    thumbnail_temp = ThumbnailObject.createObject (GameParameter.createCharaThumbnailPath (m_extra_id [i]));
                 } else if (m_extra_id [i] > 20000000 && m_extra_id [i] < 30000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createShipThumbnailPath (m_extra_id [i]), true);
                     iamge_size = 32;
@@ -614,6 +618,8 @@ public class SuicideMode
                 }
                 if (m_normal_id [i] > 30000000 && m_normal_id [i] < 40000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createUnitThumbnailPath (m_normal_id [i]));
+                } else if (m_normal_id [i] > 40000000 && m_normal_id [i] < 50000000) {
+                    thumbnail_temp = ThumbnailObject.createObject (GameParameter.createCharaThumbnailPath (m_normal_id [i]));
                 } else if(m_normal_id[i] > 20000000 && m_normal_id[i] < 30000000) {
                     thumbnail_temp = ThumbnailObject.createObject (GameParameter.createShipThumbnailPath (m_normal_id [i]), true);
                     iamge_size = 32;

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Game.Tests.MenuLists;
 using Xunit;
+using static PrilaLio.GameConnectProt;
 
 namespace Game.Tests.MenuModes
 {
     /// <summary>
-    /// Rules of the coliseum (class titles after a result, challenge retries and time limits) and
-    /// of the present box (presents near their deadline, the queue of its list changes).
+    /// Rules of the coliseum (class titles after a result, challenge retries and time limits), of
+    /// the present box (presents near their deadline, the queue of its list changes) and of a raid
+    /// boss's bonus list.
     /// </summary>
     public class ModeRulesTests
     {
@@ -115,6 +118,21 @@ namespace Game.Tests.MenuModes
 
             Assert.Equal(new[] { "first", "second" }, ran);
             Assert.True(queue.IsEmpty);
+        }
+
+        /// <summary>
+        /// A character in any tier of a raid boss's bonus list gets a thumbnail of its own.
+        /// </summary>
+        [Fact]
+        public void RaidBossBonusCharactersGetTheirOwnThumbnails()
+        {
+            get_raid_boss_detail_R detail = new get_raid_boss_detail_R();
+            detail.boss_slayer_array = new[] { 1, 2, 3 }.Select(type => new boss_slayer_data() { type = (byte)type, atk_pow = 500, def_pow = 200, appli_item_id = 40000100 + type }).ToArray();
+
+            SuicideMode mode = SuicideMode.createObject(detail);
+
+            Assert.Equal(new[] { 40000101, 40000102, 40000103 }.Select(id => GameParameter.createCharaThumbnailPath(id)),
+                new[] { mode.m_thumbnailObj_max, mode.m_thumbnailObj_extra, mode.m_thumbnailObj_normal }.Select(list => list.Single().getTextureName()));
         }
     }
 }
