@@ -235,8 +235,8 @@ internal class TradeListBaseObject
 		if (this.m_tradeData.m_state == 1 || this.m_tradeData.m_state == 2 || this.m_tradeData.m_state == 7 || this.m_tradeData.m_state == 8)
 		{
 			// m_time holds eight digits as month, day, hour, minute, e.g. "03151430" reads as
-			// 03/15 14:30. An all-zero value means no deadline and nothing is drawn.
-			if (this.m_tradeData.m_time != null && this.m_tradeData.m_time != "00000000")
+			// 03/15 14:30. An empty or all-zero value means no deadline and nothing is drawn.
+			if (!string.IsNullOrEmpty(this.m_tradeData.m_time) && this.m_tradeData.m_time != "00000000")
 			{
 				string text = this.m_tradeData.m_time[0].ToString() + this.m_tradeData.m_time[1].ToString();
 				string text2 = this.m_tradeData.m_time[2].ToString() + this.m_tradeData.m_time[3].ToString();

@@ -237,6 +237,18 @@ namespace Game.Tests.MenuModes
             Assert.True(m_screen.RunUntil(() => !MenuScreen.Field<bool>(detail, "m_connect") && MenuScreen.Field<bool>(detail, "updated")), State());
         }
 
+        /// <summary>
+        /// A trade row in progress with no deadline (empty time) draws without one.
+        /// </summary>
+        [Fact]
+        public void TradeRowWithoutDeadlineDraws()
+        {
+            TradeListBaseObject row = TradeListBaseObject.createObject(new ALVEDEX_FriendInfo() { name = "フレンド" }, 1, 1, new TradeInfo().m_time);
+            row.upDate();
+
+            row.draw();
+        }
+
         [Fact]
         public void RaidBossStartSendsRaidBossStartAndOpensTheRaidBattle()
         {
