@@ -474,7 +474,7 @@ public class ArousalAceUnitStatus_V3 : MonoBehaviour
 		
 		if (!string.IsNullOrEmpty (afterAppID)) {
 			
-			AceMSObject afterObj = beforeObj;
+			AceMSObject afterObj = AceMSObject.createObjectToCopy (beforeObj.getID (), beforeObj.getSaveData ());
 			afterObj.setID (long.Parse (afterAppID));
 			
 			// The name is not refreshed from the after object in this path, unlike init.

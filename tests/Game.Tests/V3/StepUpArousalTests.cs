@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static PrilaLio.GameConnectProt;
 
@@ -14,6 +17,83 @@ namespace Game.Tests.V3
         public void Dispose()
         {
             GlobalDatas_V3.m_userdata = new UserData_V3();
+            DataBaseAceUnit.m_aceUnitInfoList.Clear();
+            EngineHost.Reset();
+        }
+
+        private static readonly Type[] Parts = { typeof(Text), typeof(Image), typeof(GameObject), typeof(Transform), typeof(WakeRankController_V3) };
+
+        /// <summary>
+        /// Gives every text, image, object and row that a status screen keeps its own scene object;
+        /// a weapon row gets its Name, Attack and Hit texts.
+        /// </summary>
+        private static void Wire(object owner)
+        {
+            foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+                if (field.FieldType == typeof(Sprite[]))
+                    field.SetValue(owner, new Sprite[3]);
+                else if (field.FieldType.IsArray && Parts.Contains(type))
+                {
+                    Array items = (Array)field.GetValue(owner) ?? Array.CreateInstance(type, 3);
+                    for (int i = 0; i < items.Length; i++)
+                        items.SetValue(Part(type, field.Name), i);
+                    field.SetValue(owner, items);
+                }
+                else if ((Parts.Contains(type) || type.IsNested && type.IsClass) && field.GetValue(owner) == null)
+                    field.SetValue(owner, Part(type, field.Name));
+            }
+        }
+
+        private static object Part(Type type, string name)
+        {
+            GameObject go = new GameObject(name);
+            if (type == typeof(GameObject))
+            {
+                go.AddComponent<Button>();
+                go.AddComponent<Image>();
+                return go;
+            }
+            if (type == typeof(Transform))
+            {
+                foreach (string child in new[] { "Name", "Attack", "Hit" })
+                    new GameObject(child).AddComponent<Text>().transform.SetParent(go.transform);
+                return go.transform;
+            }
+            if (type == typeof(WakeRankController_V3))
+            {
+                WakeRankController_V3 wake = go.AddComponent<WakeRankController_V3>();
+                Wire(wake);
+                return wake;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+                return go.AddComponent(type);
+            object status = Activator.CreateInstance(type, true);
+            Wire(status);
+            return status;
+        }
+
+        [Fact]
+        public void AwakeningPreviewOfAUnitShowsTheRaisedStatsAndNewWeapon()
+        {
+            v3_weapon_data_ace rifle = new v3_weapon_data_ace { weapon_name = "Rifle", weapon_power = 10 };
+            v3_weapon_data_ace beam = new v3_weapon_data_ace { weapon_name = "Beam", weapon_power = 20 };
+            DataBaseAceUnit.m_aceUnitInfoList.Add(new DataBaseAceUnit.AceUnitInfo { m_id = 30000001, m_wake_rank = 1, m_short_power = 10, m_weapon_data_array = new[] { rifle } });
+            DataBaseAceUnit.m_aceUnitInfoList.Add(new DataBaseAceUnit.AceUnitInfo { m_id = 30000002, m_wake_rank = 2, m_short_power = 15, m_weapon_data_array = new[] { rifle, beam } });
+            AceMSObject unit = AceMSObject.createObjectToCopy(30000001, AceUnitData.createObject(30000001, 1, 0, "u1", 0, 0, 0, 0, 0, 0, 0));
+            ArousalAceUnitStatus_V3 status = new GameObject("ArousalAceUnitStatus").AddComponent<ArousalAceUnitStatus_V3>();
+            Wire(status);
+
+            status.SetStatus(unit, "30000002");
+
+            Assert.Equal("15", MenuLists.MenuScreen.Field<Text[]>(status, "add_attack")[0].text);
+            Assert.True(MenuLists.MenuScreen.Field<Text[]>(status, "add_attack")[0].gameObject.activeSelf);
+            Transform newWeapon = MenuLists.MenuScreen.Field<Transform[]>(status, "weapon")[1];
+            Assert.Equal("Beam", newWeapon.FindChild("Name").GetComponent<Text>().text);
+            Assert.Equal(Color.red, newWeapon.FindChild("Name").GetComponent<Text>().color);
+            // the unit shown stays the one before the awakening
+            Assert.Equal(30000001, unit.getID());
         }
 
         [Fact]
