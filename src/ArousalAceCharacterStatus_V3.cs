@@ -225,7 +225,7 @@ public class ArousalAceCharacterStatus_V3 : MonoBehaviour {
 	
 		
 		if( string.IsNullOrEmpty( afterAppID ) == false ){
-			AceCharaObject afterObj = beforeObj;
+			AceCharaObject afterObj = AceCharaObject.createObjectToCopy( beforeObj.getID() , beforeObj.getSaveData() );
 			afterObj.setID( long.Parse( afterAppID ) );
 			
 			

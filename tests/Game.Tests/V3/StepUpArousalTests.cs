@@ -18,6 +18,8 @@ namespace Game.Tests.V3
         {
             GlobalDatas_V3.m_userdata = new UserData_V3();
             DataBaseAceUnit.m_aceUnitInfoList.Clear();
+            DataBaseAceChara.m_aceCharaInfoList.Clear();
+            CharaSkillData.charaSkill = new string[0, 0];
             EngineHost.Reset();
         }
 
@@ -94,6 +96,26 @@ namespace Game.Tests.V3
             Assert.Equal(Color.red, newWeapon.FindChild("Name").GetComponent<Text>().color);
             // the unit shown stays the one before the awakening
             Assert.Equal(30000001, unit.getID());
+        }
+
+        [Fact]
+        public void AwakeningPreviewOfACharacterShowsTheRaisedStatsAndNewSkill()
+        {
+            DataBaseAceChara.m_aceCharaInfoList.Add(new DataBaseAceChara.AceCharaInfo { m_id = 40000001, m_wake_rank = 1, m_short_power = 10, m_skill = 0 });
+            DataBaseAceChara.m_aceCharaInfoList.Add(new DataBaseAceChara.AceCharaInfo { m_id = 40000002, m_wake_rank = 2, m_short_power = 15, m_skill = 1 });
+            CharaSkillData.charaSkill = new string[,] { { "Aim", "aims" }, { "Dodge", "dodges" } };
+            AceCharaObject chara = AceCharaObject.createObjectToCopy(40000001, AceCharData.createObject(40000001, 1, 0, "c1"));
+            ArousalAceCharacterStatus_V3 status = new GameObject("ArousalAceCharacterStatus").AddComponent<ArousalAceCharacterStatus_V3>();
+            Wire(status);
+
+            status.SetStatus(chara, "40000002");
+
+            Text closeAttack = MenuLists.MenuScreen.Field<Text[]>(status, "add_attack")[0];
+            Assert.True(closeAttack.gameObject.activeSelf);
+            Assert.Equal("15", closeAttack.text);
+            Assert.Equal("Dodge", MenuLists.MenuScreen.Field<Text>(status, "skill").text);
+            Assert.Equal(Color.red, MenuLists.MenuScreen.Field<Text>(status, "skill").color);
+            Assert.Equal(40000001, chara.getID());
         }
 
         [Fact]
