@@ -428,7 +428,7 @@ public class AceMSObject : UnitObject
 
 	public Int16 getHit()
 	{
-		return ( (Int16)( m_info.Hit_score + m_save.hit_score ) );
+		return ( (Int16)( m_info.Hit_score + ( ( m_save != null ) ? m_save.hit_score : 0 ) ) );
 	}
 
 	public Int16 getTotalPower()
@@ -576,7 +576,7 @@ public class AceMSObject : UnitObject
 	public Byte getSpeed()
 	{
 		// The sum is cast to Byte, so values above 255 wrap.
-		return ( (Byte)( m_info.Speed + m_save.speed ) );
+		return ( (Byte)( m_info.Speed + ( ( m_save != null ) ? m_save.speed : 0 ) ) );
 	}
 
 	public Byte getSeries()

@@ -77,6 +77,17 @@ namespace Game.Tests.V3
         }
 
         [Fact]
+        public void UnitLetGoOfItsSaveDataStillHasItsCatalogueHitAndSpeed()
+        {
+            DataBaseAceUnit.m_aceUnitInfoList.Add(new DataBaseAceUnit.AceUnitInfo { m_id = 30000001, m_wake_rank = 1, m_hit_score = 12, m_speed = 7 });
+            AceMSObject unit = AceMSObject.createObjectToCopy(30000001, AceUnitData.createObject(30000001, 5, 0, "u1", 0, 0, 0, 0, 0, 0, 0));
+            unit.noLink();
+
+            Assert.Equal(12, unit.getHit());
+            Assert.Equal(7, unit.getSpeed());
+        }
+
+        [Fact]
         public void AwakeningPreviewOfAUnitShowsTheRaisedStatsAndNewWeapon()
         {
             v3_weapon_data_ace rifle = new v3_weapon_data_ace { weapon_name = "Rifle", weapon_power = 10 };
