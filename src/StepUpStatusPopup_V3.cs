@@ -500,9 +500,9 @@ public class StepUpStatusPopup_V3 : MonoBehaviour
             }
             else
             {
-                // Unlike the unit branch, an unchanged stat writes to the arrow text, which was
-                // hidden above, and not to the base text.
-                stepUpStatus.attackCloseText.text = orignalObject.getShortPower().ToString();
+                // As in the unit branch, an unchanged stat shows its current value in the base
+                // text and no arrow.
+                baseStatus.attackCloseText.text = orignalObject.getShortPower().ToString();
             }
 
             if (confirmData.StepUpCoreData[3] > 0)
@@ -512,7 +512,7 @@ public class StepUpStatusPopup_V3 : MonoBehaviour
             }
             else
             {
-                stepUpStatus.attackMiddleText.text = orignalObject.getMiddlePower().ToString();
+                baseStatus.attackMiddleText.text = orignalObject.getMiddlePower().ToString();
             }
 
             if (confirmData.StepUpCoreData[4] > 0)
@@ -522,7 +522,7 @@ public class StepUpStatusPopup_V3 : MonoBehaviour
             }
             else
             {
-                stepUpStatus.attackFarText.text = orignalObject.getLongPower().ToString();
+                baseStatus.attackFarText.text = orignalObject.getLongPower().ToString();
             }
 
             if (confirmData.StepUpCoreData[5] > 0)
@@ -532,7 +532,7 @@ public class StepUpStatusPopup_V3 : MonoBehaviour
             }
             else
             {
-                stepUpStatus.defenseText.text = orignalObject.getDefence().ToString();
+                baseStatus.defenseText.text = orignalObject.getDefence().ToString();
             }
 
             if (confirmData.StepUpCoreData[6] > 0)
@@ -542,7 +542,7 @@ public class StepUpStatusPopup_V3 : MonoBehaviour
             }
             else
             {
-                stepUpStatus.absText.text = orignalObject.getAbs().ToString();
+                baseStatus.absText.text = orignalObject.getAbs().ToString();
             }
         }
     }

@@ -76,6 +76,34 @@ namespace Game.Tests.V3
             return status;
         }
 
+        private static Text Row(object status, string name)
+        {
+            return MenuLists.MenuScreen.Field<Text>(status, name);
+        }
+
+        [Fact]
+        public void StepUpResultShowsTheSavedValueOfACharacterStatWithoutCores()
+        {
+            // two cores went to close attack; the saved defence is 3 where the popup's old view had 1
+            GlobalDatas_V3.m_userdata = new UserData_V3();
+            GlobalDatas_V3.m_userdata.m_aceChars.Add(AceCharData.createObject(40000001, 20, 0, "c1", m_add_defense: 3, m_add_short_power: 5));
+            StepUpConfirmData_V3 confirm = new StepUpConfirmData_V3 { Type = 1, ConfirmItemId = "c1", LevelBefore = 10, LevelAfter = 20 };
+            for (int i = 0; i < 8; i++)
+                confirm.StepUpCoreData[i] = i == 2 ? 2 : 0;
+            confirm.beforeChara = AceCharaObject.createObjectToCopy(40000001, AceCharData.createObject(40000001, 10, 0, "c1", m_add_defense: 1, m_add_short_power: 3));
+            StepUpStatusPopup_V3 popup = new GameObject("StepUpStatusPopup").AddComponent<StepUpStatusPopup_V3>();
+            Wire(popup);
+
+            typeof(StepUpStatusPopup_V3).GetMethod("setStepCompleteStatusTexts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, new object[] { confirm });
+
+            object shown = MenuLists.MenuScreen.Field<object>(popup, "baseStatus");
+            object arrows = MenuLists.MenuScreen.Field<object>(popup, "stepUpStatus");
+            Assert.Equal("3", Row(shown, "attackCloseText").text);
+            Assert.Contains("5", Row(arrows, "attackCloseText").text);
+            Assert.Equal("3", Row(shown, "defenseText").text);
+            Assert.False(Row(arrows, "defenseText").gameObject.activeSelf);
+        }
+
         [Fact]
         public void UnitLetGoOfItsSaveDataStillHasItsCatalogueHitAndSpeed()
         {
