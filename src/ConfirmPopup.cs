@@ -309,14 +309,14 @@ public class ConfirmPopup : MonoBehaviour {
 
         createNum = DataHolder.Instance.CHARAMAXCHANGEABLENUM - DataHolder.Instance.changeableNum;
 
-        // Gray rows use index i from 0, so they show the base card's first slots.
+        // Gray rows start after the changed slots, so they show the base card's unchanged slots.
         for (int i = 0; i < createNum; i++)
         {
             GameObject obj = Instantiate(contentSkillPrefab);
             obj.transform.SetParent(confirmParent.transform);
             obj.transform.localScale = Vector3.one;
 
-            obj.GetComponent<ConfirmCharaContent>().SetLastGrayCharaSkillsList(i);
+            obj.GetComponent<ConfirmCharaContent>().SetLastGrayCharaSkillsList(DataHolder.Instance.changeableNum + i);
         }
     }
 

@@ -10,7 +10,9 @@ using static PrilaLio.GameConnectProt;
 namespace Game.Tests.V3
 {
     /// <summary>
-    /// Step-up spends cores chosen by rank and stat; arousal tells its materials apart by id band.
+    /// Step-up spends cores chosen by rank and stat and its result shows the saved stats; arousal
+    /// tells its materials apart by id band, its preview sets the awakened stats, weapons and skill
+    /// beside the present ones, and a re-strengthen confirm grays the slots left unchanged.
     /// </summary>
     public class StepUpArousalTests : IDisposable
     {
@@ -19,7 +21,11 @@ namespace Game.Tests.V3
             GlobalDatas_V3.m_userdata = new UserData_V3();
             DataBaseAceUnit.m_aceUnitInfoList.Clear();
             DataBaseAceChara.m_aceCharaInfoList.Clear();
+            DataBaseAceChara.skillCombinationMaster.Clear();
+            DataBaseAceChara.passiveSkillMaster.Clear();
+            DataBaseAceChara.specificAtkMaster.Clear();
             CharaSkillData.charaSkill = new string[0, 0];
+            SingletonMonoBehaviour<DataHolder>.Instance = null;
             EngineHost.Reset();
         }
 
@@ -155,6 +161,39 @@ namespace Game.Tests.V3
             Assert.Equal("Dodge", MenuLists.MenuScreen.Field<Text>(status, "skill").text);
             Assert.Equal(Color.red, MenuLists.MenuScreen.Field<Text>(status, "skill").color);
             Assert.Equal(40000001, chara.getID());
+        }
+
+        [Fact]
+        public void ReStrengthenConfirmGraysTheCharacterSlotsAfterTheChangedOnes()
+        {
+            // three slots change (passives 0-2): the gray rows are the combination and the special attack
+            GlobalDatas_V3.m_userdata = new UserData_V3();
+            AceCharData save = AceCharData.createObject(40000001, 1, 0, "c1");
+            save.passiveSkillIDs = new[] { "1", "2", "3" };
+            save.skillCombinationID = "9";
+            save.specificID = 7;
+            GlobalDatas_V3.m_userdata.m_aceChars.Add(save);
+            DataBaseAceChara.passiveSkillMaster.Add(new v3_fulltime_skill_data { fulltime_skill_id = 1, name = "Passive 1" });
+            DataBaseAceChara.passiveSkillMaster.Add(new v3_fulltime_skill_data { fulltime_skill_id = 2, name = "Passive 2" });
+            DataBaseAceChara.skillCombinationMaster.Add(new skill_base_param { id = 9, name = "Combination" });
+            DataBaseAceChara.specificAtkMaster.Add(new v3_suicide_data { v3_suicide_id = 7, description = "Special" });
+            DataHolder holder = new GameObject("DataHolder").AddComponent<DataHolder>();
+            SingletonMonoBehaviour<DataHolder>.Instance = holder;
+            holder.baseUniqueID = "c1";
+            holder.changeableNum = 3;
+            GameObject row = new GameObject("Row");
+            Text name = new GameObject("Name").AddComponent<Text>();
+            name.transform.SetParent(row.transform);
+            ConfirmCharaContent content = row.AddComponent<ConfirmCharaContent>();
+            typeof(ConfirmCharaContent).GetField("skillName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(content, name);
+            ConfirmPopup popup = new GameObject("ConfirmPopup").AddComponent<ConfirmPopup>();
+            typeof(ConfirmPopup).GetField("contentSkillPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(popup, row);
+            GameObject parent = new GameObject("Parent");
+            typeof(ConfirmPopup).GetField("confirmParent", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(popup, parent);
+
+            typeof(ConfirmPopup).GetMethod("CreateGrayCharaInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(popup, null);
+
+            Assert.Equal(new[] { "Combination", "Special" }, parent.transform.Cast<Transform>().Select(r => r.FindChild("Name").GetComponent<Text>().text));
         }
 
         [Fact]
