@@ -13,7 +13,6 @@ class BeamFunnelObject: AttackObjectBase
 		ret.m_weapon = weapon;
 		ret.m_first = (info.m_flip & 2) != 0 ? true : false;
 		ret.m_anim.copy(weapon.m_data.m_bulletAnim);
-		ret.m_anim.setUserDataCallback(ret.callback);
 		ret.m_anim.m_pos = targ.draw_obj.m_pos;
 		IRes.Math.Vector2 targ_vec = weapon.m_unit.m_pos;
 		IRes.Math.Vector2 vec = targ.m_pos;
@@ -28,7 +27,6 @@ class BeamFunnelObject: AttackObjectBase
 			ret.m_anim.m_dir.z = (rad + (GameParameter.getRandom(320) - 160))*Mathf.Deg2Rad;
 		}
 		ret.m_anim.ChangeSeq(0);
-		ret.m_anim.Update();
 		ret.m_target = targ;
 		ret.m_manager = mgr;
 		ret.m_timer = wait;
@@ -42,6 +40,10 @@ class BeamFunnelObject: AttackObjectBase
 			ret.m_attack = ret.attackPenetrate;
 			break;
 		}
+		// The callback reads the target and fires the attack, so a key on the first frame may
+		// fire only once they are set.
+		ret.m_anim.setUserDataCallback(ret.callback);
+		ret.m_anim.Update();
 		return ret;
 	}
 	

@@ -22,7 +22,6 @@ class BeamFunnelObjectV3 : AttackObjectBase {
         obj.m_weapon = weapon;
         obj.m_first = (info.m_flip & 2) != 0;
         obj.m_anim.copy(weapon.m_data.m_bulletAnim);
-        obj.m_anim.setUserDataCallback(obj.callback);
         obj.m_anim.m_pos = targ.draw_obj.m_pos;
         IRes.Math.Vector2 us = weapon.m_unit.m_pos;
         IRes.Math.Vector2 they = targ.m_pos;
@@ -38,7 +37,6 @@ class BeamFunnelObjectV3 : AttackObjectBase {
             obj.m_anim.m_dir.z = (def + GameParameter.getRandom(320) - 160f) * Mathf.Deg2Rad;
         }
         obj.m_anim.ChangeSeq(0);
-        obj.m_anim.Update();
         obj.m_target = targ;
         obj.m_manager = mgr;
         obj.m_timer = wait;
@@ -52,6 +50,10 @@ class BeamFunnelObjectV3 : AttackObjectBase {
                 obj.m_attack = obj.attackLargeBeam;
                 break;
         }
+        // The callback reads the target and fires the attack, so a key on the first frame may
+        // fire only once they are set.
+        obj.m_anim.setUserDataCallback(obj.callback);
+        obj.m_anim.Update();
         return obj;
     }
     public override void update() {

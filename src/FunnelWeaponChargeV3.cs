@@ -375,8 +375,6 @@ class FunnelObjectV3 : AttackObjectBase
         retval.m_object.copy(data.m_bulletAnim);
         retval.m_object.ChangeSeq(0);
         retval.m_object.m_scale.Set(1.0f, 1.0f, 1.0f);
-        retval.m_object.setUserDataCallback(retval.animCallback);
-        retval.m_object.Update();
         retval.m_unit = unit;
         retval.m_target = target;
         // Bit 2 of the sprite flip marks the object to be drawn in the first pass.
@@ -390,6 +388,10 @@ class FunnelObjectV3 : AttackObjectBase
         retval.m_dir = GameParameter.getRandum(360);
         retval.par = par;
         retval.wait_time = wait;
+        // The callback reads the target and the damage object, so a key on the first frame may
+        // fire only once they are set.
+        retval.m_object.setUserDataCallback(retval.animCallback);
+        retval.m_object.Update();
         retval.m_object.m_dir.z = IRes.Math.Common.GET_RADIAN(retval.m_dir);
         retval.m_object.m_pos = target.draw_obj.m_pos;
         retval.m_object.Update();

@@ -112,13 +112,20 @@ namespace Game.Tests.Battle
 
         /// <summary>
         /// A drone's bullet whose animation has an attack key on its first frame: the key rolls
-        /// its hit on the target while the drone is made.
+        /// its hit on the target, or fires its beam, while the drone is made.
         /// </summary>
-        [Fact]
-        public void ADroneBulletWithAKeyOnItsFirstFrameIsMade()
+        [Theory]
+        [InlineData(typeof(FunnelObject))]
+        [InlineData(typeof(FunnelObjectV3))]
+        [InlineData(typeof(BeamFunnelObject))]
+        [InlineData(typeof(BeamFunnelObjectV3))]
+        public void ADroneBulletWithAKeyOnItsFirstFrameIsMade(Type drone)
         {
-            BattleUnit a = add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
-            BattleUnit b = add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
+            bool v3 = drone.Name.EndsWith("V3");
+            UnitManagerV3 units = new UnitManagerV3();
+            units.initialize(new ObjectManager());
+            BattleUnit a = v3 ? addV3(units, 1, 0, 10) : add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit b = v3 ? addV3(units, 11, 1, 11) : add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             System.IO.BinaryWriter w = new System.IO.BinaryWriter(ms);
             // one image, one sequence of two frames of 2, one empty cell, the key at time 0
@@ -139,7 +146,14 @@ namespace Game.Tests.Battle
             data.m_bulletAnim.m_player = new SpriteAnimePlayer();
             data.m_bulletAnim.m_player.LoadFromBuffer(ms.ToArray());
 
-            Assert.NotNull(FunnelObject.createObject(new ObjectManager(), a, b, data, new SpriteAnimetion.OSpriteInfo(), 1f, 0, new WeaponInterface.AddParam()));
+            ObjectManager objects = new ObjectManager();
+            SpriteAnimetion.OSpriteInfo info = new SpriteAnimetion.OSpriteInfo();
+            WeaponInterface.AddParam p = new WeaponInterface.AddParam();
+
+            if (drone == typeof(FunnelObject)) Assert.NotNull(FunnelObject.createObject(objects, a, b, data, info, 1f, 0, p));
+            if (drone == typeof(FunnelObjectV3)) Assert.NotNull(FunnelObjectV3.createObject(objects, a, b, data, info, 1f, 0, p));
+            if (drone == typeof(BeamFunnelObject)) Assert.NotNull(BeamFunnelObject.createObject(BeamFunnelWeapon.createObject(data, a, p, false), b, info, objects, 1f, 0, 0));
+            if (drone == typeof(BeamFunnelObjectV3)) Assert.NotNull(BeamFunnelObjectV3.createObject(BeamFunnelWeaponV3.createObject(data, (BattleUnitV3)a, p, false), b, info, objects, 1f, 0, 0));
         }
 
         [Fact]
