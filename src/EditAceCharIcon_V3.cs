@@ -42,6 +42,8 @@ public class EditAceCharIcon_V3 : EditPopupIcon_V3 {
 				listRemoveGrayObj.SetActive(true);
 			} else {
 				listRemoveGrayObj.SetActive(false);
+				// The list may have been built while the slot was empty, with no handler on it.
+				listRemoveGrayObj.transform.parent.GetComponent<EditIcon_V3>().getItemID = OnPushIconDelegate;
 			}
 		}
 
