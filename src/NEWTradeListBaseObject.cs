@@ -118,10 +118,10 @@ public class NEWTradeListBaseObject {
             // is not selected.
             if( m_tradeData.m_state == 1 || m_tradeData.m_state == 2 || m_tradeData.m_state == 7|| m_tradeData.m_state == 8) {
                 //時間を取得
-                if( m_tradeData.m_time != null && m_tradeData.m_time != "00000000" ) {
+                if( !string.IsNullOrEmpty( m_tradeData.m_time ) && m_tradeData.m_time != "00000000" ) {
                     // m_time is read as MMDDhhmm, so it must have at least 8 characters or this
-                    // throws. For example, "03150930" becomes "03/15 09:30". "00000000" means
-                    // there is no deadline and nothing is drawn.
+                    // throws. For example, "03150930" becomes "03/15 09:30". An empty value or
+                    // "00000000" means there is no deadline and nothing is drawn.
                     string s_Month = m_tradeData.m_time[0].ToString() + m_tradeData.m_time[1].ToString();
                     string s_Day = m_tradeData.m_time[2].ToString() + m_tradeData.m_time[3].ToString();
                     string s_Hour = m_tradeData.m_time[4].ToString() + m_tradeData.m_time[5].ToString();

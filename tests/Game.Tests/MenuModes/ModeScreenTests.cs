@@ -238,7 +238,8 @@ namespace Game.Tests.MenuModes
         }
 
         /// <summary>
-        /// A trade row in progress with no deadline (empty time) draws without one.
+        /// A trade row in progress with no deadline (empty time) draws without one, in the old and
+        /// the new trade list.
         /// </summary>
         [Fact]
         public void TradeRowWithoutDeadlineDraws()
@@ -247,6 +248,7 @@ namespace Game.Tests.MenuModes
             row.upDate();
 
             row.draw();
+            NEWTradeListBaseObject.createObject(new ALVEDEX_FriendInfo() { name = "フレンド" }, 1, 1, new TradeInfo().m_time).draw();
         }
 
         [Fact]
