@@ -110,6 +110,52 @@ namespace Game.Tests.Battle
             Assert.Equal(new short[] { 7 }, combo.skill_id);
         }
 
+        /// <summary>
+        /// A drone's bullet whose animation has an attack key on its first frame: the key rolls
+        /// its hit on the target, or fires its beam, while the drone is made.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(FunnelObject))]
+        [InlineData(typeof(FunnelObjectV3))]
+        [InlineData(typeof(BeamFunnelObject))]
+        [InlineData(typeof(BeamFunnelObjectV3))]
+        public void ADroneBulletWithAKeyOnItsFirstFrameIsMade(Type drone)
+        {
+            bool v3 = drone.Name.EndsWith("V3");
+            UnitManagerV3 units = new UnitManagerV3();
+            units.initialize(new ObjectManager());
+            BattleUnit a = v3 ? addV3(units, 1, 0, 10) : add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
+            BattleUnit b = v3 ? addV3(units, 11, 1, 11) : add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            System.IO.BinaryWriter w = new System.IO.BinaryWriter(ms);
+            // one image, one sequence of two frames of 2, one empty cell, the key at time 0
+            w.Write((short)1); w.Write("tex/a.png");
+            w.Write((short)1); w.Write((short)2); w.Write((short)0); w.Write((short)1);
+            w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP); w.Write((short)1); w.Write((short)0);
+            w.Write((short)2);
+            for (int f = 0; f < 2; f++)
+            {
+                w.Write((short)0); w.Write(2f); w.Write(1f);
+                for (int k = 0; k < 16; k++) w.Write(k % 5 == 0 ? 1f : 0f);
+            }
+            w.Write((short)1); w.Write((short)0); w.Write((short)0); w.Write((short)0);
+            w.Write((short)1); w.Write((short)0); w.Write(0f); w.Write("attack");
+            w.Flush();
+            BattleAnimetionData data = new BattleAnimetionData();
+            data.m_bulletAnim = new SpriteAnimeObject();
+            data.m_bulletAnim.m_player = new SpriteAnimePlayer();
+            data.m_bulletAnim.m_player.LoadFromBuffer(ms.ToArray());
+
+            ObjectManager objects = new ObjectManager();
+            SpriteAnimetion.OSpriteInfo info = new SpriteAnimetion.OSpriteInfo();
+            WeaponInterface.AddParam p = new WeaponInterface.AddParam();
+
+            if (drone == typeof(FunnelObject)) Assert.NotNull(FunnelObject.createObject(objects, a, b, data, info, 1f, 0, p));
+            if (drone == typeof(FunnelObjectV3)) Assert.NotNull(FunnelObjectV3.createObject(objects, a, b, data, info, 1f, 0, p));
+            if (drone == typeof(BeamFunnelObject)) Assert.NotNull(BeamFunnelObject.createObject(BeamFunnelWeapon.createObject(data, a, p, false), b, info, objects, 1f, 0, 0));
+            if (drone == typeof(BeamFunnelObjectV3)) Assert.NotNull(BeamFunnelObjectV3.createObject(BeamFunnelWeaponV3.createObject(data, (BattleUnitV3)a, p, false), b, info, objects, 1f, 0, 0));
+        }
+
         [Fact]
         public void EnemyAiTargetsTheNearestLivingUnit()
         {
@@ -175,6 +221,28 @@ namespace Game.Tests.Battle
             BattleSceneV3Main.WeaponTriggerStatus[0] = BattleSceneV3Main.WEAPONTRIGGERSTATUS.NONE;
 
             Assert.Equal(BattleSceneV3Main.WEAPONTRIGGERSTATUS.READY, status);
+        }
+
+        [Fact]
+        public void AnAcesLeaderBonusesTakeThePowerOfTheirOwnRange()
+        {
+            DataBaseAceChara.AceCharaInfo info = new DataBaseAceChara.AceCharaInfo();
+            info.m_id = 1;
+            info.m_short_power = 100;
+            info.m_middle_power = 200;
+            info.m_long_power = 300;
+            AceCharaObject ace = AceCharaObject.createObject(info, null);
+            CharacterSkill skill = new CharacterSkill();
+            skill.all_leader_normal = 10;
+            typeof(AceCharaObject).GetField("m_skill", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ace, skill);
+            MachineParameter_V3 owner = new MachineParameter_V3();
+            owner.m_IsAceUnit = true;
+            owner.m_charaAce = ace;
+
+            CharacterSkill enabled = CharacterSkillV3.getEnableSkill(null, owner, false, new CharacterSkill.ForceInfo());
+
+            // 10% of each range's power
+            Assert.Equal(new[] { 10, 20, 30 }, new int[] { enabled.add_sl_power, enabled.add_ml_power, enabled.add_ll_power });
         }
 
         [Theory]
