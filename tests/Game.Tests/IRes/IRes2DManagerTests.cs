@@ -20,6 +20,8 @@ namespace Game.Tests.IRes
             Game.Tests.Battle.BattleTestData.Setup();
             try
             {
+                // a battle run before this one may leave its camera scrolled off the field
+                IResSceneManager.setCameraOffset(0, 0, 0);
                 object manager = typeof(IRes2DManager).GetField("m_manager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 Dictionary<string, Material> reverse = (Dictionary<string, Material>)typeof(IResSpriteManager)
                     .GetField("m_materialMapReverse", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
