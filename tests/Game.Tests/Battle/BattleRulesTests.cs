@@ -126,25 +126,10 @@ namespace Game.Tests.Battle
             units.initialize(new ObjectManager());
             BattleUnit a = v3 ? addV3(units, 1, 0, 10) : add(BattleTestData.WEAK_UNIT, 1, 0, 100, 100);
             BattleUnit b = v3 ? addV3(units, 11, 1, 11) : add(BattleTestData.WEAK_UNIT, 1, 1, 200, 100);
-            System.IO.MemoryStream ms = new System.IO.MemoryStream();
-            System.IO.BinaryWriter w = new System.IO.BinaryWriter(ms);
-            // one image, one sequence of two frames of 2, one empty cell, the key at time 0
-            w.Write((short)1); w.Write("tex/a.png");
-            w.Write((short)1); w.Write((short)2); w.Write((short)0); w.Write((short)1);
-            w.Write((byte)SpriteAnimetion.O_SEQ_LOOPTYPE_STOP); w.Write((short)1); w.Write((short)0);
-            w.Write((short)2);
-            for (int f = 0; f < 2; f++)
-            {
-                w.Write((short)0); w.Write(2f); w.Write(1f);
-                for (int k = 0; k < 16; k++) w.Write(k % 5 == 0 ? 1f : 0f);
-            }
-            w.Write((short)1); w.Write((short)0); w.Write((short)0); w.Write((short)0);
-            w.Write((short)1); w.Write((short)0); w.Write(0f); w.Write("attack");
-            w.Flush();
             BattleAnimetionData data = new BattleAnimetionData();
             data.m_bulletAnim = new SpriteAnimeObject();
             data.m_bulletAnim.m_player = new SpriteAnimePlayer();
-            data.m_bulletAnim.m_player.LoadFromBuffer(ms.ToArray());
+            data.m_bulletAnim.m_player.LoadFromBuffer(Game.Tests.IRes.SpriteAnimePlayerTests.Animation(SpriteAnimetion.O_SEQ_LOOPTYPE_STOP, 1, 0, 0f, "attack"));
 
             ObjectManager objects = new ObjectManager();
             SpriteAnimetion.OSpriteInfo info = new SpriteAnimetion.OSpriteInfo();

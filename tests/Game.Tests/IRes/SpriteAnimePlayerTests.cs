@@ -12,9 +12,9 @@ namespace Game.Tests.IRes
     {
         /// <summary>
         /// One image, one empty cell, two frames of 2 time units, and one sequence of those two
-        /// frames with the given loop kind; an event at time 1.
+        /// frames with the given loop kind; an event (hit at time 1, unless given).
         /// </summary>
-        private static byte[] Animation(byte loopType, short loopCount, short jumpIdx)
+        internal static byte[] Animation(byte loopType, short loopCount, short jumpIdx, float eventTime = 1f, string eventName = "hit")
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
@@ -34,7 +34,7 @@ namespace Game.Tests.IRes
             w.Write((short)1); w.Write((short)0);
             w.Write((short)0);
             w.Write((short)0);
-            w.Write((short)1); w.Write((short)0); w.Write(1f); w.Write("hit");
+            w.Write((short)1); w.Write((short)0); w.Write(eventTime); w.Write(eventName);
             w.Flush();
             return ms.ToArray();
         }
